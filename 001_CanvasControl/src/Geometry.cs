@@ -64,8 +64,6 @@ namespace CanvasControl
 			if (a < c) {
 				if (c < b && (c + a <= b))
 					return a; 
-				if (c <= a + b)
-					return Math.Min(a, b);
 			} else {
 				// By the law of cosines, a+c<=b means the angle at s1 is 90 degrees or more, so s1
 				// is the nearest point and its squared distance a is returned; c+b<=a is the same
