@@ -1,0 +1,477 @@
+-- Demo data for part 003: one company, one user, four systems, a central menu and the screens
+-- that let each job of shared/survey/jobs-and-data.md section 1 be run with a few rows each.
+-- Loaded after schema.sql. The SQL login of the connection is demo (password in the README);
+-- the program's user row is mf_User.UserID = 'DEMO' (LoginID 'demo') of company 'DEMO'.
+-- Screen select texts carry @WhereClause, where the program puts its filter ("1=0" for an
+-- empty open, the Fetch keys, or nothing for "Retrieve all records").
+
+-- Company, user, systems and rights
+
+INSERT INTO mf_Company (CoID, CoName, CoAlias, CoAddress, CoTIN, CoVatable, CoVatRate, CoPhoneNo, CoEmailAdd, CoWebsiteAdd, CoSystemPath, CoLogoID, CoDomainName, Status)
+VALUES ('DEMO', 'Demo Trading Corporation', 'DEMO', '1 Ayala Avenue, Makati City 1200', '123456789000', 'Y', 12, '(02) 8123 4567', 'demo@example.com', 'www.example.com', '', 'LOGO', 'example.com', 'A');
+GO
+
+INSERT INTO mf_User (UserID, LoginID, UserName, CoID, Status) VALUES ('DEMO', 'demo', 'Demo User', 'DEMO', 'A');
+GO
+
+INSERT INTO ec_System (SystemID, SystemDesc, OrdinalNo, Status) VALUES ('GL', 'General Ledger', 1, 'A');
+INSERT INTO ec_System (SystemID, SystemDesc, OrdinalNo, Status) VALUES ('PAY', 'Payroll', 2, 'A');
+INSERT INTO ec_System (SystemID, SystemDesc, OrdinalNo, Status) VALUES ('BIR', 'Tax Forms', 3, 'A');
+INSERT INTO ec_System (SystemID, SystemDesc, OrdinalNo, Status) VALUES ('SYS', 'System Tools', 4, 'A');
+GO
+
+INSERT INTO mf_CompanyToEC_SystemLink (CoID, SystemID, Status) VALUES ('DEMO', 'GL', 'A');
+INSERT INTO mf_CompanyToEC_SystemLink (CoID, SystemID, Status) VALUES ('DEMO', 'PAY', 'A');
+INSERT INTO mf_CompanyToEC_SystemLink (CoID, SystemID, Status) VALUES ('DEMO', 'BIR', 'A');
+INSERT INTO mf_CompanyToEC_SystemLink (CoID, SystemID, Status) VALUES ('DEMO', 'SYS', 'A');
+GO
+
+-- Screens (menu rows come from vwEC_DBLink: key 'G' + GroupID)
+
+INSERT INTO ec_TableGroup (GroupID, GroupDesc, SystemID, TopMostParentTableName, ViewerTemplate, ViewerTemplateAssemblyName, ViewerTemplateID, HelpFile, LookupSelectText, LookupPrimaryKeys, LookupRetrieveAllRecords, Status)
+VALUES ('COA', 'Chart of Accounts', 'GL', 'Account', NULL, NULL, 'VT1G', NULL, NULL, NULL, 0, 'A');
+INSERT INTO ec_TableGroup (GroupID, GroupDesc, SystemID, TopMostParentTableName, ViewerTemplate, ViewerTemplateAssemblyName, ViewerTemplateID, HelpFile, LookupSelectText, LookupPrimaryKeys, LookupRetrieveAllRecords, Status)
+VALUES ('JV', 'Journal Voucher', 'GL', 'JVHeader', NULL, NULL, 'VTJV', '@AppPath\HelpFiles\JournalVoucher.html', 'SELECT JVNo, JVDate, Particulars FROM gl_JVHeader @WhereClause ORDER BY JVNo', 'JVNo', 1, 'A');
+INSERT INTO ec_TableGroup (GroupID, GroupDesc, SystemID, TopMostParentTableName, ViewerTemplate, ViewerTemplateAssemblyName, ViewerTemplateID, HelpFile, LookupSelectText, LookupPrimaryKeys, LookupRetrieveAllRecords, Status)
+VALUES ('DASH', 'GL Dashboard', 'GL', 'BookJE', NULL, NULL, 'VTDASH', NULL, NULL, NULL, 0, 'A');
+INSERT INTO ec_TableGroup (GroupID, GroupDesc, SystemID, TopMostParentTableName, ViewerTemplate, ViewerTemplateAssemblyName, ViewerTemplateID, HelpFile, LookupSelectText, LookupPrimaryKeys, LookupRetrieveAllRecords, Status)
+VALUES ('PAYTBL', 'Contribution Tables', 'PAY', 'SSS', NULL, NULL, 'VTPAY', NULL, NULL, NULL, 0, 'A');
+INSERT INTO ec_TableGroup (GroupID, GroupDesc, SystemID, TopMostParentTableName, ViewerTemplate, ViewerTemplateAssemblyName, ViewerTemplateID, HelpFile, LookupSelectText, LookupPrimaryKeys, LookupRetrieveAllRecords, Status)
+VALUES ('PAYSLIP', 'Payslip', 'PAY', 'Payslip', NULL, NULL, 'VT1G', NULL, NULL, NULL, 0, 'A');
+INSERT INTO ec_TableGroup (GroupID, GroupDesc, SystemID, TopMostParentTableName, ViewerTemplate, ViewerTemplateAssemblyName, ViewerTemplateID, HelpFile, LookupSelectText, LookupPrimaryKeys, LookupRetrieveAllRecords, Status)
+VALUES ('BIR1604CF', 'BIR Form 1604-CF', 'BIR', 'TaxableYear', 'ViewerTemplateBirForm1604CF', 'this', NULL, NULL, NULL, NULL, 0, 'A');
+INSERT INTO ec_TableGroup (GroupID, GroupDesc, SystemID, TopMostParentTableName, ViewerTemplate, ViewerTemplateAssemblyName, ViewerTemplateID, HelpFile, LookupSelectText, LookupPrimaryKeys, LookupRetrieveAllRecords, Status)
+VALUES ('BIR1701', 'BIR Form 1701', 'BIR', 'TaxableYear', 'ViewerTemplateBIRForm1701', 'this', NULL, NULL, NULL, NULL, 0, 'A');
+INSERT INTO ec_TableGroup (GroupID, GroupDesc, SystemID, TopMostParentTableName, ViewerTemplate, ViewerTemplateAssemblyName, ViewerTemplateID, HelpFile, LookupSelectText, LookupPrimaryKeys, LookupRetrieveAllRecords, Status)
+VALUES ('QA', 'Query Analyzer', 'SYS', 'SavedQuery', 'QueryAnalyzerViewer', 'this', NULL, NULL, NULL, NULL, 0, 'A');
+INSERT INTO ec_TableGroup (GroupID, GroupDesc, SystemID, TopMostParentTableName, ViewerTemplate, ViewerTemplateAssemblyName, ViewerTemplateID, HelpFile, LookupSelectText, LookupPrimaryKeys, LookupRetrieveAllRecords, Status)
+VALUES ('SETUP', 'Screen Setup', 'SYS', 'TableGroup', 'ViewerTemplateSetupV3', 'this', NULL, NULL, NULL, NULL, 0, 'A');
+GO
+
+INSERT INTO ec_TableGroupToMf_UserLink (UserID, GroupID, _ReadOnly) VALUES ('DEMO', 'COA', 0);
+INSERT INTO ec_TableGroupToMf_UserLink (UserID, GroupID, _ReadOnly) VALUES ('DEMO', 'JV', 0);
+INSERT INTO ec_TableGroupToMf_UserLink (UserID, GroupID, _ReadOnly) VALUES ('DEMO', 'DASH', 0);
+INSERT INTO ec_TableGroupToMf_UserLink (UserID, GroupID, _ReadOnly) VALUES ('DEMO', 'PAYTBL', 0);
+INSERT INTO ec_TableGroupToMf_UserLink (UserID, GroupID, _ReadOnly) VALUES ('DEMO', 'PAYSLIP', 0);
+INSERT INTO ec_TableGroupToMf_UserLink (UserID, GroupID, _ReadOnly) VALUES ('DEMO', 'BIR1604CF', 0);
+INSERT INTO ec_TableGroupToMf_UserLink (UserID, GroupID, _ReadOnly) VALUES ('DEMO', 'BIR1701', 0);
+INSERT INTO ec_TableGroupToMf_UserLink (UserID, GroupID, _ReadOnly) VALUES ('DEMO', 'QA', 0);
+INSERT INTO ec_TableGroupToMf_UserLink (UserID, GroupID, _ReadOnly) VALUES ('DEMO', 'SETUP', 0);
+GO
+
+INSERT INTO ec_FavMenu (UserID, DBLinkKey) VALUES ('DEMO', 'GCOA');
+INSERT INTO ec_FavMenu (UserID, DBLinkKey) VALUES ('DEMO', 'GJV');
+GO
+
+-- DB links shown in a screen's "DB Link" list
+INSERT INTO ec_DBLink (GroupDBLinkKey, DBLinkKey, Status) VALUES ('GJV', 'GCOA', 'A');
+INSERT INTO ec_DBLink (GroupDBLinkKey, DBLinkKey, Status) VALUES ('GCOA', 'GJV', 'A');
+INSERT INTO ec_DBLink (GroupDBLinkKey, DBLinkKey, Status) VALUES ('GJV', 'GDASH', 'A');
+GO
+
+-- Control layouts built by RecordViewerAdapter.SetViewerTemplate
+
+INSERT INTO ec_ControlType (ControlTypeID, ControlTypeOf) VALUES ('GRID', 'c1truedbgrid');
+INSERT INTO ec_ControlType (ControlTypeID, ControlTypeOf) VALUES ('INPUT', 'c1inputpanel');
+INSERT INTO ec_ControlType (ControlTypeID, ControlTypeOf) VALUES ('TAB', 'c1dockingtab');
+INSERT INTO ec_ControlType (ControlTypeID, ControlTypeOf) VALUES ('PAGE', 'c1dockingtabpage');
+INSERT INTO ec_ControlType (ControlTypeID, ControlTypeOf) VALUES ('CHART', 'flexchart');
+INSERT INTO ec_ControlType (ControlTypeID, ControlTypeOf) VALUES ('PIE', 'flexpie');
+GO
+
+-- VT1G: one grid filling the screen
+INSERT INTO ec_ViewerTemplateControl (ViewerTemplateID, OrdinalNo, ContainerName, ContainerPanelID, ControlName, ControlTypeID, DockStyle, Height, Width, TabAlignment, Status)
+VALUES ('VT1G', 1, 'main', '', 'c1TrueDBGrid1', 'GRID', 'F', 0, 0, 'N', 'A');
+-- VTJV: input panel and header grid on top, detail grid filling the rest (fill docks first)
+INSERT INTO ec_ViewerTemplateControl (ViewerTemplateID, OrdinalNo, ContainerName, ContainerPanelID, ControlName, ControlTypeID, DockStyle, Height, Width, TabAlignment, Status)
+VALUES ('VTJV', 1, 'main', '', 'c1TrueDBGrid2', 'GRID', 'F', 0, 0, 'N', 'A');
+INSERT INTO ec_ViewerTemplateControl (ViewerTemplateID, OrdinalNo, ContainerName, ContainerPanelID, ControlName, ControlTypeID, DockStyle, Height, Width, TabAlignment, Status)
+VALUES ('VTJV', 2, 'main', '', 'c1TrueDBGrid1', 'GRID', 'T', 160, 0, 'N', 'A');
+INSERT INTO ec_ViewerTemplateControl (ViewerTemplateID, OrdinalNo, ContainerName, ContainerPanelID, ControlName, ControlTypeID, DockStyle, Height, Width, TabAlignment, Status)
+VALUES ('VTJV', 3, 'main', '', 'c1InputPanel1', 'INPUT', 'T', 70, 0, 'N', 'A');
+-- VTDASH: grid, pie on the right, chart on top
+INSERT INTO ec_ViewerTemplateControl (ViewerTemplateID, OrdinalNo, ContainerName, ContainerPanelID, ControlName, ControlTypeID, DockStyle, Height, Width, TabAlignment, Status)
+VALUES ('VTDASH', 1, 'main', '', 'c1TrueDBGrid1', 'GRID', 'F', 0, 0, 'N', 'A');
+INSERT INTO ec_ViewerTemplateControl (ViewerTemplateID, OrdinalNo, ContainerName, ContainerPanelID, ControlName, ControlTypeID, DockStyle, Height, Width, TabAlignment, Status)
+VALUES ('VTDASH', 2, 'main', '', 'flexPie1', 'PIE', 'R', 0, 320, 'N', 'A');
+INSERT INTO ec_ViewerTemplateControl (ViewerTemplateID, OrdinalNo, ContainerName, ContainerPanelID, ControlName, ControlTypeID, DockStyle, Height, Width, TabAlignment, Status)
+VALUES ('VTDASH', 3, 'main', '', 'flexChart1', 'CHART', 'T', 260, 0, 'N', 'A');
+-- VTPAY: one tab page per contribution table
+INSERT INTO ec_ViewerTemplateControl (ViewerTemplateID, OrdinalNo, ContainerName, ContainerPanelID, ControlName, ControlTypeID, DockStyle, Height, Width, TabAlignment, Status)
+VALUES ('VTPAY', 1, 'main', '', 'PayTabs', 'TAB', 'F', 0, 0, 'T', 'A');
+INSERT INTO ec_ViewerTemplateControl (ViewerTemplateID, OrdinalNo, ContainerName, ContainerPanelID, ControlName, ControlTypeID, DockStyle, Height, Width, TabAlignment, Status)
+VALUES ('VTPAY', 2, 'PayTabs', '', 'SSS', 'PAGE', 'F', 0, 0, 'T', 'A');
+INSERT INTO ec_ViewerTemplateControl (ViewerTemplateID, OrdinalNo, ContainerName, ContainerPanelID, ControlName, ControlTypeID, DockStyle, Height, Width, TabAlignment, Status)
+VALUES ('VTPAY', 3, 'SSS', '', 'c1TrueDBGrid1', 'GRID', 'F', 0, 0, 'N', 'A');
+INSERT INTO ec_ViewerTemplateControl (ViewerTemplateID, OrdinalNo, ContainerName, ContainerPanelID, ControlName, ControlTypeID, DockStyle, Height, Width, TabAlignment, Status)
+VALUES ('VTPAY', 4, 'PayTabs', '', 'PhilHealth', 'PAGE', 'F', 0, 0, 'T', 'A');
+INSERT INTO ec_ViewerTemplateControl (ViewerTemplateID, OrdinalNo, ContainerName, ContainerPanelID, ControlName, ControlTypeID, DockStyle, Height, Width, TabAlignment, Status)
+VALUES ('VTPAY', 5, 'PhilHealth', '', 'c1TrueDBGrid2', 'GRID', 'F', 0, 0, 'N', 'A');
+INSERT INTO ec_ViewerTemplateControl (ViewerTemplateID, OrdinalNo, ContainerName, ContainerPanelID, ControlName, ControlTypeID, DockStyle, Height, Width, TabAlignment, Status)
+VALUES ('VTPAY', 6, 'PayTabs', '', 'PagIBIG', 'PAGE', 'F', 0, 0, 'T', 'A');
+INSERT INTO ec_ViewerTemplateControl (ViewerTemplateID, OrdinalNo, ContainerName, ContainerPanelID, ControlName, ControlTypeID, DockStyle, Height, Width, TabAlignment, Status)
+VALUES ('VTPAY', 7, 'PagIBIG', '', 'c1TrueDBGrid3', 'GRID', 'F', 0, 0, 'N', 'A');
+INSERT INTO ec_ViewerTemplateControl (ViewerTemplateID, OrdinalNo, ContainerName, ContainerPanelID, ControlName, ControlTypeID, DockStyle, Height, Width, TabAlignment, Status)
+VALUES ('VTPAY', 8, 'PayTabs', '', 'GSIS', 'PAGE', 'F', 0, 0, 'T', 'A');
+INSERT INTO ec_ViewerTemplateControl (ViewerTemplateID, OrdinalNo, ContainerName, ContainerPanelID, ControlName, ControlTypeID, DockStyle, Height, Width, TabAlignment, Status)
+VALUES ('VTPAY', 9, 'GSIS', '', 'c1TrueDBGrid4', 'GRID', 'F', 0, 0, 'N', 'A');
+GO
+
+-- Tables of each screen. Grid N binds table N-1 (OrdinalNo order).
+
+-- Master file: chart of accounts (numbered continuously, 4 digits)
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, DocDefinedLength, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, Status)
+VALUES ('COA-01', 'COA', 1, 'Account', 'gl_Account', 'Chart of Accounts', 'main',
+        'SELECT AccountCode, AccountTitle, AccountType, AccountGroupID, ParentCode, Status, Createdby, DateCreated, Modifiedby, DateModified FROM gl_Account @WhereClause ORDER BY AccountCode',
+        'SELECT * FROM gl_Account', 'AccountCode', 'C', 4, 1, 1, 1, 1, 1, 1, 1, 1, 1, 0, 'N', 'A');
+
+-- Document: journal voucher header and lines (numbered JV + 6 digits)
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, DocDefinedLength, DateGLColumn, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, Status)
+VALUES ('JV-01', 'JV', 1, 'JVHeader', 'gl_JVHeader', 'Journal Voucher', 'main',
+        'SELECT JVNo, JVDate, Particulars, ReferenceUrl, PhotoID, Status, Createdby, DateCreated, Modifiedby, DateModified FROM gl_JVHeader @WhereClause ORDER BY JVNo',
+        'SELECT * FROM gl_JVHeader', 'JVNo', 'C', 6, 'JVDate', 1, 1, 1, 1, 1, 1, 1, 1, 0, 0, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, DocDefinedLength, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, DataMemberBindingName, Status)
+VALUES ('JV-02', 'JV', 2, 'JVDetail', 'gl_JVDetail', 'Journal Lines', 'main',
+        'SELECT JVNo, LineNum, AccountCode, Debit, Credit, Remarks FROM gl_JVDetail @WhereClause ORDER BY JVNo, LineNum',
+        'SELECT * FROM gl_JVDetail', 'LineNum', 'N', 0, 1, 1, 1, 1, 1, 1, 1, 1, 0, 1, 'N', 'JVHeader.JVHeader_JVDetail', 'A');
+
+-- Dashboard: account totals for the chart and the pie
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, Status)
+VALUES ('DASH-01', 'DASH', 1, 'BookJE', '', 'Account Totals', 'main',
+        'SELECT AccountCode, AccountTitle, Amount = SUM(debit) FROM vwgl_BookJE @WhereClause GROUP BY AccountCode, AccountTitle',
+        '', '', 'N', 0, 0, 0, 1, 1, 1, 0, 1, 0, 0, 'N', 'A');
+
+-- Payroll: contribution tables and payslips
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, Status)
+VALUES ('PAY-01', 'PAYTBL', 1, 'SSS', 'pay_SSSTable', 'SSS Table', 'main', 'SELECT * FROM pay_SSSTable @WhereClause ORDER BY CompensationFr', 'SELECT * FROM pay_SSSTable', 'CompensationFr', 'N', 1, 1, 1, 1, 1, 1, 1, 1, 0, 0, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, Status)
+VALUES ('PAY-02', 'PAYTBL', 2, 'PhilHealth', 'pay_PhicTable', 'PhilHealth Table', 'main', 'SELECT * FROM pay_PhicTable @WhereClause ORDER BY CompensationFr', 'SELECT * FROM pay_PhicTable', 'CompensationFr', 'N', 1, 1, 1, 1, 1, 1, 1, 1, 0, 0, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, Status)
+VALUES ('PAY-03', 'PAYTBL', 3, 'PagIBIG', 'pay_PagibigTable', 'Pag-IBIG Table', 'main', 'SELECT * FROM pay_PagibigTable @WhereClause ORDER BY CompensationFr', 'SELECT * FROM pay_PagibigTable', 'CompensationFr', 'N', 1, 1, 1, 1, 1, 1, 1, 1, 0, 0, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, Status)
+VALUES ('PAY-04', 'PAYTBL', 4, 'GSIS', 'pay_GSISTable', 'GSIS Rates', 'main', 'SELECT * FROM pay_GSISTable @WhereClause ORDER BY SeqNo', 'SELECT * FROM pay_GSISTable', 'SeqNo', 'N', 1, 1, 1, 1, 1, 1, 1, 1, 0, 0, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, Status)
+VALUES ('PAYSLIP-01', 'PAYSLIP', 1, 'Payslip', 'pay_Payslip', 'Payslips', 'main', 'SELECT EmpID, PayPeriod, EmpName, BasicPay, PhilHealthEE, PhilHealthER, TaxableIncome, TaxDue FROM pay_Payslip @WhereClause ORDER BY PayPeriod, EmpID', 'SELECT * FROM pay_Payslip', 'PayPeriod', 'EmpID', 'N', 1, 1, 1, 1, 1, 1, 1, 1, 0, 1, 'N', 'A');
+
+-- Tax forms: company, taxable year and alphalist (company rows are read only)
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, Status)
+VALUES ('B1604-01', 'BIR1604CF', 1, 'Company', 'mf_Company', 'Withholding Agent', 'main', 'SELECT CoID, TIN = CoTIN, CoName, RegisteredAddress = CoAddress, EmailSubject = ''BIR 1604-CF'' FROM mf_Company WHERE CoID = ''@CoID''', '', 'CoID', 'N', 0, 0, 0, 1, 1, 1, 0, 1, 0, 0, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, Status)
+VALUES ('B1604-02', 'BIR1604CF', 2, 'TaxableYear', 'bir_TaxableYear', 'Taxable Year', 'main', 'SELECT TaxableYear, FilingReferenceNo, Status FROM bir_TaxableYear @WhereClause ORDER BY TaxableYear', 'SELECT * FROM bir_TaxableYear', 'TaxableYear', 'N', 1, 1, 1, 1, 1, 1, 1, 1, 0, 0, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, DataMemberBindingName, Status)
+VALUES ('B1604-03', 'BIR1604CF', 3, 'Alphalist', 'bir_Alphalist', 'Alphalist of Employees', 'main', 'SELECT TaxableYear, SeqNo, TIN, EmpName, GrossCompensation, TaxWithheld FROM bir_Alphalist @WhereClause ORDER BY TaxableYear, SeqNo', 'SELECT * FROM bir_Alphalist', 'SeqNo', 'N', 1, 1, 1, 1, 1, 1, 1, 1, 0, 1, 'N', 'TaxableYear.TaxableYear_Alphalist', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, Status)
+VALUES ('B1701-01', 'BIR1701', 1, 'Company', 'mf_Company', 'Taxpayer', 'main', 'SELECT CoID, TIN = CoTIN, CoName, RegisteredAddress = CoAddress, EmailSubject = ''BIR 1701'' FROM mf_Company WHERE CoID = ''@CoID''', '', 'CoID', 'N', 0, 0, 0, 1, 1, 1, 0, 1, 0, 0, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, Status)
+VALUES ('B1701-02', 'BIR1701', 2, 'TaxableYear', 'bir_TaxableYear', 'Taxable Year', 'main', 'SELECT TaxableYear, FilingReferenceNo, Status FROM bir_TaxableYear @WhereClause ORDER BY TaxableYear', 'SELECT * FROM bir_TaxableYear', 'TaxableYear', 'N', 1, 1, 1, 1, 1, 1, 1, 1, 0, 0, 'N', 'A');
+
+-- Query analyzer: saved statements (grid 1) and the database's triggers (grid 2)
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, Status)
+VALUES ('QA-01', 'QA', 1, 'SavedQuery', 'mf_SavedQuery', 'Saved Queries', 'main', 'SELECT QueryID, QueryDesc, SelectCommand, NonQuery FROM mf_SavedQuery @WhereClause ORDER BY QueryID', 'SELECT * FROM mf_SavedQuery', 'QueryID', 'N', 1, 1, 1, 1, 1, 1, 1, 1, 0, 0, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, Status)
+VALUES ('QA-02', 'QA', 2, 'Triggers', '', 'Triggers', 'main', 'SELECT TriggerName = name, TableName = OBJECT_NAME(parent_id), is_disabled FROM sys.triggers @WhereClause', '', '', 'N', 0, 1, 0, 1, 1, 1, 0, 1, 0, 0, 'N', 'A');
+GO
+
+-- Screen setup (ViewerTemplateSetupV3): grid N shows configuration table N-1
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-01', 'SETUP', 1, 'TableGroup', 'ec_TableGroup', 'Groups', 'appconnstr', 'SELECT * FROM ec_TableGroup @WhereClause', 'SELECT * FROM ec_TableGroup', 'GroupID', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-02', 'SETUP', 2, 'TableCollection', 'ec_TableCollection', 'Grid Tables', 'appconnstr', 'SELECT * FROM ec_TableCollection @WhereClause', 'SELECT * FROM ec_TableCollection', 'TableGUID', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-03', 'SETUP', 3, 'TableRelation', 'ec_TableRelation', 'Relations', 'appconnstr', 'SELECT * FROM ec_TableRelation @WhereClause', 'SELECT * FROM ec_TableRelation', 'OrdinalNo', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-04', 'SETUP', 4, 'TableConstraint', 'ec_TableConstraint', 'Table Constraints', 'appconnstr', 'SELECT * FROM ec_TableConstraint @WhereClause', 'SELECT * FROM ec_TableConstraint', 'SeqNo', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-05', 'SETUP', 5, 'ColumnConstraint', 'ec_ColumnConstraint', 'Column Constraints', 'appconnstr', 'SELECT * FROM ec_ColumnConstraint @WhereClause', 'SELECT * FROM ec_ColumnConstraint', 'SeqNo', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-06', 'SETUP', 6, 'TableErrorProvider', 'ec_TableErrorProvider', 'Row Error Provider', 'appconnstr', 'SELECT * FROM ec_TableErrorProvider @WhereClause', 'SELECT * FROM ec_TableErrorProvider', 'SeqNo', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-07', 'SETUP', 7, 'ColumnErrorProvider', 'ec_ColumnErrorProvider', 'Column Error Provider', 'appconnstr', 'SELECT * FROM ec_ColumnErrorProvider @WhereClause', 'SELECT * FROM ec_ColumnErrorProvider', 'SeqNo', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-08', 'SETUP', 8, 'LookupCollection', 'ec_LookupCollection', 'Lookups', 'appconnstr', 'SELECT * FROM ec_LookupCollection @WhereClause', 'SELECT * FROM ec_LookupCollection', 'LookupID', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-09', 'SETUP', 9, 'ColumnLookupViewer', 'ec_ColumnLookupViewer', 'Lookup Columns', 'appconnstr', 'SELECT * FROM ec_ColumnLookupViewer @WhereClause', 'SELECT * FROM ec_ColumnLookupViewer', 'ColumnName', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-10', 'SETUP', 10, 'ColumnDropDown', 'ec_ColumnDropDown', 'Drop-downs', 'appconnstr', 'SELECT * FROM ec_ColumnDropDown @WhereClause', 'SELECT * FROM ec_ColumnDropDown', 'ColumnName', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-11', 'SETUP', 11, 'ColumnFormat', 'ec_ColumnFormat', 'Column Format', 'appconnstr', 'SELECT * FROM ec_ColumnFormat @WhereClause', 'SELECT * FROM ec_ColumnFormat', 'ColumnName', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-12', 'SETUP', 12, 'ColumnValueItem', 'ec_ColumnValueItem', 'Value Items', 'appconnstr', 'SELECT * FROM ec_ColumnValueItem @WhereClause', 'SELECT * FROM ec_ColumnValueItem', 'ColumnName', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-13', 'SETUP', 13, 'ColumnFormula', 'ec_ColumnFormula', 'Formula Columns', 'appconnstr', 'SELECT * FROM ec_ColumnFormula @WhereClause', 'SELECT * FROM ec_ColumnFormula', 'FormulaColumnName', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-14', 'SETUP', 14, 'ColumnDefaultValue', 'ec_ColumnDefaultValue', 'Default Values', 'appconnstr', 'SELECT * FROM ec_ColumnDefaultValue @WhereClause', 'SELECT * FROM ec_ColumnDefaultValue', 'ColumnName', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-15', 'SETUP', 15, 'ColumnPad', 'ec_ColumnPad', 'Column Padding', 'appconnstr', 'SELECT * FROM ec_ColumnPad @WhereClause', 'SELECT * FROM ec_ColumnPad', 'ColumnName', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-16', 'SETUP', 16, 'ColumnCustomFormula', 'ec_ColumnCustomFormula', 'Custom Formulas', 'appconnstr', 'SELECT * FROM ec_ColumnCustomFormula @WhereClause', 'SELECT * FROM ec_ColumnCustomFormula', 'CustomFormulaSeqNo', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-17', 'SETUP', 17, 'ColumnTrigger', 'ec_lnkColumnTriggerToCustomFormula', 'Formula Triggers', 'appconnstr', 'SELECT * FROM ec_lnkColumnTriggerToCustomFormula @WhereClause', 'SELECT * FROM ec_lnkColumnTriggerToCustomFormula', 'OrderNo', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-18', 'SETUP', 18, 'ColumnHyperlink', 'ec_ColumnHyperlink', 'Hyperlinks', 'appconnstr', 'SELECT * FROM ec_ColumnHyperlink @WhereClause', 'SELECT * FROM ec_ColumnHyperlink', 'HyperlinkColumnKey', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-19', 'SETUP', 19, 'TableModifiedRow', 'ec_TableModifiedRow', 'Audit Trail', 'appconnstr', 'SELECT * FROM ec_TableModifiedRow @WhereClause', 'SELECT * FROM ec_TableModifiedRow', 'SeqNo', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-20', 'SETUP', 20, 'TableRowFilter', 'ec_TableRowFilter', 'Table Row Filter', 'appconnstr', 'SELECT * FROM ec_TableRowFilter @WhereClause', 'SELECT * FROM ec_TableRowFilter', 'SeqNo', 'N', 1, 1, 'N', 'A');
+GO
+
+-- Relations
+
+INSERT INTO ec_TableRelation (GroupID, OrdinalNo, DataMemberBindingName, RelationName, ParentTagName, ParentDataColumnName, ChildTagName, ChildDataColumnName, CreateConstraints, Status)
+VALUES ('JV', 1, 'JVHeader.JVHeader_JVDetail', 'JVHeader_JVDetail', 'JVHeader', 'JVNo', 'JVDetail', 'JVNo', 0, 'A');
+INSERT INTO ec_TableRelation (GroupID, OrdinalNo, DataMemberBindingName, RelationName, ParentTagName, ParentDataColumnName, ChildTagName, ChildDataColumnName, CreateConstraints, Status)
+VALUES ('BIR1604CF', 1, 'TaxableYear.TaxableYear_Alphalist', 'TaxableYear_Alphalist', 'TaxableYear', 'TaxableYear', 'Alphalist', 'TaxableYear', 0, 'A');
+GO
+
+-- Chart of accounts: value item, drop-down, lookup, formula column, defaults, padding, format
+
+INSERT INTO ec_ColumnValueItem (TableGUID, ColumnName, PresentationEnum, ActualValues, DisplayValues, ValidateEntry, Status)
+VALUES ('COA-01', 'AccountType', 'ComboBox', 'A,L,Q,R,E', 'Asset,Liability,Equity,Revenue,Expense', 1, 'A');
+INSERT INTO ec_ColumnValueItem (TableGUID, ColumnName, PresentationEnum, ActualValues, DisplayValues, ValidateEntry, Status)
+VALUES ('COA-01', 'Status', 'ComboBox', 'A,I', 'Active,Inactive', 1, 'A');
+
+INSERT INTO ec_LookupCollection (LookupID, LookupSelectText, DBLinkKey, DataConnection, Status)
+VALUES ('LKACCT', 'SELECT AccountCode, AccountTitle, AccountType FROM gl_Account WHERE ISNULL(Status,''A'') = ''A'' AND @WhereClause ORDER BY AccountCode', 'GCOA', NULL, 'A');
+INSERT INTO ec_LookupCollection (LookupID, LookupSelectText, DBLinkKey, DataConnection, Status)
+VALUES ('LKGROUP', 'SELECT AccountGroupID, AccountGroupDesc FROM gl_AccountGroup ORDER BY AccountGroupID', NULL, NULL, 'A');
+
+INSERT INTO ec_LookupFormat (LookupID, ColumnName, ColumnCaption, Width, Status) VALUES ('LKACCT', 'AccountCode', 'Code', 80, 'A');
+INSERT INTO ec_LookupFormat (LookupID, ColumnName, ColumnCaption, Width, Status) VALUES ('LKACCT', 'AccountTitle', 'Account Title', 220, 'A');
+
+INSERT INTO ec_ColumnDropDown (TableGUID, ColumnName, PresentationEnum, SelectText, ValidateEntry, LookupID, Status)
+VALUES ('COA-01', 'AccountGroupID', 'ComboBox', '', 1, 'LKGROUP', 'A');
+
+INSERT INTO ec_ColumnLookupViewer (TableGUID, ColumnName, SelectText, FilterExpression, SourceColumns, TargetColumns, ValidateEntry, RetrieveAllRecords, AllowMultipleSelection, LookupID, Status)
+VALUES ('COA-01', 'ParentCode', '', '', 'AccountCode', 'ParentCode', 1, 1, 0, 'LKACCT', 'A');
+
+INSERT INTO ec_ColumnFormula (TableGUID, FormulaColumnName, ColumnType, Expression, Status)
+VALUES ('COA-01', 'AccountLabel', 'System.String', 'AccountCode + '' - '' + AccountTitle', 'A');
+
+INSERT INTO ec_ColumnDefaultValue (TableGUID, ColumnName, DefaultValue, DefaultValueExp, FixedValueExp, Status)
+VALUES ('COA-01', 'AccountType', 'A', '', '', 'A');
+INSERT INTO ec_ColumnDefaultValue (TableGUID, ColumnName, DefaultValue, DefaultValueExp, FixedValueExp, Status)
+VALUES ('COA-01', 'Status', 'A', '', '', 'A');
+
+INSERT INTO ec_ColumnPad (TableGUID, ColumnName, DefinedLength, PrePadChr, PostPadChr, Prefix, Suffix, Status)
+VALUES ('COA-01', 'AccountCode', 4, '0', '', '', '', 'A');
+
+INSERT INTO ec_ColumnFormat (TableGUID, ColumnName, ColumnCaption, Width, Required, Status) VALUES ('COA-01', 'AccountCode', 'Code', 70, 1, 'A');
+INSERT INTO ec_ColumnFormat (TableGUID, ColumnName, ColumnCaption, Width, Required, Status) VALUES ('COA-01', 'AccountTitle', 'Account Title', 220, 1, 'A');
+INSERT INTO ec_ColumnFormat (TableGUID, ColumnName, ColumnCaption, Width, Required, Status) VALUES ('COA-01', 'AccountType', 'Type', 90, 0, 'A');
+INSERT INTO ec_ColumnFormat (TableGUID, ColumnName, ColumnCaption, Width, Required, Status) VALUES ('COA-01', 'AccountGroupID', 'Group', 80, 0, 'A');
+INSERT INTO ec_ColumnFormat (TableGUID, ColumnName, ColumnCaption, Width, Required, Status) VALUES ('COA-01', 'ParentCode', 'Parent', 70, 0, 'A');
+GO
+
+-- Journal voucher: lookup, footer totals, header total, numbering, audit trail, hyperlinks,
+-- hidden account list, input panel, DTS, reports, help, command line
+
+INSERT INTO ec_ColumnLookupViewer (TableGUID, ColumnName, SelectText, FilterExpression, SourceColumns, TargetColumns, ValidateEntry, RetrieveAllRecords, AllowMultipleSelection, LookupID, Status)
+VALUES ('JV-02', 'AccountCode', '', '', 'AccountCode', 'AccountCode', 1, 1, 0, 'LKACCT', 'A');
+
+INSERT INTO ec_ColumnCustomFormula (TableGUID, CustomFormulaSeqNo, TargetTable, TargetRow, TargetColumn, ColumnExpression, Status)
+VALUES ('JV-02', 1, 'this', '-1', 'Debit.ToFooter.ToNumberFormat', '{this.Debit.Sum}', 'A');
+INSERT INTO ec_ColumnCustomFormula (TableGUID, CustomFormulaSeqNo, TargetTable, TargetRow, TargetColumn, ColumnExpression, Status)
+VALUES ('JV-02', 2, 'this', '-1', 'Credit.ToFooter.ToNumberFormat', '{this.Credit.Sum}', 'A');
+INSERT INTO ec_lnkColumnTriggerToCustomFormula (TableGUID, OrderNo, ColumnTrigger, CustomFormulaSeqNo, Status) VALUES ('JV-02', 1, 'Debit', 1, 'A');
+INSERT INTO ec_lnkColumnTriggerToCustomFormula (TableGUID, OrderNo, ColumnTrigger, CustomFormulaSeqNo, Status) VALUES ('JV-02', 2, 'Credit', 2, 'A');
+
+INSERT INTO ec_ColumnFormula (TableGUID, FormulaColumnName, ColumnType, Expression, Status)
+VALUES ('JV-01', 'TotalDebit', 'System.Decimal', 'Sum(Child(JVHeader_JVDetail).Debit)', 'A');
+
+INSERT INTO ec_ColumnPad (TableGUID, ColumnName, DefinedLength, PrePadChr, PostPadChr, Prefix, Suffix, Status)
+VALUES ('JV-01', 'JVNo', 6, '0', '', 'JV', '', 'A');
+
+INSERT INTO ec_ColumnDefaultValue (TableGUID, ColumnName, DefaultValue, DefaultValueExp, FixedValueExp, Status)
+VALUES ('JV-02', 'Debit', '0', '', '', 'A');
+INSERT INTO ec_ColumnDefaultValue (TableGUID, ColumnName, DefaultValue, DefaultValueExp, FixedValueExp, Status)
+VALUES ('JV-02', 'Credit', '0', '', '', 'A');
+
+INSERT INTO ec_ColumnFormat (TableGUID, ColumnName, ColumnCaption, NumberFormatEnum, Width, Status) VALUES ('JV-02', 'Debit', 'Debit', 'Standard', 100, 'A');
+INSERT INTO ec_ColumnFormat (TableGUID, ColumnName, ColumnCaption, NumberFormatEnum, Width, Status) VALUES ('JV-02', 'Credit', 'Credit', 'Standard', 100, 'A');
+
+INSERT INTO ec_TableModifiedRow (TableGUID, SeqNo, SelectText, CommandText, RowFilterExpression, RowStateFilter, RowStateChangeTo, SourceColumn, DatasetColumn, SetColumnName, SetColumnValue, Status)
+VALUES ('JV-02', 1, 'SELECT JVNo, LineNum, AccountCode, Debit, Credit, AuditTrailRowState, Modifiedby, DateModified FROM gl_JVDetailAudit', 'SELECT * FROM gl_JVDetailAudit', '', '', '', 'JVNo,LineNum,AccountCode,Debit,Credit', 'JVNo,LineNum,AccountCode,Debit,Credit', '', '', 'A');
+
+INSERT INTO ec_ColumnHyperlink (TableGUID, HyperlinkColumnKey, HyperlinkColumnName, Zorder, HyperlinkTypeID, FileStreamColumnName, FileStreamAutoShowCounter, CatalogIdExp, Status)
+VALUES ('JV-01', 'PhotoID', 'PhotoID', 0, 'I', '', 0, '', 'A');
+INSERT INTO ec_ColumnHyperlink (TableGUID, HyperlinkColumnKey, HyperlinkColumnName, Zorder, HyperlinkTypeID, FileStreamColumnName, FileStreamAutoShowCounter, CatalogIdExp, Status)
+VALUES ('JV-01', 'JVNo', 'JVNo', 0, 'R', '', 0, 'JV-XL', 'A');
+INSERT INTO ec_ColumnHyperlink (TableGUID, HyperlinkColumnKey, HyperlinkColumnName, Zorder, HyperlinkTypeID, FileStreamColumnName, FileStreamAutoShowCounter, CatalogIdExp, Status)
+VALUES ('JV-02', 'Remarks', 'Remarks', 0, 'G', '', 0, 'JV-DTS1', 'A');
+
+INSERT INTO ec_TableGroupDataset (GroupID, DatasetTableName, SelectText, Visible, AllowUpdate, ShowFilterBar, Status)
+VALUES ('JV', 'AccountList', 'SELECT AccountCode, AccountTitle, AccountType FROM gl_Account @WhereClause ORDER BY AccountCode', 1, 0, 1, 'A');
+
+INSERT INTO ec_ControlCollection (GroupID, ControlName, ControlText, Status) VALUES ('JV', 'c1TrueDBGrid1', 'Voucher', 'A');
+
+INSERT INTO ec_InputComponentType (InputComponentTypeID, InputComponentTypeDesc) VALUES ('LBL', 'InputLabel');
+INSERT INTO ec_InputComponentType (InputComponentTypeID, InputComponentTypeDesc) VALUES ('TXT', 'InputTextBox');
+INSERT INTO ec_InputComponentType (InputComponentTypeID, InputComponentTypeDesc) VALUES ('DATE', 'InputDatePicker');
+INSERT INTO ec_InputComponentType (InputComponentTypeID, InputComponentTypeDesc) VALUES ('BTN', 'InputButton');
+
+INSERT INTO ec_InputPanel (InputPanelID, InputPanelName, InputPanelGuid, GroupID, Status) VALUES ('IP-JV', 'c1InputPanel1', '', 'JV', 'A');
+INSERT INTO ec_InputComponent (InputPanelID, SeqNo, OrdinalNo, InputComponentName, InputComponentTypeID, Label, Text, BreakType, Enabled, Required, Maximum, Minimum, Height, Width, DtsCatalogID, ReportCatalogID, ClearControlName, ToolTipText, Status)
+VALUES ('IP-JV', 1, 1, 'labelCompany', 'LBL', '', '@CoName', 'None', 'Y', 0, 0, 0, 0, 250, '', '', '', 'Company', 'A');
+INSERT INTO ec_InputComponent (InputPanelID, SeqNo, OrdinalNo, InputComponentName, InputComponentTypeID, Label, Text, BreakType, Enabled, Required, Maximum, Minimum, Height, Width, DtsCatalogID, ReportCatalogID, ClearControlName, ToolTipText, Status)
+VALUES ('IP-JV', 2, 2, 'DateTo', 'DATE', 'As of', '', 'None', 'Y', 0, 0, 0, 0, 120, '', '', '', 'Report date', 'A');
+INSERT INTO ec_InputComponent (InputPanelID, SeqNo, OrdinalNo, InputComponentName, InputComponentTypeID, Label, Text, BreakType, Enabled, Required, Maximum, Minimum, Height, Width, DtsCatalogID, ReportCatalogID, ClearControlName, ToolTipText, Status)
+VALUES ('IP-JV', 3, 3, 'buttonPreview', 'BTN', '', 'Preview', 'None', 'Y', 0, 0, 0, 0, 80, '', 'JV-XL', '', 'Preview the voucher report', 'A');
+INSERT INTO ec_InputComponent (InputPanelID, SeqNo, OrdinalNo, InputComponentName, InputComponentTypeID, Label, Text, BreakType, Enabled, Required, Maximum, Minimum, Height, Width, DtsCatalogID, ReportCatalogID, ClearControlName, ToolTipText, Status)
+VALUES ('IP-JV', 4, 4, 'buttonDts', 'BTN', '', 'Add expense lines', 'None', 'Y', 0, 0, 0, 0, 120, 'JV-DTS1', '', '', 'Run the data transfer', 'A');
+GO
+
+-- DTS: copy the expense accounts into the journal lines of the current voucher
+INSERT INTO ec_DTS (DtsCatalogID, GroupID, OrdinalNo, DTSKey, Instructions, DtsConstraints, PostMessage, SetFocusTo, DTSTypeID, AllowDTSBeforeSaving, Status)
+VALUES ('JV-DTS1', 'JV', 1, 'Add expense account lines', 'Adds one line per expense account to the current voucher.', '', 'Expense lines added.', 'JVDetail', 'I', 1, 'A');
+INSERT INTO ec_DTSList (DtsCatalogID, OrdinalNo, DataSourceType, FileNameExp, TargetTable, EmptyTargetTable, SourceTable, SelectTextExp, WhereClauseExp, TransferMode, RowState, TargetColumns, SourceColumns, PrimaryKeys, AddNotFoundRecord, RenumberColumnName, Status)
+VALUES ('JV-DTS1', 1, 'Q', '', 'JVDetail', 'N', 'gl_Account', 'SELECT AccountCode, Remarks = AccountTitle FROM gl_Account WHERE AccountType = ''E'' ORDER BY AccountCode', '', 'A', 'Added', 'AccountCode,Remarks', 'AccountCode,Remarks', '', 1, 'LineNum', 'A');
+GO
+
+-- Reports: one catalog entry per report engine the code has
+INSERT INTO ec_ReportObjectType (ObjectTypeID, ObjectTypeDesc) VALUES ('C', 'Cell');
+
+INSERT INTO ec_ReportFile (ReportID, ReportType, FileExtension, ReportDesc, ReportPath, IsEmbedded, UseLocalFile, ConvertOutputToPDF, Status) VALUES ('RF-CR', 'CR', 'rpt', 'Journal voucher (Crystal)', '@AppPath\Reports\JournalVoucher.rpt', 0, 1, 0, 'A');
+INSERT INTO ec_ReportFile (ReportID, ReportType, FileExtension, ReportDesc, ReportPath, IsEmbedded, UseLocalFile, ConvertOutputToPDF, Status) VALUES ('RF-RS', 'RS', 'rdlc', 'Journal voucher (RDLC)', '@AppPath\Reports\JournalVoucher.rdlc', 0, 1, 0, 'A');
+INSERT INTO ec_ReportFile (ReportID, ReportType, FileExtension, ReportDesc, ReportPath, IsEmbedded, UseLocalFile, ConvertOutputToPDF, Status) VALUES ('RF-XL', 'XL', 'xlsx', 'Journal voucher (Excel)', '@AppPath\Reports\JournalVoucher.xlsx', 0, 1, 0, 'A');
+INSERT INTO ec_ReportFile (ReportID, ReportType, FileExtension, ReportDesc, ReportPath, IsEmbedded, UseLocalFile, ConvertOutputToPDF, Status) VALUES ('RF-DOC', 'WORD', 'docx', 'Journal voucher (Word)', '@AppPath\Reports\JournalVoucher.docx', 0, 1, 0, 'A');
+INSERT INTO ec_ReportFile (ReportID, ReportType, FileExtension, ReportDesc, ReportPath, IsEmbedded, UseLocalFile, ConvertOutputToPDF, Status) VALUES ('RF-PDF', 'PDF', 'pdf', 'Journal voucher (PDF form)', '@AppPath\Reports\JournalVoucher.pdf', 0, 1, 0, 'A');
+INSERT INTO ec_ReportFile (ReportID, ReportType, FileExtension, ReportDesc, ReportPath, IsEmbedded, UseLocalFile, ConvertOutputToPDF, Status) VALUES ('RF-FR', 'FR', 'flxr', 'Journal voucher (FlexReport)', '@AppPath\Reports\JournalVoucher.flxr', 0, 1, 0, 'A');
+INSERT INTO ec_ReportFile (ReportID, ReportType, FileExtension, ReportDesc, ReportPath, IsEmbedded, UseLocalFile, ConvertOutputToPDF, Status) VALUES ('RF-FP', 'FP', 'olapx', 'Journal lines (FlexPivot)', '@AppPath\Reports\JournalVoucher.olapx', 0, 1, 0, 'A');
+INSERT INTO ec_ReportFileGroup (ReportID, SeqNo, ReportPath, Status) VALUES ('RF-XL', 1, '@AppPath\Reports\JournalVoucher2.xlsx', 'A');
+
+INSERT INTO ec_ReportCatalog (ReportCatalogID, GroupID, SeqNo, ReportCatalogDesc, ShowGlobalSetting, AllowPrintingBeforeSaving, ReportID, Status) VALUES ('JV-CR', 'JV', 1, 'Voucher - Crystal Reports', 0, 1, 'RF-CR', 'A');
+INSERT INTO ec_ReportCatalog (ReportCatalogID, GroupID, SeqNo, ReportCatalogDesc, ShowGlobalSetting, AllowPrintingBeforeSaving, ReportID, Status) VALUES ('JV-RS', 'JV', 2, 'Voucher - RDLC', 0, 1, 'RF-RS', 'A');
+INSERT INTO ec_ReportCatalog (ReportCatalogID, GroupID, SeqNo, ReportCatalogDesc, ShowGlobalSetting, AllowPrintingBeforeSaving, ReportID, PrintingMarkTableName, PrintingMarkColumnName, PrintingMarkColumnValue, Status) VALUES ('JV-XL', 'JV', 3, 'Voucher - Excel template', 0, 1, 'RF-XL', '', '', '', 'A');
+INSERT INTO ec_ReportCatalog (ReportCatalogID, GroupID, SeqNo, ReportCatalogDesc, ShowGlobalSetting, AllowPrintingBeforeSaving, ReportID, Status) VALUES ('JV-DOC', 'JV', 4, 'Voucher - Word template', 0, 1, 'RF-DOC', 'A');
+INSERT INTO ec_ReportCatalog (ReportCatalogID, GroupID, SeqNo, ReportCatalogDesc, ShowGlobalSetting, AllowPrintingBeforeSaving, ReportID, Status) VALUES ('JV-PDF', 'JV', 5, 'Voucher - PDF form', 0, 1, 'RF-PDF', 'A');
+INSERT INTO ec_ReportCatalog (ReportCatalogID, GroupID, SeqNo, ReportCatalogDesc, ShowGlobalSetting, AllowPrintingBeforeSaving, ReportID, Status) VALUES ('JV-FR', 'JV', 6, 'Voucher - FlexReport', 0, 1, 'RF-FR', 'A');
+INSERT INTO ec_ReportCatalog (ReportCatalogID, GroupID, SeqNo, ReportCatalogDesc, ShowGlobalSetting, AllowPrintingBeforeSaving, ReportID, Status) VALUES ('JV-FP', 'JV', 7, 'Journal lines - FlexPivot', 0, 1, 'RF-FP', 'A');
+
+INSERT INTO ec_ReportDocument (ReportCatalogID, SeqNo, GroupID, ReportID, ReportName, ReportCaptionExp, IsSubReport, IsDrillThroughReport, IsShownSeparately, ReportTitleExp, Status) VALUES ('JV-CR', 1, 'JV', 'RF-CR', 'Main', 'Journal Voucher', 0, 0, 0, '@CoName', 'A');
+INSERT INTO ec_ReportDocument (ReportCatalogID, SeqNo, GroupID, ReportID, ReportName, ReportCaptionExp, IsSubReport, IsDrillThroughReport, IsShownSeparately, ReportTitleExp, Status) VALUES ('JV-RS', 1, 'JV', 'RF-RS', 'Main', 'Journal Voucher', 0, 0, 0, '@CoName', 'A');
+INSERT INTO ec_ReportDocument (ReportCatalogID, SeqNo, GroupID, ReportID, ReportName, ReportCaptionExp, IsSubReport, IsDrillThroughReport, IsShownSeparately, ReportTitleExp, Status) VALUES ('JV-XL', 1, 'JV', 'RF-XL', 'Main', 'Journal Voucher', 0, 0, 0, '@CoName', 'A');
+INSERT INTO ec_ReportDocument (ReportCatalogID, SeqNo, GroupID, ReportID, ReportName, ReportCaptionExp, IsSubReport, IsDrillThroughReport, IsShownSeparately, ReportTitleExp, Status) VALUES ('JV-DOC', 1, 'JV', 'RF-DOC', 'Main', 'Journal Voucher', 0, 0, 0, '@CoName', 'A');
+INSERT INTO ec_ReportDocument (ReportCatalogID, SeqNo, GroupID, ReportID, ReportName, ReportCaptionExp, IsSubReport, IsDrillThroughReport, IsShownSeparately, ReportTitleExp, Status) VALUES ('JV-PDF', 1, 'JV', 'RF-PDF', 'Main', 'Journal Voucher', 0, 0, 0, '@CoName', 'A');
+INSERT INTO ec_ReportDocument (ReportCatalogID, SeqNo, GroupID, ReportID, ReportName, ReportCaptionExp, IsSubReport, IsDrillThroughReport, IsShownSeparately, ReportTitleExp, Status) VALUES ('JV-FR', 1, 'JV', 'RF-FR', 'Main', 'Journal Voucher', 0, 0, 0, '@CoName', 'A');
+INSERT INTO ec_ReportDocument (ReportCatalogID, SeqNo, GroupID, ReportID, ReportName, ReportCaptionExp, IsSubReport, IsDrillThroughReport, IsShownSeparately, ReportTitleExp, Status) VALUES ('JV-FP', 1, 'JV', 'RF-FP', 'Main', 'Journal Lines', 0, 0, 0, '@CoName', 'A');
+
+INSERT INTO ec_ReportDataSource (ReportCatalogID, SeqNo, DataSourceType, SourceTable, DatasetName, TableName, SelectTextExp, WhereClauseExp, Status) VALUES ('JV-CR', 1, 'Q', 'vwgl_BookJE', 'Main', 'JVLines', 'SELECT JVNo, JVDate, AccountCode, AccountTitle, debit, credit FROM vwgl_BookJE @WhereClause ORDER BY JVNo', '', 'A');
+INSERT INTO ec_ReportDataSource (ReportCatalogID, SeqNo, DataSourceType, SourceTable, DatasetName, TableName, SelectTextExp, WhereClauseExp, Status) VALUES ('JV-RS', 1, 'Q', 'vwgl_BookJE', 'Main', 'JVLines', 'SELECT JVNo, JVDate, AccountCode, AccountTitle, debit, credit FROM vwgl_BookJE @WhereClause ORDER BY JVNo', '', 'A');
+INSERT INTO ec_ReportDataSource (ReportCatalogID, SeqNo, DataSourceType, SourceTable, DatasetName, TableName, SelectTextExp, WhereClauseExp, ExcelTablePrimaryKey, Status) VALUES ('JV-XL', 1, 'Q', 'vwgl_BookJE', 'Main', 'JVLines', 'SELECT JVNo, JVDate, AccountCode, AccountTitle, debit, credit FROM vwgl_BookJE @WhereClause ORDER BY JVNo', '', '', 'A');
+INSERT INTO ec_ReportDataSource (ReportCatalogID, SeqNo, DataSourceType, SourceTable, DatasetName, TableName, SelectTextExp, WhereClauseExp, Status) VALUES ('JV-DOC', 1, 'Q', 'vwgl_BookJE', 'Main', 'JVLines', 'SELECT JVNo, JVDate, AccountCode, AccountTitle, debit, credit FROM vwgl_BookJE @WhereClause ORDER BY JVNo', '', 'A');
+INSERT INTO ec_ReportDataSource (ReportCatalogID, SeqNo, DataSourceType, SourceTable, DatasetName, TableName, SelectTextExp, WhereClauseExp, Status) VALUES ('JV-PDF', 1, 'Q', 'vwgl_BookJE', 'Main', 'JVLines', 'SELECT JVNo, JVDate, AccountCode, AccountTitle, debit, credit FROM vwgl_BookJE @WhereClause ORDER BY JVNo', '', 'A');
+INSERT INTO ec_ReportDataSource (ReportCatalogID, SeqNo, DataSourceType, SourceTable, DatasetName, TableName, SelectTextExp, WhereClauseExp, Status) VALUES ('JV-FR', 1, 'Q', 'vwgl_BookJE', 'Main', 'JVLines', 'SELECT JVNo, JVDate, AccountCode, AccountTitle, debit, credit FROM vwgl_BookJE @WhereClause ORDER BY JVNo', '', 'A');
+INSERT INTO ec_ReportDataSource (ReportCatalogID, SeqNo, DataSourceType, SourceTable, DatasetName, TableName, SelectTextExp, WhereClauseExp, PivotDataFields, PivotColumns, PivotRows, Status) VALUES ('JV-FP', 1, 'Q', 'vwgl_BookJE', 'Main', 'JVLines', 'SELECT JVNo, JVDate, AccountCode, AccountTitle, Amount FROM vwgl_BookJE @WhereClause', '', 'Amount', 'JVNo', 'AccountTitle', 'A');
+
+INSERT INTO ec_ReportDataDefinition (ReportCatalogID, SeqNo, WorksheetName, ObjectName, ObjectTypeID, TextExp, FieldMappingSelectText, Status) VALUES ('JV-XL', 1, 'Sheet1', 'A1', 'C', '@CoName', '', 'A');
+GO
+
+-- Help for the voucher screen, a command-line entry and a constraint authorizer
+INSERT INTO ec_HelpSource (HelpSourceID, HelpSource, HelpTopicXml, DefaultHelpSource) VALUES ('HS-JV', '@AppPath\HelpFiles\JournalVoucher.html', '', 'L');
+INSERT INTO ec_HelpSourceLink (DBLinkKey, HelpSourceID, HelpNavigatorEnum, HelpParameter, LocalHelpSourceID, LocalHelpNavigatorEnum, LocalHelpParameter, Status)
+VALUES ('GJV', 'HS-JV', 'T', '', 'HS-JV', 'T', '', 'A');
+
+INSERT INTO ec_CommandLineInterface (KeyName, FilePath, Zorder, Status) VALUES ('Open the help page', '@AppPath\HelpFiles\JournalVoucher.html', 1, 'A');
+INSERT INTO ec_CommandLineInterface (KeyName, FilePath, Zorder, Status) VALUES ('BIR e-submission', 'eSubmission', 2, 'A');
+
+-- Supervisor password 'super', stored as ecFunction.PasswordEncryption("super") gives it
+INSERT INTO ec_ConstraintAuthorizer (AuthorizerID, Password, DBLinkKey) VALUES ('SUPERVISOR', 'A2E1', '');
+GO
+
+-- Dashboard charts (bound to the BookJE table of the DASH screen)
+INSERT INTO ec_Chart (GroupID, ChartControlName, DatasourceName, ChartType, Caption, Header, Footer, AxisXTitle, AxisYTitle, Series, Legend, LegendPosition, Binding, BindingName, BindingX, Palette, Status)
+VALUES ('DASH', 'flexChart1', 'BookJE', 'Column', 'Debits by account', 'Debits by account', '', 'Account', 'Amount', 'Amount', 'Accounts', 'Bottom', 'Amount', 'Debits', 'AccountCode', 'Standard', 'A');
+INSERT INTO ec_Chart (GroupID, ChartControlName, DatasourceName, ChartType, Caption, Header, Footer, AxisXTitle, AxisYTitle, Series, Legend, LegendPosition, Binding, BindingName, BindingX, Palette, PieOffset, PieInnerRadius, Status)
+VALUES ('DASH', 'flexPie1', 'BookJE', 'Pie', 'Share of debits', 'Share of debits', '', '', '', '', 'Accounts', 'Right', 'Amount', 'AccountTitle', '', 'Standard', 0, 0, 'A');
+GO
+
+-- Payslip: PhilHealth shares and tax due from the scalar functions as the amounts are typed
+INSERT INTO ec_ColumnCustomFormula (TableGUID, CustomFormulaSeqNo, TargetTable, TargetRow, TargetColumn, ColumnExpression, Status)
+VALUES ('PAYSLIP-01', 1, 'this', '-1', 'PhilHealthEE', '@svfPAY_PhilHealthContributionEE({this.BasicPay.Value})', 'A');
+INSERT INTO ec_ColumnCustomFormula (TableGUID, CustomFormulaSeqNo, TargetTable, TargetRow, TargetColumn, ColumnExpression, Status)
+VALUES ('PAYSLIP-01', 2, 'this', '-1', 'PhilHealthER', '@svfPAY_PhilHealthContributionER({this.BasicPay.Value})', 'A');
+INSERT INTO ec_ColumnCustomFormula (TableGUID, CustomFormulaSeqNo, TargetTable, TargetRow, TargetColumn, ColumnExpression, Status)
+VALUES ('PAYSLIP-01', 3, 'this', '-1', 'TaxDue', '@svfPAY_TaxDue({this.TaxableIncome.Value})', 'A');
+INSERT INTO ec_lnkColumnTriggerToCustomFormula (TableGUID, OrderNo, ColumnTrigger, CustomFormulaSeqNo, Status) VALUES ('PAYSLIP-01', 1, 'BasicPay', 1, 'A');
+INSERT INTO ec_lnkColumnTriggerToCustomFormula (TableGUID, OrderNo, ColumnTrigger, CustomFormulaSeqNo, Status) VALUES ('PAYSLIP-01', 2, 'BasicPay', 2, 'A');
+INSERT INTO ec_lnkColumnTriggerToCustomFormula (TableGUID, OrderNo, ColumnTrigger, CustomFormulaSeqNo, Status) VALUES ('PAYSLIP-01', 3, 'TaxableIncome', 3, 'A');
+GO
+
+-- Import mapping (ImportFromFile's presets): 003_GarreNia/sql/demo-accounts.csv into the Account grid
+INSERT INTO ec_ImportColumnMapping (SeqNo, ImportDesc, DestinationTable, Separator, HasColumnHeader, HasColumnFooter, WorksheetName, ExcelTableName, MappedColumnName, RowFilter, PrimaryKey, AddNotFoundRecord, ExactMatch, Status)
+VALUES (1, 'Chart of accounts from CSV', 'Account', ',', 1, 0, '', '', 'AccountCode,AccountTitle,AccountType,AccountGroupID', '', 'AccountCode', 1, 1, 'A');
+GO
+
+-- Format lists
+INSERT INTO ec_ColumnNumberFormatEnum (NumberFormatEnum, SeqNo, Status) VALUES ('Standard', 1, 'A');
+INSERT INTO ec_ColumnNumberFormatEnum (NumberFormatEnum, SeqNo, Status) VALUES ('Currency', 2, 'A');
+INSERT INTO ec_ColumnNumberFormatEnum (NumberFormatEnum, SeqNo, Status) VALUES ('Percent', 3, 'A');
+INSERT INTO ec_formatenum (FormatEnum, FormatGroup, Status) VALUES ('Standard', 'Number', 'A');
+INSERT INTO ec_formatenum (FormatEnum, FormatGroup, Status) VALUES ('Short Date', 'Date', 'A');
+GO
+
+-- Master files the code reads: transaction date and a (blank) picture
+INSERT INTO mf_TransactionDate (SeqNo, TransactionDate, Status) VALUES (1, '2026-01-31', 'A');
+INSERT INTO mf_Photo (PhotoID, Photo, PhotoDesc, PhotoPath)
+VALUES ('PH-001', 0x89504E470D0A1A0A0000000D4948445200000001000000010802000000907753DE0000000C49444154789C63F8FFFF3F0005FE02FE0DEF46B80000000049454E44AE426082, 'Receipt scan (blank placeholder)', '');
+GO
+
+-- Business data
+
+INSERT INTO gl_AccountGroup (AccountGroupID, AccountGroupDesc) VALUES ('CA', 'Current Assets');
+INSERT INTO gl_AccountGroup (AccountGroupID, AccountGroupDesc) VALUES ('CL', 'Current Liabilities');
+INSERT INTO gl_AccountGroup (AccountGroupID, AccountGroupDesc) VALUES ('EQ', 'Equity');
+INSERT INTO gl_AccountGroup (AccountGroupID, AccountGroupDesc) VALUES ('RV', 'Revenue');
+INSERT INTO gl_AccountGroup (AccountGroupID, AccountGroupDesc) VALUES ('EX', 'Expenses');
+GO
+
+INSERT INTO gl_Account (AccountCode, AccountTitle, AccountType, AccountGroupID, ParentCode, Status, Createdby, DateCreated) VALUES ('1000', 'Cash on Hand', 'A', 'CA', NULL, 'A', 'DEMO', '2026-01-01');
+INSERT INTO gl_Account (AccountCode, AccountTitle, AccountType, AccountGroupID, ParentCode, Status, Createdby, DateCreated) VALUES ('1100', 'Accounts Receivable', 'A', 'CA', NULL, 'A', 'DEMO', '2026-01-01');
+INSERT INTO gl_Account (AccountCode, AccountTitle, AccountType, AccountGroupID, ParentCode, Status, Createdby, DateCreated) VALUES ('2000', 'Accounts Payable', 'L', 'CL', NULL, 'A', 'DEMO', '2026-01-01');
+INSERT INTO gl_Account (AccountCode, AccountTitle, AccountType, AccountGroupID, ParentCode, Status, Createdby, DateCreated) VALUES ('3000', 'Capital', 'Q', 'EQ', NULL, 'A', 'DEMO', '2026-01-01');
+INSERT INTO gl_Account (AccountCode, AccountTitle, AccountType, AccountGroupID, ParentCode, Status, Createdby, DateCreated) VALUES ('4000', 'Sales', 'R', 'RV', NULL, 'A', 'DEMO', '2026-01-01');
+INSERT INTO gl_Account (AccountCode, AccountTitle, AccountType, AccountGroupID, ParentCode, Status, Createdby, DateCreated) VALUES ('5000', 'Salaries Expense', 'E', 'EX', NULL, 'A', 'DEMO', '2026-01-01');
+INSERT INTO gl_Account (AccountCode, AccountTitle, AccountType, AccountGroupID, ParentCode, Status, Createdby, DateCreated) VALUES ('5100', 'Rent Expense', 'E', 'EX', '5000', 'A', 'DEMO', '2026-01-01');
+INSERT INTO gl_Account (AccountCode, AccountTitle, AccountType, AccountGroupID, ParentCode, Status, Createdby, DateCreated) VALUES ('5200', 'Office Supplies', 'E', 'EX', '5000', 'A', 'DEMO', '2026-01-01');
+GO
+
+INSERT INTO gl_JVHeader (JVNo, JVDate, Particulars, ReferenceUrl, PhotoID, Status, Createdby, DateCreated) VALUES ('JV000001', '2026-01-02', 'Initial capital contribution', '', 'PH-001', 'A', 'DEMO', '2026-01-02');
+INSERT INTO gl_JVHeader (JVNo, JVDate, Particulars, ReferenceUrl, PhotoID, Status, Createdby, DateCreated) VALUES ('JV000002', '2026-01-15', 'Office rent for January', '', 'PH-001', 'A', 'DEMO', '2026-01-15');
+INSERT INTO gl_JVHeader (JVNo, JVDate, Particulars, ReferenceUrl, PhotoID, Status, Createdby, DateCreated) VALUES ('JV000003', '2026-01-31', 'Salaries for January', '', NULL, 'A', 'DEMO', '2026-01-31');
+INSERT INTO gl_JVHeader (JVNo, JVDate, Particulars, ReferenceUrl, PhotoID, Status, Createdby, DateCreated) VALUES ('JV000004', '2026-01-31', 'Office supplies', '', NULL, 'A', 'DEMO', '2026-01-31');
+GO
+
+INSERT INTO gl_JVDetail (JVNo, LineNum, AccountCode, Debit, Credit, Remarks) VALUES ('JV000001', 1, '1000', 100000, 0, 'Cash received');
+INSERT INTO gl_JVDetail (JVNo, LineNum, AccountCode, Debit, Credit, Remarks) VALUES ('JV000001', 2, '3000', 0, 100000, 'Owner capital');
+INSERT INTO gl_JVDetail (JVNo, LineNum, AccountCode, Debit, Credit, Remarks) VALUES ('JV000002', 1, '5100', 15000, 0, 'January rent');
+INSERT INTO gl_JVDetail (JVNo, LineNum, AccountCode, Debit, Credit, Remarks) VALUES ('JV000002', 2, '1000', 0, 15000, 'Paid in cash');
+INSERT INTO gl_JVDetail (JVNo, LineNum, AccountCode, Debit, Credit, Remarks) VALUES ('JV000003', 1, '5000', 25000, 0, 'January salaries');
+INSERT INTO gl_JVDetail (JVNo, LineNum, AccountCode, Debit, Credit, Remarks) VALUES ('JV000003', 2, '1000', 0, 25000, 'Paid in cash');
+INSERT INTO gl_JVDetail (JVNo, LineNum, AccountCode, Debit, Credit, Remarks) VALUES ('JV000004', 1, '5200', 850, 0, 'Bond paper and ink');
+INSERT INTO gl_JVDetail (JVNo, LineNum, AccountCode, Debit, Credit, Remarks) VALUES ('JV000004', 2, '1000', 0, 850, 'Paid in cash');
+GO
+
+INSERT INTO pay_SSSTable (CompensationFr, CompensationTo, ContributionER, ContributionEE, MPFER, MPFEE, EC) VALUES (0, 5249.99, 500, 250, 0, 0, 10);
+INSERT INTO pay_SSSTable (CompensationFr, CompensationTo, ContributionER, ContributionEE, MPFER, MPFEE, EC) VALUES (5250, 19999.99, 1000, 500, 0, 0, 10);
+INSERT INTO pay_SSSTable (CompensationFr, CompensationTo, ContributionER, ContributionEE, MPFER, MPFEE, EC) VALUES (20000, 34999.99, 2000, 1000, 500, 250, 30);
+INSERT INTO pay_SSSTable (CompensationFr, CompensationTo, ContributionER, ContributionEE, MPFER, MPFEE, EC) VALUES (35000, 999999999, 2000, 1000, 1500, 750, 30);
+INSERT INTO pay_PhicTable (CompensationFr, CompensationTo, ContributionER, ContributionEE) VALUES (0, 9999.99, 250, 250);
+INSERT INTO pay_PhicTable (CompensationFr, CompensationTo, ContributionER, ContributionEE) VALUES (10000, 99999.99, 1250, 1250);
+INSERT INTO pay_PhicTable (CompensationFr, CompensationTo, ContributionER, ContributionEE) VALUES (100000, 999999999, 2500, 2500);
+INSERT INTO pay_PagibigTable (CompensationFr, CompensationTo, ContributionER, ContributionEE) VALUES (0, 1500, 30, 15);
+INSERT INTO pay_PagibigTable (CompensationFr, CompensationTo, ContributionER, ContributionEE) VALUES (1500.01, 999999999, 200, 200);
+INSERT INTO pay_GSISTable (SeqNo, EmployeeShare, EmployerShare, ECIP, MaxECIP, Status) VALUES (1, 0.09, 0.12, 0.01, 100, 'A');
+GO
+
+INSERT INTO pay_Payslip (EmpID, PayPeriod, EmpName, BasicPay, PhilHealthEE, PhilHealthER, TaxableIncome, TaxDue) VALUES ('EMP001', '2026-01', 'Juan Dela Cruz', 30000, 750, 750, 360000, 16500);
+INSERT INTO pay_Payslip (EmpID, PayPeriod, EmpName, BasicPay, PhilHealthEE, PhilHealthER, TaxableIncome, TaxDue) VALUES ('EMP002', '2026-01', 'Maria Santos', 8000, 250, 250, 96000, 0);
+GO
+
+INSERT INTO bir_TaxableYear (TaxableYear, FilingReferenceNo, Status) VALUES (2025, '', 'A');
+INSERT INTO bir_Alphalist (TaxableYear, SeqNo, TIN, EmpName, GrossCompensation, TaxWithheld) VALUES (2025, 1, '111222333000', 'Juan Dela Cruz', 390000, 21000);
+INSERT INTO bir_Alphalist (TaxableYear, SeqNo, TIN, EmpName, GrossCompensation, TaxWithheld) VALUES (2025, 2, '444555666000', 'Maria Santos', 104000, 0);
+GO
+
+INSERT INTO mf_SavedQuery (QueryID, QueryDesc, SelectCommand, NonQuery) VALUES ('Q1', 'Trial balance', 'SELECT AccountCode, AccountTitle, Debit = SUM(debit), Credit = SUM(credit) FROM vwgl_BookJE GROUP BY AccountCode, AccountTitle ORDER BY AccountCode', 0);
+INSERT INTO mf_SavedQuery (QueryID, QueryDesc, SelectCommand, NonQuery) VALUES ('Q2', 'Close the transaction date', 'UPDATE mf_TransactionDate SET TransactionDate = GETDATE() WHERE SeqNo = 1', 1);
+GO
