@@ -1,0 +1,121 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Xunit;
+
+namespace GarreNia.Tests
+{
+    // The SQL Server stand-in (stubs/SqlServerStandIn) started on a free port with a few tables of its own,
+    // stopped after the tests of the class.
+    public class StandInServer : IDisposable
+    {
+        public const string Login = "standin", Password = "St4nd-in!", Database = "StandInTests";
+        public readonly int Port;
+        readonly Process m_Process;
+        readonly string m_Dir = Path.Combine(Path.GetTempPath(), "standin" + Guid.NewGuid().ToString("N"));
+
+        const string Script = @"
+CREATE TABLE t_Head (DocNo nvarchar(20) NOT NULL PRIMARY KEY, DocDate datetime NULL, Amount decimal(18,2) NULL, Status nvarchar(1) NULL DEFAULT 'A')
+CREATE TABLE t_Line (DocNo nvarchar(20) NOT NULL, LineNum int NOT NULL, Item nvarchar(50) NULL, Qty int NULL, PRIMARY KEY (DocNo, LineNum))
+GO
+INSERT INTO t_Head (DocNo, DocDate, Amount) VALUES ('D1', '2026-01-05', 100.50)
+INSERT INTO t_Head (DocNo, DocDate, Amount, Status) VALUES ('D2', '2026-01-06', NULL, 'A')
+INSERT INTO t_Line VALUES ('D1', 1, 'Paper', 5)
+INSERT INTO t_Line VALUES ('D1', 2, 'Ink', 2)
+GO
+CREATE PROCEDURE sp_SetStatus @DocNo varchar(20), @Status varchar(1)
+AS
+BEGIN
+    IF NOT EXISTS (SELECT 1 FROM t_Head WHERE DocNo = @DocNo)
+        RAISERROR('No such document', 16, 1)
+    ELSE
+        UPDATE t_Head SET Status = @Status WHERE DocNo = @DocNo
+    SELECT DocNo, Status FROM t_Head WHERE DocNo = @DocNo
+END
+GO
+";
+
+        public StandInServer()
+        {
+            Directory.CreateDirectory(m_Dir);
+            string script = Path.Combine(m_Dir, "tables.sql");
+            File.WriteAllText(script, Script);
+            var root = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!File.Exists(Path.Combine(root.FullName, "GarreNia.sln"))) root = root.Parent;
+            string exe = Path.Combine(root.FullName, "stubs", "SqlServerStandIn", "bin", "Debug", "SqlServerStandIn.exe");
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            Port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            m_Process = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + Port + " " + Login + " " + Password + " \"" +
+                Path.Combine(m_Dir, "data.db") + "\" \"" + script + "\"") { UseShellExecute = false });
+            for (int i = 0; i < 200; i++)
+            {
+                try { using (new TcpClient("127.0.0.1", Port)) return; }
+                catch (SocketException) { Thread.Sleep(100); }
+            }
+            Dispose();
+            throw new Exception("the stand-in did not start on port " + Port);
+        }
+
+        public string ConnString(string password = Password)
+        {
+            return "Data Source=127.0.0.1," + Port + ";Initial Catalog=" + Database + ";User id=" + Login + "; Password=" + password + "; ";
+        }
+
+        public void Dispose()
+        {
+            SqlConnection.ClearAllPools();
+            try { if (!m_Process.HasExited) m_Process.Kill(); m_Process.WaitForExit(5000); } catch (InvalidOperationException) { }
+            m_Process.Dispose();
+            try { Directory.Delete(m_Dir, true); } catch (IOException) { }
+        }
+    }
+
+    public class SqlServerStandInTests : IClassFixture<StandInServer>
+    {
+        readonly StandInServer m_Server;
+
+        public SqlServerStandInTests(StandInServer server) { m_Server = server; }
+
+        [Fact]
+        public void AWrongPasswordIsRefusedAsALoginFailure()
+        {
+            var ex = Assert.Throws<SqlException>(() => { using (var c = new SqlConnection(m_Server.ConnString("wrong"))) c.Open(); });
+            Assert.Equal(18456, ex.Number);
+            Assert.Contains("Login failed for user '" + StandInServer.Login + "'", ex.Message);
+        }
+
+        [Fact]
+        public void ABatchGivesItsResultSetsAndRowCounts()
+        {
+            using (var c = new SqlConnection(m_Server.ConnString()))
+            {
+                c.Open();
+                var cmd = new SqlCommand("UPDATE t_Line SET Qty = Qty + 1 WHERE DocNo = 'D1'\r\n" +
+                    "SELECT TOP 1 h.DocNo, Amt = ISNULL(h.Amount, 0), [Lines] = (SELECT COUNT(*) FROM dbo.t_Line l WHERE l.DocNo = h.DocNo) " +
+                    "FROM [dbo].[t_Head] h ORDER BY h.DocNo DESC; SELECT SUM(Qty) FROM t_Line", c);
+                using (var r = cmd.ExecuteReader())
+                {
+                    Assert.True(r.Read());
+                    Assert.Equal("D2", r["DocNo"]);
+                    Assert.Equal(0m, Convert.ToDecimal(r["Amt"]));
+                    Assert.Equal(0, Convert.ToInt32(r["Lines"]));
+                    Assert.False(r.Read());
+                    Assert.True(r.NextResult());
+                    Assert.True(r.Read());
+                    Assert.Equal(9, Convert.ToInt32(r[0]));
+                    Assert.False(r.NextResult());
+                    r.Close();
+                    Assert.Equal(2, r.RecordsAffected);
+                }
+            }
+        }
+    }
+}
