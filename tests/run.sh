@@ -5,7 +5,7 @@ export MONO_IOMAP=all
 dotnet build GarreNia.sln -nologo -v q || { echo "0 passed, 1 failed"; exit 1; }
 runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 rm -f tests/bin/results.xml
-xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" tests/bin/Debug/GarreNia.Tests.dll -noshadow -parallel none -xml tests/bin/results.xml "$@"
+timeout 3000 xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" tests/bin/Debug/GarreNia.Tests.dll -noshadow -parallel none -xml tests/bin/results.xml "$@"
 python3 - <<'PY'
 import sys, xml.etree.ElementTree as ET
 try:

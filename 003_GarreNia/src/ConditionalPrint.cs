@@ -179,7 +179,7 @@ namespace GarreNia
         {
             System.Data.DataSet dataset = DataSetFactory.GetReportDataSource(reportViewer1, dvReportDocument, dvDataSource);
             // The whole built dataset is bound under the table name "Main".
-            CrystalReportsExtender.ecSetDataSource(m_ReportDocument, "Main", dataset);
+            CrystalReportsExtender.ecSetDataSource<DataSet>(m_ReportDocument, "Main", dataset);
         }
         #endregion
         #region SetReportDataDefinition

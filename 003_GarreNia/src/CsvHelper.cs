@@ -38,7 +38,7 @@ namespace GarreNia
                     // written as their raw value.
                     if (ecExtender.ecIsDataTypeDateType(table.Columns[i].DataType.UnderlyingSystemType.Name))
                     {
-                        WriteItem(stream, ecExtender.ecToShortDate(row[i].ToString()), quoteall);
+                        WriteItem(stream, ecExtender.ecToShortDate<string>(row[i].ToString()), quoteall);
                     }
 
 
@@ -93,7 +93,7 @@ namespace GarreNia
                             {
 
                                 if (ecExtender.ecIsDataTypeDateType(table.Columns[i].DataType.UnderlyingSystemType.Name))
-                                    output_string = ecExtender.ecToDate(data_row[i].ToString(), columnFormat[stated_row]);
+                                    output_string = ecExtender.ecToDate<string>(data_row[i].ToString(), columnFormat[stated_row]);
                                 else if (ecExtender.ecIsDataTypeNumeric(table.Columns[i].DataType.UnderlyingSystemType.Name))
                                     if (data_row[i] != null)
                                         output_string = string.Format(columnFormat[stated_row], data_row[i]);

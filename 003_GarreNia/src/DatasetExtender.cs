@@ -196,7 +196,7 @@ namespace GarreNia
             }
             dataObject.Rows.Add(newRow);
         }
-        public static DataTable ecCopyDataRow(this DataTable dataSource, string filterExp, string sortExp, DataViewRowState rowState)
+        public static DataTable ecCopyDataRow(this DataTable dataSource, string filterExp, string sortExp, DataViewRowState rowState = DataViewRowState.CurrentRows)
         {
             DataTable newTable;
             DataView dv = new DataView(dataSource, filterExp, sortExp, rowState);
@@ -1036,7 +1036,7 @@ namespace GarreNia
                 }
             }
         }
-        public static string[] ecGetColumnValuesToStringArray(this DataView dv, string columnName, string rowFilter)
+        public static string[] ecGetColumnValuesToStringArray(this DataView dv, string columnName, string rowFilter = null)
         {
             string[] arrValue = null;
             string origFilter = dv.RowFilter;
@@ -1436,12 +1436,12 @@ namespace GarreNia
         {
             return dt.Columns[columnName].DataType.UnderlyingSystemType.Name;
         }
-        public static DataTable ecSqlQueryToDataTable(this DataSet ds, string sqlQuery, string tmpFolderRoot)
+        public static DataTable ecSqlQueryToDataTable(this DataSet ds, string sqlQuery, string tmpFolderRoot = null)
         {
             DatasetQuery query = new DatasetQuery();
             return query.Execute(ds, sqlQuery, tmpFolderRoot);
         }
-        public static DataTable ecSqlQueryToDataTable(this DataTable dt, string sqlQuery, string tmpFolderRoot)
+        public static DataTable ecSqlQueryToDataTable(this DataTable dt, string sqlQuery, string tmpFolderRoot = null)
         {
             DatasetQuery query = new DatasetQuery();
             DataSet ds = new DataSet();

@@ -74,7 +74,7 @@ namespace GarreNia
 
         public DocumentNumberingSystem(String dnsTableGUID)
         {
-            DataTable dt = DataSetFactory.ExecuteQueryToDataTable(SelectCommand.ec_TableCollection.DocumentNumberingSystemSelectText(dnsTableGUID), "Table1");
+            DataTable dt = DataSetFactory.ExecuteQuery<DataTable>("Table1", SelectCommand.ec_TableCollection.DocumentNumberingSystemSelectText(dnsTableGUID), GlobalVariable.AppConnString);
 
             if (dt.Rows.Count > 0)
             {

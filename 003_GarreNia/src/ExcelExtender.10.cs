@@ -15,7 +15,7 @@ namespace GarreNia
         /// only its first occurrence is used. comment must not be null, because ToLower is called
         /// on it directly.
         /// </summary>
-        public static void ecGetTableColumnSchemaFromCellComment(string comment, out string dataType, out string defaultValue, out string fixedValue, out bool autoIncrement, out int padLeft, out bool sumColumnToFooter)
+        public static void ecGetTableColumnSchemaFromCellComment(this string comment, out string dataType, out string defaultValue, out string fixedValue, out bool autoIncrement, out int padLeft, out bool sumColumnToFooter)
         {
             // Every out parameter gets its default first, so a comment that names no key still
             // returns a full schema.

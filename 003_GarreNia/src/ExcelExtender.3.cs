@@ -17,7 +17,7 @@ namespace GarreNia
 {
     public static partial class ExcelExtender
     {
-        public static void ecAddImage(this ExcelWorksheet oSheet, int rowIndex, int colIndex, byte[] bytes, string imgName, ExcelShape xlShapePlaceHolder = null)
+        public static void ecAddImage(this ExcelWorksheet oSheet, int rowIndex, int colIndex, byte[] bytes, string imgName = null, ExcelShape xlShapePlaceHolder = null)
         {
             // Any failure, such as bytes that are not an image, leaves the sheet unchanged without
             // a message.
@@ -25,6 +25,7 @@ namespace GarreNia
             {
                 MemoryStream ms = new MemoryStream(bytes);
                 Bitmap image = (Bitmap)Image.FromStream(ms);
+                if (image.HorizontalResolution == 0) image.SetResolution(96, 96);
                 // EPPlus rows and columns are 1-based, while the picture anchors use the 0-based
                 // rowIndex and colIndex. So the cell measured is the anchor cell itself.
                 ExcelColumn xlColumn = oSheet.Column(colIndex + 1);
@@ -85,6 +86,7 @@ namespace GarreNia
             ExcelPicture picture = null;
             if (image != null)
             {
+                if (image.HorizontalResolution == 0) image.SetResolution(96, 96);
                 picture = oSheet.Drawings.AddPicture(rowIndex.ToString(), image);
 
                 picture.From.Column = colIndex;

@@ -354,7 +354,7 @@ namespace GarreNia
             try
             {
               
-                oExcel = (Microsoft.Office.Interop.Excel.Application)Activator.CreateInstance(System.Runtime.InteropServices.Marshal.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+                oExcel = (Microsoft.Office.Interop.Excel.Application)Microsoft.VisualBasic.Interaction.CreateObject("Excel.Application");
                 oExcel.ScreenUpdating = false;
                 oExcel.DisplayAlerts = false;
 
@@ -406,7 +406,7 @@ namespace GarreNia
             try
             {
 
-                oExcel = (Microsoft.Office.Interop.Excel.Application)Activator.CreateInstance(System.Runtime.InteropServices.Marshal.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+                oExcel = (Microsoft.Office.Interop.Excel.Application)Microsoft.VisualBasic.Interaction.CreateObject("Excel.Application");
                 oExcel.ScreenUpdating = false;
                 oExcel.DisplayAlerts = false;
 

@@ -405,7 +405,7 @@ namespace GarreNia
 
 		private void comboBoxFindWhat_Leave(object sender, EventArgs e)
 		{
-			m_ActiveGrid.ecAddNewItemEntered(comboBoxFindWhat);
+			comboBoxFindWhat.ecAddNewItemEntered();
 		}
 
 		/// <summary>
@@ -418,7 +418,7 @@ namespace GarreNia
 
 		private void comboBoxReplaceWith_Leave(object sender, EventArgs e)
 		{
-			m_ActiveGrid.ecAddNewItemEntered(comboBoxReplaceWith);
+			comboBoxReplaceWith.ecAddNewItemEntered();
 		}
 
 		private void label2_Click(object sender, EventArgs e)

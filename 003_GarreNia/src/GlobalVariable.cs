@@ -232,6 +232,7 @@ namespace GarreNia
         public static bool m_CopyPasteWithColumnHeader = false;
         public static int m_RowCount = 0;
         public static string m_MidpointRounding = "awayfromzero";
+        public static bool KeyPressSearch = false;
 
         public static string DataConnString
         {

@@ -7,6 +7,7 @@ using Microsoft.VisualBasic;
 
 namespace GarreNia
 {
+    using Evaluant = GarreNia;
     internal partial class Payroll
     {
         /// <summary>

@@ -314,7 +314,7 @@ namespace GarreNia
         /// used later reflect the values from before the offset.
         /// </summary>
         private static void OffsetLatesAndUndertimeRoot(C1.Win.C1TrueDBGrid.C1TrueDBGrid grid, DataSet ds,
-         bool computedUndertimeAMBasedonTimeIN)
+         bool computedUndertimeAMBasedonTimeIN = false)
         {
             var isHoliday = grid.Columns["IsHoliday"].Value.ToString().ecToBool();
             var isRestday = grid.Columns["IsRestday"].Value.ToString().ecToBool();

@@ -198,18 +198,18 @@ namespace GarreNia
         {
             iTextSharp.text.Image img = iTextSharp.text.Image.GetInstance(bytes);
             iTextSharp.text.pdf.PdfContentByte over = pdfStamper.GetOverContent(pageNo);
-            iTextSharp.text.pdf.AcroFields.FieldPosition fieldPosition;
+            IList<float> fieldPosition;
             // Only the first widget's position is used. A field with no position cannot take an
             // image, so it raises an error that the caller's catch handles.
-            IList<iTextSharp.text.pdf.AcroFields.FieldPosition> fieldPositions = pdfStamper.AcroFields.GetFieldPositions(fieldName);
+            IList<float> fieldPositions = pdfStamper.AcroFields.GetFieldPositions(fieldName);
             if ((fieldPositions != null) && (fieldPositions.Count > 0))
-                fieldPosition = fieldPositions[0];
+                fieldPosition = fieldPositions;
             else
                 throw new ApplicationException("Error locating field");
-            float left = fieldPosition.position.Left;
-            float right = fieldPosition.position.Right;
-            float top = fieldPosition.position.Top;
-            float bottom = fieldPosition.position.Bottom;
+            float left = fieldPosition[1];
+            float right = fieldPosition[3];
+            float top = fieldPosition[4];
+            float bottom = fieldPosition[2];
             iTextSharp.text.Rectangle position = new iTextSharp.text.Rectangle(left, bottom, right, top);
             img.ScaleToFit(position.Width, position.Height);
             img.SetAbsolutePosition(left, bottom);

@@ -811,8 +811,8 @@ namespace GarreNia
 
             if (ds != null && ds.Tables.Count > 0)
             {
-                ReportDatasourceViewer datasouceSchemaViewer = new ReportDatasourceViewer(ds, reportCatalogID);
-                datasouceSchemaViewer.Setup();
+                DatasetViewerC1 datasouceSchemaViewer = new DatasetViewerC1();
+                datasouceSchemaViewer.Setup(ds, true);
                 datasouceSchemaViewer.ShowDialog();
                 datasouceSchemaViewer.Dispose();
             }

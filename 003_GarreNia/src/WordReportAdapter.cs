@@ -344,10 +344,9 @@ namespace GarreNia
 
             try
             {
-                // This is the COM class id of Word.Application. Creating the instance from it
-                // binds to whichever Word is installed, not a fixed interop version.
-                Type wordType = Type.GetTypeFromCLSID(new Guid("000209FF-0000-0000-C000-000000000046"));
-                wordApplication = (Word.Application)Activator.CreateInstance(wordType);
+                // Creating the instance from the ProgID Word.Application binds to whichever Word
+                // is installed, not a fixed interop version.
+                wordApplication = (Word.Application)Microsoft.VisualBasic.Interaction.CreateObject("Word.Application");
 
                 // Hidden and without screen updates, so the conversion does not flash a window in
                 // front of the user.
@@ -480,8 +479,7 @@ namespace GarreNia
 
             try
             {
-                Type wordType = Type.GetTypeFromCLSID(new Guid("000209FF-0000-0000-C000-000000000046"));
-                wordApplication = (Microsoft.Office.Interop.Word.Application)Activator.CreateInstance(wordType);
+                wordApplication = (Microsoft.Office.Interop.Word.Application)Microsoft.VisualBasic.Interaction.CreateObject("Word.Application");
 
                 wordApplication.Visible = false;
                 wordApplication.ScreenUpdating = false;
@@ -526,8 +524,7 @@ namespace GarreNia
 
             try
             {
-                Type wordType = Type.GetTypeFromCLSID(new Guid("000209FF-0000-0000-C000-000000000046"));
-                wordApplication = (Microsoft.Office.Interop.Word.Application)Activator.CreateInstance(wordType);
+                wordApplication = (Microsoft.Office.Interop.Word.Application)Microsoft.VisualBasic.Interaction.CreateObject("Word.Application");
 
                 wordApplication.Visible = false;
                 wordApplication.ScreenUpdating = false;

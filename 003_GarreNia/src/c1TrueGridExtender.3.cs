@@ -317,7 +317,7 @@ namespace GarreNia
     /// With null indexes the column is read from every row. Otherwise it is read from the given
     /// rows in the given order. An unknown column or an empty grid yields an empty array, not null.
     /// </summary>
-    public static string[] ecGetColumnValues(this C1TrueDBGrid grid, string columnName, int[] rowIndeces)
+    public static string[] ecGetColumnValues(this C1TrueDBGrid grid, string columnName, int[] rowIndeces = null)
     {
       string[] columnValues = new string[0];
       if (grid.RowCount > 0)

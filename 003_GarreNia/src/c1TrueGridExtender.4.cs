@@ -625,7 +625,7 @@ namespace GarreNia
         /// Column types are matched by substring in the order decimal, double, int, then datetime.
         /// An unmatched type keeps the column's default DataType.
         /// </summary>
-        public static void ecAddUnboundColumn(this C1TrueDBGrid c1TrueDBGrid1, string columnName, int columnIndex, string columnType = "String")
+        public static void ecAddUnboundColumn(this C1TrueDBGrid c1TrueDBGrid1, string columnName, int columnIndex = 0, string columnType = "String")
         {
             C1.Win.C1TrueDBGrid.C1DataColumn c1col = new C1.Win.C1TrueDBGrid.C1DataColumn();
             if (columnType.ToLower().IndexOf("decimal") >= 0)

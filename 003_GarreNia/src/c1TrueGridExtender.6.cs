@@ -357,7 +357,7 @@ namespace GarreNia
         /// balance plus the "plus" columns minus the "minus" columns. The column tag holds an
         /// ArrayList with the plus names at index 0 and the minus names at index 1.
         /// </summary>
-        public static void ecRunningBalanceRecomputed(this C1TrueDBGrid grid, string[] runningColumns)
+        public static void ecRunningBalanceRecomputed(this C1TrueDBGrid grid, string[] runningColumns = null)
         {
             if (runningColumns == null)
             {

@@ -481,7 +481,7 @@ namespace GarreNia
         /// has a formula, as long as no grid column carries that literal name. "AllRows" only ever
         /// maps to "_Fx".
         /// </summary>
-        public static void ecColumnCustomExpressionEvaluating(this C1TrueDBGrid grid, String columnName, string[] roundedColumns)
+        public static void ecColumnCustomExpressionEvaluating(this C1TrueDBGrid grid, String columnName, string[] roundedColumns = null)
         {
             
             if (GlobalVariable.RecomputeFormula == false)

@@ -17,7 +17,7 @@ namespace GarreNia
     /// search rows. Column lookups by name go through the grid indexers, so a name the grid lacks
     /// throws unless a caller catches it.
     /// </summary>
-    public static class c1TrueGridExtender
+    public static partial class c1TrueGridExtender
     {
         /// <summary>
         /// The flag value is cast straight into MessageBoxOptions so every message box in this

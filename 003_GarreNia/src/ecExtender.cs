@@ -2604,7 +2604,7 @@ namespace GarreNia
         public static void ecAddControl(this Control container, string splitterPanel, string controlName, string controlTypeOf, string orientationType, string DockStyle, 
                     double splitterDistance, int height, int width, 
                     string tabAlignment, string tabTextOrientation, string tabStringAlignment, string tabSizeMode, bool canMoveTab, bool canCloseTab, 
-                    bool multiLine, bool autoHiding, string visualStyle, string tabLayout, object tabImageFileStream)
+                    bool multiLine, bool autoHiding, string visualStyle, string tabLayout, object tabImageFileStream = null)
         {
             Control ctr = null;
 

@@ -590,7 +590,7 @@ namespace GarreNia
             return list;
         }
 
-        public static Control FindControlRecursively(Control container, string name)
+        public static Control FindControlRecursively(this Control container, string name)
         {
             if (container.Name.ToString().ToLower().Trim() == name.ToLower().Trim())
                 return container;
@@ -616,7 +616,7 @@ namespace GarreNia
             return result;
         }
 
-        public static List<T> GetAllControls<T>(IList ctrls)
+        public static List<T> GetAllControls<T>(this IList ctrls)
         {
             var result = new List<T>();
             foreach (Control ctrl in ctrls)
@@ -1621,7 +1621,7 @@ namespace GarreNia
 
         public static DataSet GetExternalDatasource(string templateFile, DataSet ds, string[] tableNames = null)
         {
-            if(templateFile.ecIsExcelFile(templateFile.ecGetFileExtension()))
+            if(templateFile.ecIsExcelFile())
             {
                ExcelReportAdapter excelRptAdapter = new ExcelReportAdapter();
      
@@ -2783,7 +2783,7 @@ namespace GarreNia
             return generics;
         }
 
-        public static string GetFirstControlNameOfTypeT<T>(Control container)
+        public static string GetFirstControlNameOfTypeT<T>(this Control container)
         {
             if (container is T)
                 return container.Name;

@@ -3,7 +3,9 @@ using System.IO;
 using System.Windows.Forms;
 using System.Data;
 using System.Data.SqlClient;
+using System.Xml;
 using System.Xml.Serialization;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using CanvasControl;
 
@@ -11,14 +13,18 @@ namespace GarreNia
 {
     class ecFunctionStatic
     {
+        // The canvas items have no parameterless constructors, so XmlSerializer cannot handle
+        // them; the data contract serializer writes their fields as XML.
+        private static readonly Type[] m_CanvasItemTypes = { typeof(RectCanvasItem), typeof(LineCanvasItem), typeof(PolyCanvasItem), typeof(TextCanvasItem), typeof(System.Drawing.PointF), typeof(System.Drawing.FontStyle), typeof(System.Drawing.GraphicsUnit) };
+
         public static void WriteToXmlFile(string filePath, CanvasItem objectToWrite)
         {
             TextWriter writer = null;
             try
             {
-                XmlSerializer serializer = new XmlSerializer(typeof(CanvasItem));
+                DataContractSerializer serializer = new DataContractSerializer(typeof(CanvasItem), m_CanvasItemTypes);
                 writer = new StreamWriter(filePath, false);
-                serializer.Serialize(writer, objectToWrite);
+                using (XmlWriter xmlWriter = XmlWriter.Create(writer)) serializer.WriteObject(xmlWriter, objectToWrite);
             }
             finally
             {
@@ -34,9 +40,9 @@ namespace GarreNia
             TextReader reader = null;
             try
             {
-                XmlSerializer serializer = new XmlSerializer(typeof(CanvasItem));
+                DataContractSerializer serializer = new DataContractSerializer(typeof(CanvasItem), m_CanvasItemTypes);
                 reader = new StreamReader(filePath);
-                return (CanvasItem)serializer.Deserialize(reader);
+                return (CanvasItem)serializer.ReadObject(XmlReader.Create(reader));
             }
             finally
             {

@@ -56,6 +56,7 @@ namespace GarreNia {
         }
 
         public string EvaluateExpression(string formula) {
+            if (formula == null) return formula;
             if (formula.IndexOf(".") >= 0 && (formula.Replace(".","").Replace(" ", "").Length == 0)) return formula;
             string stringResult = string.Empty, roundOff = string.Empty;
             if (formula.IndexOf(".RoundOff") > 0) {

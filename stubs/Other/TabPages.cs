@@ -1,0 +1,107 @@
+// Replacement for the "TabPages" tab-strip library (PageCollection, TabPage), of unknown origin and not to be had:
+// written on the Windows Forms TabControl with the members the program calls. A page hosts the control it is given
+// and keeps its tool tip (the program's key for the page); closing a page (its Close(), the tab's context menu
+// "Close", or a middle click on the tab) raises PageClosing, which can cancel it.
+using System;
+using System.Windows.Forms;
+
+namespace TabPages
+{
+    public class PageCollection : TabControl
+    {
+        public delegate void PageClosingEventHandler(TabPage page, ref bool cancel);
+        public delegate void CurrentPageChangedEventHandler(TabPage currentPage, TabPage previousPage);
+
+        public event PageClosingEventHandler PageClosing;
+        public event CurrentPageChangedEventHandler CurrentPageChanged;
+
+        private TabPage m_Previous;
+
+        public PageCollection()
+        {
+            ShowToolTips = true;
+            ContextMenuStrip = new ContextMenuStrip();
+            ContextMenuStrip.Items.Add("Close", null, delegate { if (CurrentPage != null) CurrentPage.Close(); });
+        }
+
+        public int Count { get { return TabPages.Count; } }
+        public TabPage this[int index] { get { return (TabPage)TabPages[index]; } }
+
+        public TabPage CurrentPage
+        {
+            get { return SelectedTab as TabPage; }
+            set { SelectedTab = value; }
+        }
+
+        public void Add(TabPage page) { TabPages.Add(page); }
+        public void Insert(int index, TabPage page) { TabPages.Insert(index, page); }
+        public void Remove(TabPage page) { TabPages.Remove(page); }
+        public int IndexOf(TabPage page) { return TabPages.IndexOf(page); }
+
+        /// <summary>Raises PageClosing; removes the page unless a handler cancels. Returns whether it was removed.</summary>
+        internal bool ClosePage(TabPage page)
+        {
+            bool cancel = false;
+            if (PageClosing != null) PageClosing(page, ref cancel);
+            if (!cancel) TabPages.Remove(page);
+            return !cancel;
+        }
+
+        protected override void OnSelectedIndexChanged(EventArgs e)
+        {
+            base.OnSelectedIndexChanged(e);
+            TabPage previous = m_Previous;
+            m_Previous = CurrentPage;
+            if (CurrentPageChanged != null && CurrentPage != previous) CurrentPageChanged(CurrentPage, previous);
+        }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            if (e.Button != MouseButtons.Middle) return;
+            for (int i = 0; i < TabCount; i++)
+                if (GetTabRect(i).Contains(e.Location)) { this[i].Close(); break; }
+        }
+    }
+
+    public class TabPage : System.Windows.Forms.TabPage
+    {
+        private Control m_Control;
+
+        public TabPage() { }
+
+        public TabPage(string caption, Control control, string toolTip) : base(caption)
+        {
+            ToolTip = toolTip;
+            Control = control;
+        }
+
+        /// <summary>The hosted control, filling the page.</summary>
+        public Control Control
+        {
+            get { return m_Control; }
+            set
+            {
+                if (m_Control != null) Controls.Remove(m_Control);
+                m_Control = value;
+                if (value == null) return;
+                value.Dock = DockStyle.Fill;
+                Controls.Add(value);
+                value.Visible = true;
+            }
+        }
+
+        public string ToolTip
+        {
+            get { return ToolTipText; }
+            set { ToolTipText = value; }
+        }
+
+        /// <summary>Closes the page through its collection's PageClosing, which may cancel.</summary>
+        public void Close()
+        {
+            PageCollection owner = Parent as PageCollection;
+            if (owner != null) owner.ClosePage(this);
+        }
+    }
+}
