@@ -10,10 +10,9 @@ namespace GarreNia.Tests
     // The joins part 003 lacked (issue 7) as the program uses them: the settings saved and read back, the login
     // composed into the connection strings, the SelectCommand texts run against the SQL Server stand-in (started
     // through SchemaTests, the one place that knows its command line) and RecordViewer's save round trip.
-    // Rename to .cs together with SchemaTests.cs once part 003 and the stand-in are in the build.
     public class OwnGapsTests
     {
-        // Properties.Settings and DataSetFactory are internal to part 003.
+        // Properties.Settings is reached by reflection: its base class lives in System.Configuration.
         static readonly Type SettingsType = typeof(GlobalVariable).Assembly.GetType("GarreNia.Properties.Settings", true);
         static object Settings { get { return SettingsType.GetProperty("Default").GetValue(null); } }
 
@@ -21,12 +20,6 @@ namespace GarreNia.Tests
         {
             return (string)SettingsType.GetProperty(setting).GetCustomAttributesData()
                 .Single(a => a.AttributeType.Name == "DefaultSettingValueAttribute").ConstructorArguments[0].Value;
-        }
-
-        static object ExecuteScalar(string sql)
-        {
-            return typeof(GlobalVariable).Assembly.GetType("GarreNia.DataSetFactory", true).GetMethod("ExecuteScalar")
-                .MakeGenericMethod(typeof(string)).Invoke(null, new object[] { sql, null });
         }
 
         static string AppSetting(string name)
@@ -60,7 +53,8 @@ namespace GarreNia.Tests
             finally
             {
                 GlobalVariable.Theme = theme;
-                ecFunction.ApplyTheme(new Form(), null);
+                SettingsType.GetProperty("ThemeRoller").SetValue(Settings, theme);
+                SettingsType.GetMethod("Save").Invoke(Settings, null);
             }
         }
 
@@ -103,15 +97,13 @@ namespace GarreNia.Tests
         {
             using (new SchemaTests())
             {
-                Type dns = typeof(GlobalVariable).Assembly.GetType("GarreNia.DocumentNumberingSystem", true);
-                object jv = Activator.CreateInstance(dns, "JV-01");
-                Assert.Equal("gl_JVHeader", dns.GetProperty("SourceTableName").GetValue(jv));
-                Assert.Equal("C", dns.GetProperty("NumberingMode").GetValue(jv));
-                Assert.Equal("JVNo", dns.GetProperty("PrimaryKey").GetValue(jv));
-                Assert.Equal(6, dns.GetProperty("DefinedLengthPrimaryKey").GetValue(jv));
+                var jv = new DocumentNumberingSystem("JV-01");
+                Assert.Equal("gl_JVHeader", jv.SourceTableName);
+                Assert.Equal("C", jv.NumberingMode);
+                Assert.Equal("JVNo", jv.PrimaryKey);
+                Assert.Equal(6, jv.DefinedLengthPrimaryKey);
 
-                object none = Activator.CreateInstance(dns, "NO-SUCH");
-                Assert.Equal("N", dns.GetProperty("NumberingMode").GetValue(none));
+                Assert.Equal("N", new DocumentNumberingSystem("NO-SUCH").NumberingMode);
             }
         }
 
@@ -152,8 +144,7 @@ namespace GarreNia.Tests
             using (new SchemaTests())
             using (var viewer = new RecordViewer())
             {
-                Type adapter = typeof(GlobalVariable).Assembly.GetType("GarreNia.RecordViewerAdapter", true);
-                Activator.CreateInstance(adapter, viewer, "VT1G", "COA", "", true);
+                new RecordViewerAdapter(viewer, "VT1G", "COA", "", true);
                 // The viewer's own silent mode (as the print mark uses it): no message box.
                 typeof(RecordViewer).GetField("m_SaveSilently", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(viewer, true);
 
@@ -162,7 +153,7 @@ namespace GarreNia.Tests
                 viewer.Save();
 
                 Assert.False(viewer.Datasource.HasChanges());
-                Assert.Equal("Cash in Vault", ExecuteScalar("SELECT AccountTitle FROM gl_Account WHERE AccountCode = '1000'"));
+                Assert.Equal("Cash in Vault", DataSetFactory.ExecuteScalar<string>("SELECT AccountTitle FROM gl_Account WHERE AccountCode = '1000'"));
             }
         }
     }
