@@ -1438,16 +1438,14 @@ namespace GarreNia
         }
         public static DataTable ecSqlQueryToDataTable(this DataSet ds, string sqlQuery, string tmpFolderRoot = null)
         {
-            DatasetQuery query = new DatasetQuery();
-            return query.Execute(ds, sqlQuery, tmpFolderRoot);
+            return DataSetSQLEngine.DataSetSQLEngine.executeSQLDataset(ds, sqlQuery, tmpFolderRoot).Tables[0];
         }
         public static DataTable ecSqlQueryToDataTable(this DataTable dt, string sqlQuery, string tmpFolderRoot = null)
         {
-            DatasetQuery query = new DatasetQuery();
             DataSet ds = new DataSet();
             ds.Tables.Add(dt.Copy());
             ds.Tables[0].TableName = dt.TableName;
-            return query.Execute(ds, sqlQuery, tmpFolderRoot);
+            return DataSetSQLEngine.DataSetSQLEngine.executeSQLDataset(ds, sqlQuery, tmpFolderRoot).Tables[0];
         }
         public static void ecRetrieveImageFiles(this DataTable dt, string[] imageColumns, string[] imageFilePathColumns)
         {
