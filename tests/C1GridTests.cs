@@ -163,6 +163,24 @@ namespace GarreNia.Tests
             }
         }
 
+        // ecCopyDataRowToGrid appends through the add-new row (MoveLast, Row + 1, then column values): the record
+        // starts with the first value written, so a not-null key is filled in before the row is committed.
+        [Fact]
+        public void CopyDataRowToGrid_AppendsRowThroughAddNewRow()
+        {
+            DataTable t = Orders();
+            t.Columns["ID"].AllowDBNull = false;
+            using (Form form = new Form())
+            {
+                C1TrueDBGrid grid = ShowGrid(form, t);
+                grid.ecCopyDataRowToGrid(Orders().Rows[1], null);
+
+                Assert.Equal(4, t.Rows.Count);
+                Assert.Equal("Globex", t.Rows[3]["Customer"]);
+                Assert.Equal(DataRowState.Unchanged, t.Rows[2].RowState);
+            }
+        }
+
         private static void ClickHeading(DataGridView view, string column)
         {
             int col = view.Columns[column].Index;

@@ -313,6 +313,17 @@ namespace GarreNia.Tests
         }
 
         [Fact]
+        public void AppPathOfReportTemplatesIsTheProgramFolder()
+        {
+            // The report catalog names its templates "@AppPath\Reports\..."; under Mono the program's
+            // code base is file:///..., which must give an absolute folder, not a relative one.
+            string path = @"@AppPath\Reports\JournalVoucher.xlsx".ecReplaceGlobalVariables();
+
+            string folder = Path.GetDirectoryName(typeof(ExcelReportAdapter).Assembly.Location);
+            Assert.Equal(Path.Combine(folder, "Reports", "JournalVoucher.xlsx"), path.Replace('\\', Path.DirectorySeparatorChar));
+        }
+
+        [Fact]
         public void FormulaIsEvaluated()
         {
             var parser = new ecParser();

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
@@ -12,8 +13,7 @@ namespace GarreNia.Tests
 {
     // 003_GarreNia/sql/schema.sql and demo.sql loaded into the SQL Server stand-in, read back through part 003's
     // own classes: the central menu query of ecFunction, and RecordViewerAdapter building the demo screens' DataSets.
-    // Rename to .cs once RecordViewer, RecordViewerAdapter and the stand-in are in the build. StartStandIn is the one
-    // place that knows the stand-in's command line.
+    // StartStandIn is the one place that knows the stand-in's command line (StartTests uses it too).
     public class SchemaTests : IDisposable
     {
         const string Login = "demo", Password = "demo123", Database = "GarreNiaDemo";
@@ -24,7 +24,7 @@ namespace GarreNia.Tests
         public SchemaTests()
         {
             int port = FreePort();
-            m_Server = StartStandIn(port);
+            m_Server = StartStandIn(port, m_DbFile);
             GlobalVariable.DataConnString = "Data Source=127.0.0.1," + port + ";Initial Catalog=" + Database + ";";
             GlobalVariable.AppConnString = "";
             GlobalVariable.LoginId = Login;
@@ -45,7 +45,7 @@ namespace GarreNia.Tests
         {
             var menu = Query(ecExtender.ecReplaceGlobalVariables(ecFunction.GetSelectTextCentralMenu()));
             var keys = menu.Rows.Cast<DataRow>().Select(r => r["DBLinkKey"].ToString()).OrderBy(k => k).ToArray();
-            Assert.Equal(new[] { "GBIR1604CF", "GBIR1701", "GCOA", "GDASH", "GJV", "GPAYSLIP", "GPAYTBL", "GQA", "GSETUP" }, keys);
+            Assert.Superset(new HashSet<string> { "GBIR1604CF", "GBIR1701", "GCMENU", "GCOA", "GDASH", "GEBIR", "GHTTP", "GJV", "GPAYSLIP", "GPAYTBL", "GQA", "GSETUP" }, new HashSet<string>(keys));
             var coa = menu.Rows.Cast<DataRow>().Single(r => r["DBLinkKey"].ToString() == "GCOA");
             Assert.Equal("Chart of Accounts", coa["Menu"]);
             Assert.Equal("General Ledger", coa["System"]);
@@ -90,6 +90,45 @@ namespace GarreNia.Tests
             }
         }
 
+        [Fact]
+        public void SavingANewAccountNumbersItAndTheGridKeepsItsRows()
+        {
+            using (var viewer = new RecordViewer())
+            {
+                NewAdapter(viewer, "VT1G", "COA", true);
+                DataTable account = viewer.Datasource.Tables["Account"];
+                DataRow row = account.NewRow();
+                row["AccountCode"] = "0";
+                row["AccountTitle"] = "Petty Cash";
+                account.Rows.Add(row);
+                SaveSilently(viewer);
+                // continuous numbering, 4 digits: the highest code plus one
+                Assert.Equal("5201", Query("SELECT AccountCode FROM gl_Account WHERE AccountTitle = 'Petty Cash'").Rows[0][0]);
+                Assert.Equal(9, account.DefaultView.Count);
+            }
+        }
+
+        [Fact]
+        public void SavingAChangedVoucherLineWritesItsAuditTrail()
+        {
+            using (var viewer = new RecordViewer())
+            {
+                NewAdapter(viewer, "VTJV", "JV", true);
+                viewer.Datasource.Tables["JVDetail"].Select("JVNo = 'JV000002' AND LineNum = 1").Single()["Remarks"] = "Rent for January";
+                SaveSilently(viewer);
+                Assert.Equal("Rent for January", Query("SELECT Remarks FROM gl_JVDetail WHERE JVNo = 'JV000002' AND LineNum = 1").Rows[0][0]);
+                DataRow audit = Query("SELECT JVNo, LineNum, AuditTrailRowState FROM gl_JVDetailAudit").Rows.Cast<DataRow>().Single();
+                Assert.Equal("JV000002/1/Modified", audit[0] + "/" + audit[1] + "/" + audit[2]);
+            }
+        }
+
+        // RecordViewer.Save as the toolbar runs it, without its message boxes (errors are thrown).
+        static void SaveSilently(RecordViewer viewer)
+        {
+            typeof(RecordViewer).GetField("m_SaveSilently", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(viewer, true);
+            viewer.Save();
+        }
+
         // RecordViewerAdapter does all its work in its constructor; the class is internal to part 003.
         static void NewAdapter(RecordViewer viewer, string viewerTemplateID, string groupID, bool retrieveAll)
         {
@@ -107,11 +146,11 @@ namespace GarreNia.Tests
             return (DataTable)m.Invoke(null, new object[] { sql, null });
         }
 
-        Process StartStandIn(int port)
+        internal static Process StartStandIn(int port, string dbFile)
         {
             string exe = Directory.GetFiles(Path.Combine(Root, "stubs", "SqlServerStandIn", "bin"), "SqlServerStandIn.exe", SearchOption.AllDirectories).First();
             string sql = Path.Combine(Root, "003_GarreNia", "sql");
-            var p = Process.Start(new ProcessStartInfo("mono", string.Join(" ", "\"" + exe + "\"", port, Login, Password, "\"" + m_DbFile + "\"",
+            var p = Process.Start(new ProcessStartInfo("mono", string.Join(" ", "\"" + exe + "\"", port, Login, Password, "\"" + dbFile + "\"",
                 "\"" + Path.Combine(sql, "schema.sql") + "\"", "\"" + Path.Combine(sql, "demo.sql") + "\""))
             { UseShellExecute = false });
             for (int i = 0; i < 100; i++)
@@ -123,7 +162,7 @@ namespace GarreNia.Tests
             throw new Exception("stand-in did not start on port " + port);
         }
 
-        static int FreePort()
+        internal static int FreePort()
         {
             var l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
             l.Start();

@@ -120,20 +120,20 @@ GO
 -- Tables of each screen. Grid N binds table N-1 (OrdinalNo order).
 
 -- Master file: chart of accounts (numbered continuously, 4 digits)
-INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, DocDefinedLength, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, Status)
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, DocDefinedLength, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, AutoIncrementColumnName, Status)
 VALUES ('COA-01', 'COA', 1, 'Account', 'gl_Account', 'Chart of Accounts', 'main',
         'SELECT AccountCode, AccountTitle, AccountType, AccountGroupID, ParentCode, Status, Createdby, DateCreated, Modifiedby, DateModified FROM gl_Account @WhereClause ORDER BY AccountCode',
-        'SELECT * FROM gl_Account', 'AccountCode', 'C', 4, 1, 1, 1, 1, 1, 1, 1, 1, 1, 0, 'N', 'A');
+        'SELECT * FROM gl_Account', 'AccountCode', 'C', 4, 1, 1, 1, 1, 1, 1, 1, 1, 1, 0, 'N', 'AccountCode', 'A');
 
 -- Document: journal voucher header and lines (numbered JV + 6 digits)
-INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, DocDefinedLength, DateGLColumn, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, Status)
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, DocDefinedLength, DateGLColumn, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, AutoIncrementColumnName, Status)
 VALUES ('JV-01', 'JV', 1, 'JVHeader', 'gl_JVHeader', 'Journal Voucher', 'main',
         'SELECT JVNo, JVDate, Particulars, ReferenceUrl, PhotoID, Status, Createdby, DateCreated, Modifiedby, DateModified FROM gl_JVHeader @WhereClause ORDER BY JVNo',
-        'SELECT * FROM gl_JVHeader', 'JVNo', 'C', 6, 'JVDate', 1, 1, 1, 1, 1, 1, 1, 1, 0, 0, 'N', 'A');
-INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, DocDefinedLength, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, DataMemberBindingName, Status)
+        'SELECT * FROM gl_JVHeader', 'JVNo', 'C', 6, 'JVDate', 1, 1, 1, 1, 1, 1, 1, 1, 0, 0, 'N', 'JVNo', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, DocDefinedLength, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, DataMemberBindingName, AutoIncrementColumnName, Status)
 VALUES ('JV-02', 'JV', 2, 'JVDetail', 'gl_JVDetail', 'Journal Lines', 'main',
         'SELECT JVNo, LineNum, AccountCode, Debit, Credit, Remarks FROM gl_JVDetail @WhereClause ORDER BY JVNo, LineNum',
-        'SELECT * FROM gl_JVDetail', 'LineNum', 'N', 0, 1, 1, 1, 1, 1, 1, 1, 1, 0, 1, 'N', 'JVHeader.JVHeader_JVDetail', 'A');
+        'SELECT * FROM gl_JVDetail', 'LineNum', 'JVNo', 'N', 0, 1, 1, 1, 1, 1, 1, 1, 1, 0, 1, 'N', 'JVHeader.JVHeader_JVDetail', 'LineNum', 'A');
 
 -- Dashboard: account totals for the chart and the pie
 INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, Status)
@@ -177,8 +177,8 @@ INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName,
 VALUES ('SET-01', 'SETUP', 1, 'TableGroup', 'ec_TableGroup', 'Groups', 'appconnstr', 'SELECT * FROM ec_TableGroup @WhereClause', 'SELECT * FROM ec_TableGroup', 'GroupID', 'N', 1, 1, 'N', 'A');
 INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
 VALUES ('SET-02', 'SETUP', 2, 'TableCollection', 'ec_TableCollection', 'Grid Tables', 'appconnstr', 'SELECT * FROM ec_TableCollection @WhereClause', 'SELECT * FROM ec_TableCollection', 'TableGUID', 'N', 1, 1, 'N', 'A');
-INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
-VALUES ('SET-03', 'SETUP', 3, 'TableRelation', 'ec_TableRelation', 'Relations', 'appconnstr', 'SELECT * FROM ec_TableRelation @WhereClause', 'SELECT * FROM ec_TableRelation', 'OrdinalNo', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-03', 'SETUP', 3, 'TableRelation', 'ec_TableRelation', 'Relations', 'appconnstr', 'SELECT * FROM ec_TableRelation @WhereClause', 'SELECT * FROM ec_TableRelation', 'OrdinalNo', 'GroupID', 'N', 1, 1, 'N', 'A');
 INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
 VALUES ('SET-04', 'SETUP', 4, 'TableConstraint', 'ec_TableConstraint', 'Table Constraints', 'appconnstr', 'SELECT * FROM ec_TableConstraint @WhereClause', 'SELECT * FROM ec_TableConstraint', 'SeqNo', 'N', 1, 1, 'N', 'A');
 INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
@@ -203,10 +203,10 @@ INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName,
 VALUES ('SET-14', 'SETUP', 14, 'ColumnDefaultValue', 'ec_ColumnDefaultValue', 'Default Values', 'appconnstr', 'SELECT * FROM ec_ColumnDefaultValue @WhereClause', 'SELECT * FROM ec_ColumnDefaultValue', 'ColumnName', 'N', 1, 1, 'N', 'A');
 INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
 VALUES ('SET-15', 'SETUP', 15, 'ColumnPad', 'ec_ColumnPad', 'Column Padding', 'appconnstr', 'SELECT * FROM ec_ColumnPad @WhereClause', 'SELECT * FROM ec_ColumnPad', 'ColumnName', 'N', 1, 1, 'N', 'A');
-INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
-VALUES ('SET-16', 'SETUP', 16, 'ColumnCustomFormula', 'ec_ColumnCustomFormula', 'Custom Formulas', 'appconnstr', 'SELECT * FROM ec_ColumnCustomFormula @WhereClause', 'SELECT * FROM ec_ColumnCustomFormula', 'CustomFormulaSeqNo', 'N', 1, 1, 'N', 'A');
-INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
-VALUES ('SET-17', 'SETUP', 17, 'ColumnTrigger', 'ec_lnkColumnTriggerToCustomFormula', 'Formula Triggers', 'appconnstr', 'SELECT * FROM ec_lnkColumnTriggerToCustomFormula @WhereClause', 'SELECT * FROM ec_lnkColumnTriggerToCustomFormula', 'OrderNo', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-16', 'SETUP', 16, 'ColumnCustomFormula', 'ec_ColumnCustomFormula', 'Custom Formulas', 'appconnstr', 'SELECT * FROM ec_ColumnCustomFormula @WhereClause', 'SELECT * FROM ec_ColumnCustomFormula', 'CustomFormulaSeqNo', 'TableGUID', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-17', 'SETUP', 17, 'ColumnTrigger', 'ec_lnkColumnTriggerToCustomFormula', 'Formula Triggers', 'appconnstr', 'SELECT * FROM ec_lnkColumnTriggerToCustomFormula @WhereClause', 'SELECT * FROM ec_lnkColumnTriggerToCustomFormula', 'OrderNo', 'TableGUID', 'N', 1, 1, 'N', 'A');
 INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
 VALUES ('SET-18', 'SETUP', 18, 'ColumnHyperlink', 'ec_ColumnHyperlink', 'Hyperlinks', 'appconnstr', 'SELECT * FROM ec_ColumnHyperlink @WhereClause', 'SELECT * FROM ec_ColumnHyperlink', 'HyperlinkColumnKey', 'N', 1, 1, 'N', 'A');
 INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
@@ -324,25 +324,30 @@ GO
 INSERT INTO ec_DTS (DtsCatalogID, GroupID, OrdinalNo, DTSKey, Instructions, DtsConstraints, PostMessage, SetFocusTo, DTSTypeID, AllowDTSBeforeSaving, Status)
 VALUES ('JV-DTS1', 'JV', 1, 'Add expense account lines', 'Adds one line per expense account to the current voucher.', '', 'Expense lines added.', 'JVDetail', 'I', 1, 'A');
 INSERT INTO ec_DTSList (DtsCatalogID, OrdinalNo, DataSourceType, FileNameExp, TargetTable, EmptyTargetTable, SourceTable, SelectTextExp, WhereClauseExp, TransferMode, RowState, TargetColumns, SourceColumns, PrimaryKeys, AddNotFoundRecord, RenumberColumnName, Status)
-VALUES ('JV-DTS1', 1, 'Q', '', 'JVDetail', 'N', 'gl_Account', 'SELECT AccountCode, Remarks = AccountTitle FROM gl_Account WHERE AccountType = ''E'' ORDER BY AccountCode', '', 'A', 'Added', 'AccountCode,Remarks', 'AccountCode,Remarks', '', 1, 'LineNum', 'A');
+VALUES ('JV-DTS1', 1, 'Q', '', 'JVDetail', 'N', 'gl_Account', 'SELECT AccountCode, Remarks = AccountTitle FROM gl_Account WHERE AccountType = ''E'' ORDER BY AccountCode', '', 'g2g', 'Added', 'AccountCode,Remarks', 'AccountCode,Remarks', '', 1, 'LineNum', 'A');
+-- SQL over the grid's rows (through the text driver): a reversing line for each line of the current voucher
+INSERT INTO ec_DTS (DtsCatalogID, GroupID, OrdinalNo, DTSKey, Instructions, DtsConstraints, PostMessage, SetFocusTo, DTSTypeID, AllowDTSBeforeSaving, Status)
+VALUES ('JV-DTS2', 'JV', 2, 'Add reversing lines', 'Adds a reversing line for each line of the current voucher.', '', 'Reversing lines added.', 'JVDetail', 'I', 1, 'A');
+INSERT INTO ec_DTSList (DtsCatalogID, OrdinalNo, DataSourceType, FileNameExp, TargetTable, EmptyTargetTable, SourceTable, SelectTextExp, WhereClauseExp, TransferMode, RowState, TargetColumns, SourceColumns, PrimaryKeys, AddNotFoundRecord, RenumberColumnName, Status)
+VALUES ('JV-DTS2', 1, 'G', '', 'JVDetail', 'N', 'JVDetail', 'SELECT AccountCode, Credit AS Debit, Debit AS Credit, ''Reversal'' AS Remarks FROM [JVDetail.csv]', '', 'g2g', 'Added', '', '', '', 1, 'LineNum', 'A');
 GO
 
 -- Reports: one catalog entry per report engine the code has
 INSERT INTO ec_ReportObjectType (ObjectTypeID, ObjectTypeDesc) VALUES ('C', 'Cell');
 
-INSERT INTO ec_ReportFile (ReportID, ReportType, FileExtension, ReportDesc, ReportPath, IsEmbedded, UseLocalFile, ConvertOutputToPDF, Status) VALUES ('RF-CR', 'CR', 'rpt', 'Journal voucher (Crystal)', '@AppPath\Reports\JournalVoucher.rpt', 0, 1, 0, 'A');
-INSERT INTO ec_ReportFile (ReportID, ReportType, FileExtension, ReportDesc, ReportPath, IsEmbedded, UseLocalFile, ConvertOutputToPDF, Status) VALUES ('RF-RS', 'RS', 'rdlc', 'Journal voucher (RDLC)', '@AppPath\Reports\JournalVoucher.rdlc', 0, 1, 0, 'A');
-INSERT INTO ec_ReportFile (ReportID, ReportType, FileExtension, ReportDesc, ReportPath, IsEmbedded, UseLocalFile, ConvertOutputToPDF, Status) VALUES ('RF-XL', 'XL', 'xlsx', 'Journal voucher (Excel)', '@AppPath\Reports\JournalVoucher.xlsx', 0, 1, 0, 'A');
-INSERT INTO ec_ReportFile (ReportID, ReportType, FileExtension, ReportDesc, ReportPath, IsEmbedded, UseLocalFile, ConvertOutputToPDF, Status) VALUES ('RF-DOC', 'WORD', 'docx', 'Journal voucher (Word)', '@AppPath\Reports\JournalVoucher.docx', 0, 1, 0, 'A');
-INSERT INTO ec_ReportFile (ReportID, ReportType, FileExtension, ReportDesc, ReportPath, IsEmbedded, UseLocalFile, ConvertOutputToPDF, Status) VALUES ('RF-PDF', 'PDF', 'pdf', 'Journal voucher (PDF form)', '@AppPath\Reports\JournalVoucher.pdf', 0, 1, 0, 'A');
-INSERT INTO ec_ReportFile (ReportID, ReportType, FileExtension, ReportDesc, ReportPath, IsEmbedded, UseLocalFile, ConvertOutputToPDF, Status) VALUES ('RF-FR', 'FR', 'flxr', 'Journal voucher (FlexReport)', '@AppPath\Reports\JournalVoucher.flxr', 0, 1, 0, 'A');
-INSERT INTO ec_ReportFile (ReportID, ReportType, FileExtension, ReportDesc, ReportPath, IsEmbedded, UseLocalFile, ConvertOutputToPDF, Status) VALUES ('RF-FP', 'FP', 'olapx', 'Journal lines (FlexPivot)', '@AppPath\Reports\JournalVoucher.olapx', 0, 1, 0, 'A');
+INSERT INTO ec_ReportFile (ReportID, ReportType, FileExtension, ReportDesc, ReportPath, IsEmbedded, UseLocalFile, ConvertOutputToPDF, NumberFormat, DateFormat, Status) VALUES ('RF-CR', 'CR', 'rpt', 'Journal voucher (Crystal)', '@AppPath\Reports\JournalVoucher.rpt', 0, 1, 0, '{0:#,##0.00}', '{0:yyyy-MM-dd}', 'A');
+INSERT INTO ec_ReportFile (ReportID, ReportType, FileExtension, ReportDesc, ReportPath, IsEmbedded, UseLocalFile, ConvertOutputToPDF, NumberFormat, DateFormat, Status) VALUES ('RF-RS', 'RS', 'rdlc', 'Journal voucher (RDLC)', '@AppPath\Reports\JournalVoucher.rdlc', 0, 1, 0, '{0:#,##0.00}', '{0:yyyy-MM-dd}', 'A');
+INSERT INTO ec_ReportFile (ReportID, ReportType, FileExtension, ReportDesc, ReportPath, IsEmbedded, UseLocalFile, ConvertOutputToPDF, NumberFormat, DateFormat, Status) VALUES ('RF-XL', 'XL', 'xlsx', 'Journal voucher (Excel)', '@AppPath\Reports\JournalVoucher.xlsx', 0, 1, 0, '{0:#,##0.00}', '{0:yyyy-MM-dd}', 'A');
+INSERT INTO ec_ReportFile (ReportID, ReportType, FileExtension, ReportDesc, ReportPath, IsEmbedded, UseLocalFile, ConvertOutputToPDF, NumberFormat, DateFormat, Status) VALUES ('RF-DOC', 'WORD', 'docx', 'Journal voucher (Word)', '@AppPath\Reports\JournalVoucher.docx', 0, 1, 0, '{0:#,##0.00}', '{0:yyyy-MM-dd}', 'A');
+INSERT INTO ec_ReportFile (ReportID, ReportType, FileExtension, ReportDesc, ReportPath, IsEmbedded, UseLocalFile, ConvertOutputToPDF, NumberFormat, DateFormat, Status) VALUES ('RF-PDF', 'PDF', 'pdf', 'Journal voucher (PDF form)', '@AppPath\Reports\JournalVoucher.pdf', 0, 1, 0, '{0:#,##0.00}', '{0:yyyy-MM-dd}', 'A');
+INSERT INTO ec_ReportFile (ReportID, ReportType, FileExtension, ReportDesc, ReportPath, IsEmbedded, UseLocalFile, ConvertOutputToPDF, NumberFormat, DateFormat, Status) VALUES ('RF-FR', 'FR', 'flxr', 'Journal voucher (FlexReport)', '@AppPath\Reports\JournalVoucher.flxr', 0, 1, 0, '{0:#,##0.00}', '{0:yyyy-MM-dd}', 'A');
+INSERT INTO ec_ReportFile (ReportID, ReportType, FileExtension, ReportDesc, ReportPath, IsEmbedded, UseLocalFile, ConvertOutputToPDF, NumberFormat, DateFormat, Status) VALUES ('RF-FP', 'FP', 'olapx', 'Journal lines (FlexPivot)', '@AppPath\Reports\JournalVoucher.olapx', 0, 1, 0, '{0:#,##0.00}', '{0:yyyy-MM-dd}', 'A');
 INSERT INTO ec_ReportFileGroup (ReportID, SeqNo, ReportPath, Status) VALUES ('RF-XL', 1, '@AppPath\Reports\JournalVoucher2.xlsx', 'A');
 
 INSERT INTO ec_ReportCatalog (ReportCatalogID, GroupID, SeqNo, ReportCatalogDesc, ShowGlobalSetting, AllowPrintingBeforeSaving, ReportID, Status) VALUES ('JV-CR', 'JV', 1, 'Voucher - Crystal Reports', 0, 1, 'RF-CR', 'A');
 INSERT INTO ec_ReportCatalog (ReportCatalogID, GroupID, SeqNo, ReportCatalogDesc, ShowGlobalSetting, AllowPrintingBeforeSaving, ReportID, Status) VALUES ('JV-RS', 'JV', 2, 'Voucher - RDLC', 0, 1, 'RF-RS', 'A');
 INSERT INTO ec_ReportCatalog (ReportCatalogID, GroupID, SeqNo, ReportCatalogDesc, ShowGlobalSetting, AllowPrintingBeforeSaving, ReportID, PrintingMarkTableName, PrintingMarkColumnName, PrintingMarkColumnValue, Status) VALUES ('JV-XL', 'JV', 3, 'Voucher - Excel template', 0, 1, 'RF-XL', '', '', '', 'A');
-INSERT INTO ec_ReportCatalog (ReportCatalogID, GroupID, SeqNo, ReportCatalogDesc, ShowGlobalSetting, AllowPrintingBeforeSaving, ReportID, Status) VALUES ('JV-DOC', 'JV', 4, 'Voucher - Word template', 0, 1, 'RF-DOC', 'A');
+INSERT INTO ec_ReportCatalog (ReportCatalogID, GroupID, SeqNo, ReportCatalogDesc, ShowGlobalSetting, AllowPrintingBeforeSaving, ReportID, Status) VALUES ('JV-DOC', 'JV', 4, 'Voucher - Word template', 1, 1, 'RF-DOC', 'A');
 INSERT INTO ec_ReportCatalog (ReportCatalogID, GroupID, SeqNo, ReportCatalogDesc, ShowGlobalSetting, AllowPrintingBeforeSaving, ReportID, Status) VALUES ('JV-PDF', 'JV', 5, 'Voucher - PDF form', 0, 1, 'RF-PDF', 'A');
 INSERT INTO ec_ReportCatalog (ReportCatalogID, GroupID, SeqNo, ReportCatalogDesc, ShowGlobalSetting, AllowPrintingBeforeSaving, ReportID, Status) VALUES ('JV-FR', 'JV', 6, 'Voucher - FlexReport', 0, 1, 'RF-FR', 'A');
 INSERT INTO ec_ReportCatalog (ReportCatalogID, GroupID, SeqNo, ReportCatalogDesc, ShowGlobalSetting, AllowPrintingBeforeSaving, ReportID, Status) VALUES ('JV-FP', 'JV', 7, 'Journal lines - FlexPivot', 0, 1, 'RF-FP', 'A');
@@ -474,4 +479,47 @@ GO
 
 INSERT INTO mf_SavedQuery (QueryID, QueryDesc, SelectCommand, NonQuery) VALUES ('Q1', 'Trial balance', 'SELECT AccountCode, AccountTitle, Debit = SUM(debit), Credit = SUM(credit) FROM vwgl_BookJE GROUP BY AccountCode, AccountTitle ORDER BY AccountCode', 0);
 INSERT INTO mf_SavedQuery (QueryID, QueryDesc, SelectCommand, NonQuery) VALUES ('Q2', 'Close the transaction date', 'UPDATE mf_TransactionDate SET TransactionDate = GETDATE() WHERE SeqNo = 1', 1);
+GO
+
+-- Central menu: the screen MDIParent1 opens at start (its ViewerTemplate names it). Its grid lists the
+-- menu rows of the user (the central-menu query); a double-click on a row's DBLinkKey opens that screen.
+INSERT INTO ec_TableGroup (GroupID, GroupDesc, SystemID, TopMostParentTableName, ViewerTemplate, ViewerTemplateAssemblyName, ViewerTemplateID, HelpFile, LookupSelectText, LookupPrimaryKeys, LookupRetrieveAllRecords, Status)
+VALUES ('CMENU', 'Central Menu', 'SYS', 'Menu', 'ViewerTemplateCentralMenu', 'this', 'VT1G', NULL, NULL, NULL, 0, 'A');
+INSERT INTO ec_TableGroupToMf_UserLink (UserID, GroupID, _ReadOnly) VALUES ('DEMO', 'CMENU', 0);
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, Status)
+VALUES ('CMENU-01', 'CMENU', 1, 'Menu', 'vwEC_DBLink', 'Central Menu', 'appconnstr',
+        'SELECT Menu, System, DBLinkKey, ViewerTemplate, ViewerTemplateAssemblyName, ViewerTemplateID, GroupID, TableGUID, _ReadOnly, UserID=''@UserID'' FROM vwEC_DBLink INNER JOIN (SELECT GroupID2=GroupID, _ReadOnly FROM ec_TableGroupToMf_UserLink WHERE UserID=''@UserID'') AS B ON GroupID2=GroupID INNER JOIN (SELECT SystemID6=SystemID FROM mf_CompanyToEC_SystemLink WHERE CoID=''@CoID'') AS s ON SystemID6=SystemID WHERE Status NOT IN (''C'',''I'') AND @WhereClause ORDER BY System, Menu',
+        '', 'DBLinkKey', 'N', 0, 0, 0, 1, 1, 1, 0, 1, 1, 0, 'N', 'A');
+INSERT INTO ec_ColumnHyperlink (TableGUID, HyperlinkColumnKey, HyperlinkColumnName, Zorder, HyperlinkTypeID, FileStreamColumnName, FileStreamAutoShowCounter, CatalogIdExp, Status)
+VALUES ('CMENU-01', 'DBLinkKey', 'DBLinkKey', 0, 'D', '', 0, '', 'A');
+GO
+
+-- Query analyzer: a trigger its Triggers grid lists and switches off and on
+CREATE TRIGGER trgJVDetailModified ON gl_JVDetail AFTER UPDATE AS SET NOCOUNT ON
+GO
+
+-- Rows are picked by their record selectors (row deletion wants a selected row); saved accounts and
+-- journal lines may be deleted.
+UPDATE ec_TableCollection SET ShowRecordSelector = 1 WHERE GroupID IN ('COA', 'JV');
+UPDATE ec_TableCollection SET AllowOldRowDelete = 1 WHERE TableGUID IN ('COA-01', 'JV-02');
+GO
+
+-- Web downloads (ViewerTemplateHttpService): the files to fetch come from the screen's SELECT. To try it,
+-- serve this folder on the local machine: python3 -m http.server 8000 --bind 127.0.0.1
+INSERT INTO ec_TableGroup (GroupID, GroupDesc, SystemID, TopMostParentTableName, ViewerTemplate, ViewerTemplateAssemblyName, ViewerTemplateID, HelpFile, LookupSelectText, LookupPrimaryKeys, LookupRetrieveAllRecords, Status)
+VALUES ('HTTP', 'Web Downloads', 'SYS', 'WebFile', 'ViewerTemplateHttpService', 'this', NULL, NULL, NULL, NULL, 0, 'A');
+INSERT INTO ec_TableGroupToMf_UserLink (UserID, GroupID, _ReadOnly) VALUES ('DEMO', 'HTTP', 0);
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, Status)
+VALUES ('HTTP-01', 'HTTP', 1, 'WebFile', '', 'Files to download', 'main',
+        'SELECT Download = CAST(1 AS bit), SourceFile = ''http://127.0.0.1:8000/demo-accounts.csv'', DestinationFile = ''@AppPath\Downloads\demo-accounts.csv'', Remarks = CAST('''' AS nvarchar(200)) @WhereClause',
+        '', '', 'N', 1, 1, 1, 1, 1, 1, 0, 1, 0, 0, 'N', 'A');
+GO
+
+-- eBIRForms reader: one row per taxpayer profile file in <folder>\profile. Opening the screen asks for the folder
+-- (data connection eBIRForms1); give the full path of this folder's eBIRForms subfolder.
+INSERT INTO ec_TableGroup (GroupID, GroupDesc, SystemID, TopMostParentTableName, ViewerTemplate, ViewerTemplateAssemblyName, ViewerTemplateID, HelpFile, LookupSelectText, LookupPrimaryKeys, LookupRetrieveAllRecords, Status)
+VALUES ('EBIR', 'eBIRForms Profiles', 'BIR', 'Profile', NULL, NULL, 'VT1G', NULL, NULL, NULL, 0, 'A');
+INSERT INTO ec_TableGroupToMf_UserLink (UserID, GroupID, _ReadOnly) VALUES ('DEMO', 'EBIR', 0);
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, Status)
+VALUES ('EBIR-01', 'EBIR', 1, 'Profile', 'profile', 'Taxpayer profiles', 'eBIRForms1', '*.xml', '', '', 'N', 0, 0, 0, 1, 1, 1, 0, 1, 0, 0, 'N', 'A');
 GO

@@ -111,7 +111,7 @@ CREATE TABLE ec_TableCollection (
     DocDefinedLength int NULL,
     WithRelations bit NOT NULL DEFAULT 0,
     PrimaryKey nvarchar(200) NULL,
-    AdditionalKey nvarchar(200) NULL,
+    AdditionalKey nvarchar(200) NULL DEFAULT '',
     DateGLColumn nvarchar(50) NULL,
     AcceptChangesAtOnce bit NULL,
     AllowEditingPrimaryKey bit NULL,

@@ -110,6 +110,7 @@ namespace GarreNia
 
         private void panelCanvas_Paint(object sender, PaintEventArgs e)
         {
+            e.Graphics.Clear(panelCanvas.BackColor);
             Matrix matrix = new Matrix();
             matrix.Translate(panelCanvas.AutoScrollPosition.X, panelCanvas.AutoScrollPosition.Y);
             matrix.Scale(m_Zoom, m_Zoom);

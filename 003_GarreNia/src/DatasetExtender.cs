@@ -395,10 +395,11 @@ namespace GarreNia
                 // sortedRow points into the deleted-row snapshot, not into dataTarget. Rows
                 // matching it go to dtExisting; every other row, including those that match a live
                 // row, goes to dtNew.
-                sortedRow = dvOriginal.Find(keys);
+                // A target without a primary key (an audit table) takes every row as new.
+                sortedRow = keys.Length == 0 ? -1 : dvOriginal.Find(keys);
                 // cntExisting stops at 1; it only records whether any imported key matches a live
                 // row, which decides whether to ask the user.
-                if (cntExisting == 0 && dvCur.Find(keys) >= 0) cntExisting++;
+                if (cntExisting == 0 && keys.Length > 0 && dvCur.Find(keys) >= 0) cntExisting++;
 
                 if (sortedRow >= 0)
                 {
@@ -426,13 +427,13 @@ namespace GarreNia
                 }
                 if (sortedRow >= 0)
                 {
-                    if (dataTarget.PrimaryKey != null) ecSetPrimaryKeyAndAuditTrailValues(rowToUpdate, dataTarget.PrimaryKey[dataTarget.PrimaryKey.Length - 1].ColumnName);
+                    if (dataTarget.PrimaryKey.Length > 0) ecSetPrimaryKeyAndAuditTrailValues(rowToUpdate, dataTarget.PrimaryKey[dataTarget.PrimaryKey.Length - 1].ColumnName);
                     else ecSetPrimaryKeyAndAuditTrailValues(rowToUpdate, null);
                     dtExisting.Rows.Add(rowToUpdate);
                 }
                 else
                 {
-                    if (dataTarget.PrimaryKey != null) ecSetPrimaryKeyAndAuditTrailValues(rowToAdd, dataTarget.PrimaryKey[dataTarget.PrimaryKey.Length - 1].ColumnName);
+                    if (dataTarget.PrimaryKey.Length > 0) ecSetPrimaryKeyAndAuditTrailValues(rowToAdd, dataTarget.PrimaryKey[dataTarget.PrimaryKey.Length - 1].ColumnName);
                     else ecSetPrimaryKeyAndAuditTrailValues(rowToAdd, null);
                     dtNew.Rows.Add(rowToAdd);
                 }
@@ -1438,14 +1439,14 @@ namespace GarreNia
         }
         public static DataTable ecSqlQueryToDataTable(this DataSet ds, string sqlQuery, string tmpFolderRoot = null)
         {
-            return DataSetSQLEngine.DataSetSQLEngine.executeSQLDataset(ds, sqlQuery, tmpFolderRoot).Tables[0];
+            return DataSetSQLEngine.DataSetSQLEngine.executeSQLDataset(ds, sqlQuery, tmpFolderRoot).Tables[0].Copy();
         }
         public static DataTable ecSqlQueryToDataTable(this DataTable dt, string sqlQuery, string tmpFolderRoot = null)
         {
             DataSet ds = new DataSet();
             ds.Tables.Add(dt.Copy());
             ds.Tables[0].TableName = dt.TableName;
-            return DataSetSQLEngine.DataSetSQLEngine.executeSQLDataset(ds, sqlQuery, tmpFolderRoot).Tables[0];
+            return DataSetSQLEngine.DataSetSQLEngine.executeSQLDataset(ds, sqlQuery, tmpFolderRoot).Tables[0].Copy();
         }
         public static void ecRetrieveImageFiles(this DataTable dt, string[] imageColumns, string[] imageFilePathColumns)
         {

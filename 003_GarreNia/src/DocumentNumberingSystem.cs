@@ -66,6 +66,10 @@ namespace GarreNia
         private String[] m_AdditionalKey = new String[] { };
 
         ecParser ecParser1 = null;
+        /// <summary>
+        /// The added rows being numbered, in a view of their own: the table's default view is the one its grid shows.
+        /// </summary>
+        private DataView m_AddedRowsView;
 
         /// <summary>
         /// Initializes the class.
@@ -186,11 +190,10 @@ namespace GarreNia
             String prevWhereclause = "previous";
             String lastSeries = String.Empty;
 
-            DataView dv = ds.Tables[tableName].DefaultView;
+            DataView dv = m_AddedRowsView;
 
-            if (m_DocModeExp.Trim().Length > 0)
-                if (ecParser1 == null)
-                    ecParser1 = new ecParser();
+            if (ecParser1 == null)
+                ecParser1 = new ecParser();
 
             if (m_PrimaryKeyPrefix.Length > 0)
                 m_PrimaryKeyPrefix = ecParser1.EvaluateExpression(activeControl, m_PrimaryKeyPrefix);
@@ -298,7 +301,7 @@ namespace GarreNia
 
         private void RenumberPrimaryKeyExecuting(Control activeControl, ref DataSet dataSet)
         {
-            dataSet.Tables[m_DatasetTableName].DefaultView.RowStateFilter = DataViewRowState.Added;
+            m_AddedRowsView = new DataView(dataSet.Tables[m_DatasetTableName], "", "", DataViewRowState.Added);
 
             String sortExpression = String.Empty;
 
@@ -313,7 +316,7 @@ namespace GarreNia
             if (m_DateGLColumn.Length > 0)
                 sortExpression = sortExpression + "," + m_DateGLColumn + " DESC";
 
-            dataSet.Tables[m_DatasetTableName].DefaultView.Sort = sortExpression;
+            m_AddedRowsView.Sort = sortExpression;
 
             RenumberPrimaryKey(activeControl, ref dataSet, m_DatasetTableName);
         }

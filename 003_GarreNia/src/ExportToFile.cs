@@ -83,6 +83,9 @@ namespace GarreNia
             DataSet ds = new DataSet(m_Datasource.DataSetName);
             foreach (string tableName in checkedListBoxTables.CheckedItems)
                 ds.Tables.Add(m_Datasource.Tables[tableName].Copy());
+            // The copies leave out the screen's table settings, which hold the connection string and its password.
+            foreach (DataTable dt in ds.Tables)
+                dt.ExtendedProperties.Clear();
 
             if (comboBoxFormat.SelectedIndex == 0)
                 ds.ecExportToExcel(fileName);

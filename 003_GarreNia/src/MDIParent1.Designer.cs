@@ -66,6 +66,7 @@ namespace GarreNia
             this.toolStripActions.Name = "toolStripActions";
             this.toolStripActions.Text = "Actions";
             this.toolStrip1.Items.Add(this.toolStripActions);
+            this.toolStrip1.LayoutStyle = System.Windows.Forms.ToolStripLayoutStyle.Flow;
             this.toolStrip1.Name = "toolStrip1";
             this.toolStrip1.TabIndex = 1;
             // 

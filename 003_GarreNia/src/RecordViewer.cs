@@ -134,7 +134,8 @@ namespace GarreNia
         }
         public event PictureButtonEventHandler PictureButtonClick;
         /// <summary>
-        /// Only acts when a grid with the name in currentActiveGridName exists on the form.
+        /// Only acts when a grid with the name in currentActiveGridName exists on the form; shows the
+        /// pictures named in its focused column of the selected (or current) rows.
         /// </summary>
         public void ShowPicture()
         {
@@ -142,7 +143,7 @@ namespace GarreNia
 
             if (grid != null)
             {
-                PictureButtonClick(grid, null, null);
+                ShowImageExplorer(grid.ecGetColumnValuesFromSelectedRows(grid.FocusedSplit.DisplayColumns[grid.Col].Name));
             }
         }
         /// <summary>

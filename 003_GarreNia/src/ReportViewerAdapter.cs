@@ -186,7 +186,7 @@ namespace GarreNia
                 string outputFile = string.Empty;
 
                 // A destination file chosen in the settings takes priority over a temporary file.
-                if (globalSetting1.DestinationFile != null && globalSetting1.DestinationFile.Length > 0)
+                if (globalSetting1 != null && globalSetting1.DestinationFile != null && globalSetting1.DestinationFile.Length > 0)
                     outputFile = globalSetting1.DestinationFile;
                 else
                     outputFile = ecFunction.GetTempFileName(m_ReportCatalog.Tables["ReportDocument"].DefaultView[0]["FileExtension"].ToString().Trim());
@@ -420,7 +420,7 @@ namespace GarreNia
 
                 string outputFile = string.Empty;
 
-                if (globalSetting1.DestinationFile != null && globalSetting1.DestinationFile.Length > 0)
+                if (globalSetting1 != null && globalSetting1.DestinationFile != null && globalSetting1.DestinationFile.Length > 0)
                     outputFile = globalSetting1.DestinationFile;
                 else
                     outputFile = ecFunction.GetTempFileName(m_ReportCatalog.Tables["ReportDocument"].DefaultView[0]["FileExtension"].ToString().Trim());
@@ -508,7 +508,7 @@ namespace GarreNia
 
                 string outputFile = string.Empty;
 
-                if (globalSetting1.DestinationFile != null && globalSetting1.DestinationFile.Length > 0)
+                if (globalSetting1 != null && globalSetting1.DestinationFile != null && globalSetting1.DestinationFile.Length > 0)
                     outputFile = globalSetting1.DestinationFile;
                 else
                     outputFile = ecFunction.GetTempFileName("pdf");

@@ -494,6 +494,7 @@ namespace GarreNia
 			this.button1.TabIndex = 1;
 			this.button1.Text = "Go";
 			this.button1.UseVisualStyleBackColor = true;
+			this.button1.Click += new System.EventHandler(this.button1_Click);
 			// 
 			// dataGridView1
 			// 

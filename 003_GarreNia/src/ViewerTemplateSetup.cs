@@ -233,6 +233,7 @@ namespace GarreNia
 					// Collapsing Panel1 hides the password area and brings back Panel2, which
 					// Setup collapsed. SplitContainer does not allow both panels to be collapsed
 					// at once, so setting Panel1Collapsed shows Panel2 again.
+					splitContainer1.Panel2Collapsed = false;
 					splitContainer1.Panel1Collapsed = true;
 				}
 				else

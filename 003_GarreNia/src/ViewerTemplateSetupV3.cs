@@ -178,6 +178,7 @@ namespace GarreNia
             {
                 if (Properties.Settings.Default.SecurityID == textBoxPwd.Text)
                 {
+                    splitContainer1.Panel2Collapsed = false;
                     splitContainer1.Panel1Collapsed = true;
                 }
                 else

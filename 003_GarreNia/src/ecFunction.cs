@@ -915,7 +915,8 @@ namespace GarreNia
             else
                 primaryKeyValues = new string[] { "''" };
 
-            concatWhereIn = concatWhereIn + " IN " + primaryKeyValues.ecToStringSqlWhereInClauseFormat();
+            // " IN(" is what ecIsWhereOperatorPresent knows an IN list by
+            concatWhereIn = concatWhereIn + " IN" + primaryKeyValues.ecToStringSqlWhereInClauseFormat();
 
 			return concatWhereIn;
         }
@@ -943,7 +944,7 @@ namespace GarreNia
             if (codeBase != null)
             {
                 codeBase = codeBase.Replace("file:\\", "");
-                codeBase = codeBase.Replace("file:///", "");
+                codeBase = codeBase.Replace("file:///", System.IO.Path.DirectorySeparatorChar == '/' ? "/" : "");
                 codeBase = System.IO.Path.GetDirectoryName(codeBase);
             }
             return codeBase;

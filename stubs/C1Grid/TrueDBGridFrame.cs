@@ -93,8 +93,9 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
             base.DataSource = null;
             ResolveCurrencyManager();
             BuildColumns(holdFields);
-            base.DataMember = m_DataMember;
+            // Mono's DataGridView shows no rows when the member is set before the source
             base.DataSource = dataSource;
+            base.DataMember = m_DataMember;
             OnBound();
         }
 
@@ -267,6 +268,8 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
             set
             {
                 if (value <= 0) return;
+                // Mono draws no cell text in a row under 5 pixels taller than the font (e.g. 17 at 8.25pt)
+                value = Math.Max(value, Font.Height + 5);
                 RowTemplate.Height = value;
                 foreach (DataGridViewRow r in Rows) r.Height = value;
             }

@@ -1,6 +1,7 @@
 // Stand-in for Crystal Reports (CrystalDecisions.CrystalReports.Engine, .Shared, .Windows.Forms), which has no build
 // for Mono/Linux. Holds the report path, the data sources and the parameter/formula values the program gives it;
-// it cannot read .rpt layouts, so a loaded report has no sections, objects, parameter or formula fields of its own.
+// it cannot read .rpt layouts (a missing file loads too), so a loaded report has no sections, objects, parameter or
+// formula fields of its own.
 // Viewing, exporting and printing show the bound tables' rows plainly (see ReportRows.cs).
 using System;
 using System.Collections.Generic;
@@ -61,8 +62,8 @@ namespace CrystalDecisions.CrystalReports.Engine
 
         public void Load(string filename)
         {
-            if (!File.Exists(filename)) throw new FileNotFoundException("Report file not found: " + filename, filename);
-            FileName = filename;
+            // The layout is never read here, so a missing .rpt (none can be made without the designer) still loads.
+            FileName = File.Exists(filename) ? filename : filename + " (no such file; layout not read)";
             IsLoaded = true;
         }
 

@@ -115,6 +115,18 @@ namespace SqlServerStandIn
 			throw new SqlError(137, "Must declare the scalar variable \"" + name + "\".", 15);
 		}
 
+		/// <summary>The columns of a table or view (none for a name that is neither).</summary>
+		public HashSet<string> Columns(string table)
+		{
+			var cols = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+			using (var cmd = new SqliteCommand("SELECT name FROM pragma_table_info(@t)", m_Conn))
+			{
+				cmd.Parameters.Add(new SqliteParameter("@t", table));
+				using (var r = cmd.ExecuteReader()) while (r.Read()) cols.Add(r.GetString(0));
+			}
+			return cols;
+		}
+
 		public bool IsFunction(string name)
 		{
 			if (m_Functions == null)

@@ -246,6 +246,7 @@ namespace SqlServerStandIn
 				if (ns[i].IsGroup) ns[i] = new Node { Kids = Xlate(ns[i].Kids, e), Case = ns[i].Case };
 			ns = Functions(ns, e);
 			ns = Apply(ns, e);
+			ns = JoinScopes(ns, e);
 			ns = SelectList(ns);
 			ns = TopAndOffset(ns);
 			ns = Concat(ns);
@@ -416,6 +417,69 @@ namespace SqlServerStandIn
 				ns.InsertRange(i, repl);
 			}
 			return ns;
+		}
+
+		static readonly HashSet<string> FromBreak = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
+		{ "ON", "LEFT", "RIGHT", "INNER", "FULL", "OUTER", "CROSS", "JOIN", "WHERE", "GROUP", "ORDER", "UNION", "HAVING", "EXCEPT", "INTERSECT", "OFFSET", "LIMIT", "WITH" };
+
+		/// <summary>An ON condition sees only the sources joined before it (T-SQL), SQLite sees all of the FROM:
+		/// a bare column that more than one source has is qualified with the one source before the ON that has it.</summary>
+		static List<Node> JoinScopes(List<Node> ns, Engine e)
+		{
+			for (int i = 0; e != null && i < ns.Count; i++)
+			{
+				if (!ns[i].Is("FROM")) continue;
+				var aliases = new List<string>();
+				var cols = new List<HashSet<string>>();
+				var ons = new List<int[]>();
+				int j = i + 1;
+				while (j < ns.Count)
+				{
+					var src = ns[j++];
+					if (!src.IsGroup && src.Tok.K != TK.Word && src.Tok.K != TK.Name) break;
+					string alias = src.IsGroup ? "" : src.Tok.T;
+					if (j < ns.Count && ns[j].Is("AS")) j++;
+					if (j < ns.Count && (ns[j].IsK(TK.Name) || (ns[j].IsK(TK.Word) && !FromBreak.Contains(ns[j].Tok.T)))) alias = ns[j++].Tok.T;
+					aliases.Add(alias);
+					cols.Add(src.IsGroup ? OutputNames(src.Kids) : e.Columns(src.Tok.T));
+					if (j < ns.Count && ns[j].Is("ON"))
+					{
+						int k = ++j;
+						while (k < ns.Count && !ns[k].IsK(TK.Comma) && !(ns[k].IsK(TK.Word) && FromBreak.Contains(ns[k].Tok.T) && !ns[k].Is("ON"))) k++;
+						ons.Add(new[] { j, k, aliases.Count });
+						j = k;
+					}
+					if (j < ns.Count && ns[j].IsK(TK.Comma)) { j++; continue; }
+					while (j < ns.Count && (ns[j].Is("LEFT") || ns[j].Is("RIGHT") || ns[j].Is("INNER") || ns[j].Is("FULL") || ns[j].Is("OUTER") || ns[j].Is("CROSS"))) j++;
+					if (j < ns.Count && ns[j].Is("JOIN")) { j++; continue; }
+					break;
+				}
+				for (int o = ons.Count - 1; o >= 0; o--)
+					for (int k = ons[o][1] - 1; k >= ons[o][0]; k--)
+					{
+						var n = ns[k];
+						if (!(n.IsK(TK.Word) || n.IsK(TK.Name)) || (k > 0 && ns[k - 1].IsK(TK.Dot)) || (k + 1 < ns.Count && (ns[k + 1].IsK(TK.Dot) || ns[k + 1].IsGroup))) continue;
+						if (cols.Count(c => c.Contains(n.Tok.T)) < 2) continue;
+						var seen = Enumerable.Range(0, ons[o][2]).Where(x => cols[x].Contains(n.Tok.T) && aliases[x].Length > 0).ToList();
+						if (seen.Count == 1) ns.InsertRange(k, new[] { Leaf(TK.Name, aliases[seen[0]]), Leaf(TK.Dot, ".") });
+					}
+			}
+			return ns;
+		}
+
+		/// <summary>The column names a (translated) derived table gives: its first select list's names.</summary>
+		static HashSet<string> OutputNames(List<Node> q)
+		{
+			var names = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+			int s = q.FindIndex(k => k.Is("SELECT"));
+			if (s < 0) return names;
+			int end = q.FindIndex(s, k => k.Is("FROM") || k.Is("UNION"));
+			foreach (var item in SplitComma(q.Skip(s + 1).Take((end < 0 ? q.Count : end) - s - 1).ToList()))
+			{
+				var last = item.LastOrDefault();
+				if (last != null && (last.IsK(TK.Word) || last.IsK(TK.Name))) names.Add(last.Tok.T);
+			}
+			return names;
 		}
 
 		/// <summary>alias = expr in a select list becomes expr AS alias.</summary>
