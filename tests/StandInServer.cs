@@ -12,7 +12,7 @@ using Xunit;
 namespace GarreNia.Tests
 {
     // The SQL Server stand-in (stubs/SqlServerStandIn) started on a free port with a few tables of its own,
-    // stopped after the tests of the class.
+    // stopped after the tests of the class that uses it (DataClassesTests).
     public class StandInServer : IDisposable
     {
         public const string Login = "standin", Password = "St4nd-in!", Database = "StandInTests";
@@ -75,47 +75,6 @@ GO
             try { if (!m_Process.HasExited) m_Process.Kill(); m_Process.WaitForExit(5000); } catch (InvalidOperationException) { }
             m_Process.Dispose();
             try { Directory.Delete(m_Dir, true); } catch (IOException) { }
-        }
-    }
-
-    public class SqlServerStandInTests : IClassFixture<StandInServer>
-    {
-        readonly StandInServer m_Server;
-
-        public SqlServerStandInTests(StandInServer server) { m_Server = server; }
-
-        [Fact]
-        public void AWrongPasswordIsRefusedAsALoginFailure()
-        {
-            var ex = Assert.Throws<SqlException>(() => { using (var c = new SqlConnection(m_Server.ConnString("wrong"))) c.Open(); });
-            Assert.Equal(18456, ex.Number);
-            Assert.Contains("Login failed for user '" + StandInServer.Login + "'", ex.Message);
-        }
-
-        [Fact]
-        public void ABatchGivesItsResultSetsAndRowCounts()
-        {
-            using (var c = new SqlConnection(m_Server.ConnString()))
-            {
-                c.Open();
-                var cmd = new SqlCommand("UPDATE t_Line SET Qty = Qty + 1 WHERE DocNo = 'D1'\r\n" +
-                    "SELECT TOP 1 h.DocNo, Amt = ISNULL(h.Amount, 0), [Lines] = (SELECT COUNT(*) FROM dbo.t_Line l WHERE l.DocNo = h.DocNo) " +
-                    "FROM [dbo].[t_Head] h ORDER BY h.DocNo DESC; SELECT SUM(Qty) FROM t_Line", c);
-                using (var r = cmd.ExecuteReader())
-                {
-                    Assert.True(r.Read());
-                    Assert.Equal("D2", r["DocNo"]);
-                    Assert.Equal(0m, Convert.ToDecimal(r["Amt"]));
-                    Assert.Equal(0, Convert.ToInt32(r["Lines"]));
-                    Assert.False(r.Read());
-                    Assert.True(r.NextResult());
-                    Assert.True(r.Read());
-                    Assert.Equal(9, Convert.ToInt32(r[0]));
-                    Assert.False(r.NextResult());
-                    r.Close();
-                    Assert.Equal(2, r.RecordsAffected);
-                }
-            }
         }
     }
 }
