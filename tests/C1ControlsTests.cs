@@ -53,6 +53,20 @@ namespace GarreNia.Tests
             }
         }
 
+        // ViewerTemplateBIRForm1701.InitializeComponent adds 13 pages, then sets SelectedIndex = 13 (past the last): the
+        // template opens as RecordViewer.Template shows it, on its first page. (Failed while the index was kept.)
+        [Fact]
+        public void ViewerTemplateBIRForm1701_OpensWithSelectedIndexPastLastPage()
+        {
+            using (ViewerTemplateBIRForm1701 form = new ViewerTemplateBIRForm1701 { TopLevel = false })
+            {
+                form.Show();
+                C1DockingTab tab = (C1DockingTab)form.FindControlRecursively("c1DockingTab1");
+                Assert.Equal(13, tab.TabCount);
+                Assert.Same(tab.TabPages[0], tab.SelectedTab);
+            }
+        }
+
         // c1InputPanelAdapter builds the panel from its InputComponent rows and wires c1InputPanelEventHandler:
         // what is typed in a text box is what ecGetValue reads, and focusing the panel flags the empty required box.
         [Fact]

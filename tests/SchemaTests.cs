@@ -122,6 +122,25 @@ namespace GarreNia.Tests
             }
         }
 
+        [Fact]
+        public void TypingATimeOutComputesTheManHoursOfTheTimeRecord()
+        {
+            using (var viewer = new RecordViewer())
+            {
+                NewAdapter(viewer, "VT1G", "TIME", true);
+                var grid = viewer.GetC1TrueDBGridArray().Single();
+                // EMP001 on 2026-01-05: scheduled 08:00-12:00 and 13:00-17:00 (8 h), in at 08:00, automatic overtime
+                grid.Row = 0;
+                grid.Columns["TimeOut"].Value = "19:20";
+                // what editing the cell runs: its trigger's formula @ComputePayrollManHourDetail
+                grid.ecColumnCustomExpressionEvaluating("TimeOut");
+                DataRow r = viewer.Datasource.Tables["TimeRecord"].Rows[0];
+                // 8 regular hours and 2.33 overtime, rounded down to the half hour by CustomRoundingOff; the day's summary
+                Assert.Equal("8 2 0 0 | 8 2 1 1 1", string.Join(" ", new[] { "RT", "OT", "ND", "OTND", "|", "RT_RegDay", "OT_RegDay", "DaysWorked", "RegularDaysWorked", "DaysOT" }
+                    .Select(c => c == "|" ? c : Convert.ToDecimal(r[c]).ToString("0.##"))));
+            }
+        }
+
         // RecordViewer.Save as the toolbar runs it, without its message boxes (errors are thrown).
         static void SaveSilently(RecordViewer viewer)
         {

@@ -155,13 +155,13 @@ VALUES ('PAYSLIP-01', 'PAYSLIP', 1, 'Payslip', 'pay_Payslip', 'Payslips', 'main'
 
 -- Tax forms: company, taxable year and alphalist (company rows are read only)
 INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, Status)
-VALUES ('B1604-01', 'BIR1604CF', 1, 'Company', 'mf_Company', 'Withholding Agent', 'main', 'SELECT CoID, TIN = CoTIN, CoName, RegisteredAddress = CoAddress, EmailSubject = ''BIR 1604-CF'' FROM mf_Company WHERE CoID = ''@CoID''', '', 'CoID', 'N', 0, 0, 0, 1, 1, 1, 0, 1, 0, 0, 'N', 'A');
+VALUES ('B1604-01', 'BIR1604CF', 1, 'Company', 'mf_Company', 'Withholding Agent', 'main', 'SELECT CoID, TIN = CoTIN, CoName, RegisteredAddress = CoAddress, Email1 = CoEmailAdd, EmailSubject = ''BIR 1604-CF'' FROM mf_Company WHERE CoID = ''@CoID''', '', 'CoID', 'N', 0, 0, 0, 1, 1, 1, 0, 1, 0, 0, 'N', 'A');
 INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, Status)
 VALUES ('B1604-02', 'BIR1604CF', 2, 'TaxableYear', 'bir_TaxableYear', 'Taxable Year', 'main', 'SELECT TaxableYear, FilingReferenceNo, Status FROM bir_TaxableYear @WhereClause ORDER BY TaxableYear', 'SELECT * FROM bir_TaxableYear', 'TaxableYear', 'N', 1, 1, 1, 1, 1, 1, 1, 1, 0, 0, 'N', 'A');
 INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, DataMemberBindingName, Status)
 VALUES ('B1604-03', 'BIR1604CF', 3, 'Alphalist', 'bir_Alphalist', 'Alphalist of Employees', 'main', 'SELECT TaxableYear, SeqNo, TIN, EmpName, GrossCompensation, TaxWithheld FROM bir_Alphalist @WhereClause ORDER BY TaxableYear, SeqNo', 'SELECT * FROM bir_Alphalist', 'SeqNo', 'N', 1, 1, 1, 1, 1, 1, 1, 1, 0, 1, 'N', 'TaxableYear.TaxableYear_Alphalist', 'A');
 INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, Status)
-VALUES ('B1701-01', 'BIR1701', 1, 'Company', 'mf_Company', 'Taxpayer', 'main', 'SELECT CoID, TIN = CoTIN, CoName, RegisteredAddress = CoAddress, EmailSubject = ''BIR 1701'' FROM mf_Company WHERE CoID = ''@CoID''', '', 'CoID', 'N', 0, 0, 0, 1, 1, 1, 0, 1, 0, 0, 'N', 'A');
+VALUES ('B1701-01', 'BIR1701', 1, 'Company', 'mf_Company', 'Taxpayer', 'main', 'SELECT CoID, TIN = CoTIN, CoName, RegisteredAddress = CoAddress, Email1 = CoEmailAdd, EmailSubject = ''BIR 1701'' FROM mf_Company WHERE CoID = ''@CoID''', '', 'CoID', 'N', 0, 0, 0, 1, 1, 1, 0, 1, 0, 0, 'N', 'A');
 INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, Status)
 VALUES ('B1701-02', 'BIR1701', 2, 'TaxableYear', 'bir_TaxableYear', 'Taxable Year', 'main', 'SELECT TaxableYear, FilingReferenceNo, Status FROM bir_TaxableYear @WhereClause ORDER BY TaxableYear', 'SELECT * FROM bir_TaxableYear', 'TaxableYear', 'N', 1, 1, 1, 1, 1, 1, 1, 1, 0, 0, 'N', 'A');
 
@@ -288,6 +288,10 @@ VALUES ('JV-02', 'Credit', '0', '', '', 'A');
 
 INSERT INTO ec_ColumnFormat (TableGUID, ColumnName, ColumnCaption, NumberFormatEnum, Width, Status) VALUES ('JV-02', 'Debit', 'Debit', 'Standard', 100, 'A');
 INSERT INTO ec_ColumnFormat (TableGUID, ColumnName, ColumnCaption, NumberFormatEnum, Width, Status) VALUES ('JV-02', 'Credit', 'Credit', 'Standard', 100, 'A');
+-- Years show without the grid's default "#,###" for integer columns
+INSERT INTO ec_ColumnFormat (TableGUID, ColumnName, NumberFormatEnum, Status) VALUES ('B1604-02', 'TaxableYear', 'General Number', 'A');
+INSERT INTO ec_ColumnFormat (TableGUID, ColumnName, NumberFormatEnum, Status) VALUES ('B1604-03', 'TaxableYear', 'General Number', 'A');
+INSERT INTO ec_ColumnFormat (TableGUID, ColumnName, NumberFormatEnum, Status) VALUES ('B1701-02', 'TaxableYear', 'General Number', 'A');
 
 INSERT INTO ec_TableModifiedRow (TableGUID, SeqNo, SelectText, CommandText, RowFilterExpression, RowStateFilter, RowStateChangeTo, SourceColumn, DatasetColumn, SetColumnName, SetColumnValue, Status)
 VALUES ('JV-02', 1, 'SELECT JVNo, LineNum, AccountCode, Debit, Credit, AuditTrailRowState, Modifiedby, DateModified FROM gl_JVDetailAudit', 'SELECT * FROM gl_JVDetailAudit', '', '', '', 'JVNo,LineNum,AccountCode,Debit,Credit', 'JVNo,LineNum,AccountCode,Debit,Credit', '', '', 'A');
@@ -522,4 +526,33 @@ VALUES ('EBIR', 'eBIRForms Profiles', 'BIR', 'Profile', NULL, NULL, 'VT1G', NULL
 INSERT INTO ec_TableGroupToMf_UserLink (UserID, GroupID, _ReadOnly) VALUES ('DEMO', 'EBIR', 0);
 INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, Status)
 VALUES ('EBIR-01', 'EBIR', 1, 'Profile', 'profile', 'Taxpayer profiles', 'eBIRForms1', '*.xml', '', '', 'N', 0, 0, 0, 1, 1, 1, 0, 1, 0, 0, 'N', 'A');
+GO
+
+-- Attendance (job 37): typing a punch runs @ComputePayrollManHourDetail (Payroll.ComputeManHour) on the row, which
+-- fills RT/OT/ND/OTND, lates, undertime and the day's summary columns. Its hidden tables: the time-shift tables
+-- (empty: every row is computed by code) and the rounding table (OT, OTND, ND fractions to the half hour).
+-- Times are time columns (lates are reckoned only from time-typed columns); a day without punches has NULL times.
+INSERT INTO ec_TableGroup (GroupID, GroupDesc, SystemID, TopMostParentTableName, ViewerTemplate, ViewerTemplateAssemblyName, ViewerTemplateID, HelpFile, LookupSelectText, LookupPrimaryKeys, LookupRetrieveAllRecords, Status)
+VALUES ('TIME', 'Time Records', 'PAY', 'TimeRecord', NULL, NULL, 'VT1G', NULL, NULL, NULL, 0, 'A');
+INSERT INTO ec_TableGroupToMf_UserLink (UserID, GroupID, _ReadOnly) VALUES ('DEMO', 'TIME', 0);
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, Status)
+VALUES ('TIME-01', 'TIME', 1, 'TimeRecord', 'pay_TimeRecord', 'Time Records', 'main', 'SELECT * FROM pay_TimeRecord @WhereClause ORDER BY EmpID, WorkDate', 'SELECT * FROM pay_TimeRecord', 'WorkDate', 'EmpID', 'N', 1, 1, 1, 1, 1, 1, 1, 1, 0, 0, 'N', 'A');
+INSERT INTO ec_TableGroupDataset (GroupID, DatasetTableName, SelectText, Visible, AllowUpdate, ShowFilterBar, Status)
+VALUES ('TIME', 'HoursWorkedComputation', 'SELECT TimeShiftID = CAST('''' AS nvarchar(20)), TimeOutFr = 0.0, TimeOutTo = 0.0, UndertimeAM = 0.0, UndertimePM = 0.0, UndertimePM_NB = 0.0, Absences = 0.0, ExcessToUndertimeAM = CAST(0 AS bit), ExcessToUndertimePM = CAST(0 AS bit), ExcessToUndertimePM_NB = CAST(0 AS bit) WHERE 1 = 0', 0, 0, 0, 'A');
+INSERT INTO ec_TableGroupDataset (GroupID, DatasetTableName, SelectText, Visible, AllowUpdate, ShowFilterBar, Status)
+VALUES ('TIME', 'LateComputation', 'SELECT TimeShiftID = CAST('''' AS nvarchar(20)), TimeInFr = 0.0, TimeInTo = 0.0, LateAM = 0.0, LateAMND = 0.0, LatePM = 0.0, LatePMND = 0.0, L_LatePM = 0.0, Absences = 0.0, ExcessToLate = CAST(0 AS bit) WHERE 1 = 0', 0, 0, 0, 'A');
+INSERT INTO ec_TableGroupDataset (GroupID, DatasetTableName, SelectText, Visible, AllowUpdate, ShowFilterBar, Status)
+VALUES ('TIME', 'CustomRoundingOff', 'SELECT RoundOffKey = ''OT'', GreaterThanEqualTo = 0.0, LessThanEqualTo = 0.49, RoundOffValue = 0.0 UNION ALL SELECT ''OT'', 0.5, 0.99, 0.5 UNION ALL SELECT ''OTND'', 0.0, 0.49, 0.0 UNION ALL SELECT ''OTND'', 0.5, 0.99, 0.5 UNION ALL SELECT ''ND'', 0.0, 0.49, 0.0 UNION ALL SELECT ''ND'', 0.5, 0.99, 0.5', 0, 0, 0, 'A');
+INSERT INTO ec_ColumnCustomFormula (TableGUID, CustomFormulaSeqNo, TargetTable, TargetRow, TargetColumn, ColumnExpression, Status)
+VALUES ('TIME-01', 1, 'this', '-1', '@ComputePayrollManHourDetail', 'this', 'A');
+INSERT INTO ec_lnkColumnTriggerToCustomFormula (TableGUID, OrderNo, ColumnTrigger, CustomFormulaSeqNo, Status)
+VALUES ('TIME-01', 1, 'TimeIn,TimeOutAM,TimeInPM,TimeOutPM,TimeInOT,TimeOut', 1, 'A');
+INSERT INTO pay_TimeRecord (EmpID, WorkDate, TimeShiftID, Computation, PayClassID, IsHoliday, IsRestDay, IsSpecialDay, SchTimeIn, SchTimeOutAM, SchTimeInPM, SchTimeOutPM, SchRT, TimeIn, TimeOut, AutoOT, ApprovedOT, GracePeriod)
+VALUES ('EMP001', '2026-01-05', 'DAY', 'C', 'M', 0, 0, 0, '08:00', '12:00', '13:00', '17:00', 8, '08:00', '17:00', 1, 0, 5);
+INSERT INTO pay_TimeRecord (EmpID, WorkDate, TimeShiftID, Computation, PayClassID, IsHoliday, IsRestDay, IsSpecialDay, SchTimeIn, SchTimeOutAM, SchTimeInPM, SchTimeOutPM, SchRT, TimeIn, TimeOut, AutoOT, ApprovedOT, GracePeriod)
+VALUES ('EMP001', '2026-01-06', 'DAY', 'C', 'M', 0, 0, 0, '08:00', '12:00', '13:00', '17:00', 8, NULL, NULL, 1, 0, 5);
+INSERT INTO pay_TimeRecord (EmpID, WorkDate, TimeShiftID, Computation, PayClassID, IsHoliday, IsRestDay, IsSpecialDay, SchTimeIn, SchTimeOutAM, SchTimeInPM, SchTimeOutPM, SchRT, TimeIn, TimeOut, AutoOT, ApprovedOT, GracePeriod)
+VALUES ('EMP002', '2026-01-05', 'DAY', 'C', 'D', 0, 0, 0, '08:00', '12:00', '13:00', '17:00', 8, '08:00', '17:00', 0, 0, 5);
+INSERT INTO pay_TimeRecord (EmpID, WorkDate, TimeShiftID, Computation, PayClassID, IsHoliday, IsRestDay, IsSpecialDay, SchTimeIn, SchTimeOutAM, SchTimeInPM, SchTimeOutPM, SchRT, TimeIn, TimeOut, AutoOT, ApprovedOT, GracePeriod)
+VALUES ('EMP002', '2026-01-06', 'DAY', 'C', 'D', 0, 0, 0, '08:00', '12:00', '13:00', '17:00', 8, NULL, NULL, 0, 0, 5);
 GO

@@ -20,7 +20,7 @@ namespace GarreNia
                 // The steps below can move the current row, so the row and view are put back
                 // afterwards.
                 int iDetailRow = gridDetail.Row;
-                int iSummaryRow = gridSummary.Row;
+                int iSummaryRow = gridSummary != null ? gridSummary.Row : -1;
                 int iDetailRowCount = gridDetail.VisibleRows;
                 int iDetailRowTop = gridDetail.RowTop(gridDetail.Row);
 

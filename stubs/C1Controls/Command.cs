@@ -33,6 +33,17 @@ namespace C1.Win.C1Command
             set { base.SelectedTab = value; }
         }
 
+        // An index past the last page (a designer may keep one after a page was deleted) leaves the selection as it is.
+        public new int SelectedIndex
+        {
+            get { return base.SelectedIndex; }
+            set
+            {
+                if (value < TabCount)
+                    base.SelectedIndex = value;
+            }
+        }
+
         public StringAlignment AlignTabs { get; set; }
         public bool AutoHiding { get; set; }
         public BorderStyle BorderStyle { get; set; }

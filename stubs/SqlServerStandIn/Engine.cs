@@ -861,11 +861,12 @@ namespace SqlServerStandIn
 			}
 			if (pkCols.Count > 0 && !tableCons.Any(x => x.StartsWith("PRIMARY"))) tableCons.Add("PRIMARY KEY (" + string.Join(", ", pkCols.Select(QName)) + ")");
 			Run("CREATE TABLE " + QName(name) + " (" + string.Join(", ", cols.Concat(tableCons)) + ")", null);
-			foreach (var m in meta.Where(x => Values.FromDecl((string)x[1]) != null && Values.FromDecl((string)x[1]).Type == 0x6F))
+			foreach (var m in meta.Where(x => Values.FromDecl((string)x[1]) != null && (Values.FromDecl((string)x[1]).Type == 0x6F || Values.FromDecl((string)x[1]).Type == 0x29)))
 			{
-				// dates are kept in one text form so that equal dates compare equal
-				string col = QName((string)m[0]), when = " WHEN NEW." + col + " IS NOT NULL AND NEW." + col + " <> __normdate(NEW." + col + ") BEGIN UPDATE " +
-					QName(name) + " SET " + col + " = __normdate(NEW." + col + ") WHERE rowid = NEW.rowid; END";
+				// dates (and times, 'HH:mm:ss') are kept in one text form so that equal values compare equal
+				string fn = Values.FromDecl((string)m[1]).Type == 0x29 ? "__normtime" : "__normdate";
+				string col = QName((string)m[0]), when = " WHEN NEW." + col + " IS NOT NULL AND NEW." + col + " <> " + fn + "(NEW." + col + ") BEGIN UPDATE " +
+					QName(name) + " SET " + col + " = " + fn + "(NEW." + col + ") WHERE rowid = NEW.rowid; END";
 				Run("CREATE TRIGGER " + QName("__nd_" + name + "_" + m[0] + "_i") + " AFTER INSERT ON " + QName(name) + when, null);
 				Run("CREATE TRIGGER " + QName("__nd_" + name + "_" + m[0] + "_u") + " AFTER UPDATE OF " + col + " ON " + QName(name) + when, null);
 			}

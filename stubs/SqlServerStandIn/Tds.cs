@@ -254,6 +254,7 @@ namespace SqlServerStandIn
 					if (c.Type == 0xE7) w.Write(Collation);
 					break;
 				case 0x6A: w.Write((byte)17); w.Write(c.Prec); w.Write(c.Scale); break;
+				case 0x29: w.Write(c.Scale); break;
 				default: w.Write((byte)c.Len); break;
 			}
 		}
@@ -337,6 +338,14 @@ namespace SqlServerStandIn
 					var dt = Values.ToDate(v);
 					var days = (dt.Date - new DateTime(1900, 1, 1)).Days;
 					w.Write((byte)8); w.Write(days); w.Write((uint)Math.Round(dt.TimeOfDay.TotalMilliseconds * 0.3));
+					break;
+				case 0x29:
+					if (isNull) { w.Write((byte)0); break; }
+					long units = Values.ToTime(v).Ticks;
+					for (int i = c.Scale; i < 7; i++) units /= 10;
+					int tlen = c.Scale <= 2 ? 3 : c.Scale <= 4 ? 4 : 5;
+					w.Write((byte)tlen);
+					for (int i = 0; i < tlen; i++) w.Write((byte)(units >> (8 * i)));
 					break;
 				case 0x24:
 					if (isNull) { w.Write((byte)0); break; }

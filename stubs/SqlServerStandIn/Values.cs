@@ -66,6 +66,18 @@ namespace SqlServerStandIn
 			throw new SqlError(241, "Conversion failed when converting date and/or time from character string.");
 		}
 
+		/// <summary>A time of day (T-SQL time); '' is midnight as in SQL Server.</summary>
+		public static TimeSpan ToTime(object v)
+		{
+			if (v is TimeSpan) return (TimeSpan)v;
+			if (v is DateTime) return ((DateTime)v).TimeOfDay;
+			var s = ToText(v).Trim();
+			TimeSpan t;
+			if (s == "") return TimeSpan.Zero;
+			if (s.Contains(":") && TimeSpan.TryParse(s, Inv, out t) && t >= TimeSpan.Zero && t.TotalDays < 1) return t;
+			return ToDate(s).TimeOfDay;
+		}
+
 		public static bool IsText(string type)
 		{
 			return type.Contains("char") || type.Contains("text") || type == "sysname" || type == "xml";
@@ -109,6 +121,7 @@ namespace SqlServerStandIn
 						return Math.Round(d, scale, MidpointRounding.AwayFromZero);
 					case "datetime": case "smalldatetime": case "datetime2": return ToDate(v);
 					case "date": return ToDate(v).Date;
+					case "time": return ToTime(v);
 					case "uniqueidentifier": return v is Guid ? v : new Guid(ToText(v));
 					case "varbinary": case "binary": case "image": return v is byte[] ? v : Encoding.UTF8.GetBytes(ToText(v));
 				}
@@ -173,6 +186,7 @@ namespace SqlServerStandIn
 					return new Col { Type = 0x6A, Len = 17, Prec = (byte)(n > 0 ? Math.Min(n, 38) : 18), Scale = (byte)(a.Length > 1 ? int.Parse(a[1]) : 0) };
 				case "money": case "smallmoney": return new Col { Type = 0x6E, Len = 8 };
 				case "datetime": case "smalldatetime": case "datetime2": case "date": return new Col { Type = 0x6F, Len = 8 };
+				case "time": return new Col { Type = 0x29, Len = 5, Scale = (byte)(n >= 0 && n <= 7 ? n : 7) };
 				case "uniqueidentifier": return new Col { Type = 0x24, Len = 16 };
 				case "varbinary": case "binary": case "image": case "blob": case "timestamp": case "rowversion":
 					return new Col { Type = 0xA5, Len = n > 0 && n <= 8000 ? n : 0xFFFF };
@@ -238,6 +252,7 @@ namespace SqlServerStandIn
 				case 0x6D: return Convert.ToDouble(v, Inv);
 				case 0x6A: case 0x6E: return Convert.ToDecimal(v, Inv);
 				case 0x6F: return ToDate(v);
+				case 0x29: return ToTime(v);
 				case 0x24: return v is Guid ? v : new Guid(ToText(v));
 				case 0xA5: return v is byte[] ? v : Encoding.UTF8.GetBytes(ToText(v));
 				default: return ToText(v);
@@ -253,6 +268,7 @@ namespace SqlServerStandIn
 			if (v is double || v is float || v is decimal) return new Col { Type = 0x6D, Len = 8 };
 			if (v is bool) return new Col { Type = 0x68, Len = 1 };
 			if (v is DateTime) return new Col { Type = 0x6F, Len = 8 };
+			if (v is TimeSpan) return new Col { Type = 0x29, Len = 5, Scale = 7 };
 			if (v is byte[]) return new Col { Type = 0xA5, Len = 0xFFFF };
 			return new Col { Type = 0xE7, Len = v is string && ((string)v).Length > 4000 ? 0xFFFF : 8000 };
 		}
@@ -590,6 +606,9 @@ namespace SqlServerStandIn
 			return a[0];
 		}
 	}
+
+	[SqliteFunction(Name = "__normtime", Arguments = 1, FuncType = FunctionType.Scalar)]
+	public class FnNormTime : Fn { protected override object Call(object[] a) { return a[0] == null ? null : (object)Values.ToTime(a[0]); } }
 
 	[SqliteFunction(Name = "__udf", Arguments = -1, FuncType = FunctionType.Scalar)]
 	public class FnUdf : Fn { protected override object Call(object[] a) { return Engine.Current.CallFunction((string)a[0], a.Skip(1).ToArray()); } }
