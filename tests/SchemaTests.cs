@@ -129,14 +129,17 @@ namespace GarreNia.Tests
             {
                 NewAdapter(viewer, "VT1G", "TIME", true);
                 var grid = viewer.GetC1TrueDBGridArray().Single();
-                // EMP001 on 2026-01-05: scheduled 08:00-12:00 and 13:00-17:00 (8 h), in at 08:00, automatic overtime
+                // EMP001 on 2026-01-05: scheduled 08:00-12:00 and 13:00-17:00 (8 h), 5 minutes' grace, automatic overtime;
+                // in late at 08:30 (lates are reckoned from the time-typed columns only)
                 grid.Row = 0;
+                grid.Columns["TimeIn"].Value = "08:30";
                 grid.Columns["TimeOut"].Value = "19:20";
                 // what editing the cell runs: its trigger's formula @ComputePayrollManHourDetail
                 grid.ecColumnCustomExpressionEvaluating("TimeOut");
                 DataRow r = viewer.Datasource.Tables["TimeRecord"].Rows[0];
-                // 8 regular hours and 2.33 overtime, rounded down to the half hour by CustomRoundingOff; the day's summary
-                Assert.Equal("8 2 0 0 | 8 2 1 1 1", string.Join(" ", new[] { "RT", "OT", "ND", "OTND", "|", "RT_RegDay", "OT_RegDay", "DaysWorked", "RegularDaysWorked", "DaysOT" }
+                // 8 regular hours (counted from the schedule) and 2.33 overtime, rounded down to the half hour by
+                // CustomRoundingOff; half an hour late in the morning; the day's summary
+                Assert.Equal("8 2 0 0 0.5 | 8 2 1 1 1", string.Join(" ", new[] { "RT", "OT", "ND", "OTND", "LatesAM", "|", "RT_RegDay", "OT_RegDay", "DaysWorked", "RegularDaysWorked", "DaysOT" }
                     .Select(c => c == "|" ? c : Convert.ToDecimal(r[c]).ToString("0.##"))));
             }
         }
