@@ -181,6 +181,35 @@ namespace GarreNia.Tests
             }
         }
 
+        // Chart of accounts (RecordViewerAdapter, c1TrueDBGridEventHandler): keying down from the last account onto the
+        // add-new row and typing a title starts one record, numbered by the handler's auto-increment (5201) before its
+        // first edit; Return keeps that row, and Save writes it.
+        [Fact]
+        public void ChartOfAccounts_TitleTypedIntoAddNewRowIsNumberedAndSaved()
+        {
+            using (new SchemaTests())
+            using (var viewer = new RecordViewer())
+            {
+                new RecordViewerAdapter(viewer, "VT1G", "COA", "", true);
+                typeof(RecordViewer).GetField("m_SaveSilently", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(viewer, true);
+                viewer.Show();
+                Application.DoEvents();
+                DataGridView view = Array.Find(viewer.GetC1TrueDBGridArray(), g => g.Name == "Account");
+                MethodInfo key = typeof(DataGridView).GetMethod("ProcessDataGridViewKey", BindingFlags.Instance | BindingFlags.NonPublic);
+                MethodInfo dialogKey = typeof(DataGridView).GetMethod("ProcessDialogKey", BindingFlags.Instance | BindingFlags.NonPublic);
+
+                view.CurrentCell = view.Rows[7].Cells["AccountTitle"];
+                key.Invoke(view, new object[] { new KeyEventArgs(Keys.Down) });
+                Assert.True(view.BeginEdit(true));
+                view.EditingControl.Text = "Petty Cash";
+                view.NotifyCurrentCellDirty(true);
+                dialogKey.Invoke(view, new object[] { Keys.Enter });
+                viewer.Save();
+
+                Assert.Equal("Petty Cash", DataSetFactory.ExecuteScalar<string>("SELECT AccountTitle FROM gl_Account WHERE AccountCode = '5201'"));
+            }
+        }
+
         private static void ClickHeading(DataGridView view, string column)
         {
             int col = view.Columns[column].Index;
