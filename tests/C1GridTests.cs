@@ -138,6 +138,30 @@ namespace GarreNia.Tests
             }
         }
 
+        // DatasetViewerC1 totals a table's "AutoSumColumns" into the footer through the grid tag (an empty
+        // ecSumColumnValueToFooter call falls back to the tag), at setup and again after an edit.
+        [Fact]
+        public void DatasetViewer_AutoSumColumnsTotalInFooter()
+        {
+            GlobalVariable.Theme = "(default)";
+            DataSet ds = new DataSet("Demo");
+            DataTable t = Orders();
+            ds.Tables.Add(t);
+            t.ExtendedProperties["AllowUpdate"] = "true";
+            t.ExtendedProperties["AutoSumColumns"] = new string[] { "Amount" };
+            using (DatasetViewerC1 viewer = new DatasetViewerC1())
+            {
+                viewer.Setup(ds, true);
+                viewer.Show();
+                Application.DoEvents();
+                C1TrueDBGrid grid = (C1TrueDBGrid)ecFunction.FindControlRecursively(viewer, "Orders");
+                Assert.Equal(425.75.ToString("N2"), grid.Columns["Amount"].FooterText);
+
+                Assert.True(TypeIntoCell(grid, 1, "Amount", "50"));
+                Assert.Equal(225.75.ToString("N2"), grid.Columns["Amount"].FooterText);
+            }
+        }
+
         // c1FlexGridDecorator takes over heading clicks: it writes a sortable text of the clicked column into
         // "_CustomSort" and sorts the bound view on it, ascending on the first click and descending on the next.
         [Fact]

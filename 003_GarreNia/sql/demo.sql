@@ -286,8 +286,8 @@ VALUES ('JV-02', 'Debit', '0', '', '', 'A');
 INSERT INTO ec_ColumnDefaultValue (TableGUID, ColumnName, DefaultValue, DefaultValueExp, FixedValueExp, Status)
 VALUES ('JV-02', 'Credit', '0', '', '', 'A');
 
-INSERT INTO ec_ColumnFormat (TableGUID, ColumnName, ColumnCaption, NumberFormatEnum, Width, Status) VALUES ('JV-02', 'Debit', 'Debit', 'Standard', 100, 'A');
-INSERT INTO ec_ColumnFormat (TableGUID, ColumnName, ColumnCaption, NumberFormatEnum, Width, Status) VALUES ('JV-02', 'Credit', 'Credit', 'Standard', 100, 'A');
+INSERT INTO ec_ColumnFormat (TableGUID, ColumnName, ColumnCaption, NumberFormatEnum, ColumnFormatEnum, Width, Status) VALUES ('JV-02', 'Debit', 'Debit', 'Standard', 'AutoSumToColumnFooter', 100, 'A');
+INSERT INTO ec_ColumnFormat (TableGUID, ColumnName, ColumnCaption, NumberFormatEnum, ColumnFormatEnum, Width, Status) VALUES ('JV-02', 'Credit', 'Credit', 'Standard', 'AutoSumToColumnFooter', 100, 'A');
 -- Years show without the grid's default "#,###" for integer columns
 INSERT INTO ec_ColumnFormat (TableGUID, ColumnName, NumberFormatEnum, Status) VALUES ('B1604-02', 'TaxableYear', 'General Number', 'A');
 INSERT INTO ec_ColumnFormat (TableGUID, ColumnName, NumberFormatEnum, Status) VALUES ('B1604-03', 'TaxableYear', 'General Number', 'A');

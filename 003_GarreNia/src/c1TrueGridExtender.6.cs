@@ -298,12 +298,11 @@ namespace GarreNia
         }
 
         /// <summary>
-        /// A null argument falls back to the AutoSumColumns list in the control tag. An explicit
-        /// empty call passes an empty array, which returns without using the tag.
+        /// A null argument or an empty call falls back to the AutoSumColumns list in the control tag.
         /// </summary>
         public static void ecSumColumnValueToFooter(this C1TrueDBGrid grid, params string[] columnNames)
         {
-            if (columnNames == null)
+            if (columnNames == null || columnNames.Length == 0)
                 columnNames = grid.ecGetHashTableValueFromControlTag<string[]>("AutoSumColumns");
             if (columnNames == null || columnNames.Length == 0) return;
             double[] amt = new double[columnNames.Length];
