@@ -170,10 +170,15 @@ namespace GarreNia.Tests
 
         internal static Process StartStandIn(int port, string dbFile)
         {
-            string exe = Directory.GetFiles(Path.Combine(Root, "stubs", "SqlServerStandIn", "bin"), "SqlServerStandIn.exe", SearchOption.AllDirectories).First();
             string sql = Path.Combine(Root, "003_GarreNia", "sql");
-            var p = Process.Start(new ProcessStartInfo("mono", string.Join(" ", "\"" + exe + "\"", port, Login, Password, "\"" + dbFile + "\"",
-                "\"" + Path.Combine(sql, "schema.sql") + "\"", "\"" + Path.Combine(sql, "demo.sql") + "\""))
+            return StartStandIn(port, Login, Password, dbFile, Path.Combine(sql, "schema.sql"), Path.Combine(sql, "demo.sql"));
+        }
+
+        internal static Process StartStandIn(int port, string login, string password, string dbFile, params string[] scripts)
+        {
+            string exe = Directory.GetFiles(Path.Combine(Root, "stubs", "SqlServerStandIn", "bin"), "SqlServerStandIn.exe", SearchOption.AllDirectories).First();
+            var p = Process.Start(new ProcessStartInfo("mono", string.Join(" ", "\"" + exe + "\"", port, login, password, "\"" + dbFile + "\"",
+                string.Join(" ", scripts.Select(f => "\"" + f + "\""))))
             { UseShellExecute = false });
             for (int i = 0; i < 100; i++)
             {

@@ -4,9 +4,6 @@ using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using Xunit;
 
 namespace GarreNia.Tests
@@ -46,22 +43,8 @@ GO
             Directory.CreateDirectory(m_Dir);
             string script = Path.Combine(m_Dir, "tables.sql");
             File.WriteAllText(script, Script);
-            var root = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (!File.Exists(Path.Combine(root.FullName, "GarreNia.sln"))) root = root.Parent;
-            string exe = Path.Combine(root.FullName, "stubs", "SqlServerStandIn", "bin", "Debug", "SqlServerStandIn.exe");
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            Port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            m_Process = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + Port + " " + Login + " " + Password + " \"" +
-                Path.Combine(m_Dir, "data.db") + "\" \"" + script + "\"") { UseShellExecute = false });
-            for (int i = 0; i < 200; i++)
-            {
-                try { using (new TcpClient("127.0.0.1", Port)) return; }
-                catch (SocketException) { Thread.Sleep(100); }
-            }
-            Dispose();
-            throw new Exception("the stand-in did not start on port " + Port);
+            Port = SchemaTests.FreePort();
+            m_Process = SchemaTests.StartStandIn(Port, Login, Password, Path.Combine(m_Dir, "data.db"), script);
         }
 
         public string ConnString(string password = Password)
