@@ -234,6 +234,35 @@ namespace GarreNia.Tests
             }
         }
 
+        // Chart of accounts: keying onto the add-new row starts a record; Tab and Save with nothing typed drop it
+        // (UpdateData), and the grid then moves to another cell as a click does, with no record left behind.
+        [Fact]
+        public void ChartOfAccounts_UntouchedNewRowDroppedOnSaveThenAnotherCellTakesFocus()
+        {
+            using (new SchemaTests())
+            using (var viewer = new RecordViewer())
+            {
+                new RecordViewerAdapter(viewer, "VT1G", "COA", "", true);
+                typeof(RecordViewer).GetField("m_SaveSilently", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(viewer, true);
+                viewer.Show();
+                Application.DoEvents();
+                C1TrueDBGrid grid = Array.Find(viewer.GetC1TrueDBGridArray(), g => g.Name == "Account");
+                DataGridView view = grid;
+                MethodInfo key = typeof(DataGridView).GetMethod("ProcessDataGridViewKey", BindingFlags.Instance | BindingFlags.NonPublic);
+                MethodInfo dialogKey = typeof(DataGridView).GetMethod("ProcessDialogKey", BindingFlags.Instance | BindingFlags.NonPublic);
+
+                view.CurrentCell = view.Rows[7].Cells["AccountTitle"];
+                key.Invoke(view, new object[] { new KeyEventArgs(Keys.Down) });
+                dialogKey.Invoke(view, new object[] { Keys.Tab });
+                viewer.Save();
+                view.CurrentCell = view.Rows[2].Cells["AccountTitle"];
+
+                Assert.Equal(2, grid.Row);
+                Assert.Equal(8, grid.RowCount);
+                Assert.Equal(8, DataSetFactory.ExecuteScalar<int>("SELECT COUNT(*) FROM gl_Account"));
+            }
+        }
+
         private static void ClickHeading(DataGridView view, string column)
         {
             int col = view.Columns[column].Index;
