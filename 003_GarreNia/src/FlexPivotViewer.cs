@@ -32,6 +32,12 @@ namespace GarreNia
             pivotValues = pivotValues ?? new string[0];
             pivotRows = pivotRows ?? new string[0];
             pivotColumns = pivotColumns ?? new string[0];
+            // No fields chosen yet: the data itself, its fields and rows.
+            if (pivotValues.Length + pivotRows.Length + pivotColumns.Length == 0)
+            {
+                dataGridViewPivot.DataSource = dt;
+                return;
+            }
 
             DataTable pivot = new DataTable(dt.TableName);
             foreach (string rowField in pivotRows)

@@ -66,6 +66,8 @@ namespace GarreNia
         public RecordViewer()
         {
             InitializeComponent();
+            // the hyperlink panel opens with its first page (RecordViewer.2.cs); until then the screen has the width
+            OnHyperlinkClosing();
         }
 
         public event SaveButtonEventHandler SaveButtonClick;

@@ -1,7 +1,7 @@
 // Replaces the docking-tab controls of the vendor command library (namespace C1.Win.C1Command) that part 003 calls:
 // C1DockingTab is a Windows Forms TabControl whose pages are C1DockingTabPage (a TabPage): only the selected page
 // shows, ShowTabs=false hides the captions, CanCloseTabs lets a middle click (or the close mark on top/bottom
-// captions) remove a page. C1CommandDock is a plain host panel. Written from part 003's callers only; style settings
+// captions) remove a page. C1CommandDock is a host panel whose docking tabs fill it. Written from part 003's callers only; style settings
 // the callers set are kept but not drawn.
 using System;
 using System.ComponentModel;
@@ -239,6 +239,15 @@ namespace C1.Win.C1Command
                 else if (value == DockingStyle.Fill)
                     Dock = DockStyle.Fill;
             }
+        }
+
+        // Its docking tabs take the dock's width and the height below their top, whatever size they were laid out with.
+        protected override void OnLayout(LayoutEventArgs e)
+        {
+            base.OnLayout(e);
+            foreach (Control c in Controls)
+                if (c is C1DockingTab && c.Dock == DockStyle.None)
+                    c.Bounds = new Rectangle(0, c.Top, ClientSize.Width, Math.Max(0, ClientSize.Height - c.Top));
         }
     }
 

@@ -345,8 +345,9 @@ namespace C1.Win.C1TrueDBGrid
         }
 
         public C1DataColumn DataColumn { get { return m_Column; } }
-        /// <summary>The column's caption (the key the callers use for Columns[...] too).</summary>
-        public string Name { get { return m_Column.Caption; } }
+        /// <summary>The column's data field, which stays while captions change (saved layouts are looked up by it);
+        /// empty for an unbound column.</summary>
+        public string Name { get { return m_Column.DataField; } }
         public Style Style { get { return m_Style; } }
         public Style HeadingStyle { get { return m_HeadingStyle; } }
         public Style FooterStyle { get { return m_FooterStyle; } }
@@ -408,7 +409,7 @@ namespace C1.Win.C1TrueDBGrid
         {
             if (m_Column.m_GridCol == null) return;
             Font f = m_Style.Font;
-            int w = TextRenderer.MeasureText(Name, m_HeadingStyle.Font).Width + 12;
+            int w = TextRenderer.MeasureText(m_Column.Caption, m_HeadingStyle.Font).Width + 12;
             int n = Math.Min(m_Owner.RowCount, 500);
             for (int r = 0; r < n; r++)
                 w = Math.Max(w, TextRenderer.MeasureText(m_Column.CellText(r), f).Width + 8);

@@ -75,7 +75,14 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
         public new object DataSource
         {
             get { return m_DataSource; }
-            set { Bind(value, m_DataMember, false); }
+            set { Bind(value, HasMember(value, m_DataMember) ? m_DataMember : "", false); }
+        }
+
+        /// <summary>A new source keeps the data member only when it has that table.</summary>
+        private static bool HasMember(object source, string member)
+        {
+            DataSet ds = source as DataSet;
+            return ds == null || member.Length == 0 || ds.Tables.Contains(member.Split('.')[0]);
         }
 
         public new string DataMember
@@ -183,6 +190,7 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
         internal void DetachColumn(C1DataColumn c)
         {
             if (c.m_GridCol != null && c.m_GridCol.DataGridView == this) Columns.Remove(c.m_GridCol);
+            if (c.m_GridCol == m_ExtendedCol) m_ExtendedCol = null;
             if (c.m_Display != null) m_Split.DisplayColumns.RemoveInternal(c.m_Display);
             c.m_GridCol = null;
             c.m_Owner = null;
@@ -370,6 +378,7 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
         protected override void OnColumnWidthChanged(DataGridViewColumnEventArgs e)
         {
             base.OnColumnWidthChanged(e);
+            if (!m_Extending && e.Column == m_ExtendedCol) m_NaturalWidth = e.Column.Width;
             ExtendLastColumn();
             LayoutFilterBoxes();
         }
@@ -408,11 +417,22 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
             foreach (DataGridViewColumn gc in Columns)
                 if (gc.Visible && (last == null || gc.DisplayIndex > last.DisplayIndex)) last = gc;
             if (last == null) return;
+            if (last != m_ExtendedCol)
+            {
+                if (m_ExtendedCol != null) m_ExtendedCol.Width = m_NaturalWidth;
+                m_ExtendedCol = last;
+                m_NaturalWidth = last.Width;
+            }
             int used = RowHeadersVisible ? RowHeadersWidth : 0;
             foreach (DataGridViewColumn gc in Columns) if (gc.Visible && gc != last) used += gc.Width;
             int room = ClientSize.Width - used - (VerticalScrollBar.Visible ? VerticalScrollBar.Width : 0) - 2;
-            if (room > last.Width) last.Width = room;
+            // it shrinks again with the grid, down to its own width, so that its right-aligned text stays in view
+            last.Width = Math.Max(m_NaturalWidth, room);
         }
+
+        // The column ExtendLastColumn widens, and its width without that.
+        private DataGridViewColumn m_ExtendedCol;
+        private int m_NaturalWidth;
 
         protected override void OnCellPainting(DataGridViewCellPaintingEventArgs e)
         {
@@ -523,6 +543,15 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
                 foreach (TextBox t in m_FilterBoxes) { Controls.Remove(t); t.Dispose(); }
                 m_FilterBoxes.Clear();
                 return;
+            }
+            // boxes of columns a rebinding dropped go with them
+            for (int i = m_FilterBoxes.Count - 1; i >= 0; i--)
+            {
+                TextBox t = (TextBox)m_FilterBoxes[i];
+                if (m_Columns.IndexOf((C1DataColumn)t.Tag) >= 0) continue;
+                Controls.Remove(t);
+                t.Dispose();
+                m_FilterBoxes.RemoveAt(i);
             }
             foreach (C1DataColumn c in m_Columns)
             {

@@ -39,7 +39,7 @@ namespace C1.Win.C1TrueDBGrid
                 OfficeOpenXml.ExcelWorksheet ws = p.Workbook.Worksheets.Add(string.IsNullOrEmpty(grid.Name) ? "Sheet1" : grid.Name);
                 for (int c = 0; c < cols.Count; c++)
                 {
-                    ws.Cells[1, c + 1].Value = cols[c].Name;
+                    ws.Cells[1, c + 1].Value = cols[c].DataColumn.Caption;
                     ws.Cells[1, c + 1].Style.Font.Bold = true;
                 }
                 for (int r = 0; r < grid.RowCount; r++)
@@ -73,7 +73,7 @@ namespace C1.Win.C1TrueDBGrid
                 iTextSharp.text.pdf.PdfPTable t = new iTextSharp.text.pdf.PdfPTable(Math.Max(1, cols.Count));
                 t.WidthPercentage = 100;
                 t.HeaderRows = 1;
-                foreach (C1DisplayColumn dc in cols) t.AddCell(new iTextSharp.text.Phrase(dc.Name, fb));
+                foreach (C1DisplayColumn dc in cols) t.AddCell(new iTextSharp.text.Phrase(dc.DataColumn.Caption, fb));
                 if (cols.Count == 0) t.AddCell("");
                 for (int r = 0; r < grid.RowCount; r++)
                     foreach (C1DisplayColumn dc in cols) t.AddCell(new iTextSharp.text.Phrase(dc.DataColumn.CellText(r), f));
@@ -88,7 +88,7 @@ namespace C1.Win.C1TrueDBGrid
         {
             List<C1DisplayColumn> cols = VisibleColumns(grid);
             StringBuilder sb = new StringBuilder();
-            sb.AppendLine(string.Join(",", cols.ConvertAll(dc => Csv(dc.Name)).ToArray()));
+            sb.AppendLine(string.Join(",", cols.ConvertAll(dc => Csv(dc.DataColumn.Caption)).ToArray()));
             for (int r = 0; r < grid.RowCount; r++)
             {
                 int row = r;
@@ -107,7 +107,7 @@ namespace C1.Win.C1TrueDBGrid
         {
             List<C1DisplayColumn> cols = VisibleColumns(grid);
             StringBuilder sb = new StringBuilder("<html><body><table border=\"1\"><tr>");
-            foreach (C1DisplayColumn dc in cols) sb.Append("<th>").Append(System.Net.WebUtility.HtmlEncode(dc.Name)).Append("</th>");
+            foreach (C1DisplayColumn dc in cols) sb.Append("<th>").Append(System.Net.WebUtility.HtmlEncode(dc.DataColumn.Caption)).Append("</th>");
             sb.Append("</tr>");
             for (int r = 0; r < grid.RowCount; r++)
             {
@@ -140,7 +140,7 @@ namespace C1.Win.C1TrueDBGrid
                 int lh = font.Height + 4;
                 int y = m.Top;
                 if (!string.IsNullOrEmpty(grid.Caption)) { e.Graphics.DrawString(grid.Caption, font, Brushes.Black, m.Left, y); y += lh; }
-                if (next == 0 || info.RepeatColumnHeaders) y = Line(e.Graphics, cols, scale, m.Left, y, lh, font, dc => dc.Name, info);
+                if (next == 0 || info.RepeatColumnHeaders) y = Line(e.Graphics, cols, scale, m.Left, y, lh, font, dc => dc.DataColumn.Caption, info);
                 while (next < grid.RowCount && y + lh <= m.Bottom)
                 {
                     int r = next++;
