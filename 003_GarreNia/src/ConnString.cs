@@ -43,8 +43,15 @@ namespace GarreNia
         {
             try
             {
-                using (SqlConnection conn = new SqlConnection(textBoxConnString.Text))
-                    conn.Open();
+                // DBASE and eBIRForms connections name a folder (see DataSetFactory.RetrieveDataset)
+                if (m_DataConn.ToLower().StartsWith("dbase") || m_DataConn.ToLower().StartsWith("ebirforms"))
+                {
+                    if (!System.IO.Directory.Exists(textBoxConnString.Text.Trim()))
+                        throw new System.IO.DirectoryNotFoundException("No folder " + textBoxConnString.Text.Trim());
+                }
+                else
+                    using (SqlConnection conn = new SqlConnection(textBoxConnString.Text))
+                        conn.Open();
                 MessageBox.Show("The connection works.", this.Text);
             }
             catch (Exception ex)

@@ -800,7 +800,7 @@ namespace GarreNia
         		button2.Enabled=true;
         		buttonLookupViewer.Enabled=true;
         		FileInfo  fileinfo= new FileInfo(fileCSV);
-                dirCSV = fileinfo.DirectoryName.ToString();
+                dirCSV = fileinfo.DirectoryName;
                 FileNevCSV = fileinfo.Name.ToString();
                 // The default SQL table name is the file name without its extension, with spaces
                 // changed to underscores: "My Data.csv" gives "My_Data".

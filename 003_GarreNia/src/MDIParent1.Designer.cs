@@ -38,7 +38,7 @@ namespace GarreNia
                 { "ShowPicture", "Picture" }, { "ExportGridsToExcel", "Excel" }, { "CancelUpdate", "Cancel Update" },
                 { "CancelSort", "Cancel Sort" }, { "CancelFilter", "Cancel Filter" }, { "ZoomIn", "Zoom In" }, { "ZoomOut", "Zoom Out" },
                 { "SelectRight", "Select Right" }, { "SelectDown", "Select Down" }, { "RunBIReSubmission", "BIR eSubmission" },
-                { "ShowRelationsExplorer", "Relations" } };
+                { "ShowRelationsExplorer", "Relations" }, { "ResetCurrentPageRecordViewer", "Reset" } };
             for (int i = 0; i < buttons.GetLength(0); i++)
             {
                 System.Windows.Forms.ToolStripButton button = new System.Windows.Forms.ToolStripButton(buttons[i, 1]);
@@ -55,12 +55,12 @@ namespace GarreNia
                 "EnableDisableConditionalFiltering", "ShowHideGridFilterBar", "ShowHideGridColumnFooter", "FreezeGridColumn", "FindAndReplace",
                 "ChangeCase", "ApplyTheme", "RecomputeFormula", "RecomputeCurrentGridRowFormula", "LockColumn", "Cut", "Copy", "CopyWithHeader",
                 "Paste", "DirectionAfterEnter", "Print", "ConstraintOveride", "UserGuide", "AddNewRowToTheGrid", "OpenDBLink",
-                "MaxMinSplitterPanel", "ExcelReportAdapter", "PdfImportUtility" };
+                "MaxMinSplitterPanel", "ExcelReportAdapter", "PdfImportUtility", "CancelUpdate", "CancelSort", "CancelFilter" };
             foreach (string action in actions)
             {
                 System.Windows.Forms.ToolStripMenuItem item = new System.Windows.Forms.ToolStripMenuItem(action);
                 item.Name = action;
-                item.Click += new System.EventHandler(this.toolStripButton_Click);
+                item.Click += new System.EventHandler(this.toolStripAction_Click);
                 this.toolStripActions.DropDownItems.Add(item);
             }
             this.toolStripActions.Name = "toolStripActions";

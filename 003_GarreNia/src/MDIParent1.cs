@@ -96,8 +96,21 @@ namespace GarreNia
                     case "SelectDown": mainContainer.SelectGridCells("Down"); break;
                     case "RunBIReSubmission": mainContainer.RunBIReSubmission(); break;
                     case "ShowRelationsExplorer": mainContainer.ShowRelationsExplorer(); break;
+                    case "ResetCurrentPageRecordViewer": T10MainContainer.Instance().ResetCurrentPageRecordViewer(); break;
                     default: mainContainer.ToolStripParentButtonClick(((ToolStripItem)sender).Name); break;
                 }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, ((ToolStripItem)sender).Text);
+            }
+        }
+
+        private void toolStripAction_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                T10MainContainer.Instance().ToolStripParentButtonClick(((ToolStripItem)sender).Name);
             }
             catch (Exception ex)
             {

@@ -631,6 +631,13 @@ namespace GarreNia
 
         public void ShowHelpExplorer()
         {
+            if (HelpButtonClick != null)
+            {
+                // Invoke the Help Button Click event, which shows the screen's own help file
+                HelpButtonClick(splitContainer1.Panel2, null);
+                splitContainer1.Panel2Collapsed = false;
+                return;
+            }
             string helpFile = @"C:\TMP\C1Sample.chm";
             if (helpFile != null)
             {

@@ -275,6 +275,7 @@ namespace GarreNia
 
         private void comboBoxTheme_SelectedValueChanged(object sender, EventArgs e)
         {
+            GlobalVariable.Theme = comboBoxTheme.Text;
             ecFunction.ApplyTheme(this, c1ThemeController1);
         }
 

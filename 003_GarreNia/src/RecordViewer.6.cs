@@ -257,6 +257,7 @@ namespace GarreNia
             comboBoxDTS.SelectedIndexChanged += comboBoxDTS_SelectedIndexChanged;
             comboBoxDTS.KeyPress += comboBoxDTS_KeyPress;
             comboBoxDTS.MouseDoubleClick += comboBoxDTS_MouseDoubleClick;
+            comboBoxDTS.MouseDown += comboBox_MouseDown;
             // 
             // comboBoxPrintObject
             // 
@@ -271,6 +272,7 @@ namespace GarreNia
             comboBoxPrintObject.SelectedIndexChanged += comboBoxPrintObject_SelectedIndexChanged;
             comboBoxPrintObject.KeyPress += comboBoxPrintObject_KeyPress;
             comboBoxPrintObject.MouseDoubleClick += comboBoxPrintObject_MouseDoubleClick;
+            comboBoxPrintObject.MouseDown += comboBox_MouseDown;
             // 
             // checkBoxHyperlinkInPanel
             // 
@@ -732,6 +734,7 @@ namespace GarreNia
             comboBoxFavourite.Size = new System.Drawing.Size(181, 21);
             comboBoxFavourite.TabIndex = 54;
             c1ThemeController1.SetTheme(comboBoxFavourite, "(default)");
+            comboBoxFavourite.MouseDown += comboBox_MouseDown;
             // 
             // label10
             // 
@@ -753,6 +756,7 @@ namespace GarreNia
             comboBoxDBLink.Size = new System.Drawing.Size(181, 21);
             comboBoxDBLink.TabIndex = 51;
             comboBoxDBLink.SelectedIndexChanged += comboBoxDBLink_SelectedIndexChanged;
+            comboBoxDBLink.MouseDown += comboBox_MouseDown;
             // 
             // groupBox3
             // 
@@ -786,6 +790,7 @@ namespace GarreNia
             comboBoxTheme.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Underline, System.Drawing.GraphicsUnit.Point, ((byte) (0)));
             comboBoxTheme.ForeColor = System.Drawing.SystemColors.MenuHighlight;
             comboBoxTheme.FormattingEnabled = true;
+            comboBoxTheme.Items.AddRange(C1.Win.C1Themes.C1ThemeController.GetThemes());
             comboBoxTheme.Location = new System.Drawing.Point(75, 33);
             comboBoxTheme.Name = "comboBoxTheme";
             comboBoxTheme.Size = new System.Drawing.Size(212, 21);
@@ -826,6 +831,7 @@ namespace GarreNia
             comboBoxCommandLine.Size = new System.Drawing.Size(212, 21);
             comboBoxCommandLine.TabIndex = 51;
             comboBoxCommandLine.SelectedIndexChanged += comboBoxCommandLine_SelectedIndexChanged;
+            comboBoxCommandLine.MouseDown += comboBox_MouseDown;
             // 
             // c1SplitterPanel2
             // 

@@ -1193,7 +1193,7 @@ namespace GarreNia
 				defaultFilePath			= DataSetFactory.ExecuteScalar<string>("SELECT FilePath FROM ec_CommandLineInterfaceDefault WHERE GroupID = '" + SqlEscape(m_GroupId) + "'", null);
 
 				if(defaultFilePath != null && defaultFilePath.Length > 0)
-					IGridViewer1.CommandLineContainer.SelectedIndex	= IGridViewer1.CommandLineContainer.FindStringExact(defaultFilePath);
+					IGridViewer1.CommandLineContainer.SelectedValue	= defaultFilePath;
 
 				if(IGridViewer1.CommandLineContainer.SelectedIndex < 0 && IGridViewer1.CommandLineContainer.Items.Count > 0)
 					IGridViewer1.CommandLineContainer.SelectedIndex	= 0;

@@ -52,7 +52,7 @@ namespace GarreNia
         public DataTable GetRelationsSchema()
         {
             dataGridViewRelations.EndEdit();
-            return m_RelationsSchema;
+            return m_RelationsSchema.DefaultView.ToTable();
         }
 
         private void buttonApply_Click(object sender, EventArgs e)

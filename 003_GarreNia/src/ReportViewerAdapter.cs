@@ -280,8 +280,8 @@ namespace GarreNia
         #region Flex Pivot
         /// <summary>
         /// Shows the data of the first table returned, in a pivot viewer kept per catalog. The
-        /// descriptions and the field lists come from Rows[0] of the whole DataSource table, not
-        /// from the filtered view. Each list is comma-separated; for example "Amount, Qty" gives
+        /// descriptions and the field lists come from the catalog's filtered view, as for the other
+        /// engines. Each list is comma-separated; for example "Amount, Qty" gives
         /// two data fields.
         /// </summary>
         private void LoadFlexPivot(string reportCatalogID, string groupID)
@@ -296,11 +296,11 @@ namespace GarreNia
 
 
             FlexPivotViewer flexPivotViewer = FlexPivotViewer.Instance(reportCatalogID);
-            flexPivotViewer.ecSetDataSource(reportCatalogID, m_ReportCatalog.Tables["DataSource"].Rows[0]["ReportCatalogDesc"].ToString(),
+            flexPivotViewer.ecSetDataSource(reportCatalogID, m_ReportCatalog.Tables["DataSource"].DefaultView[0]["ReportCatalogDesc"].ToString(),
                                             ds.Tables[0],
-                                            ecExtender.ecToStringArray(m_ReportCatalog.Tables["DataSource"].Rows[0]["PivotDataFields"].ToString(), ',', true, true),
-                                            ecExtender.ecToStringArray(m_ReportCatalog.Tables["DataSource"].Rows[0]["PivotRows"].ToString(), ',', true, true),
-                                            ecExtender.ecToStringArray(m_ReportCatalog.Tables["DataSource"].Rows[0]["PivotColumns"].ToString(), ',', true, true));
+                                            ecExtender.ecToStringArray(m_ReportCatalog.Tables["DataSource"].DefaultView[0]["PivotDataFields"].ToString(), ',', true, true),
+                                            ecExtender.ecToStringArray(m_ReportCatalog.Tables["DataSource"].DefaultView[0]["PivotRows"].ToString(), ',', true, true),
+                                            ecExtender.ecToStringArray(m_ReportCatalog.Tables["DataSource"].DefaultView[0]["PivotColumns"].ToString(), ',', true, true));
 
             // The viewer is shown with the record viewer as owner only if it is not already
             // visible, so reloading keeps the window that is already open.

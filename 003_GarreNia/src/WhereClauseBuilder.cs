@@ -132,7 +132,7 @@ namespace GarreNia
             m_WhereClauseStatement = sql;
             if (m_WhereClauseStatement.Length > 5)
                 m_HasFetchingRecordRequested = true;
-            this.Visible = false;
+            this.DialogResult = DialogResult.OK;
         }
         public string WhereClauseStatement
         {
@@ -171,14 +171,14 @@ namespace GarreNia
         private void button2_Click(object sender, EventArgs e)
         {
             m_HasFetchingRecordRequested = false;
-            this.Visible = false;
+            this.DialogResult = DialogResult.Cancel;
         }
 
         private void button3_Click(object sender, EventArgs e)
         {
             m_HasFetchingRecordRequested = true;
             m_WhereClauseStatement = "1=1";
-            this.Visible = false;
+            this.DialogResult = DialogResult.OK;
         }
 
         private void splitContainer1_Panel1_Paint(object sender, PaintEventArgs e)
@@ -264,7 +264,7 @@ namespace GarreNia
                 m_WhereClauseStatement = sql;
                 if (m_WhereClauseStatement.Length > 5)
                     m_HasFetchingRecordRequested = true;
-                this.Visible = false;
+                this.DialogResult = DialogResult.OK;
             }
 
             System.Windows.Forms.Cursor.Current = Cursors.Default;

@@ -307,7 +307,7 @@ namespace GarreNia
                         string rptkey = inpButton.ecGetHashTableValueFromTagProperty<string>("RunPreview");
                         rptkey = ecParser1.EvaluateExpression(m_InputPanel.ecGetInputComponentTopContainer(), rptkey);
 
-                        irv.PrintPreview(inpButton.ecGetHashTableValueFromTagProperty<string>("RunPreview"));
+                        irv.PrintPreview(rptkey);
                     }
                 }
                 

@@ -414,7 +414,7 @@ namespace GarreNia
             BuildContextMenuDropDown("Split", "",
                 "Allow Split",
                 "Horizontal Scroll Group",
-                "Vertigal Scroll Group",
+                "Vertical Scroll Group",
                 "None",
                 "Clear");
 
@@ -2160,8 +2160,7 @@ namespace GarreNia
                             break;
 
                         case "Inverted":
-                            // "Inverted" currently sets the Form data view.
-                            grid.DataView = DataViewEnum.Form;
+                            grid.DataView = DataViewEnum.Inverted;
                             break;
 
                         case "MultipleLines":

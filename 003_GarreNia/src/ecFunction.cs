@@ -1173,8 +1173,8 @@ namespace GarreNia
 
         public static string GetDirectoryFromPath(string path)
         {
-            var trimmed = path.TrimEnd('\\');
-            var lastIdx = trimmed.LastIndexOf('\\');
+            var trimmed = path.TrimEnd('\\', System.IO.Path.DirectorySeparatorChar);
+            var lastIdx = trimmed.LastIndexOfAny(new[] { '\\', System.IO.Path.DirectorySeparatorChar });
             if (lastIdx < 0)
             {
                 return "";
