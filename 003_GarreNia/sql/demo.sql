@@ -155,13 +155,13 @@ VALUES ('PAYSLIP-01', 'PAYSLIP', 1, 'Payslip', 'pay_Payslip', 'Payslips', 'main'
 
 -- Tax forms: company, taxable year and alphalist (company rows are read only)
 INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, Status)
-VALUES ('B1604-01', 'BIR1604CF', 1, 'Company', 'mf_Company', 'Withholding Agent', 'main', 'SELECT CoID, TIN = CoTIN, CoName, RegisteredAddress = CoAddress, Email1 = CoEmailAdd, EmailSubject = ''BIR 1604-CF'' FROM mf_Company WHERE CoID = ''@CoID''', '', 'CoID', 'N', 0, 0, 0, 1, 1, 1, 0, 1, 0, 0, 'N', 'A');
+VALUES ('B1604-01', 'BIR1604CF', 1, 'Company', 'mf_Company', 'Withholding Agent', 'main', 'SELECT CoID, TIN = CoTIN, CoName, RegisteredAddress = CoAddress, Email1 = CoEmailAdd, EmailSubject = ''BIR 1604-CF'', EmailTo = ''esubmission@bir.example'', EmailPassword = CoEmailPassword, EmailServer = CoEmailServer, EmailPort = CoEmailPort FROM mf_Company WHERE CoID = ''@CoID''', '', 'CoID', 'N', 0, 0, 0, 1, 1, 1, 0, 1, 0, 0, 'N', 'A');
 INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, Status)
 VALUES ('B1604-02', 'BIR1604CF', 2, 'TaxableYear', 'bir_TaxableYear', 'Taxable Year', 'main', 'SELECT TaxableYear, FilingReferenceNo, Status FROM bir_TaxableYear @WhereClause ORDER BY TaxableYear', 'SELECT * FROM bir_TaxableYear', 'TaxableYear', 'N', 1, 1, 1, 1, 1, 1, 1, 1, 0, 0, 'N', 'A');
 INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, DataMemberBindingName, Status)
 VALUES ('B1604-03', 'BIR1604CF', 3, 'Alphalist', 'bir_Alphalist', 'Alphalist of Employees', 'main', 'SELECT TaxableYear, SeqNo, TIN, EmpName, GrossCompensation, TaxWithheld FROM bir_Alphalist @WhereClause ORDER BY TaxableYear, SeqNo', 'SELECT * FROM bir_Alphalist', 'SeqNo', 'N', 1, 1, 1, 1, 1, 1, 1, 1, 0, 1, 'N', 'TaxableYear.TaxableYear_Alphalist', 'A');
 INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, Status)
-VALUES ('B1701-01', 'BIR1701', 1, 'Company', 'mf_Company', 'Taxpayer', 'main', 'SELECT CoID, TIN = CoTIN, CoName, RegisteredAddress = CoAddress, Email1 = CoEmailAdd, EmailSubject = ''BIR 1701'' FROM mf_Company WHERE CoID = ''@CoID''', '', 'CoID', 'N', 0, 0, 0, 1, 1, 1, 0, 1, 0, 0, 'N', 'A');
+VALUES ('B1701-01', 'BIR1701', 1, 'Company', 'mf_Company', 'Taxpayer', 'main', 'SELECT CoID, TIN = CoTIN, CoName, RegisteredAddress = CoAddress, Email1 = CoEmailAdd, EmailSubject = ''BIR 1701'', EmailTo = ''esubmission@bir.example'', EmailPassword = CoEmailPassword, EmailServer = CoEmailServer, EmailPort = CoEmailPort FROM mf_Company WHERE CoID = ''@CoID''', '', 'CoID', 'N', 0, 0, 0, 1, 1, 1, 0, 1, 0, 0, 'N', 'A');
 INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, Status)
 VALUES ('B1701-02', 'BIR1701', 2, 'TaxableYear', 'bir_TaxableYear', 'Taxable Year', 'main', 'SELECT TaxableYear, FilingReferenceNo, Status FROM bir_TaxableYear @WhereClause ORDER BY TaxableYear', 'SELECT * FROM bir_TaxableYear', 'TaxableYear', 'N', 1, 1, 1, 1, 1, 1, 1, 1, 0, 0, 'N', 'A');
 
@@ -218,7 +218,7 @@ GO
 -- Relations
 
 INSERT INTO ec_TableRelation (GroupID, OrdinalNo, DataMemberBindingName, RelationName, ParentTagName, ParentDataColumnName, ChildTagName, ChildDataColumnName, CreateConstraints, Status)
-VALUES ('JV', 1, 'JVHeader.JVHeader_JVDetail', 'JVHeader_JVDetail', 'JVHeader', 'JVNo', 'JVDetail', 'JVNo', 0, 'A');
+VALUES ('JV', 1, 'JVHeader.JVHeader_JVDetail', 'JVHeader_JVDetail', 'JVHeader', 'JVNo', 'JVDetail', 'JVNo', 1, 'A');
 INSERT INTO ec_TableRelation (GroupID, OrdinalNo, DataMemberBindingName, RelationName, ParentTagName, ParentDataColumnName, ChildTagName, ChildDataColumnName, CreateConstraints, Status)
 VALUES ('BIR1604CF', 1, 'TaxableYear.TaxableYear_Alphalist', 'TaxableYear_Alphalist', 'TaxableYear', 'TaxableYear', 'Alphalist', 'TaxableYear', 0, 'A');
 GO
@@ -345,12 +345,11 @@ INSERT INTO ec_ReportFile (ReportID, ReportType, FileExtension, ReportDesc, Repo
 INSERT INTO ec_ReportFile (ReportID, ReportType, FileExtension, ReportDesc, ReportPath, IsEmbedded, UseLocalFile, ConvertOutputToPDF, NumberFormat, DateFormat, Status) VALUES ('RF-DOC', 'WORD', 'docx', 'Journal voucher (Word)', '@AppPath\Reports\JournalVoucher.docx', 0, 1, 0, '{0:#,##0.00}', '{0:yyyy-MM-dd}', 'A');
 INSERT INTO ec_ReportFile (ReportID, ReportType, FileExtension, ReportDesc, ReportPath, IsEmbedded, UseLocalFile, ConvertOutputToPDF, NumberFormat, DateFormat, Status) VALUES ('RF-PDF', 'PDF', 'pdf', 'Journal voucher (PDF form)', '@AppPath\Reports\JournalVoucher.pdf', 0, 1, 0, '{0:#,##0.00}', '{0:yyyy-MM-dd}', 'A');
 INSERT INTO ec_ReportFile (ReportID, ReportType, FileExtension, ReportDesc, ReportPath, IsEmbedded, UseLocalFile, ConvertOutputToPDF, NumberFormat, DateFormat, Status) VALUES ('RF-FR', 'FR', 'flxr', 'Journal voucher (FlexReport)', '@AppPath\Reports\JournalVoucher.flxr', 0, 1, 0, '{0:#,##0.00}', '{0:yyyy-MM-dd}', 'A');
-INSERT INTO ec_ReportFile (ReportID, ReportType, FileExtension, ReportDesc, ReportPath, IsEmbedded, UseLocalFile, ConvertOutputToPDF, NumberFormat, DateFormat, Status) VALUES ('RF-FP', 'FP', 'olapx', 'Journal lines (FlexPivot)', '@AppPath\Reports\JournalVoucher.olapx', 0, 1, 0, '{0:#,##0.00}', '{0:yyyy-MM-dd}', 'A');
-INSERT INTO ec_ReportFileGroup (ReportID, SeqNo, ReportPath, Status) VALUES ('RF-XL', 1, '@AppPath\Reports\JournalVoucher2.xlsx', 'A');
+INSERT INTO ec_ReportFile (ReportID, ReportType, FileExtension, ReportDesc, ReportPath, IsEmbedded, UseLocalFile, ConvertOutputToPDF, NumberFormat, DateFormat, Status) VALUES ('RF-FP', 'FP', 'olapx', 'Journal lines (FlexPivot)', '', 0, 1, 0, '{0:#,##0.00}', '{0:yyyy-MM-dd}', 'A');
 
 INSERT INTO ec_ReportCatalog (ReportCatalogID, GroupID, SeqNo, ReportCatalogDesc, ShowGlobalSetting, AllowPrintingBeforeSaving, ReportID, Status) VALUES ('JV-CR', 'JV', 1, 'Voucher - Crystal Reports', 0, 1, 'RF-CR', 'A');
 INSERT INTO ec_ReportCatalog (ReportCatalogID, GroupID, SeqNo, ReportCatalogDesc, ShowGlobalSetting, AllowPrintingBeforeSaving, ReportID, Status) VALUES ('JV-RS', 'JV', 2, 'Voucher - RDLC', 0, 1, 'RF-RS', 'A');
-INSERT INTO ec_ReportCatalog (ReportCatalogID, GroupID, SeqNo, ReportCatalogDesc, ShowGlobalSetting, AllowPrintingBeforeSaving, ReportID, PrintingMarkTableName, PrintingMarkColumnName, PrintingMarkColumnValue, Status) VALUES ('JV-XL', 'JV', 3, 'Voucher - Excel template', 0, 1, 'RF-XL', '', '', '', 'A');
+INSERT INTO ec_ReportCatalog (ReportCatalogID, GroupID, SeqNo, ReportCatalogDesc, ShowGlobalSetting, AllowPrintingBeforeSaving, ReportID, PrintingMarkTableName, PrintingMarkColumnName, PrintingMarkColumnValue, Status) VALUES ('JV-XL', 'JV', 3, 'Voucher - Excel template', 0, 1, 'RF-XL', 'JVHeader', 'Status', 'P', 'A');
 INSERT INTO ec_ReportCatalog (ReportCatalogID, GroupID, SeqNo, ReportCatalogDesc, ShowGlobalSetting, AllowPrintingBeforeSaving, ReportID, Status) VALUES ('JV-DOC', 'JV', 4, 'Voucher - Word template', 1, 1, 'RF-DOC', 'A');
 INSERT INTO ec_ReportCatalog (ReportCatalogID, GroupID, SeqNo, ReportCatalogDesc, ShowGlobalSetting, AllowPrintingBeforeSaving, ReportID, Status) VALUES ('JV-PDF', 'JV', 5, 'Voucher - PDF form', 0, 1, 'RF-PDF', 'A');
 INSERT INTO ec_ReportCatalog (ReportCatalogID, GroupID, SeqNo, ReportCatalogDesc, ShowGlobalSetting, AllowPrintingBeforeSaving, ReportID, Status) VALUES ('JV-FR', 'JV', 6, 'Voucher - FlexReport', 0, 1, 'RF-FR', 'A');
@@ -555,4 +554,100 @@ INSERT INTO pay_TimeRecord (EmpID, WorkDate, TimeShiftID, Computation, PayClassI
 VALUES ('EMP002', '2026-01-05', 'DAY', 'C', 'D', 0, 0, 0, '08:00', '12:00', '13:00', '17:00', 8, '08:00', '17:00', 0, 0, 5);
 INSERT INTO pay_TimeRecord (EmpID, WorkDate, TimeShiftID, Computation, PayClassID, IsHoliday, IsRestDay, IsSpecialDay, SchTimeIn, SchTimeOutAM, SchTimeInPM, SchTimeOutPM, SchRT, TimeIn, TimeOut, AutoOT, ApprovedOT, GracePeriod)
 VALUES ('EMP002', '2026-01-06', 'DAY', 'C', 'D', 0, 0, 0, '08:00', '12:00', '13:00', '17:00', 8, NULL, NULL, 0, 0, 5);
+GO
+
+-- Transfers, journal entries, attachments, hyperlinks, loans and e-submission (issue 16)
+
+-- Data transfers of the other kinds: on the voucher a non-query (N, on the saved voucher) and a scalar into a
+-- column (M); on the chart of accounts rows written to a file (E, and X which also asks for the encoding)
+INSERT INTO ec_DTS (DtsCatalogID, GroupID, OrdinalNo, DTSKey, Instructions, DtsConstraints, PostMessage, SetFocusTo, DTSTypeID, AllowDTSBeforeSaving, Status)
+VALUES ('JV-DTS3', 'JV', 3, 'Copy the particulars to the line remarks', 'Writes the saved particulars of the current voucher into the remarks of its saved lines.', '', '', '', 'I', 0, 'A');
+INSERT INTO ec_DTSList (DtsCatalogID, OrdinalNo, DataSourceType, FileNameExp, TargetTable, EmptyTargetTable, SourceTable, SelectTextExp, WhereClauseExp, TransferMode, RowState, TargetColumns, SourceColumns, PrimaryKeys, AddNotFoundRecord, RenumberColumnName, Status)
+VALUES ('JV-DTS3', 1, 'N', '', '', 'N', 'gl_JVDetail', 'UPDATE gl_JVDetail SET Remarks = (SELECT Particulars FROM gl_JVHeader WHERE gl_JVHeader.JVNo = gl_JVDetail.JVNo) WHERE JVNo = ''{JVHeader.JVNo.Value}''', '', '', '', '', '', '', 0, '', 'A');
+INSERT INTO ec_DTS (DtsCatalogID, GroupID, OrdinalNo, DTSKey, Instructions, DtsConstraints, PostMessage, SetFocusTo, DTSTypeID, AllowDTSBeforeSaving, Status)
+VALUES ('JV-DTS4', 'JV', 4, 'Date the voucher with the transaction date', '', '', '', '', 'I', 1, 'A');
+INSERT INTO ec_DTSList (DtsCatalogID, OrdinalNo, DataSourceType, FileNameExp, TargetTable, EmptyTargetTable, SourceTable, SelectTextExp, WhereClauseExp, TransferMode, RowState, TargetColumns, SourceColumns, PrimaryKeys, AddNotFoundRecord, RenumberColumnName, Status)
+VALUES ('JV-DTS4', 1, 'M', '', 'JVHeader', 'N', 'mf_TransactionDate', 'SELECT TransactionDate FROM mf_TransactionDate WHERE SeqNo = 1', '', '', '', 'JVDate', '', '', 0, '', 'A');
+INSERT INTO ec_DTS (DtsCatalogID, GroupID, OrdinalNo, DTSKey, Instructions, DtsConstraints, PostMessage, SetFocusTo, DTSTypeID, AllowDTSBeforeSaving, Status)
+VALUES ('COA-DTS1', 'COA', 1, 'Export the chart of accounts', '', '', '', '', 'E', 1, 'A');
+INSERT INTO ec_DTSList (DtsCatalogID, OrdinalNo, DataSourceType, FileNameExp, TargetTable, EmptyTargetTable, SourceTable, SelectTextExp, WhereClauseExp, TransferMode, RowState, TargetColumns, SourceColumns, PrimaryKeys, AddNotFoundRecord, RenumberColumnName, Status)
+VALUES ('COA-DTS1', 1, 'Q', '', 'Accounts', 'N', 'gl_Account', 'SELECT AccountCode, AccountTitle, AccountType, AccountGroupID FROM gl_Account ORDER BY AccountCode', '', '', '', '', '', '', 0, '', 'A');
+INSERT INTO ec_DTS (DtsCatalogID, GroupID, OrdinalNo, DTSKey, Instructions, DtsConstraints, PostMessage, SetFocusTo, DTSTypeID, AllowDTSBeforeSaving, Status)
+VALUES ('COA-DTS2', 'COA', 2, 'Export the accounts with their groups (choose the encoding)', '', '', '', '', 'X', 1, 'A');
+INSERT INTO ec_DTSList (DtsCatalogID, OrdinalNo, DataSourceType, FileNameExp, TargetTable, EmptyTargetTable, SourceTable, SelectTextExp, WhereClauseExp, TransferMode, RowState, TargetColumns, SourceColumns, PrimaryKeys, AddNotFoundRecord, RenumberColumnName, Status)
+VALUES ('COA-DTS2', 1, 'Q', '', 'AccountGroups', 'N', 'gl_Account', 'SELECT a.AccountCode, a.AccountTitle, g.AccountGroupDesc FROM gl_Account a LEFT JOIN gl_AccountGroup g ON g.AccountGroupID = a.AccountGroupID ORDER BY a.AccountCode', '', '', '', 'GroupName', 'AccountGroupDesc', '', 0, '', 'A');
+GO
+
+-- Sales invoices (a subsidiary ledger) and the journal entry the DTS types J (simple) and K (compound) build from them
+INSERT INTO gl_Account (AccountCode, AccountTitle, AccountType, AccountGroupID, ParentCode, Status, Createdby, DateCreated) VALUES ('1200', 'Creditable Withholding Tax', 'A', 'CA', NULL, 'A', 'DEMO', '2026-01-01');
+INSERT INTO gl_Account (AccountCode, AccountTitle, AccountType, AccountGroupID, ParentCode, Status, Createdby, DateCreated) VALUES ('2100', 'Output VAT', 'L', 'CL', NULL, 'A', 'DEMO', '2026-01-01');
+INSERT INTO gl_Account (AccountCode, AccountTitle, AccountType, AccountGroupID, ParentCode, Status, Createdby, DateCreated) VALUES ('4100', 'Sales Discounts', 'R', 'RV', '4000', 'A', 'DEMO', '2026-01-01');
+INSERT INTO ec_TableGroup (GroupID, GroupDesc, SystemID, TopMostParentTableName, ViewerTemplate, ViewerTemplateAssemblyName, ViewerTemplateID, HelpFile, LookupSelectText, LookupPrimaryKeys, LookupRetrieveAllRecords, Status)
+VALUES ('SINV', 'Sales Invoices', 'GL', 'SalesInvoice', NULL, NULL, 'VTSINV', NULL, NULL, NULL, 0, 'A');
+INSERT INTO ec_TableGroupToMf_UserLink (UserID, GroupID, _ReadOnly) VALUES ('DEMO', 'SINV', 0);
+INSERT INTO ec_ViewerTemplateControl (ViewerTemplateID, OrdinalNo, ContainerName, ContainerPanelID, ControlName, ControlTypeID, DockStyle, Height, Width, TabAlignment, Status)
+VALUES ('VTSINV', 1, 'main', '', 'c1TrueDBGrid2', 'GRID', 'F', 0, 0, 'N', 'A');
+INSERT INTO ec_ViewerTemplateControl (ViewerTemplateID, OrdinalNo, ContainerName, ContainerPanelID, ControlName, ControlTypeID, DockStyle, Height, Width, TabAlignment, Status)
+VALUES ('VTSINV', 2, 'main', '', 'c1TrueDBGrid1', 'GRID', 'T', 200, 0, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, Status)
+VALUES ('SINV-01', 'SINV', 1, 'SalesInvoice', 'ar_SalesInvoice', 'Sales Invoices', 'main', 'SELECT * FROM ar_SalesInvoice @WhereClause ORDER BY InvoiceNo', 'SELECT * FROM ar_SalesInvoice', 'InvoiceNo', 'N', 1, 1, 1, 1, 1, 1, 1, 1, 0, 0, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, AutoIncrementColumnName, Status)
+VALUES ('SINV-02', 'SINV', 2, 'SalesJournal', 'gl_SalesJournal', 'Sales Journal Entry', 'main', 'SELECT LineNum, AccountCode, AccountTitle, Debit, Credit, DocGuidLink FROM gl_SalesJournal @WhereClause ORDER BY LineNum', 'SELECT * FROM gl_SalesJournal', 'LineNum', 'N', 1, 1, 1, 1, 1, 1, 1, 1, 0, 1, 'N', 'LineNum', 'A');
+INSERT INTO ec_ColumnFormat (TableGUID, ColumnName, ColumnCaption, NumberFormatEnum, ColumnFormatEnum, Width, Status) VALUES ('SINV-02', 'Debit', 'Debit', 'Standard', 'AutoSumToColumnFooter', 100, 'A');
+INSERT INTO ec_ColumnFormat (TableGUID, ColumnName, ColumnCaption, NumberFormatEnum, ColumnFormatEnum, Width, Status) VALUES ('SINV-02', 'Credit', 'Credit', 'Standard', 'AutoSumToColumnFooter', 100, 'A');
+INSERT INTO ec_DTS (DtsCatalogID, GroupID, OrdinalNo, DTSKey, Instructions, DtsConstraints, PostMessage, SetFocusTo, DTSTypeID, AllowDTSBeforeSaving, Status)
+VALUES ('SINV-DTS1', 'SINV', 1, 'Journal entry of the invoices (simple)', '', '', '', 'SalesJournal', 'I', 1, 'A');
+INSERT INTO ec_DTSList (DtsCatalogID, OrdinalNo, DataSourceType, FileNameExp, TargetTable, EmptyTargetTable, SourceTable, SelectTextExp, WhereClauseExp, TransferMode, RowState, TargetColumns, SourceColumns, PrimaryKeys, AddNotFoundRecord, RenumberColumnName, Status)
+VALUES ('SINV-DTS1', 1, 'J', '', 'SalesJournal', 'N', 'SalesInvoice', '', '', '', '', '', '', '', 0, 'LineNum', 'A');
+INSERT INTO ec_DTS (DtsCatalogID, GroupID, OrdinalNo, DTSKey, Instructions, DtsConstraints, PostMessage, SetFocusTo, DTSTypeID, AllowDTSBeforeSaving, Status)
+VALUES ('SINV-DTS2', 'SINV', 2, 'Journal entry of the invoices (compound)', '', '', '', 'SalesJournal', 'I', 1, 'A');
+INSERT INTO ec_DTSList (DtsCatalogID, OrdinalNo, DataSourceType, FileNameExp, TargetTable, EmptyTargetTable, SourceTable, SelectTextExp, WhereClauseExp, TransferMode, RowState, TargetColumns, SourceColumns, PrimaryKeys, AddNotFoundRecord, RenumberColumnName, Status)
+VALUES ('SINV-DTS2', 1, 'K', '', 'SalesJournal', 'N', 'SalesInvoice', '', '', '', '', '', '', '', 0, 'LineNum', 'A');
+INSERT INTO ar_SalesInvoice (InvoiceNo, InvoiceDate, CustomerName, Amount, DrAccountCode, DrAccountTitle, CrAccountCode, CrAccountTitle, Discount, VATAmount, VatAccountCode, VatAccountTitle, VatAccountColID, WTaxAmount, WTaxAccountCode, WTaxAccountTitle, WTaxAccountColID)
+VALUES ('SI-0001', '2026-01-20', 'Metro Office Rentals', 11200, '1100', 'Accounts Receivable', '4000', 'Sales', 0, 1200, '2100', 'Output VAT', 'B', 200, '1200', 'Creditable Withholding Tax', 'A');
+INSERT INTO ar_SalesInvoice (InvoiceNo, InvoiceDate, CustomerName, Amount, DrAccountCode, DrAccountTitle, CrAccountCode, CrAccountTitle, Discount, DiscountAccountCode, DiscountAccountTitle, DiscountAccountColID, VATAmount, VatAccountCode, VatAccountTitle, VatAccountColID, WTaxAmount)
+VALUES ('SI-0002', '2026-01-28', 'Juan Dela Cruz', 5600, '1100', 'Accounts Receivable', '4000', 'Sales', 100, '4100', 'Sales Discounts', 'A', 600, '2100', 'Output VAT', 'B', 0);
+GO
+
+-- Voucher attachments: the document path opens the file, or its stream (DocumentFile) when the file is not on disk;
+-- the picture path shows the picture, and View file on canvas draws the CanvasItemXmlFile items over it. The sample
+-- files are in this folder's Attachments subfolder, copied next to the program.
+INSERT INTO ec_TableGroup (GroupID, GroupDesc, SystemID, TopMostParentTableName, ViewerTemplate, ViewerTemplateAssemblyName, ViewerTemplateID, HelpFile, LookupSelectText, LookupPrimaryKeys, LookupRetrieveAllRecords, Status)
+VALUES ('JVATT', 'Voucher Attachments', 'GL', 'Attachment', NULL, NULL, 'VT1G', NULL, NULL, NULL, 0, 'A');
+INSERT INTO ec_TableGroupToMf_UserLink (UserID, GroupID, _ReadOnly) VALUES ('DEMO', 'JVATT', 0);
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, Status)
+VALUES ('JVATT-01', 'JVATT', 1, 'Attachment', 'gl_JVAttachment', 'Voucher Attachments', 'main', 'SELECT JVNo, SeqNo, Description, DocumentPath, DocumentFile, PicturePath, CanvasItemXmlFile FROM gl_JVAttachment @WhereClause ORDER BY JVNo, SeqNo', 'SELECT * FROM gl_JVAttachment', 'SeqNo', 'JVNo', 'N', 1, 1, 1, 1, 1, 1, 0, 1, 0, 0, 'N', 'A');
+INSERT INTO ec_ColumnHyperlink (TableGUID, HyperlinkColumnKey, HyperlinkColumnName, Zorder, HyperlinkTypeID, FileStreamColumnName, FileStreamAutoShowCounter, CatalogIdExp, Status)
+VALUES ('JVATT-01', 'DocumentPath', 'DocumentPath', 0, 'F', 'DocumentFile', 0, '', 'A');
+INSERT INTO ec_ColumnHyperlink (TableGUID, HyperlinkColumnKey, HyperlinkColumnName, Zorder, HyperlinkTypeID, FileStreamColumnName, FileStreamAutoShowCounter, CatalogIdExp, Status)
+VALUES ('JVATT-01', 'PicturePath', 'PicturePath', 0, 'I', '', 0, '', 'A');
+INSERT INTO ec_ColumnFormat (TableGUID, ColumnName, Hide, Status) VALUES ('JVATT-01', 'DocumentFile', 1, 'A');
+INSERT INTO gl_JVAttachment (JVNo, SeqNo, Description, DocumentPath, DocumentFile, PicturePath, CanvasItemXmlFile)
+VALUES ('JV000002', 1, 'Official receipt for the January rent', 'Attachments\OR-1001.txt', NULL, 'Attachments\site-photo.png', 'Attachments\site-photo.xml');
+INSERT INTO gl_JVAttachment (JVNo, SeqNo, Description, DocumentPath, DocumentFile, PicturePath, CanvasItemXmlFile)
+VALUES ('JV000004', 1, 'Official receipt for the office supplies (kept in the database only)', 'Attachments\OR-1002.txt', 0x44656d6f2054726164696e6720436f72706f726174696f6e0a4f6666696369616c2052656365697074204e6f2e20313030320a446174653a20323032362d30312d33310a52656365697665642066726f6d204a75616e2044656c61204372757a207468652073756d206f6620504850203835302e30300a666f72206f666669636520737570706c6965732e0a, NULL, NULL);
+GO
+
+-- Hyperlink to a web page: the voucher's reference address opens in the desktop's browser
+INSERT INTO ec_ColumnHyperlink (TableGUID, HyperlinkColumnKey, HyperlinkColumnName, Zorder, HyperlinkTypeID, FileStreamColumnName, FileStreamAutoShowCounter, CatalogIdExp, Status)
+VALUES ('JV-01', 'ReferenceUrl', 'ReferenceUrl', 0, 'C', '', 0, '', 'A');
+UPDATE gl_JVHeader SET ReferenceUrl = 'http://127.0.0.1:8000/HelpFiles/JournalVoucher.html' WHERE JVNo = 'JV000002';
+GO
+
+-- Employee loans: typing the amount, rate or terms computes the monthly amortization through GetAmortization
+INSERT INTO ec_TableGroup (GroupID, GroupDesc, SystemID, TopMostParentTableName, ViewerTemplate, ViewerTemplateAssemblyName, ViewerTemplateID, HelpFile, LookupSelectText, LookupPrimaryKeys, LookupRetrieveAllRecords, Status)
+VALUES ('LOAN', 'Employee Loans', 'PAY', 'Loan', NULL, NULL, 'VT1G', NULL, NULL, NULL, 0, 'A');
+INSERT INTO ec_TableGroupToMf_UserLink (UserID, GroupID, _ReadOnly) VALUES ('DEMO', 'LOAN', 0);
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, Status)
+VALUES ('LOAN-01', 'LOAN', 1, 'Loan', 'pay_EmployeeLoan', 'Employee Loans', 'main', 'SELECT EmpID, LoanID, LoanType, LoanDate, LoanAmount, InterestRate, Terms, Amortization FROM pay_EmployeeLoan @WhereClause ORDER BY EmpID, LoanID', 'SELECT * FROM pay_EmployeeLoan', 'LoanID', 'EmpID', 'N', 1, 1, 1, 1, 1, 1, 1, 1, 0, 0, 'N', 'A');
+INSERT INTO ec_ColumnCustomFormula (TableGUID, CustomFormulaSeqNo, TargetTable, TargetRow, TargetColumn, ColumnExpression, Status)
+VALUES ('LOAN-01', 1, 'this', '-1', 'Amortization', 'GetAmortization({this.InterestRate.Value}, {this.Terms.Value}, {this.LoanAmount.Value})', 'A');
+INSERT INTO ec_lnkColumnTriggerToCustomFormula (TableGUID, OrderNo, ColumnTrigger, CustomFormulaSeqNo, Status) VALUES ('LOAN-01', 1, 'LoanAmount,InterestRate,Terms', 1, 'A');
+INSERT INTO pay_EmployeeLoan (EmpID, LoanID, LoanType, LoanDate, LoanAmount, InterestRate, Terms, Amortization) VALUES ('EMP001', 'L-0001', 'Salary loan', '2026-01-05', 50000, 0.06, 24, 2216.03);
+INSERT INTO pay_EmployeeLoan (EmpID, LoanID, LoanType, LoanDate, LoanAmount, InterestRate, Terms, Amortization) VALUES ('EMP002', 'L-0002', 'Emergency loan', '2026-01-10', 10000, 0.05, 12, 856.07);
+GO
+
+-- BIR e-submission mails through the company's account: password 'smtp-demo-2026' as EncryptionHelper.Encrypt
+-- stores it, and a mail server on this machine (port 2525) for a try
+UPDATE mf_Company SET CoEmailPassword = 'vqOon4ghTeREy491Co7OQA==', CoEmailServer = '127.0.0.1', CoEmailPort = 2525 WHERE CoID = 'DEMO';
 GO

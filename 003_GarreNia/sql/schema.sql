@@ -1304,3 +1304,85 @@ BEGIN
     RETURN @Base * 0.025;
 END;
 GO
+
+-- Sales invoices (subsidiary ledger) and the journal entry generated from them (DTS types J and K).
+-- Each invoice carries the accounts its amounts post to; the *ColID columns give the side (A debit,
+-- B credit) and the CE_* columns the corollary entry of each amount.
+CREATE TABLE ar_SalesInvoice (
+    InvoiceNo nvarchar(20) NOT NULL PRIMARY KEY,
+    InvoiceDate datetime NULL,
+    CustomerName nvarchar(100) NULL,
+    Amount decimal(18,2) NULL DEFAULT 0,
+    DrAccountCode nvarchar(20) NULL, DrAccountTitle nvarchar(100) NULL, DrSLType nvarchar(1) NULL,
+    CrAccountCode nvarchar(20) NULL, CrAccountTitle nvarchar(100) NULL, CrSLType nvarchar(1) NULL,
+    Discount decimal(18,2) NULL DEFAULT 0,
+    DiscountAccountCode nvarchar(20) NULL, DiscountAccountTitle nvarchar(100) NULL, DiscountAccountColID nvarchar(1) NULL, DiscountSLType nvarchar(1) NULL,
+    VATAmount decimal(18,2) NULL DEFAULT 0,
+    VatAccountCode nvarchar(20) NULL, VatAccountTitle nvarchar(100) NULL, VatAccountColID nvarchar(1) NULL, VatSLType nvarchar(1) NULL,
+    WTaxAmount decimal(18,2) NULL DEFAULT 0,
+    WTaxAccountCode nvarchar(20) NULL, WTaxAccountTitle nvarchar(100) NULL, WTaxAccountColID nvarchar(1) NULL, WTaxSLType nvarchar(1) NULL,
+    DownpaymentAmount decimal(18,2) NULL DEFAULT 0,
+    DownpaymentAccountCode nvarchar(20) NULL, DownPaymentAccountTitle nvarchar(100) NULL, DownPaymentAccountColID nvarchar(1) NULL, DownPaymentSLType nvarchar(1) NULL,
+    RetentionAmount decimal(18,2) NULL DEFAULT 0,
+    RetentionAccountCode nvarchar(20) NULL, RetentionAccountTitle nvarchar(100) NULL, RetentionAccountColID nvarchar(1) NULL, RetentionSLType nvarchar(1) NULL,
+    OtherAmount decimal(18,2) NULL DEFAULT 0,
+    OtherAccountCode nvarchar(20) NULL, OtherAccountTitle nvarchar(100) NULL, OtherAccountColID nvarchar(1) NULL, OtherSLType nvarchar(1) NULL,
+    CE_DrAccountCode nvarchar(20) NULL, CE_DrAccountTitle nvarchar(100) NULL,
+    CE_CrAccountCode nvarchar(20) NULL, CE_CrAccountTitle nvarchar(100) NULL, CE_CrSLType nvarchar(1) NULL,
+    CE_DrDiscountAccountCode nvarchar(20) NULL, CE_DrDiscountAccountTitle nvarchar(100) NULL, CE_DrDiscountSLType nvarchar(1) NULL,
+    CE_DrVatAccountCode nvarchar(20) NULL, CE_DrVatAccountTitle nvarchar(100) NULL, CE_DrVatSLType nvarchar(1) NULL,
+    CE_DrWTaxAccountCode nvarchar(20) NULL, CE_DrWTaxAccountTitle nvarchar(100) NULL, CE_DrWTaxSLType nvarchar(1) NULL,
+    CE_DrDownpaymentAccountCode nvarchar(20) NULL, CE_DrDownPaymentAccountTitle nvarchar(100) NULL, CE_DrDownPaymentSLType nvarchar(1) NULL,
+    CE_DrRetentionAccountCode nvarchar(20) NULL, CE_DrRetentionAccountTitle nvarchar(100) NULL, CE_DrRetentionSLType nvarchar(1) NULL,
+    CE_DrOtherAccountCode nvarchar(20) NULL, CE_DrOtherAccountTitle nvarchar(100) NULL, CE_DrOtherSLType nvarchar(1) NULL,
+    CE_CrDiscountAccountCode nvarchar(20) NULL, CE_CrDiscountAccountTitle nvarchar(100) NULL, CE_CrDiscountSLType nvarchar(1) NULL,
+    CE_CrVatAccountCode nvarchar(20) NULL, CE_CrVatAccountTitle nvarchar(100) NULL, CE_CrVatSLType nvarchar(1) NULL,
+    CE_CrWTaxAccountCode nvarchar(20) NULL, CE_CrWTaxAccountTitle nvarchar(100) NULL, CE_CrWTaxSLType nvarchar(1) NULL,
+    CE_CrDownpaymentAccountCode nvarchar(20) NULL, CE_CrDownPaymentAccountTitle nvarchar(100) NULL, CE_CrDownPaymentSLType nvarchar(1) NULL,
+    CE_CrRetentionAccountCode nvarchar(20) NULL, CE_CrRetentionAccountTitle nvarchar(100) NULL, CE_CrRetentionSLType nvarchar(1) NULL,
+    CE_CrOtherAccountCode nvarchar(20) NULL, CE_CrOtherAccountTitle nvarchar(100) NULL, CE_CrOtherSLType nvarchar(1) NULL
+);
+GO
+
+CREATE TABLE gl_SalesJournal (
+    LineNum int NOT NULL PRIMARY KEY,
+    AccountCode nvarchar(20) NULL,
+    AccountTitle nvarchar(100) NULL,
+    Debit decimal(18,2) NULL DEFAULT 0,
+    Credit decimal(18,2) NULL DEFAULT 0,
+    DocGuidLink nvarchar(50) NULL
+);
+GO
+
+-- Voucher attachments: a document path with its file stream, a picture path and the canvas items drawn over it
+CREATE TABLE gl_JVAttachment (
+    JVNo nvarchar(20) NOT NULL,
+    SeqNo int NOT NULL,
+    Description nvarchar(100) NULL,
+    DocumentPath nvarchar(400) NULL,
+    DocumentFile varbinary(max) NULL,
+    PicturePath nvarchar(400) NULL,
+    CanvasItemXmlFile nvarchar(400) NULL,
+    PRIMARY KEY (JVNo, SeqNo)
+);
+GO
+
+-- Employee loans: the monthly amortization is computed by GetAmortization
+CREATE TABLE pay_EmployeeLoan (
+    EmpID nvarchar(20) NOT NULL,
+    LoanID nvarchar(20) NOT NULL,
+    LoanType nvarchar(50) NULL,
+    LoanDate datetime NULL,
+    LoanAmount decimal(18,2) NULL,
+    InterestRate decimal(9,4) NULL,
+    Terms int NULL,
+    Amortization decimal(18,2) NULL,
+    PRIMARY KEY (EmpID, LoanID)
+);
+GO
+
+-- Company mail account for BIR e-submission (the password as EncryptionHelper.Encrypt gives it)
+ALTER TABLE mf_Company ADD CoEmailPassword nvarchar(200) NULL;
+ALTER TABLE mf_Company ADD CoEmailServer nvarchar(100) NULL;
+ALTER TABLE mf_Company ADD CoEmailPort int NULL;
+GO

@@ -60,6 +60,21 @@ namespace GarreNia
         }
 
         /// <summary>
+        /// The mail server the return is sent through, and its port.
+        /// </summary>
+        public string EmailServer
+        {
+            get { return textBoxSmtpServer.Text; }
+            set { textBoxSmtpServer.Text = value ?? string.Empty; }
+        }
+
+        public int EmailPort
+        {
+            get { return (int)numericSmtpPort.Value; }
+            set { numericSmtpPort.Value = value; }
+        }
+
+        /// <summary>
         /// Writes the taxpayer data into the message body.
         /// </summary>
         public void SetupBody()

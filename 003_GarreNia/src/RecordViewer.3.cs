@@ -977,6 +977,15 @@ namespace GarreNia
 
             try
             {
+                form.EmailServer = c1Arr[c1Arr.ecGetIndex("Company")].Columns["EmailServer"].Value.ToString();
+                form.EmailPort = c1Arr[c1Arr.ecGetIndex("Company")].Columns["EmailPort"].Value.ToString().ecToNumber<int>();
+            }
+            catch
+            {
+            }
+
+            try
+            {
                 // This repeats the subject assignment after EmailTo, with the same non-blank rule.
                 if (c1Arr[c1Arr.ecGetIndex("Company")].Columns["EmailSubject"].Value.ToString().Trim().Length > 0)
                     form.EmailSubject = c1Arr[c1Arr.ecGetIndex("Company")].Columns["EmailSubject"].Value.ToString();

@@ -461,7 +461,9 @@ namespace GarreNia
 				c1TrueGridExtender.ecEmptyJournalEntry(gridArray[c1TrueGridExtender.ecIndexNo(gridArray, JournalTableName)]);
 				// The five name lists are index-aligned. Position n of each list describes one
 				// amount kind, e.g. index 1 pairs VATAmount with VatAccountCode, VatAccountTitle,
-				// VatAccountColID and VatSLType.
+				// VatAccountColID and VatSLType. The last argument of both calls of this pass is the
+				// callees' isEntry_FC: this pass posts the amounts themselves, for simple (J) and
+				// compound (K) entries alike.
 				c1TrueGridExtender.ecCreateJournalEntry(gridArray[c1TrueGridExtender.ecIndexNo(gridArray, SubsidiaryTableName)],
 														gridArray[c1TrueGridExtender.ecIndexNo(gridArray, JournalTableName)],
 														ecExtender.ecToStringArray("Discount,VATAmount,WTaxAmount,DownpaymentAmount,RetentionAmount,OtherAmount"),
@@ -469,7 +471,7 @@ namespace GarreNia
 														ecExtender.ecToStringArray("DiscountAccountTitle,VatAccountTitle,WTaxAccountTitle,DownPaymentAccountTitle,RetentionAccountTitle,OtherAccountTitle"),
 														ecExtender.ecToStringArray("DiscountAccountColID,VatAccountColID,WTaxAccountColID,DownPaymentAccountColID,RetentionAccountColID,OtherAccountColID"),
 														ecExtender.ecToStringArray("DiscountSLType,VatSLType,WTaxSLType,DownPaymentSLType,RetentionSLType,OtherSLType"),
-														CompoundEntry);
+														false);
 
 				// Corollary entries use 12 positions. The first six carry "+" with the debit
 				// accounts, the last six carry "-" with the credit accounts, and each half repeats
@@ -481,10 +483,9 @@ namespace GarreNia
 																 ecExtender.ecToStringArray("CE_DrDiscountAccountTitle,CE_DrVatAccountTitle,CE_DrWTaxAccountTitle,CE_DrDownPaymentAccountTitle,CE_DrRetentionAccountTitle,CE_DrOtherAccountTitle, CE_CrDiscountAccountTitle,CE_CrVatAccountTitle,CE_CrWTaxAccountTitle,CE_CrDownPaymentAccountTitle,CE_CrRetentionAccountTitle,CE_CrOtherAccountTitle"), 
 																 ecExtender.ecToStringArray("+,+,+,+,+,+,-,-,-,-,-,-"),
 																 ecExtender.ecToStringArray("CE_DrDiscountSLType,CE_DrVatSLType,CE_DrWTaxSLType,CE_DrDownPaymentSLType,CE_DrRetentionSLType,CE_DrOtherSLType, CE_CrDiscountSLType,CE_CrVatSLType,CE_CrWTaxSLType,CE_CrDownPaymentSLType,CE_CrRetentionSLType,CE_CrOtherSLType"),
-																 CompoundEntry);
+																 false);
 				
 				// The foreign-currency pass runs only when the journal grid has a Debit_FC column.
-				// It always posts as a compound entry, regardless of CompoundEntry.
 				if(c1TrueGridExtender.ecGetColumnIndex(gridArray[c1TrueGridExtender.ecIndexNo(gridArray, JournalTableName)], "Debit_FC") >= 0)
 				{
 					c1TrueGridExtender.ecCreateJournalEntry(gridArray[c1TrueGridExtender.ecIndexNo(gridArray, SubsidiaryTableName)],

@@ -1450,6 +1450,7 @@ namespace GarreNia
                     }
                     else if (r["HyperlinkTypeID"].ToString().Trim() == "F" || r["HyperlinkTypeID"].ToString().Trim().ToLower() == "filestream")
                     {
+                        grid.ecAddHashTableObjectValueToColumnTag(unboundColumnName, "Hyperlink", hyperlinkColumnKey);
                         grid.ecAddHashTableObjectValueToColumnTag(unboundColumnName, "FileStreamColumnKey", hyperlinkColumnKey);
                         grid.ecAddHashTableObjectValueToColumnTag(unboundColumnName, "FileStreamColumnName", hyperlinkColumnTagFromControl);
                         grid.ecAddHashTableObjectValueToColumnTag(unboundColumnName, "HyperlinkFileStream", hyperlinkColumnTagFromControl);
