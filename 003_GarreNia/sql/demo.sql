@@ -158,8 +158,8 @@ INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName,
 VALUES ('B1604-01', 'BIR1604CF', 1, 'Company', 'mf_Company', 'Withholding Agent', 'main', 'SELECT CoID, TIN = CoTIN, CoName, RegisteredAddress = CoAddress, Email1 = CoEmailAdd, EmailSubject = ''BIR 1604-CF'' FROM mf_Company WHERE CoID = ''@CoID''', '', 'CoID', 'N', 0, 0, 0, 1, 1, 1, 0, 1, 0, 0, 'N', 'A');
 INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, Status)
 VALUES ('B1604-02', 'BIR1604CF', 2, 'TaxableYear', 'bir_TaxableYear', 'Taxable Year', 'main', 'SELECT TaxableYear, FilingReferenceNo, Status FROM bir_TaxableYear @WhereClause ORDER BY TaxableYear', 'SELECT * FROM bir_TaxableYear', 'TaxableYear', 'N', 1, 1, 1, 1, 1, 1, 1, 1, 0, 0, 'N', 'A');
-INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, DataMemberBindingName, Status)
-VALUES ('B1604-03', 'BIR1604CF', 3, 'Alphalist', 'bir_Alphalist', 'Alphalist of Employees', 'main', 'SELECT TaxableYear, SeqNo, TIN, EmpName, GrossCompensation, TaxWithheld FROM bir_Alphalist @WhereClause ORDER BY TaxableYear, SeqNo', 'SELECT * FROM bir_Alphalist', 'SeqNo', 'N', 1, 1, 1, 1, 1, 1, 1, 1, 0, 1, 'N', 'TaxableYear.TaxableYear_Alphalist', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, DataMemberBindingName, Status)
+VALUES ('B1604-03', 'BIR1604CF', 3, 'Alphalist', 'bir_Alphalist', 'Alphalist of Employees', 'main', 'SELECT TaxableYear, SeqNo, TIN, EmpName, GrossCompensation, TaxWithheld FROM bir_Alphalist @WhereClause ORDER BY TaxableYear, SeqNo', 'SELECT * FROM bir_Alphalist', 'SeqNo', 'TaxableYear', 'N', 1, 1, 1, 1, 1, 1, 1, 1, 0, 1, 'N', 'TaxableYear.TaxableYear_Alphalist', 'A');
 INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, Status)
 VALUES ('B1701-01', 'BIR1701', 1, 'Company', 'mf_Company', 'Taxpayer', 'main', 'SELECT CoID, TIN = CoTIN, CoName, RegisteredAddress = CoAddress, Email1 = CoEmailAdd, EmailSubject = ''BIR 1701'' FROM mf_Company WHERE CoID = ''@CoID''', '', 'CoID', 'N', 0, 0, 0, 1, 1, 1, 0, 1, 0, 0, 'N', 'A');
 INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, Status)
@@ -179,40 +179,72 @@ INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName,
 VALUES ('SET-02', 'SETUP', 2, 'TableCollection', 'ec_TableCollection', 'Grid Tables', 'appconnstr', 'SELECT * FROM ec_TableCollection @WhereClause', 'SELECT * FROM ec_TableCollection', 'TableGUID', 'N', 1, 1, 'N', 'A');
 INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
 VALUES ('SET-03', 'SETUP', 3, 'TableRelation', 'ec_TableRelation', 'Relations', 'appconnstr', 'SELECT * FROM ec_TableRelation @WhereClause', 'SELECT * FROM ec_TableRelation', 'OrdinalNo', 'GroupID', 'N', 1, 1, 'N', 'A');
-INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
-VALUES ('SET-04', 'SETUP', 4, 'TableConstraint', 'ec_TableConstraint', 'Table Constraints', 'appconnstr', 'SELECT * FROM ec_TableConstraint @WhereClause', 'SELECT * FROM ec_TableConstraint', 'SeqNo', 'N', 1, 1, 'N', 'A');
-INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
-VALUES ('SET-05', 'SETUP', 5, 'ColumnConstraint', 'ec_ColumnConstraint', 'Column Constraints', 'appconnstr', 'SELECT * FROM ec_ColumnConstraint @WhereClause', 'SELECT * FROM ec_ColumnConstraint', 'SeqNo', 'N', 1, 1, 'N', 'A');
-INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
-VALUES ('SET-06', 'SETUP', 6, 'TableErrorProvider', 'ec_TableErrorProvider', 'Row Error Provider', 'appconnstr', 'SELECT * FROM ec_TableErrorProvider @WhereClause', 'SELECT * FROM ec_TableErrorProvider', 'SeqNo', 'N', 1, 1, 'N', 'A');
-INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
-VALUES ('SET-07', 'SETUP', 7, 'ColumnErrorProvider', 'ec_ColumnErrorProvider', 'Column Error Provider', 'appconnstr', 'SELECT * FROM ec_ColumnErrorProvider @WhereClause', 'SELECT * FROM ec_ColumnErrorProvider', 'SeqNo', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-04', 'SETUP', 4, 'TableConstraint', 'ec_TableConstraint', 'Table Constraints', 'appconnstr', 'SELECT * FROM ec_TableConstraint @WhereClause', 'SELECT * FROM ec_TableConstraint', 'SeqNo', 'TableGUID', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-05', 'SETUP', 5, 'ColumnConstraint', 'ec_ColumnConstraint', 'Column Constraints', 'appconnstr', 'SELECT * FROM ec_ColumnConstraint @WhereClause', 'SELECT * FROM ec_ColumnConstraint', 'SeqNo', 'TableGUID', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-06', 'SETUP', 6, 'TableErrorProvider', 'ec_TableErrorProvider', 'Row Error Provider', 'appconnstr', 'SELECT * FROM ec_TableErrorProvider @WhereClause', 'SELECT * FROM ec_TableErrorProvider', 'SeqNo', 'TableGUID', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-07', 'SETUP', 7, 'ColumnErrorProvider', 'ec_ColumnErrorProvider', 'Column Error Provider', 'appconnstr', 'SELECT * FROM ec_ColumnErrorProvider @WhereClause', 'SELECT * FROM ec_ColumnErrorProvider', 'SeqNo', 'TableGUID', 'N', 1, 1, 'N', 'A');
 INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
 VALUES ('SET-08', 'SETUP', 8, 'LookupCollection', 'ec_LookupCollection', 'Lookups', 'appconnstr', 'SELECT * FROM ec_LookupCollection @WhereClause', 'SELECT * FROM ec_LookupCollection', 'LookupID', 'N', 1, 1, 'N', 'A');
-INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
-VALUES ('SET-09', 'SETUP', 9, 'ColumnLookupViewer', 'ec_ColumnLookupViewer', 'Lookup Columns', 'appconnstr', 'SELECT * FROM ec_ColumnLookupViewer @WhereClause', 'SELECT * FROM ec_ColumnLookupViewer', 'ColumnName', 'N', 1, 1, 'N', 'A');
-INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
-VALUES ('SET-10', 'SETUP', 10, 'ColumnDropDown', 'ec_ColumnDropDown', 'Drop-downs', 'appconnstr', 'SELECT * FROM ec_ColumnDropDown @WhereClause', 'SELECT * FROM ec_ColumnDropDown', 'ColumnName', 'N', 1, 1, 'N', 'A');
-INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
-VALUES ('SET-11', 'SETUP', 11, 'ColumnFormat', 'ec_ColumnFormat', 'Column Format', 'appconnstr', 'SELECT * FROM ec_ColumnFormat @WhereClause', 'SELECT * FROM ec_ColumnFormat', 'ColumnName', 'N', 1, 1, 'N', 'A');
-INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
-VALUES ('SET-12', 'SETUP', 12, 'ColumnValueItem', 'ec_ColumnValueItem', 'Value Items', 'appconnstr', 'SELECT * FROM ec_ColumnValueItem @WhereClause', 'SELECT * FROM ec_ColumnValueItem', 'ColumnName', 'N', 1, 1, 'N', 'A');
-INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
-VALUES ('SET-13', 'SETUP', 13, 'ColumnFormula', 'ec_ColumnFormula', 'Formula Columns', 'appconnstr', 'SELECT * FROM ec_ColumnFormula @WhereClause', 'SELECT * FROM ec_ColumnFormula', 'FormulaColumnName', 'N', 1, 1, 'N', 'A');
-INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
-VALUES ('SET-14', 'SETUP', 14, 'ColumnDefaultValue', 'ec_ColumnDefaultValue', 'Default Values', 'appconnstr', 'SELECT * FROM ec_ColumnDefaultValue @WhereClause', 'SELECT * FROM ec_ColumnDefaultValue', 'ColumnName', 'N', 1, 1, 'N', 'A');
-INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
-VALUES ('SET-15', 'SETUP', 15, 'ColumnPad', 'ec_ColumnPad', 'Column Padding', 'appconnstr', 'SELECT * FROM ec_ColumnPad @WhereClause', 'SELECT * FROM ec_ColumnPad', 'ColumnName', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-09', 'SETUP', 9, 'ColumnLookupViewer', 'ec_ColumnLookupViewer', 'Lookup Columns', 'appconnstr', 'SELECT * FROM ec_ColumnLookupViewer @WhereClause', 'SELECT * FROM ec_ColumnLookupViewer', 'ColumnName', 'TableGUID', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-10', 'SETUP', 10, 'ColumnDropDown', 'ec_ColumnDropDown', 'Drop-downs', 'appconnstr', 'SELECT * FROM ec_ColumnDropDown @WhereClause', 'SELECT * FROM ec_ColumnDropDown', 'ColumnName', 'TableGUID', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-11', 'SETUP', 11, 'ColumnFormat', 'ec_ColumnFormat', 'Column Format', 'appconnstr', 'SELECT * FROM ec_ColumnFormat @WhereClause', 'SELECT * FROM ec_ColumnFormat', 'ColumnName', 'TableGUID', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-12', 'SETUP', 12, 'ColumnValueItem', 'ec_ColumnValueItem', 'Value Items', 'appconnstr', 'SELECT * FROM ec_ColumnValueItem @WhereClause', 'SELECT * FROM ec_ColumnValueItem', 'ColumnName', 'TableGUID', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-13', 'SETUP', 13, 'ColumnFormula', 'ec_ColumnFormula', 'Formula Columns', 'appconnstr', 'SELECT * FROM ec_ColumnFormula @WhereClause', 'SELECT * FROM ec_ColumnFormula', 'FormulaColumnName', 'TableGUID', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-14', 'SETUP', 14, 'ColumnDefaultValue', 'ec_ColumnDefaultValue', 'Default Values', 'appconnstr', 'SELECT * FROM ec_ColumnDefaultValue @WhereClause', 'SELECT * FROM ec_ColumnDefaultValue', 'ColumnName', 'TableGUID', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-15', 'SETUP', 15, 'ColumnPad', 'ec_ColumnPad', 'Column Padding', 'appconnstr', 'SELECT * FROM ec_ColumnPad @WhereClause', 'SELECT * FROM ec_ColumnPad', 'ColumnName', 'TableGUID', 'N', 1, 1, 'N', 'A');
 INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
 VALUES ('SET-16', 'SETUP', 16, 'ColumnCustomFormula', 'ec_ColumnCustomFormula', 'Custom Formulas', 'appconnstr', 'SELECT * FROM ec_ColumnCustomFormula @WhereClause', 'SELECT * FROM ec_ColumnCustomFormula', 'CustomFormulaSeqNo', 'TableGUID', 'N', 1, 1, 'N', 'A');
 INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
 VALUES ('SET-17', 'SETUP', 17, 'ColumnTrigger', 'ec_lnkColumnTriggerToCustomFormula', 'Formula Triggers', 'appconnstr', 'SELECT * FROM ec_lnkColumnTriggerToCustomFormula @WhereClause', 'SELECT * FROM ec_lnkColumnTriggerToCustomFormula', 'OrderNo', 'TableGUID', 'N', 1, 1, 'N', 'A');
-INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
-VALUES ('SET-18', 'SETUP', 18, 'ColumnHyperlink', 'ec_ColumnHyperlink', 'Hyperlinks', 'appconnstr', 'SELECT * FROM ec_ColumnHyperlink @WhereClause', 'SELECT * FROM ec_ColumnHyperlink', 'HyperlinkColumnKey', 'N', 1, 1, 'N', 'A');
-INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
-VALUES ('SET-19', 'SETUP', 19, 'TableModifiedRow', 'ec_TableModifiedRow', 'Audit Trail', 'appconnstr', 'SELECT * FROM ec_TableModifiedRow @WhereClause', 'SELECT * FROM ec_TableModifiedRow', 'SeqNo', 'N', 1, 1, 'N', 'A');
-INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
-VALUES ('SET-20', 'SETUP', 20, 'TableRowFilter', 'ec_TableRowFilter', 'Table Row Filter', 'appconnstr', 'SELECT * FROM ec_TableRowFilter @WhereClause', 'SELECT * FROM ec_TableRowFilter', 'SeqNo', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-18', 'SETUP', 18, 'ColumnHyperlink', 'ec_ColumnHyperlink', 'Hyperlinks', 'appconnstr', 'SELECT * FROM ec_ColumnHyperlink @WhereClause', 'SELECT * FROM ec_ColumnHyperlink', 'HyperlinkColumnKey', 'TableGUID', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-19', 'SETUP', 19, 'TableModifiedRow', 'ec_TableModifiedRow', 'Audit Trail', 'appconnstr', 'SELECT * FROM ec_TableModifiedRow @WhereClause', 'SELECT * FROM ec_TableModifiedRow', 'SeqNo', 'TableGUID', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-20', 'SETUP', 20, 'TableRowFilter', 'ec_TableRowFilter', 'Table Row Filter', 'appconnstr', 'SELECT * FROM ec_TableRowFilter @WhereClause', 'SELECT * FROM ec_TableRowFilter', 'SeqNo', 'TableGUID', 'N', 1, 1, 'N', 'A');
+-- grids 21-35: the tabs DTS, Reports, Hidden Tables, Input Panels, Captions, Grid Style, Fixed Header, Systems,
+-- Dashboard and Data Definition
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-21', 'SETUP', 21, 'DTS', 'ec_DTS', 'Data Transfers', 'appconnstr', 'SELECT * FROM ec_DTS @WhereClause', 'SELECT * FROM ec_DTS', 'DtsCatalogID', '', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-22', 'SETUP', 22, 'DTSList', 'ec_DTSList', 'Data Transfer Steps', 'appconnstr', 'SELECT * FROM ec_DTSList @WhereClause', 'SELECT * FROM ec_DTSList', 'OrdinalNo', 'DtsCatalogID', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-23', 'SETUP', 23, 'ReportCatalog', 'ec_ReportCatalog', 'Report Catalog', 'appconnstr', 'SELECT * FROM ec_ReportCatalog @WhereClause', 'SELECT * FROM ec_ReportCatalog', 'ReportCatalogID', '', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-24', 'SETUP', 24, 'ReportDocument', 'ec_ReportDocument', 'Report Documents', 'appconnstr', 'SELECT * FROM ec_ReportDocument @WhereClause', 'SELECT * FROM ec_ReportDocument', 'SeqNo', 'ReportCatalogID', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-25', 'SETUP', 25, 'ReportDataSource', 'ec_ReportDataSource', 'Report Data Sources', 'appconnstr', 'SELECT * FROM ec_ReportDataSource @WhereClause', 'SELECT * FROM ec_ReportDataSource', 'SeqNo', 'ReportCatalogID', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-26', 'SETUP', 26, 'ReportFile', 'ec_ReportFile', 'Report Files', 'appconnstr', 'SELECT * FROM ec_ReportFile @WhereClause', 'SELECT * FROM ec_ReportFile', 'ReportID', '', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-27', 'SETUP', 27, 'TableGroupDataset', 'ec_TableGroupDataset', 'Hidden Tables', 'appconnstr', 'SELECT * FROM ec_TableGroupDataset @WhereClause', 'SELECT * FROM ec_TableGroupDataset', 'DatasetTableName', 'GroupID', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-28', 'SETUP', 28, 'InputComponent', 'ec_InputComponent', 'Input Panel Items', 'appconnstr', 'SELECT * FROM ec_InputComponent @WhereClause', 'SELECT * FROM ec_InputComponent', 'SeqNo', 'InputPanelID', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-29', 'SETUP', 29, 'ControlCollection', 'ec_ControlCollection', 'Captions', 'appconnstr', 'SELECT * FROM ec_ControlCollection @WhereClause', 'SELECT * FROM ec_ControlCollection', 'ControlName', 'GroupID', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-30', 'SETUP', 30, 'TableGridStyle', 'ec_TableGridStyle', 'Grid Style', 'appconnstr', 'SELECT * FROM ec_TableGridStyle @WhereClause', 'SELECT * FROM ec_TableGridStyle', 'SeqNo', 'TableGUID', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-31', 'SETUP', 31, 'ColumnHeader', 'ec_ColumnHeader', 'Fixed Header', 'appconnstr', 'SELECT * FROM ec_ColumnHeader @WhereClause', 'SELECT * FROM ec_ColumnHeader', 'SeqNo', 'TableGUID', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-32', 'SETUP', 32, 'System', 'ec_System', 'Systems', 'appconnstr', 'SELECT * FROM ec_System @WhereClause', 'SELECT * FROM ec_System', 'SystemID', '', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-33', 'SETUP', 33, 'Chart', 'ec_Chart', 'Dashboard Charts', 'appconnstr', 'SELECT * FROM ec_Chart @WhereClause', 'SELECT * FROM ec_Chart', 'ChartControlName', 'GroupID', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-34', 'SETUP', 34, 'ReportDataDefinition', 'ec_ReportDataDefinition', 'Data Definition', 'appconnstr', 'SELECT * FROM ec_ReportDataDefinition @WhereClause', 'SELECT * FROM ec_ReportDataDefinition', 'SeqNo', 'ReportCatalogID', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SET-35', 'SETUP', 35, 'ReportObjectType', 'ec_ReportObjectType', 'Report Object Types', 'appconnstr', 'SELECT * FROM ec_ReportObjectType @WhereClause', 'SELECT * FROM ec_ReportObjectType', 'ObjectTypeID', '', 'N', 1, 1, 'N', 'A');
 GO
 
 -- Relations
@@ -232,8 +264,10 @@ VALUES ('COA-01', 'Status', 'ComboBox', 'A,I', 'Active,Inactive', 1, 'A');
 
 INSERT INTO ec_LookupCollection (LookupID, LookupSelectText, DBLinkKey, DataConnection, Status)
 VALUES ('LKACCT', 'SELECT AccountCode, AccountTitle, AccountType FROM gl_Account WHERE ISNULL(Status,''A'') = ''A'' AND @WhereClause ORDER BY AccountCode', 'GCOA', NULL, 'A');
+-- The group drop-down stores its source's second column (the code): the first is stored only when it is named as the
+-- grid column in lower case (c1TrueGridExtender.ecAddDropDown)
 INSERT INTO ec_LookupCollection (LookupID, LookupSelectText, DBLinkKey, DataConnection, Status)
-VALUES ('LKGROUP', 'SELECT AccountGroupID, AccountGroupDesc FROM gl_AccountGroup ORDER BY AccountGroupID', NULL, NULL, 'A');
+VALUES ('LKGROUP', 'SELECT AccountGroupDesc, AccountGroupID FROM gl_AccountGroup ORDER BY AccountGroupID', NULL, NULL, 'A');
 
 INSERT INTO ec_LookupFormat (LookupID, ColumnName, ColumnCaption, Width, Status) VALUES ('LKACCT', 'AccountCode', 'Code', 80, 'A');
 INSERT INTO ec_LookupFormat (LookupID, ColumnName, ColumnCaption, Width, Status) VALUES ('LKACCT', 'AccountTitle', 'Account Title', 220, 'A');
@@ -526,6 +560,168 @@ VALUES ('EBIR', 'eBIRForms Profiles', 'BIR', 'Profile', NULL, NULL, 'VT1G', NULL
 INSERT INTO ec_TableGroupToMf_UserLink (UserID, GroupID, _ReadOnly) VALUES ('DEMO', 'EBIR', 0);
 INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, Status)
 VALUES ('EBIR-01', 'EBIR', 1, 'Profile', 'profile', 'Taxpayer profiles', 'eBIRForms1', '*.xml', '', '', 'N', 0, 0, 0, 1, 1, 1, 0, 1, 0, 0, 'N', 'A');
+GO
+
+-- Checks while typing (job 7). Chart of accounts: an inactive account can't be edited (table constraint, switched off by
+-- Actions > ConstraintOveride, SUPERVISOR / super), an expense account wants group EX (row error provider on the Group
+-- cell). Journal lines: a line takes a debit or a credit (column constraints), no negative debit (column error provider).
+INSERT INTO ec_TableConstraint (TableGUID, SeqNo, ConstraintExpression, Status)
+VALUES ('COA-01', 1, 'if(''{this.Status.Value}'' = ''I'', ''Account {this.AccountCode.Value} is inactive: a supervisor may overrule (Actions, ConstraintOveride).'', '''')', 'A');
+INSERT INTO ec_TableErrorProvider (TableGUID, SeqNo, DatasetTableName, ColumnName, ErrorExp, Status)
+VALUES ('COA-01', 1, 'this', 'AccountGroupID', 'if(''{this.AccountType.Value}'' = ''E'' and ''{this.AccountGroupID.Value}'' <> ''EX'', ''An expense account belongs to group EX (Expenses).'', '''')', 'A');
+INSERT INTO ec_ColumnConstraint (TableGUID, SeqNo, ColumnName, ConstraintExpression, Status)
+VALUES ('JV-02', 1, 'Credit', 'if({this.Debit.Value} <> 0, ''This line has a debit: enter the credit on a line of its own.'', '''')', 'A');
+INSERT INTO ec_ColumnConstraint (TableGUID, SeqNo, ColumnName, ConstraintExpression, Status)
+VALUES ('JV-02', 2, 'Debit', 'if({this.Credit.Value} <> 0, ''This line has a credit: enter the debit on a line of its own.'', '''')', 'A');
+INSERT INTO ec_ColumnErrorProvider (TableGUID, SeqNo, ColumnName, ColumnErrorExpression, Status)
+VALUES ('JV-02', 1, 'Debit', 'if({this.Debit.Value} < 0, ''Amounts are entered as positive numbers.'', '''')', 'A');
+INSERT INTO gl_Account (AccountCode, AccountTitle, AccountType, AccountGroupID, ParentCode, Status, Createdby, DateCreated) VALUES ('1900', 'Petty Cash (closed)', 'A', 'CA', NULL, 'I', 'DEMO', '2026-01-01');
+GO
+
+-- Template screens reached only through a menu row: the older setup screen (password and query box), the template
+-- preview (View Template builds the chosen template's controls), the employee 201 file, the user preferences
+-- (ViewerTemplateC1P1G2: an input panel and two grids) and the dashboard form (its chart over vwgl_BookJE).
+INSERT INTO ec_TableGroup (GroupID, GroupDesc, SystemID, TopMostParentTableName, ViewerTemplate, ViewerTemplateAssemblyName, ViewerTemplateID, HelpFile, LookupSelectText, LookupPrimaryKeys, LookupRetrieveAllRecords, Status)
+VALUES ('SETUP1', 'Screen Setup (classic)', 'SYS', 'TableGroup', 'ViewerTemplateSetup', 'this', NULL, NULL, NULL, NULL, 0, 'A');
+INSERT INTO ec_TableGroup (GroupID, GroupDesc, SystemID, TopMostParentTableName, ViewerTemplate, ViewerTemplateAssemblyName, ViewerTemplateID, HelpFile, LookupSelectText, LookupPrimaryKeys, LookupRetrieveAllRecords, Status)
+VALUES ('TPLVIEW', 'Template Preview', 'SYS', 'Template', 'ViewerTemplate', 'this', NULL, NULL, NULL, NULL, 0, 'A');
+INSERT INTO ec_TableGroup (GroupID, GroupDesc, SystemID, TopMostParentTableName, ViewerTemplate, ViewerTemplateAssemblyName, ViewerTemplateID, HelpFile, LookupSelectText, LookupPrimaryKeys, LookupRetrieveAllRecords, Status)
+VALUES ('EMP201', 'Employee 201 File', 'PAY', 'Employee', 'ViewerTemplate201File', 'this', NULL, NULL, NULL, NULL, 0, 'A');
+INSERT INTO ec_TableGroup (GroupID, GroupDesc, SystemID, TopMostParentTableName, ViewerTemplate, ViewerTemplateAssemblyName, ViewerTemplateID, HelpFile, LookupSelectText, LookupPrimaryKeys, LookupRetrieveAllRecords, Status)
+VALUES ('PREFS', 'User Preferences', 'SYS', 'User', 'ViewerTemplateC1P1G2', 'this', NULL, NULL, NULL, NULL, 0, 'A');
+INSERT INTO ec_TableGroup (GroupID, GroupDesc, SystemID, TopMostParentTableName, ViewerTemplate, ViewerTemplateAssemblyName, ViewerTemplateID, HelpFile, LookupSelectText, LookupPrimaryKeys, LookupRetrieveAllRecords, Status)
+VALUES ('DASHV', 'Dashboard Viewer', 'GL', 'BookJE', 'DashboardViewer', 'this', NULL, NULL, NULL, NULL, 0, 'A');
+INSERT INTO ec_TableGroupToMf_UserLink (UserID, GroupID, _ReadOnly) VALUES ('DEMO', 'SETUP1', 0);
+INSERT INTO ec_TableGroupToMf_UserLink (UserID, GroupID, _ReadOnly) VALUES ('DEMO', 'TPLVIEW', 0);
+INSERT INTO ec_TableGroupToMf_UserLink (UserID, GroupID, _ReadOnly) VALUES ('DEMO', 'EMP201', 0);
+INSERT INTO ec_TableGroupToMf_UserLink (UserID, GroupID, _ReadOnly) VALUES ('DEMO', 'PREFS', 0);
+INSERT INTO ec_TableGroupToMf_UserLink (UserID, GroupID, _ReadOnly) VALUES ('DEMO', 'DASHV', 0);
+
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SETO-01', 'SETUP1', 1, 'TableGroup', 'ec_TableGroup', 'Groups', 'appconnstr', 'SELECT * FROM ec_TableGroup @WhereClause', 'SELECT * FROM ec_TableGroup', 'GroupID', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SETO-02', 'SETUP1', 2, 'TableCollection', 'ec_TableCollection', 'Grid Tables', 'appconnstr', 'SELECT * FROM ec_TableCollection @WhereClause', 'SELECT * FROM ec_TableCollection', 'TableGUID', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('SETO-03', 'SETUP1', 3, 'TableRelation', 'ec_TableRelation', 'Relations', 'appconnstr', 'SELECT * FROM ec_TableRelation @WhereClause', 'SELECT * FROM ec_TableRelation', 'OrdinalNo', 'GroupID', 'N', 1, 1, 'N', 'A');
+
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('TPL-01', 'TPLVIEW', 1, 'Template', '', 'Templates', 'appconnstr', 'SELECT ViewerTemplateID, Controls = COUNT(*) FROM ec_ViewerTemplateControl @WhereClause GROUP BY ViewerTemplateID', '', '', 'N', 0, 0, 0, 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowSorting, AllowFiltering, DataView, DataMemberBindingName, Status)
+VALUES ('TPL-02', 'TPLVIEW', 2, 'TemplateControl', 'ec_ViewerTemplateControl', 'Template Controls', 'appconnstr', 'SELECT * FROM ec_ViewerTemplateControl @WhereClause ORDER BY ViewerTemplateID, OrdinalNo', 'SELECT * FROM ec_ViewerTemplateControl', 'OrdinalNo', 'ViewerTemplateID', 'N', 1, 1, 'N', 'Template.Template_TemplateControl', 'A');
+INSERT INTO ec_TableRelation (GroupID, OrdinalNo, DataMemberBindingName, RelationName, ParentTagName, ParentDataColumnName, ChildTagName, ChildDataColumnName, CreateConstraints, Status)
+VALUES ('TPLVIEW', 1, 'Template.Template_TemplateControl', 'Template_TemplateControl', 'Template', 'ViewerTemplateID', 'TemplateControl', 'ViewerTemplateID', 0, 'A');
+
+-- Employee 201 file: the employees (top grid), their promotions (tab Promotions, through a relation) and awards (tab
+-- Awards, filtered to the employee by a row filter when the top grid is left)
+CREATE TABLE hr_Employee (
+    EmpID nvarchar(20) NOT NULL PRIMARY KEY,
+    EmpName nvarchar(100) NULL,
+    Position nvarchar(50) NULL,
+    DateHired datetime NULL,
+    Status nvarchar(1) NULL DEFAULT 'A'
+);
+GO
+CREATE TABLE hr_Promotion (
+    EmpID nvarchar(20) NOT NULL,
+    SeqNo int NOT NULL,
+    EffectiveDate datetime NULL,
+    Position nvarchar(50) NULL,
+    Remarks nvarchar(200) NULL,
+    PRIMARY KEY (EmpID, SeqNo)
+);
+GO
+CREATE TABLE hr_Award (
+    EmpID nvarchar(20) NOT NULL,
+    SeqNo int NOT NULL,
+    AwardDate datetime NULL,
+    Award nvarchar(100) NULL,
+    PRIMARY KEY (EmpID, SeqNo)
+);
+GO
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, Status)
+VALUES ('EMP-01', 'EMP201', 1, 'Employee', 'hr_Employee', 'Employees', 'main', 'SELECT EmpID, EmpName, Position, DateHired, Status FROM hr_Employee @WhereClause ORDER BY EmpID', 'SELECT * FROM hr_Employee', 'EmpID', 'N', 1, 1, 1, 1, 1, 1, 1, 1, 0, 0, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, DataMemberBindingName, AutoIncrementColumnName, Status)
+VALUES ('EMP-02', 'EMP201', 2, 'Promotion', 'hr_Promotion', 'Promotions', 'main', 'SELECT EmpID, SeqNo, EffectiveDate, Position, Remarks FROM hr_Promotion @WhereClause ORDER BY EmpID, SeqNo', 'SELECT * FROM hr_Promotion', 'SeqNo', 'EmpID', 'N', 1, 1, 1, 1, 1, 1, 1, 1, 0, 0, 'N', 'Employee.Employee_Promotion', 'SeqNo', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, Status)
+VALUES ('EMP-03', 'EMP201', 3, 'Award', 'hr_Award', 'Awards', 'main', 'SELECT EmpID, SeqNo, AwardDate, Award FROM hr_Award @WhereClause ORDER BY EmpID, SeqNo', 'SELECT * FROM hr_Award', 'SeqNo', 'EmpID', 'N', 1, 1, 1, 1, 1, 1, 1, 1, 0, 0, 'N', 'A');
+INSERT INTO ec_TableRelation (GroupID, OrdinalNo, DataMemberBindingName, RelationName, ParentTagName, ParentDataColumnName, ChildTagName, ChildDataColumnName, CreateConstraints, Status)
+VALUES ('EMP201', 1, 'Employee.Employee_Promotion', 'Employee_Promotion', 'Employee', 'EmpID', 'Promotion', 'EmpID', 0, 'A');
+INSERT INTO ec_TableRowFilter (TableGUID, SeqNo, TargetTable, RowFilterExpression, Status)
+VALUES ('EMP-01', 1, 'Award', 'EmpID = ''{this.EmpID.Value}''', 'A');
+INSERT INTO hr_Employee (EmpID, EmpName, Position, DateHired, Status) VALUES ('EMP001', 'Juan Dela Cruz', 'Accountant', '2020-03-02', 'A');
+INSERT INTO hr_Employee (EmpID, EmpName, Position, DateHired, Status) VALUES ('EMP002', 'Maria Santos', 'Clerk', '2023-07-17', 'A');
+INSERT INTO hr_Promotion (EmpID, SeqNo, EffectiveDate, Position, Remarks) VALUES ('EMP001', 1, '2023-01-01', 'Accountant', 'From junior accountant');
+INSERT INTO hr_Award (EmpID, SeqNo, AwardDate, Award) VALUES ('EMP001', 1, '2024-12-15', 'Employee of the year');
+INSERT INTO hr_Award (EmpID, SeqNo, AwardDate, Award) VALUES ('EMP002', 1, '2025-06-30', 'Perfect attendance');
+GO
+
+-- User preferences: the user and their favourite menu rows, and an input panel whose buttons make a Guid, save the long
+-- Guid and save every item named as a property setting (the user guide and Excel report screens among them)
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('PREFS-01', 'PREFS', 1, 'User', 'mf_User', 'User', 'appconnstr', 'SELECT UserID, LoginID, UserName, CoID FROM mf_User WHERE UserID = ''@UserID'' AND @WhereClause', '', 'UserID', 'N', 0, 0, 0, 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowSorting, AllowFiltering, DataView, DataMemberBindingName, Status)
+VALUES ('PREFS-02', 'PREFS', 2, 'Favourite', 'ec_FavMenu', 'Favourite Menus', 'appconnstr', 'SELECT UserID, DBLinkKey FROM ec_FavMenu WHERE UserID = ''@UserID'' AND @WhereClause', 'SELECT * FROM ec_FavMenu', 'DBLinkKey', 'UserID', 'N', 1, 1, 'N', 'User.User_Favourite', 'A');
+INSERT INTO ec_TableRelation (GroupID, OrdinalNo, DataMemberBindingName, RelationName, ParentTagName, ParentDataColumnName, ChildTagName, ChildDataColumnName, CreateConstraints, Status)
+VALUES ('PREFS', 1, 'User.User_Favourite', 'User_Favourite', 'User', 'UserID', 'Favourite', 'UserID', 0, 'A');
+INSERT INTO ec_InputPanel (InputPanelID, InputPanelName, InputPanelGuid, GroupID, Status) VALUES ('IP-PREFS', 'c1InputPanel1', '', 'PREFS', 'A');
+INSERT INTO ec_InputComponent (InputPanelID, SeqNo, OrdinalNo, InputComponentName, InputComponentTypeID, Label, Text, BreakType, Enabled, Required, Maximum, Minimum, Height, Width, DtsCatalogID, ReportCatalogID, ClearControlName, ToolTipText, Status)
+VALUES ('IP-PREFS', 1, 1, 'Guid', 'TXT', 'Guid', '{PropertySettings.Guid}', 'None', 'Y', 0, 0, 0, 0, 120, '', '', '', 'A numeric Guid', 'A');
+INSERT INTO ec_InputComponent (InputPanelID, SeqNo, OrdinalNo, InputComponentName, InputComponentTypeID, Label, Text, BreakType, Enabled, Required, Maximum, Minimum, Height, Width, DtsCatalogID, ReportCatalogID, ClearControlName, ToolTipText, Status)
+VALUES ('IP-PREFS', 2, 2, 'getguid', 'BTN', '', 'New Guid', 'Row', 'Y', 0, 0, 0, 0, 90, '', '', '', 'Make a new Guid', 'A');
+INSERT INTO ec_InputComponent (InputPanelID, SeqNo, OrdinalNo, InputComponentName, InputComponentTypeID, Label, Text, BreakType, Enabled, Required, Maximum, Minimum, Height, Width, DtsCatalogID, ReportCatalogID, ClearControlName, ToolTipText, Status)
+VALUES ('IP-PREFS', 3, 3, 'LongGuid', 'TXT', 'Long Guid', '{PropertySettings.LongGuid}', 'None', 'Y', 0, 0, 0, 0, 260, '', '', '', 'The long Guid to save', 'A');
+INSERT INTO ec_InputComponent (InputPanelID, SeqNo, OrdinalNo, InputComponentName, InputComponentTypeID, Label, Text, BreakType, Enabled, Required, Maximum, Minimum, Height, Width, DtsCatalogID, ReportCatalogID, ClearControlName, ToolTipText, Status)
+VALUES ('IP-PREFS', 4, 4, 'savelongguid', 'BTN', '', 'Save long Guid', 'Row', 'Y', 0, 0, 0, 0, 110, '', '', '', 'Save the long Guid (an empty box clears it)', 'A');
+INSERT INTO ec_InputComponent (InputPanelID, SeqNo, OrdinalNo, InputComponentName, InputComponentTypeID, Label, Text, BreakType, Enabled, Required, Maximum, Minimum, Height, Width, DtsCatalogID, ReportCatalogID, ClearControlName, ToolTipText, Status)
+VALUES ('IP-PREFS', 5, 5, 'HelpMenu', 'TXT', 'User guide link', '{PropertySettings.HelpMenu}', 'None', 'Y', 0, 0, 0, 0, 120, '', '', '', 'DB link opened by Actions > UserGuide', 'A');
+INSERT INTO ec_InputComponent (InputPanelID, SeqNo, OrdinalNo, InputComponentName, InputComponentTypeID, Label, Text, BreakType, Enabled, Required, Maximum, Minimum, Height, Width, DtsCatalogID, ReportCatalogID, ClearControlName, ToolTipText, Status)
+VALUES ('IP-PREFS', 6, 6, 'ExcelReportAdapter', 'TXT', 'Excel reports screen', '{PropertySettings.ExcelReportAdapter}', 'None', 'Y', 0, 0, 0, 0, 120, '', '', '', 'Group opened by Actions > ExcelReportAdapter', 'A');
+INSERT INTO ec_InputComponent (InputPanelID, SeqNo, OrdinalNo, InputComponentName, InputComponentTypeID, Label, Text, BreakType, Enabled, Required, Maximum, Minimum, Height, Width, DtsCatalogID, ReportCatalogID, ClearControlName, ToolTipText, Status)
+VALUES ('IP-PREFS', 7, 7, 'savepropertysettings', 'BTN', '', 'Save settings', 'None', 'Y', 0, 0, 0, 0, 100, '', '', '', 'Save the items named as property settings', 'A');
+
+-- Dashboard form: the flex grid shows the screen's table, the same rows the form charts
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('DASHV-01', 'DASHV', 1, 'BookJE', '', 'Account Amounts', 'main', 'SELECT TOP 5 AccountCode, AccountTitle, Amount, debit, credit = debit - 200 FROM vwgl_BookJE WHERE Amount > 500 AND Amount < 1000', '', '', 'N', 0, 0, 0, 1, 1, 'N', 'A');
+GO
+
+-- Pagination (job 5): Refresh on this screen shows the pagination dialog; its period (input panel IP-PAGE, items DateFr
+-- and DateTo: @DateFr, @DateTo) and page (FetchN rows after OffsetN: @Pagination) filter the journal lines
+INSERT INTO ec_TableGroup (GroupID, GroupDesc, SystemID, TopMostParentTableName, ViewerTemplate, ViewerTemplateAssemblyName, ViewerTemplateID, HelpFile, PaginationSchema, PaginationInputPanelGuid, PaginationInstruction, LookupSelectText, LookupPrimaryKeys, LookupRetrieveAllRecords, Status)
+VALUES ('JVPAGE', 'Journal Lines by Period', 'GL', 'BookJE', NULL, NULL, 'VT1G', NULL, 'FetchN,OffsetN', 'IP-PAGE', 'Period of the journal lines, and optionally a page: the number of lines to show after skipping some.', NULL, NULL, 0, 'A');
+INSERT INTO ec_TableGroupToMf_UserLink (UserID, GroupID, _ReadOnly) VALUES ('DEMO', 'JVPAGE', 0);
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('JVPAGE-01', 'JVPAGE', 1, 'BookJE', '', 'Journal Lines', 'main', 'SELECT JVNo, JVDate, AccountCode, AccountTitle, debit, credit FROM vwgl_BookJE WHERE JVDate >= ''@DateFr'' AND JVDate <= ''@DateTo'' AND @WhereClause ORDER BY JVNo, AccountCode @Pagination', '', '', 'N', 0, 0, 0, 1, 1, 'N', 'A');
+INSERT INTO ec_InputPanel (InputPanelID, InputPanelName, InputPanelGuid, GroupID, Status) VALUES ('IP-PAGE', 'c1InputPanel1', '', NULL, 'A');
+INSERT INTO ec_InputComponent (InputPanelID, SeqNo, OrdinalNo, InputComponentName, InputComponentTypeID, Label, Text, BreakType, Enabled, Required, Maximum, Minimum, Height, Width, DtsCatalogID, ReportCatalogID, ClearControlName, ToolTipText, Status)
+VALUES ('IP-PAGE', 1, 1, 'DateFr', 'DATE', 'From', '2026-01-01', 'None', 'Y', 0, 0, 0, 0, 110, '', '', '', 'First voucher date', 'A');
+INSERT INTO ec_InputComponent (InputPanelID, SeqNo, OrdinalNo, InputComponentName, InputComponentTypeID, Label, Text, BreakType, Enabled, Required, Maximum, Minimum, Height, Width, DtsCatalogID, ReportCatalogID, ClearControlName, ToolTipText, Status)
+VALUES ('IP-PAGE', 2, 2, 'DateTo', 'DATE', 'To', '2026-01-31', 'None', 'Y', 0, 0, 0, 0, 110, '', '', '', 'Last voucher date', 'A');
+GO
+
+-- Help: the chart of accounts' help page, and the user guide screen (setting HelpMenu, Actions > UserGuide): one row per
+-- help source; moving to a row opens that help. Excel reports (setting ExcelReportAdapter, Actions > ExcelReportAdapter):
+-- the journal lines with the voucher's Excel template in the Preview list.
+UPDATE ec_TableGroup SET HelpFile = '@AppPath\HelpFiles\ChartOfAccounts.html' WHERE GroupID = 'COA';
+INSERT INTO ec_HelpSource (HelpSourceID, HelpSource, HelpTopicXml, DefaultHelpSource) VALUES ('HS-COA', '@AppPath\HelpFiles\ChartOfAccounts.html', '', '');
+INSERT INTO ec_HelpSource (HelpSourceID, HelpSource, HelpTopicXml, DefaultHelpSource) VALUES ('HS-GUIDE', '@AppPath\HelpFiles\UserGuide.html', '', 'G');
+INSERT INTO ec_HelpSourceLink (DBLinkKey, HelpSourceID, HelpNavigatorEnum, HelpParameter, LocalHelpSourceID, LocalHelpNavigatorEnum, LocalHelpParameter, Status)
+VALUES ('GCOA', 'HS-COA', 'T', '', 'HS-COA', 'T', '', 'A');
+INSERT INTO ec_HelpSourceLink (DBLinkKey, HelpSourceID, HelpNavigatorEnum, HelpParameter, LocalHelpSourceID, LocalHelpNavigatorEnum, LocalHelpParameter, Status)
+VALUES ('GGUIDE', 'HS-GUIDE', 'T', '', 'HS-GUIDE', 'T', '', 'A');
+INSERT INTO ec_TableGroup (GroupID, GroupDesc, SystemID, TopMostParentTableName, ViewerTemplate, ViewerTemplateAssemblyName, ViewerTemplateID, HelpFile, LookupSelectText, LookupPrimaryKeys, LookupRetrieveAllRecords, Status)
+VALUES ('GUIDE', 'User Guide', 'SYS', 'HelpTopic', NULL, NULL, 'VT1G', '@AppPath\HelpFiles\UserGuide.html', NULL, NULL, 0, 'A');
+INSERT INTO ec_TableGroup (GroupID, GroupDesc, SystemID, TopMostParentTableName, ViewerTemplate, ViewerTemplateAssemblyName, ViewerTemplateID, HelpFile, LookupSelectText, LookupPrimaryKeys, LookupRetrieveAllRecords, Status)
+VALUES ('XLRPT', 'Excel Reports', 'GL', 'JVLines', NULL, NULL, 'VT1G', NULL, NULL, NULL, 0, 'A');
+INSERT INTO ec_TableGroupToMf_UserLink (UserID, GroupID, _ReadOnly) VALUES ('DEMO', 'GUIDE', 0);
+INSERT INTO ec_TableGroupToMf_UserLink (UserID, GroupID, _ReadOnly) VALUES ('DEMO', 'XLRPT', 0);
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('GUIDE-01', 'GUIDE', 1, 'HelpTopic', '', 'Help Topics', 'appconnstr', 'SELECT HelpSourceID, HelpSource, HelpNavigatorEnum = ''T'', HelpParameter = '''' FROM ec_HelpSource @WhereClause ORDER BY HelpSourceID', '', 'HelpSourceID', 'N', 0, 0, 0, 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('XLRPT-01', 'XLRPT', 1, 'JVLines', '', 'Journal Lines', 'main', 'SELECT JVNo, JVDate, AccountCode, AccountTitle, debit, credit FROM vwgl_BookJE @WhereClause ORDER BY JVNo', '', '', 'N', 0, 0, 0, 1, 1, 'N', 'A');
+INSERT INTO ec_ReportCatalog (ReportCatalogID, GroupID, SeqNo, ReportCatalogDesc, ShowGlobalSetting, AllowPrintingBeforeSaving, ReportID, PrintingMarkTableName, PrintingMarkColumnName, PrintingMarkColumnValue, Status) VALUES ('XLRPT-XL', 'XLRPT', 1, 'Journal lines - Excel template', 0, 1, 'RF-XL', '', '', '', 'A');
+INSERT INTO ec_ReportDocument (ReportCatalogID, SeqNo, GroupID, ReportID, ReportName, ReportCaptionExp, IsSubReport, IsDrillThroughReport, IsShownSeparately, ReportTitleExp, Status) VALUES ('XLRPT-XL', 1, 'XLRPT', 'RF-XL', 'Main', 'Journal Lines', 0, 0, 0, '@CoName', 'A');
+INSERT INTO ec_ReportDataSource (ReportCatalogID, SeqNo, DataSourceType, SourceTable, DatasetName, TableName, SelectTextExp, WhereClauseExp, ExcelTablePrimaryKey, Status) VALUES ('XLRPT-XL', 1, 'Q', 'vwgl_BookJE', 'Main', 'JVLines', 'SELECT JVNo, JVDate, AccountCode, AccountTitle, debit, credit FROM vwgl_BookJE @WhereClause ORDER BY JVNo', '', '', 'A');
+INSERT INTO ec_ReportDataDefinition (ReportCatalogID, SeqNo, WorksheetName, ObjectName, ObjectTypeID, TextExp, FieldMappingSelectText, Status) VALUES ('XLRPT-XL', 1, 'Sheet1', 'A1', 'C', '@CoName', '', 'A');
 GO
 
 -- Attendance (job 37): typing a punch runs @ComputePayrollManHourDetail (Payroll.ComputeManHour) on the row, which

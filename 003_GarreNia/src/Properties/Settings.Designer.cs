@@ -146,7 +146,7 @@ namespace GarreNia.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        [global::System.Configuration.DefaultSettingValueAttribute("GGUIDE")]
         public string HelpMenu {
             get {
                 return ((string)(this["HelpMenu"]));
@@ -158,7 +158,7 @@ namespace GarreNia.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        [global::System.Configuration.DefaultSettingValueAttribute("XLRPT")]
         public string ExcelReportAdapter {
             get {
                 return ((string)(this["ExcelReportAdapter"]));
