@@ -363,6 +363,13 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
                 e.Value = "";
             e.FormattingApplied = true;
             FormatCellStyle(e.RowIndex, c, e.CellStyle);
+            // The bound row's column and row errors show as the cell's and the row's error icons (Mono's DataGridView
+            // does not read them from the data row itself).
+            DataRowView rv = e.RowIndex < Rows.Count ? Rows[e.RowIndex].DataBoundItem as DataRowView : null;
+            if (rv == null) return;
+            string err = c.IsUnbound || !rv.Row.Table.Columns.Contains(c.DataField) ? "" : rv.Row.GetColumnError(c.DataField);
+            if (Rows[e.RowIndex].Cells[e.ColumnIndex].ErrorText != err) Rows[e.RowIndex].Cells[e.ColumnIndex].ErrorText = err;
+            if (Rows[e.RowIndex].ErrorText != rv.Row.RowError) Rows[e.RowIndex].ErrorText = rv.Row.RowError;
         }
 
         internal virtual void FormatCellStyle(int row, C1DataColumn c, DataGridViewCellStyle cs) { }
