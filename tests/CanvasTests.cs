@@ -2,6 +2,8 @@ using System.Collections;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
 using CanvasControl;
 using Xunit;
 
@@ -128,6 +130,67 @@ namespace GarreNia.Tests
             // perpendicular foot inside the segment, nearer to either end
             Assert.Equal(16.0, Geom.segmentToPointSqrDist(s0, s1, new PointF(9, 4)), 6);
             Assert.Equal(16.0, Geom.segmentToPointSqrDist(s0, s1, new PointF(1, 4)), 6);
+        }
+
+        [Fact]
+        public void CanvasViewerSavesTheEditedItemAndShowsItWhenReopened()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            try
+            {
+                // a GIF is an indexed picture, which Graphics cannot draw on directly
+                string picture = Path.Combine(dir, "picture.gif"), xml = Path.Combine(dir, "item.xml");
+                using (var bmp = new Bitmap(120, 80))
+                {
+                    using (var g = Graphics.FromImage(bmp)) g.Clear(Color.Black);
+                    bmp.Save(picture, ImageFormat.Gif);
+                }
+                CanvasViewer viewer = CanvasViewer.Instance();
+                viewer.SetCanvasOrigFile = picture;
+                viewer.SetCanvasXmlFile = xml;
+                ToolStrip tools = (ToolStrip)viewer.Controls.Find("toolStripCommand", true)[0];
+                Control panel = viewer.Controls.Find("panelCanvas", true)[0];
+                System.Action<string, int, int> mouse = (name, x, y) => typeof(Control).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(panel, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+
+                tools.Items["toolStripButtonRectangle"].PerformClick();
+                mouse("OnMouseDown", 20, 10);
+                mouse("OnMouseUp", 60, 40);
+                tools.Items["toolStripButtonLine"].PerformClick();
+                mouse("OnMouseDown", 70, 50);
+                mouse("OnMouseUp", 110, 70);
+                // select the line and delete it, then drag the rectangle by its edge
+                tools.Items["toolStripButtonSelect"].PerformClick();
+                mouse("OnMouseDown", 90, 60);
+                mouse("OnMouseUp", 90, 60);
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(viewer, new object[] { new KeyEventArgs(Keys.Delete) });
+                mouse("OnMouseDown", 20, 25);
+                mouse("OnMouseMove", 30, 30);
+                mouse("OnMouseUp", 30, 30);
+                viewer.SaveCanvas(Path.Combine(dir, "saved.png"));
+                viewer.Dispose();
+
+                RectCanvasItem item = (RectCanvasItem)ecFunctionStatic.ReadFromXmlFile(xml);
+                Assert.Equal(new RectangleF(30, 15, 40, 30), item.boundingBox());
+                viewer = CanvasViewer.Instance();
+                viewer.SetCanvasOrigFile = picture;
+                viewer.SetCanvasXmlFile = xml;
+                viewer.SaveCanvas(Path.Combine(dir, "reopened.png"));
+                viewer.Dispose();
+                foreach (string saved in new[] { "saved.png", "reopened.png" })
+                    using (var result = new Bitmap(Path.Combine(dir, saved)))
+                    {
+                        Assert.Equal(new Size(120, 80), result.Size);
+                        Assert.Equal(Color.Purple.ToArgb(), result.GetPixel(30, 30).ToArgb());
+                        Assert.Equal(Color.Black.ToArgb(), result.GetPixel(20, 25).ToArgb());
+                        Assert.Equal(Color.Black.ToArgb(), result.GetPixel(90, 60).ToArgb());
+                    }
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
         }
     }
 }

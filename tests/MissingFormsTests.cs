@@ -166,31 +166,5 @@ namespace GarreNia.Tests
             // A value that was never encrypted throws, so the caller keeps its own value.
             Assert.ThrowsAny<Exception>(() => EncryptionHelper.Decrypt("plain text"));
         }
-
-        [Fact]
-        public void CanvasViewerDrawsTheXmlItemsOverTheImageAndSavesThem()
-        {
-            string image = Path.GetTempFileName() + ".png", items = Path.GetTempFileName() + ".xml", saved = Path.GetTempFileName() + ".png";
-            using (Bitmap bmp = new Bitmap(120, 80))
-            {
-                using (Graphics g = Graphics.FromImage(bmp)) g.Clear(Color.White);
-                bmp.Save(image);
-            }
-            RectCanvasItem rect = new RectCanvasItem(20, 10, 40, 30, true, false);
-            rect.Icolor = Color.Red;
-            ecFunctionStatic.WriteToXmlFile(items, rect);
-
-            CanvasViewer viewer = CanvasViewer.Instance();
-            viewer.SetCanvasOrigFile = image;
-            viewer.SetCanvasXmlFile = items;
-            viewer.SaveCanvas(saved);
-            viewer.Dispose();
-
-            using (Bitmap result = new Bitmap(saved))
-            {
-                Assert.Equal(Color.Red.ToArgb(), result.GetPixel(40, 25).ToArgb());
-                Assert.Equal(Color.White.ToArgb(), result.GetPixel(100, 60).ToArgb());
-            }
-        }
     }
 }

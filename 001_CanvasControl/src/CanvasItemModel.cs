@@ -176,12 +176,12 @@ namespace CanvasControl
 		public void SaveToFile(string fName)
 		{
 			// need for bounds
-			System.Drawing.Image nImage = (System.Drawing.Image)picture.Clone();
+			System.Drawing.Image nImage = new Bitmap(picture);
 			Graphics context = Graphics.FromImage((System.Drawing.Image)((System.Drawing.Bitmap)nImage));
 			Matrix matrix = context.Transform;
 			RectangleF clip = context.ClipBounds;
 
-			Bitmap bmp = (Bitmap)picture.Clone();
+			Bitmap bmp = new Bitmap(picture);
 			Graphics graphics = Graphics.FromImage((System.Drawing.Image)bmp);
 
 			// calculate the bounding rect
