@@ -23,6 +23,8 @@ namespace GarreNia
             this.buttonBrowse = new System.Windows.Forms.Button();
             this.labelTargetTable = new System.Windows.Forms.Label();
             this.comboBoxTargetTable = new System.Windows.Forms.ComboBox();
+            this.labelTextColumn = new System.Windows.Forms.Label();
+            this.comboBoxTextColumn = new System.Windows.Forms.ComboBox();
             this.buttonImport = new System.Windows.Forms.Button();
             this.dataGridViewFields = new System.Windows.Forms.DataGridView();
             this.flowLayoutPanel1.SuspendLayout();
@@ -32,7 +34,7 @@ namespace GarreNia
             // 
             this.flowLayoutPanel1.AutoSize = true;
             this.flowLayoutPanel1.Controls.AddRange(new System.Windows.Forms.Control[] {
-            this.labelFileName, this.textBoxFileName, this.buttonBrowse, this.labelTargetTable, this.comboBoxTargetTable, this.buttonImport});
+            this.labelFileName, this.textBoxFileName, this.buttonBrowse, this.labelTargetTable, this.comboBoxTargetTable, this.labelTextColumn, this.comboBoxTextColumn, this.buttonImport});
             this.flowLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Top;
             this.flowLayoutPanel1.Name = "flowLayoutPanel1";
             // 
@@ -48,6 +50,10 @@ namespace GarreNia
             this.labelTargetTable.AutoSize = true;
             this.labelTargetTable.Text = "Target table";
             this.comboBoxTargetTable.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.comboBoxTargetTable.SelectedIndexChanged += new System.EventHandler(this.comboBoxTargetTable_SelectedIndexChanged);
+            this.labelTextColumn.AutoSize = true;
+            this.labelTextColumn.Text = "Text column";
+            this.comboBoxTextColumn.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.buttonImport.Text = "Import";
             this.buttonImport.Click += new System.EventHandler(this.buttonImport_Click);
             // 
@@ -78,6 +84,8 @@ namespace GarreNia
         private System.Windows.Forms.Button buttonBrowse;
         private System.Windows.Forms.Label labelTargetTable;
         private System.Windows.Forms.ComboBox comboBoxTargetTable;
+        private System.Windows.Forms.Label labelTextColumn;
+        private System.Windows.Forms.ComboBox comboBoxTextColumn;
         private System.Windows.Forms.Button buttonImport;
         private System.Windows.Forms.DataGridView dataGridViewFields;
     }

@@ -9,7 +9,8 @@ namespace GarreNia
     /// <summary>
     /// Reads the form fields of a PDF and adds them as a new row of a target table: each column
     /// takes the field of the same name (the last part of a full field name counts, e.g.
-    /// "form1[0].Page1[0].TIN[0]" fills TIN).
+    /// "form1[0].Page1[0].TIN[0]" fills TIN). A PDF without form fields gives its text lines
+    /// instead, each added as a row with the line in the chosen text column.
     /// </summary>
     public partial class PdfImportUtility : Form
     {
@@ -75,6 +76,13 @@ namespace GarreNia
             return fields;
         }
 
+        private void comboBoxTargetTable_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            comboBoxTextColumn.Items.Clear();
+            foreach (DataColumn column in m_DatasetTarget.Tables[comboBoxTargetTable.Text].Columns)
+                comboBoxTextColumn.Items.Add(column.ColumnName);
+        }
+
         private void buttonBrowse_Click(object sender, EventArgs e)
         {
             using (OpenFileDialog dialog = new OpenFileDialog())
@@ -86,7 +94,8 @@ namespace GarreNia
             }
             try
             {
-                dataGridViewFields.DataSource = ReadFields(textBoxFileName.Text);
+                DataTable fields = ReadFields(textBoxFileName.Text);
+                dataGridViewFields.DataSource = fields.Rows.Count > 0 ? fields : PdfHelper.ConvertPdfTextToDataTable(textBoxFileName.Text);
             }
             catch (Exception ex)
             {
@@ -100,6 +109,27 @@ namespace GarreNia
             if (fields == null || m_DatasetTarget == null || !m_DatasetTarget.Tables.Contains(comboBoxTargetTable.Text))
                 return;
             DataTable target = m_DatasetTarget.Tables[comboBoxTargetTable.Text];
+            if (fields.Columns.Contains("Text"))
+            {
+                if (!target.Columns.Contains(comboBoxTextColumn.Text))
+                    return;
+                // Through the target's grid, a line becomes a row as a typed one does (numbering,
+                // defaults and audit columns on its update).
+                C1.Win.C1TrueDBGrid.C1TrueDBGrid grid = Array.Find(C1TrueDBGridArray ?? new C1.Win.C1TrueDBGrid.C1TrueDBGrid[0], g => g != null && g.ecGetDatasource<DataTable>() == target);
+                foreach (DataRow line in fields.Rows)
+                {
+                    if (grid == null)
+                    {
+                        target.ecAddDataRow(new[] { comboBoxTextColumn.Text }, line["Text"].ToString());
+                        continue;
+                    }
+                    grid.ecAddNewRow();
+                    grid.Columns[comboBoxTextColumn.Text].Value = line["Text"];
+                    grid.UpdateData();
+                }
+                MessageBox.Show(fields.Rows.Count + " line(s) imported into " + target.TableName + "." + comboBoxTextColumn.Text + ".", this.Text);
+                return;
+            }
             DataRow newRow = target.NewRow();
             int filled = 0;
             foreach (DataRow field in fields.Rows)

@@ -79,7 +79,8 @@ namespace iTextSharp.text.pdf
 
 namespace iTextSharp.text.pdf.parser
 {
-    /// <summary>Text of a page: the operands of the Tj, TJ, ' and " operators (no font CMap decoding).</summary>
+    /// <summary>Text of a page: the operands of the Tj, TJ, ' and " operators (no font CMap decoding), one line for each
+    /// text line or text object, without empty lines.</summary>
     public static class PdfTextExtractor
     {
         public static string GetTextFromPage(PdfReader reader, int pageNumber)
@@ -92,9 +93,9 @@ namespace iTextSharp.text.pdf.parser
                 string op = operands[operands.Count - 1].ToString();
                 if ((op == "Tj" || op == "'" || op == "\"") && operands[operands.Count - 2] is PdfString s) sb.Append(s.ToUnicodeString());
                 else if (op == "TJ" && operands[0] is PdfArray a) { foreach (var o in a.ArrayList) if (o is PdfString t) sb.Append(t.ToUnicodeString()); }
-                else if (op == "T*" || op == "Td" || op == "TD" || op == "ET") sb.Append('\n');
+                else if ((op == "T*" || op == "Td" || op == "TD" || op == "ET") && sb.Length > 0 && sb[sb.Length - 1] != '\n') sb.Append('\n');
             }
-            return sb.ToString();
+            return sb.ToString().TrimEnd('\n');
         }
     }
 }
