@@ -798,7 +798,7 @@ namespace GarreNia
                 for(int index = 0; index<imageColumnNames.Length; index++)
                     if (dr[imageColumnNames[index]] != null && dr[imageFilePaths[index]].ToString().Length > 0)
                         if (dr[imageColumnNames[index]] != null && System.IO.File.Exists(dr[imageFilePaths[index]].ToString()))
-                            dr[imageColumnNames[index]] = dr[imageFilePaths[index]].ToString().ecToImage();
+                            dr[imageColumnNames[index]] = dr[imageFilePaths[index]].ToString().ecToByte();
             }
             return dt.DefaultView.ecToTypeOfT<T>();
 

@@ -210,7 +210,7 @@ namespace GarreNia
 
 				// Takes the help file of the first matching group row. A missing row gives a null
 				// local file.
-				this.helpViewer1.LocalHelpFile		= DataSetFactory.ExecuteScalar<string>("SELECT Top 1 rtrim(HelpFile) FROM ec_TableGroup WHERE GroupID='" + SqlEscape(m_GroupId) + "'", null);
+				this.helpViewer1.LocalHelpFile		= ecExtender.ecReplaceGlobalVariables(DataSetFactory.ExecuteScalar<string>("SELECT Top 1 rtrim(HelpFile) FROM ec_TableGroup WHERE GroupID='" + SqlEscape(m_GroupId) + "'", null));
 				// Global placeholders in the integrated help path are expanded before use.
 				this.helpViewer1.IntegratedHelpFile	= ecExtender.ecReplaceGlobalVariables(GlobalVariable.IntegratedHelpFile);
 					
