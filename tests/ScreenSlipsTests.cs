@@ -1,0 +1,89 @@
+using System.Data;
+using System.Data.SqlClient;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace GarreNia.Tests
+{
+    // Slips mended in a screen's own jobs (issue 15), through part 003's code: the saved command default, the
+    // pivot's catalog row, a photo kept as a file, and the folder of a path.
+    public class ScreenSlipsTests
+    {
+        [Fact]
+        public void TheSavedCommandDefaultIsTheCommandTheScreenShows()
+        {
+            using (new SchemaTests())
+            using (var viewer = new RecordViewer())
+            {
+                // stored as the Command label's double-click stores it: the command's FilePath
+                DataSetFactory.ExecuteStoredProcedure<string>("sp_UpdateEC_CommandLineInterfaceDefault",
+                    ecExtender.ecToStringArray("UserID, GroupID, FilePath"), new[] { "DEMO", "JV", "eSubmission" });
+                new RecordViewerAdapter(viewer, "VTJV", "JV", "", true);
+                Assert.Equal("eSubmission", viewer.CommandLineContainer.SelectedValue);
+            }
+        }
+
+        [Fact]
+        public void FlexPivotAfterAnotherReportTakesItsOwnCatalogRow()
+        {
+            using (new SchemaTests())
+            using (var viewer = new RecordViewer())
+            {
+                new RecordViewerAdapter(viewer, "VTJV", "JV", "", true);
+                ecFunctionStatic.SetGlobalVarialeReportFilesDataTable();   // as the main container does at its start
+                GlobalVariable.ShowGlobalSettings = false;
+                var reports = new ReportViewerAdapter(viewer);
+                // a settings form left open by an earlier report keeps the catalogs read so far
+                typeof(ReportViewerAdapter).GetField("globalSetting1", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(reports, GlobalSetting.Instance());
+                reports.LoadReportDocument("JV-CR");
+                reports.LoadReportDocument("JV-FP");
+                using (FlexPivotViewer pivot = FlexPivotViewer.Instance("JV-FP"))
+                {
+                    Assert.Equal("Journal lines - FlexPivot", pivot.Text);
+                    var grid = (DataGridView)typeof(FlexPivotViewer).GetField("dataGridViewPivot", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pivot);
+                    Assert.NotEmpty(((DataTable)grid.DataSource).Rows);
+                }
+                T10ReportViewer.Instance().Dispose();
+                GlobalSetting.Instance().Dispose();
+            }
+        }
+
+        [Fact]
+        public void APhotoKeptOnlyAsAFilePathIsReadFromTheFile()
+        {
+            string file = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllBytes(file, new byte[] { 137, 80, 78, 71 });
+                using (new SchemaTests())
+                {
+                    using (var conn = new SqlConnection(GlobalVariable.DataConnString))
+                    using (var cmd = new SqlCommand("INSERT INTO mf_Photo (PhotoID, PhotoDesc, PhotoPath) VALUES (@id, @desc, @path)", conn))
+                    {
+                        cmd.Parameters.AddWithValue("@id", "PH-FILE");
+                        cmd.Parameters.AddWithValue("@desc", "Scan kept as a file");
+                        cmd.Parameters.AddWithValue("@path", file);
+                        conn.Open();
+                        cmd.ExecuteNonQuery();
+                    }
+                    DataTable photos = DataSetFactory.ExecuteQueryWithImageField<DataTable>("Table1",
+                        "SELECT Photo, PhotoID, PhotoPath FROM mf_Photo WHERE PhotoID = 'PH-FILE'", "", "Photo", "PhotoPath");
+                    Assert.Equal(File.ReadAllBytes(file), (byte[])photos.Rows[0]["Photo"]);
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void TheFolderOfAPathIsFoundWhicheverSeparatorItUses()
+        {
+            Assert.Equal("/home/u", ecFunction.GetDirectoryFromPath("/home/u/x.csv"));
+            Assert.Equal(@"C:\Data", ecFunction.GetDirectoryFromPath(@"C:\Data\x.csv"));
+        }
+    }
+}
