@@ -741,6 +741,9 @@ namespace GarreNia
                     // Old relations are removed first, and so are the DataMemberBindingName
                     // markers on each table. This way the new schema does not clash with stale
                     // relations or bindings.
+                    // Formula columns stay bound to the relation objects they name, so their
+                    // expressions are taken off here and set again over the new relations.
+                    ArrayList formulas = ecFunction.SaveAndRemoveDatasetFormulaColumnToArrayList(ref m_DataSet);
                     m_DataSet.Relations.Clear(); //clear all existing relationship first
 
                     foreach (DataTable dt in m_DataSet.Tables)
@@ -749,6 +752,7 @@ namespace GarreNia
                             dt.ExtendedProperties.Remove("DataMemberBindingName");
                     }
                     bool isApplied = DatasetExtender.ecSetRelations(m_DataSet, m_GroupID, frmRelations.GetRelationsSchema());
+                    m_DataSet.ecSetColumnFormula(formulas);
 
                     //re-setdatabinding
                     SetDataBinding();
