@@ -280,9 +280,9 @@ namespace GarreNia
         #region Flex Pivot
         /// <summary>
         /// Shows the data of the first table returned, in a pivot viewer kept per catalog. The
-        /// descriptions and the field lists come from the catalog's filtered view, as for the other
-        /// engines. Each list is comma-separated; for example "Amount, Qty" gives
-        /// two data fields.
+        /// descriptions and the field lists come from the catalog's filtered view, as in the other
+        /// engines. Each list is comma-separated; for example "Amount, Qty" gives two data
+        /// fields.
         /// </summary>
         private void LoadFlexPivot(string reportCatalogID, string groupID)
         {
