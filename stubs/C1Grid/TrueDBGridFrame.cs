@@ -48,6 +48,7 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
             m_Split = new Split(this);
             m_Splits = new SplitCollection(m_Split);
             UpdateHeaderBand();
+            VerticalScrollBar.VisibleChanged += delegate { ExtendLastColumn(); };
         }
 
         private Style NewNamedStyle(string name)
@@ -381,6 +382,12 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
             if (!m_Extending && e.Column == m_ExtendedCol) m_NaturalWidth = e.Column.Width;
             ExtendLastColumn();
             LayoutFilterBoxes();
+        }
+
+        protected override void OnColumnStateChanged(DataGridViewColumnStateChangedEventArgs e)
+        {
+            base.OnColumnStateChanged(e);
+            if (e.StateChanged == DataGridViewElementStates.Visible) ExtendLastColumn();
         }
 
         protected override void OnScroll(ScrollEventArgs e)
