@@ -367,11 +367,13 @@ namespace C1.Win.C1TrueDBGrid
             set { if (m_Column.m_GridCol != null) m_Column.m_GridCol.Width = Math.Max(value, 2); }
         }
 
+        /// <summary>This column and the display columns before it stay in place when the grid scrolls sideways.</summary>
         public bool Frozen
         {
-            get { return m_Column.m_GridCol != null && m_Column.m_GridCol.Frozen; }
-            set { if (m_Column.m_GridCol != null) m_Column.m_GridCol.Frozen = value; }
+            get { return m_Frozen; }
+            set { m_Frozen = value; m_Owner.ArrangeFrozen(); }
         }
+        private bool m_Frozen;
 
         /// <summary>Header height request; the grid uses the largest one.</summary>
         public int Height

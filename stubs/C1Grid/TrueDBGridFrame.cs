@@ -208,7 +208,46 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
             }
             foreach (C1DataColumn c in m_Columns)
                 if (c.m_GridCol != null && !m_Split.DisplayColumns.InnerListContains(c.m_Display)) c.m_GridCol.Visible = false;
+            if (m_Arranged) ArrangeFrozen();
         }
+
+        // Mono's DataGridView scrolls frozen columns away with the others: it shows the columns in display order from
+        // its first scrolled column on. While columns are frozen, the columns scrolled past are put before the frozen
+        // ones in display order and the frozen ones are shown first, so they stay at the left.
+        private static readonly System.Reflection.FieldInfo s_FirstColumn = typeof(DataGridView).GetField("first_col_index",
+            System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+        private bool m_Arranged;
+
+        internal void ArrangeFrozen()
+        {
+            if (s_FirstColumn == null || m_Arranging) return;
+            ArrayList order = new ArrayList();
+            int frozen = 0;
+            foreach (C1DisplayColumn dc in m_Split.DisplayColumns)
+            {
+                DataGridViewColumn gc = dc.DataColumn.m_GridCol;
+                if (gc == null || !Columns.Contains(gc)) continue;
+                order.Add(gc);
+                if (dc.Frozen) frozen = order.Count;
+            }
+            if (frozen == 0 && !m_Arranged) return;
+            m_Arranged = frozen > 0;
+            int scrolled = frozen == 0 ? 0 : Math.Max(0, Math.Min((int)s_FirstColumn.GetValue(this), order.Count - frozen - 1));
+            ArrayList target = new ArrayList(order.GetRange(frozen, scrolled));
+            target.AddRange(order.GetRange(0, frozen));
+            target.AddRange(order.GetRange(frozen + scrolled, order.Count - frozen - scrolled));
+            foreach (DataGridViewColumn gc in Columns) if (!order.Contains(gc)) target.Add(gc);
+            m_Arranging = true;
+            try
+            {
+                // Mono renumbers the display indexes after each change: each column in turn is moved to the end
+                foreach (DataGridViewColumn gc in target) gc.DisplayIndex = Columns.Count;
+            }
+            finally { m_Arranging = false; }
+            if (frozen > 0) s_FirstColumn.SetValue(this, scrolled);
+            Invalidate();
+        }
+        private bool m_Arranging;
         #endregion
 
         #region Data access
@@ -393,6 +432,7 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
         protected override void OnScroll(ScrollEventArgs e)
         {
             base.OnScroll(e);
+            if (e.ScrollOrientation == ScrollOrientation.HorizontalScroll) ArrangeFrozen();
             LayoutFilterBoxes();
             Invalidate();
         }
