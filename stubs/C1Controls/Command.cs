@@ -1,8 +1,8 @@
 // Replaces the docking-tab controls of the vendor command library (namespace C1.Win.C1Command) that part 003 calls:
 // C1DockingTab is a Windows Forms TabControl whose pages are C1DockingTabPage (a TabPage): only the selected page
 // shows, ShowTabs=false hides the captions, CanCloseTabs lets a middle click (or the close mark on top/bottom
-// captions) remove a page. C1CommandDock is a host panel whose docking tabs fill it. Written from part 003's callers only; style settings
-// the callers set are kept but not drawn.
+// captions) remove a page. C1CommandDock is a host panel whose docking tabs fill it. Written from part 003's callers
+// only; style settings the callers set are kept but not drawn.
 using System;
 using System.ComponentModel;
 using System.Drawing;

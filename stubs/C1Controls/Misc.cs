@@ -1,7 +1,8 @@
 // Replaces the small vendor pieces part 003 calls: the grid cell editors (C1.Win.C1Input: C1DateEdit on DateTimePicker,
-// C1ComboBox on ComboBox), the theme controller (C1.Win.C1Themes: colours a control, and a grid's cells, headings and selection, by theme name, "(default)" or an
-// unknown name puts back the colours it had), the tooltip (C1.Win.C1SuperTooltip on ToolTip), C1.Framework's enum and
-// Thickness, and namespaces part 003 only imports. Written from part 003's callers only.
+// C1ComboBox on ComboBox), the theme controller (C1.Win.C1Themes: colours a control, and a grid's cells, headings and
+// selection, by theme name; "(default)" or an unknown name puts back the colours it had), the tooltip
+// (C1.Win.C1SuperTooltip on ToolTip), C1.Framework's enum and Thickness, and namespaces part 003 only imports. Written
+// from part 003's callers only.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
