@@ -565,6 +565,7 @@ GO
 -- Checks while typing (job 7). Chart of accounts: an inactive account can't be edited (table constraint, switched off by
 -- Actions > ConstraintOveride, SUPERVISOR / super), an expense account wants group EX (row error provider on the Group
 -- cell). Journal lines: a line takes a debit or a credit (column constraints), no negative debit (column error provider).
+-- The template preview below has the row filter.
 INSERT INTO ec_TableConstraint (TableGUID, SeqNo, ConstraintExpression, Status)
 VALUES ('COA-01', 1, 'if(''{this.Status.Value}'' = ''I'', ''Account {this.AccountCode.Value} is inactive: a supervisor may overrule (Actions, ConstraintOveride).'', '''')', 'A');
 INSERT INTO ec_TableErrorProvider (TableGUID, SeqNo, DatasetTableName, ColumnName, ErrorExp, Status)
@@ -606,13 +607,16 @@ VALUES ('SETO-03', 'SETUP1', 3, 'TableRelation', 'ec_TableRelation', 'Relations'
 
 INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, DataView, Status)
 VALUES ('TPL-01', 'TPLVIEW', 1, 'Template', '', 'Templates', 'appconnstr', 'SELECT ViewerTemplateID, Controls = COUNT(*) FROM ec_ViewerTemplateControl @WhereClause GROUP BY ViewerTemplateID', '', '', 'N', 0, 0, 0, 1, 1, 'N', 'A');
-INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowSorting, AllowFiltering, DataView, DataMemberBindingName, Status)
-VALUES ('TPL-02', 'TPLVIEW', 2, 'TemplateControl', 'ec_ViewerTemplateControl', 'Template Controls', 'appconnstr', 'SELECT * FROM ec_ViewerTemplateControl @WhereClause ORDER BY ViewerTemplateID, OrdinalNo', 'SELECT * FROM ec_ViewerTemplateControl', 'OrdinalNo', 'ViewerTemplateID', 'N', 1, 1, 'N', 'Template.Template_TemplateControl', 'A');
-INSERT INTO ec_TableRelation (GroupID, OrdinalNo, DataMemberBindingName, RelationName, ParentTagName, ParentDataColumnName, ChildTagName, ChildDataColumnName, CreateConstraints, Status)
-VALUES ('TPLVIEW', 1, 'Template.Template_TemplateControl', 'Template_TemplateControl', 'Template', 'ViewerTemplateID', 'TemplateControl', 'ViewerTemplateID', 0, 'A');
+-- grid 2 binds a view of TemplateControl (a "_view" table: its own select loads nothing), which the row filter keeps to
+-- the template of grid 1 when grid 1 is left; TemplateControl itself has no grid
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('TPL-02', 'TPLVIEW', 2, '_viewTemplateControl', 'ec_ViewerTemplateControl', 'Template Controls', 'appconnstr', 'SELECT * FROM ec_ViewerTemplateControl WHERE 1 = 0', '', 'OrdinalNo', 'ViewerTemplateID', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowSorting, AllowFiltering, DataView, Status)
+VALUES ('TPL-03', 'TPLVIEW', 3, 'TemplateControl', 'ec_ViewerTemplateControl', 'Template Controls', 'appconnstr', 'SELECT * FROM ec_ViewerTemplateControl @WhereClause ORDER BY ViewerTemplateID, OrdinalNo', 'SELECT * FROM ec_ViewerTemplateControl', 'OrdinalNo', 'ViewerTemplateID', 'N', 1, 1, 'N', 'A');
+INSERT INTO ec_TableRowFilter (TableGUID, SeqNo, TargetTable, RowFilterExpression, Status)
+VALUES ('TPL-01', 1, '_viewTemplateControl', 'ViewerTemplateID = ''{this.ViewerTemplateID.Value}''', 'A');
 
--- Employee 201 file: the employees (top grid), their promotions (tab Promotions, through a relation) and awards (tab
--- Awards, filtered to the employee by a row filter when the top grid is left)
+-- Employee 201 file: the employees (top grid), their promotions and awards (tabs Promotions and Awards)
 CREATE TABLE hr_Employee (
     EmpID nvarchar(20) NOT NULL PRIMARY KEY,
     EmpName nvarchar(100) NULL,
@@ -642,12 +646,12 @@ INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName,
 VALUES ('EMP-01', 'EMP201', 1, 'Employee', 'hr_Employee', 'Employees', 'main', 'SELECT EmpID, EmpName, Position, DateHired, Status FROM hr_Employee @WhereClause ORDER BY EmpID', 'SELECT * FROM hr_Employee', 'EmpID', 'N', 1, 1, 1, 1, 1, 1, 1, 1, 0, 0, 'N', 'A');
 INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, DataMemberBindingName, AutoIncrementColumnName, Status)
 VALUES ('EMP-02', 'EMP201', 2, 'Promotion', 'hr_Promotion', 'Promotions', 'main', 'SELECT EmpID, SeqNo, EffectiveDate, Position, Remarks FROM hr_Promotion @WhereClause ORDER BY EmpID, SeqNo', 'SELECT * FROM hr_Promotion', 'SeqNo', 'EmpID', 'N', 1, 1, 1, 1, 1, 1, 1, 1, 0, 0, 'N', 'Employee.Employee_Promotion', 'SeqNo', 'A');
-INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, Status)
-VALUES ('EMP-03', 'EMP201', 3, 'Award', 'hr_Award', 'Awards', 'main', 'SELECT EmpID, SeqNo, AwardDate, Award FROM hr_Award @WhereClause ORDER BY EmpID, SeqNo', 'SELECT * FROM hr_Award', 'SeqNo', 'EmpID', 'N', 1, 1, 1, 1, 1, 1, 1, 1, 0, 0, 'N', 'A');
+INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, AdditionalKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, AllowExporting, AllowImporting, AlternatingRows, ShowFilterBar, ShowColumnFooter, DataView, DataMemberBindingName, AutoIncrementColumnName, Status)
+VALUES ('EMP-03', 'EMP201', 3, 'Award', 'hr_Award', 'Awards', 'main', 'SELECT EmpID, SeqNo, AwardDate, Award FROM hr_Award @WhereClause ORDER BY EmpID, SeqNo', 'SELECT * FROM hr_Award', 'SeqNo', 'EmpID', 'N', 1, 1, 1, 1, 1, 1, 1, 1, 0, 0, 'N', 'Employee.Employee_Award', 'SeqNo', 'A');
 INSERT INTO ec_TableRelation (GroupID, OrdinalNo, DataMemberBindingName, RelationName, ParentTagName, ParentDataColumnName, ChildTagName, ChildDataColumnName, CreateConstraints, Status)
 VALUES ('EMP201', 1, 'Employee.Employee_Promotion', 'Employee_Promotion', 'Employee', 'EmpID', 'Promotion', 'EmpID', 0, 'A');
-INSERT INTO ec_TableRowFilter (TableGUID, SeqNo, TargetTable, RowFilterExpression, Status)
-VALUES ('EMP-01', 1, 'Award', 'EmpID = ''{this.EmpID.Value}''', 'A');
+INSERT INTO ec_TableRelation (GroupID, OrdinalNo, DataMemberBindingName, RelationName, ParentTagName, ParentDataColumnName, ChildTagName, ChildDataColumnName, CreateConstraints, Status)
+VALUES ('EMP201', 2, 'Employee.Employee_Award', 'Employee_Award', 'Employee', 'EmpID', 'Award', 'EmpID', 0, 'A');
 INSERT INTO hr_Employee (EmpID, EmpName, Position, DateHired, Status) VALUES ('EMP001', 'Juan Dela Cruz', 'Accountant', '2020-03-02', 'A');
 INSERT INTO hr_Employee (EmpID, EmpName, Position, DateHired, Status) VALUES ('EMP002', 'Maria Santos', 'Clerk', '2023-07-17', 'A');
 INSERT INTO hr_Promotion (EmpID, SeqNo, EffectiveDate, Position, Remarks) VALUES ('EMP001', 1, '2023-01-01', 'Accountant', 'From junior accountant');
