@@ -622,7 +622,7 @@ namespace GarreNia
             foreach (Control ctrl in ctrls)
             {
                 if (ctrl is T)
-                    result.Add((T)Convert.ChangeType(ctrl, typeof(T)));
+                    result.Add((T)(object)ctrl);
 
                 List<T> childCtrls = GetAllControls<T>(ctrl.Controls);
                 result.AddRange(childCtrls);
