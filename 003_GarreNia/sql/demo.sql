@@ -689,9 +689,10 @@ VALUES ('DASHV-01', 'DASHV', 1, 'BookJE', '', 'Account Amounts', 'main', 'SELECT
 GO
 
 -- Pagination (job 5): Refresh on this screen shows the pagination dialog; its period (input panel IP-PAGE, items DateFr
--- and DateTo: @DateFr, @DateTo) and page (FetchN rows after OffsetN: @Pagination) filter the journal lines
+-- and DateTo: @DateFr, @DateTo) and page (FetchN rows after OffsetN in the order OrderBy, which is blank or a whole
+-- ORDER BY clause: @Pagination) filter the journal lines
 INSERT INTO ec_TableGroup (GroupID, GroupDesc, SystemID, TopMostParentTableName, ViewerTemplate, ViewerTemplateAssemblyName, ViewerTemplateID, HelpFile, PaginationSchema, PaginationInputPanelGuid, PaginationInstruction, LookupSelectText, LookupPrimaryKeys, LookupRetrieveAllRecords, Status)
-VALUES ('JVPAGE', 'Journal Lines by Period', 'GL', 'BookJE', NULL, NULL, 'VT1G', NULL, 'FetchN,OffsetN', 'IP-PAGE', 'Period of the journal lines, and optionally a page: the number of lines to show after skipping some.', NULL, NULL, 0, 'A');
+VALUES ('JVPAGE', 'Journal Lines by Period', 'GL', 'BookJE', NULL, NULL, 'VT1G', NULL, 'FetchN,OffsetN,OrderBy', 'IP-PAGE', 'Period of the lines; a page: rows to show, rows to skip, order (blank, or e.g. ORDER BY AccountCode).', NULL, NULL, 0, 'A');
 INSERT INTO ec_TableGroupToMf_UserLink (UserID, GroupID, _ReadOnly) VALUES ('DEMO', 'JVPAGE', 0);
 INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName, SourceTableName, TableDesc, DataConnection, SelectText, CommandText, PrimaryKey, DocModeId, AllowAddNew, AllowUpdate, AllowDelete, AllowSorting, AllowFiltering, DataView, Status)
 VALUES ('JVPAGE-01', 'JVPAGE', 1, 'BookJE', '', 'Journal Lines', 'main', 'SELECT JVNo, JVDate, AccountCode, AccountTitle, debit, credit FROM vwgl_BookJE WHERE JVDate >= ''@DateFr'' AND JVDate <= ''@DateTo'' AND @WhereClause ORDER BY JVNo, AccountCode @Pagination', '', '', 'N', 0, 0, 0, 1, 1, 'N', 'A');
