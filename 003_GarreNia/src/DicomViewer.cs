@@ -119,7 +119,7 @@ namespace DicomImageViewer
                 if (bits == 8)
                     values[i] = data[pixelPos + i];
                 else
-                    values[i] = signed == 1 ? BitConverter.ToInt16(data, pixelPos + i * 2) : BitConverter.ToUInt16(data, pixelPos + i * 2);
+                    values[i] = signed == 1 ? (double)BitConverter.ToInt16(data, pixelPos + i * 2) : BitConverter.ToUInt16(data, pixelPos + i * 2);
                 values[i] = values[i] * slope + intercept;
             }
             if (double.IsNaN(center) || double.IsNaN(width) || width <= 0)

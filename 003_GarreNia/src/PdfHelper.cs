@@ -185,7 +185,7 @@ namespace GarreNia
 
                 if (watermarkFontColor == null)
                 {
-                    watermarkFontColor = BaseColor.BLUE;
+                    watermarkFontColor = BaseColor.Blue;
                 }
 
                 // One graphics state serves all pages; opacity 0 makes the text invisible and 1
@@ -443,25 +443,25 @@ namespace GarreNia
             BaseColor baseColor = null;
 
             if (color == "blue")
-                baseColor = BaseColor.BLUE;
+                baseColor = BaseColor.Blue;
             else if (color == "red")
-                baseColor = BaseColor.RED;
+                baseColor = BaseColor.Red;
             else if (color == "green")
-                baseColor = BaseColor.GREEN;
+                baseColor = BaseColor.Green;
             else if (color == "yellow")
-                baseColor = BaseColor.YELLOW;
+                baseColor = BaseColor.Yellow;
             else if (color == "gray")
-                baseColor = BaseColor.GRAY;
+                baseColor = BaseColor.Gray;
             else if (color == "pink")
-                baseColor = BaseColor.PINK;
+                baseColor = BaseColor.Pink;
             else if (color == "white")
-                baseColor = BaseColor.WHITE;
+                baseColor = BaseColor.White;
             else if (color == "orange")
-                baseColor = BaseColor.ORANGE;
+                baseColor = BaseColor.Orange;
             else if (color == "black")
-                baseColor = BaseColor.BLACK;
+                baseColor = BaseColor.Black;
             else
-                baseColor = BaseColor.DARK_GRAY;
+                baseColor = BaseColor.DarkGray;
 
             return baseColor;
         }
@@ -479,7 +479,7 @@ namespace GarreNia
             // the reader and is saved only if it is later written out.
             pdfFormField = item.GetValue(0);
 
-            pdfFormField.Put(PdfName.TU, new PdfString(toolTip));
+            pdfFormField.Put(PdfName.Tu, new PdfString(toolTip));
         }
 
         //--------------------------------
@@ -494,7 +494,7 @@ namespace GarreNia
 
                 // A missing field or missing TU entry throws and is caught, so the result is then
                 // an empty string.
-                _toolTip= item.GetValue(0).Get(PdfName.TU).ToString();
+                _toolTip= item.GetValue(0).Get(PdfName.Tu).ToString();
 
             }
             catch
@@ -517,7 +517,7 @@ namespace GarreNia
                 PdfDictionary widget = item.GetWidget(p);
                 // Only the first widget is checked; its normal appearance keys are "Off" plus the
                 // on state name.
-                if (widget == null) return null; PdfDictionary ap = widget.GetAsDict(PdfName.AP);
+                if (widget == null) return null; PdfDictionary ap = widget.GetAsDict(PdfName.Ap);
                 if (ap == null) return null;
 
                 PdfDictionary n = ap.GetAsDict(PdfName.N);

@@ -57,7 +57,6 @@ namespace GarreNia
             m_IReportViewer = reportViewerContainer;
             string fileName = outputFile;
             Encoding encoding = Encoding.ASCII;
-            iTextSharp.text.pdf.PdfReader.unethicalreading = true;
 
             iTextSharp.text.pdf.PdfReader reader;
             if (ownerPassword != null && ownerPassword.Length > 0)
@@ -163,7 +162,7 @@ namespace GarreNia
                 newRow["NewValue"] = counter.ToString();
                 // FieldSize holds the first widget's MaxLen entry, or null when the field has no
                 // length limit.
-                newRow["FieldSize"] = kvp.Value.GetWidget(0).Get(PdfName.MAXLEN);
+                newRow["FieldSize"] = kvp.Value.GetWidget(0).Get(PdfName.Maxlen);
                 dtPdfSchema.ecAddDataRow(newRow);
             }
             stamper.FormFlattening = pdfFormFlattening;
@@ -182,7 +181,7 @@ namespace GarreNia
             {
                 over = pdfStamper.GetOverContent(acroField.Value.GetPage(page));
 
-                PdfArray r = acroField.Value.GetWidget(page).GetAsArray(PdfName.RECT);
+                PdfArray r = acroField.Value.GetWidget(page).GetAsArray(PdfName.Rect);
                 float left = r.GetAsNumber(0).FloatValue;
                 float bottom = r.GetAsNumber(1).FloatValue;
                 float right = r.GetAsNumber(2).FloatValue;
@@ -341,9 +340,9 @@ namespace GarreNia
                 PdfDictionary pdfDictionary = kvp.Value.GetWidget(0);
                 if (pdfDictionary != null)
                 {
-                    PdfObject pdfObject = pdfDictionary.Get(PdfName.AA);
-                    PdfObject pdfObject2 = pdfDictionary.Get(PdfName.JS);
-                    PdfObject pdfObject3 = pdfDictionary.Get(PdfName.JAVASCRIPT);
+                    PdfObject pdfObject = pdfDictionary.Get(PdfName.Aa);
+                    PdfObject pdfObject2 = pdfDictionary.Get(PdfName.Js);
+                    PdfObject pdfObject3 = pdfDictionary.Get(PdfName.Javascript);
                 }
 
                 output = string.Empty;
@@ -379,7 +378,7 @@ namespace GarreNia
                     //Format value
                     string formatedOutput = string.Empty;
                     string javaScriptFormat = string.Empty;
-                    if (pdfDictionary.Get(PdfName.AA) != null && GetFieldFormat((PdfDictionary)pdfDictionary.Get(PdfName.AA), out javaScriptFormat) == "Number")
+                    if (pdfDictionary.Get(PdfName.Aa) != null && GetFieldFormat((PdfDictionary)pdfDictionary.Get(PdfName.Aa), out javaScriptFormat) == "Number")
                     {
                         if (output.Length == 0)
                             output = "0";
@@ -390,7 +389,7 @@ namespace GarreNia
                     }
 
                     string javaScriptFormatDate = string.Empty;
-                    if (GlobalVariable.NumberFormat.Length > 0 && pdfDictionary.Get(PdfName.AA) != null && GetFieldFormat((PdfDictionary)pdfDictionary.Get(PdfName.AA), out javaScriptFormatDate) == "Date")
+                    if (GlobalVariable.NumberFormat.Length > 0 && pdfDictionary.Get(PdfName.Aa) != null && GetFieldFormat((PdfDictionary)pdfDictionary.Get(PdfName.Aa), out javaScriptFormatDate) == "Date")
                     {
                         if (formatedOutput.Length == 0 && output.Length > 0)
                             formatedOutput = ecGetPdfDisplayValueForDate(output, javaScriptFormatDate);
@@ -455,15 +454,15 @@ namespace GarreNia
                     }
 
                     //set the default value back
-                    if (pdfDictionary.Get(PdfName.DV) != null && (pdfDictionary.Get(PdfName.DV).ToString() == "-0" || pdfDictionary.Get(PdfName.DV).ToString() == "-0.00"))
+                    if (pdfDictionary.Get(PdfName.Dv) != null && (pdfDictionary.Get(PdfName.Dv).ToString() == "-0" || pdfDictionary.Get(PdfName.Dv).ToString() == "-0.00"))
                     {
                         if (output.ecToNumber<double>() == 0)
                             fields.SetField(kvp.Key.ToString(), string.Empty, string.Empty);
                     }
                     else if (output == null || output.Trim().Length == 0)
                     {
-                        if (pdfDictionary.Get(PdfName.DV) != null)
-                            fields.SetField(kvp.Key.ToString(), pdfDictionary.Get(PdfName.DV).ToString() );
+                        if (pdfDictionary.Get(PdfName.Dv) != null)
+                            fields.SetField(kvp.Key.ToString(), pdfDictionary.Get(PdfName.Dv).ToString() );
                     }
                 }
                 catch (Exception ex)
@@ -507,7 +506,7 @@ namespace GarreNia
                 PdfDictionary dict = (PdfDictionary)iTextSharp.text.pdf.PdfReader.GetPdfObject(aa.Get(PdfName.F));
                 if (dict != null) //field format
                 {
-                    PdfString fieldFormatJS = (PdfString)iTextSharp.text.pdf.PdfReader.GetPdfObject(dict.Get(PdfName.JS));//that is a JavaScript
+                    PdfString fieldFormatJS = (PdfString)iTextSharp.text.pdf.PdfReader.GetPdfObject(dict.Get(PdfName.Js));//that is a JavaScript
                     if (fieldFormatJS != null)
                     {
                         string fieldFormatString = fieldFormatJS.ToString();
@@ -631,9 +630,9 @@ namespace GarreNia
                 PdfDictionary pdfDictionary = kvp.Value.GetWidget(0);
                 if (pdfDictionary != null)
                 {
-                    PdfObject pdfObject = pdfDictionary.Get(PdfName.AA);
-                    PdfObject pdfObject2 = pdfDictionary.Get(PdfName.JS);
-                    PdfObject pdfObject3 = pdfDictionary.Get(PdfName.JAVASCRIPT);
+                    PdfObject pdfObject = pdfDictionary.Get(PdfName.Aa);
+                    PdfObject pdfObject2 = pdfDictionary.Get(PdfName.Js);
+                    PdfObject pdfObject3 = pdfDictionary.Get(PdfName.Javascript);
                 }
 
                 output = string.Empty;
@@ -655,7 +654,7 @@ namespace GarreNia
                         //Format value
                         string formatedOutput = string.Empty;
                         string javaScriptFormat = string.Empty;
-                        if (pdfDictionary.Get(PdfName.AA) != null && GetFieldFormat((PdfDictionary)pdfDictionary.Get(PdfName.AA), out javaScriptFormat) == "Number")
+                        if (pdfDictionary.Get(PdfName.Aa) != null && GetFieldFormat((PdfDictionary)pdfDictionary.Get(PdfName.Aa), out javaScriptFormat) == "Number")
                         {
                             // For number fields, the substituted text is evaluated as an
                             // expression, so a placeholder can produce an arithmetic result before
@@ -671,7 +670,7 @@ namespace GarreNia
 
 
                         string javaScriptFormatDate = string.Empty;
-                        if (GlobalVariable.NumberFormat.Length > 0 && pdfDictionary.Get(PdfName.AA) != null && GetFieldFormat((PdfDictionary)pdfDictionary.Get(PdfName.AA), out javaScriptFormatDate) == "Date")
+                        if (GlobalVariable.NumberFormat.Length > 0 && pdfDictionary.Get(PdfName.Aa) != null && GetFieldFormat((PdfDictionary)pdfDictionary.Get(PdfName.Aa), out javaScriptFormatDate) == "Date")
                         {
                             if (formatedOutput.Length == 0 && output.Length > 0)
                                 formatedOutput = ecGetPdfDisplayValueForDate(output, javaScriptFormatDate);

@@ -1,6 +1,7 @@
 // Compatibility for iTextSharp 5 names the program uses, over the real package iTextSharp.LGPLv2.Core 3.8.1 (an iText
-// 4.1.6 port): the upper-case BaseColor and PdfName constants, PdfReader.unethicalreading, PdfCopy.AddDocument,
-// PdfConcatenate and parser.PdfTextExtractor, each doing its work through the package. Uses C# 14 extension members.
+// 4.1.6 port): PdfCopy.AddDocument, PdfConcatenate and parser.PdfTextExtractor, each doing its work through the package.
+// The program names the BaseColor and PdfName constants as the package spells them (BaseColor.Blue, PdfName.Tu); the
+// package has no PdfReader.unethicalreading: it stamps or copies a PDF that has an owner password only when opened with it.
 using System.Collections.Generic;
 using System.IO;
 
@@ -8,45 +9,10 @@ namespace iTextSharp.text.pdf
 {
     public static class ITextSharp5Compat
     {
-        extension(iTextSharp.text.BaseColor)
+        public static void AddDocument(this PdfCopy copy, PdfReader reader)
         {
-            public static iTextSharp.text.BaseColor BLUE => iTextSharp.text.BaseColor.Blue;
-            public static iTextSharp.text.BaseColor RED => iTextSharp.text.BaseColor.Red;
-            public static iTextSharp.text.BaseColor GREEN => iTextSharp.text.BaseColor.Green;
-            public static iTextSharp.text.BaseColor YELLOW => iTextSharp.text.BaseColor.Yellow;
-            public static iTextSharp.text.BaseColor GRAY => iTextSharp.text.BaseColor.Gray;
-            public static iTextSharp.text.BaseColor PINK => iTextSharp.text.BaseColor.Pink;
-            public static iTextSharp.text.BaseColor WHITE => iTextSharp.text.BaseColor.White;
-            public static iTextSharp.text.BaseColor ORANGE => iTextSharp.text.BaseColor.Orange;
-            public static iTextSharp.text.BaseColor BLACK => iTextSharp.text.BaseColor.Black;
-            public static iTextSharp.text.BaseColor DARK_GRAY => iTextSharp.text.BaseColor.DarkGray;
-        }
-
-        extension(PdfName)
-        {
-            public static PdfName TU => PdfName.Tu;
-            public static PdfName AP => PdfName.Ap;
-            public static PdfName MAXLEN => PdfName.Maxlen;
-            public static PdfName RECT => PdfName.Rect;
-            public static PdfName AA => PdfName.Aa;
-            public static PdfName JS => PdfName.Js;
-            public static PdfName JAVASCRIPT => PdfName.Javascript;
-            public static PdfName DV => PdfName.Dv;
-        }
-
-        extension(PdfReader)
-        {
-            // 4.1.6 never enforces owner-password permissions, so reading is always allowed.
-            public static bool unethicalreading { get { return true; } set { } }
-        }
-
-        extension(PdfCopy copy)
-        {
-            public void AddDocument(PdfReader reader)
-            {
-                for (int i = 1; i <= reader.NumberOfPages; i++) copy.AddPage(copy.GetImportedPage(reader, i));
-                copy.FreeReader(reader);
-            }
+            for (int i = 1; i <= reader.NumberOfPages; i++) copy.AddPage(copy.GetImportedPage(reader, i));
+            copy.FreeReader(reader);
         }
     }
 
