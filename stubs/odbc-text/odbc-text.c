@@ -11,7 +11,8 @@
  * row (or Fn) and is INTEGER, DOUBLE or VARCHAR as all its values allow. Types map so that
  * System.Data.Odbc reads Long as Int32, Double as Double, DateTime as DateTime, Text as String,
  * Bit as Boolean. SQLExecDirect and SQLPrepare turn "SELECT [DISTINCT] TOP n ..." into
- * "SELECT ... LIMIT n"; every other call goes straight to the SQLite driver.
+ * "SELECT ... LIMIT n", and a table named without brackets, Emp.csv or Emp#csv, into "Emp.csv";
+ * every other call goes straight to the SQLite driver.
  */
 #define _GNU_SOURCE
 #include <ctype.h>
@@ -39,6 +40,17 @@ static void *real(const char *name)
 #define REAL(f) ((__typeof__(&f))real(#f))
 
 struct col { char name[256]; char type[16]; };
+
+/* Names of the files loaded as tables, so that an unbracketed Emp.csv can be told from alias.column. */
+static char *loaded[1024];
+static int nloaded;
+
+static int isloaded(const char *name)
+{
+	for (int i = 0; i < nloaded; i++)
+		if (!strcasecmp(loaded[i], name)) return 1;
+	return 0;
+}
 
 /* Copies the value of key in a connection string ("k=v;k={v;v}") into out; 1 if found. */
 static int opt(const char *cs, const char *key, char *out, size_t max)
@@ -241,6 +253,7 @@ static void loadfile(SQLHDBC dbc, const char *dir, const char *file, const char 
 	SQLHSTMT st;
 	snprintf(path, sizeof path, "%s/%s", dir, file);
 	if (!(buf = readall(path))) { free(sec); free(cols); return; }
+	if (!isloaded(file) && nloaded < 1024) loaded[nloaded++] = strdup(file);
 	if (sec && inikey(sec, "Format", val, sizeof val)) {
 		if (!strcasecmp(val, "TabDelimited")) delim = '\t';
 		else if (!strncasecmp(val, "Delimited(", 10) && val[10] && val[11] == ')') delim = val[10];
@@ -360,8 +373,9 @@ SQLRETURN SQL_API SQLDriverConnect(SQLHDBC dbc, SQLHWND win, SQLCHAR *in, SQLSMA
 }
 
 /* A malloc'd copy of sql with each "SELECT [DISTINCT|ALL] TOP n" made "SELECT ..." and " LIMIT n"
- * put where that SELECT ends (its closing parenthesis, or the end before any ';'). */
-static char *untop(const char *sql, SQLINTEGER len)
+ * put where that SELECT ends (its closing parenthesis, or the end before any ';'), and each
+ * unquoted name#ext, or name.ext that names a loaded file, made "name.ext". */
+static char *rewrite(const char *sql, SQLINTEGER len)
 {
 	size_t n = len == SQL_NTS ? strlen(sql) : (size_t)len, end = n, i = 0, o = 0;
 	char *out = malloc(n * 2 + 64), top[64][24] = {{0}};
@@ -370,6 +384,21 @@ static char *untop(const char *sql, SQLINTEGER len)
 	while (i < end) {
 		char c = sql[i];
 		if (q) { if (c == q) q = 0; out[o++] = sql[i++]; continue; }
+		if ((isalpha((unsigned char)c) || c == '_') && !(i && (isalnum((unsigned char)sql[i - 1]) || strchr("_.#@$", sql[i - 1])))) {
+			size_t a = i, b;
+			while (a < end && (isalnum((unsigned char)sql[a]) || sql[a] == '_')) a++;
+			for (b = a + 1; b < end && (isalnum((unsigned char)sql[b]) || sql[b] == '_'); b++)
+				;
+			if (a < end && (sql[a] == '.' || sql[a] == '#') && b > a + 1 && b - i < 256) {
+				char name[256];
+				snprintf(name, sizeof name, "%.*s.%.*s", (int)(a - i), sql + i, (int)(b - a - 1), sql + a + 1);
+				if (sql[a] == '#' || isloaded(name)) {
+					o += sprintf(out + o, "\"%s\"", name);
+					i = b;
+					continue;
+				}
+			}
+		}
 		if (c == '\'' || c == '"') q = c;
 		else if (c == '[') q = ']';
 		else if (c == '(' && depth < 63) top[++depth][0] = 0;
@@ -406,7 +435,7 @@ static char *untop(const char *sql, SQLINTEGER len)
 
 SQLRETURN SQL_API SQLExecDirect(SQLHSTMT st, SQLCHAR *sql, SQLINTEGER len)
 {
-	char *s = untop((char *)sql, len);
+	char *s = rewrite((char *)sql, len);
 	SQLRETURN r = REAL(SQLExecDirect)(st, (SQLCHAR *)s, SQL_NTS);
 	free(s);
 	return r;
@@ -414,7 +443,7 @@ SQLRETURN SQL_API SQLExecDirect(SQLHSTMT st, SQLCHAR *sql, SQLINTEGER len)
 
 SQLRETURN SQL_API SQLPrepare(SQLHSTMT st, SQLCHAR *sql, SQLINTEGER len)
 {
-	char *s = untop((char *)sql, len);
+	char *s = rewrite((char *)sql, len);
 	SQLRETURN r = REAL(SQLPrepare)(st, (SQLCHAR *)s, SQL_NTS);
 	free(s);
 	return r;
