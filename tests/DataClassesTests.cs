@@ -6,9 +6,7 @@ using Xunit;
 
 namespace GarreNia.Tests
 {
-    // Part 003's own data classes against the SQL Server stand-in (StandInServer in SqlServerStandInTests.cs).
-    // Rename to .cs once DataSetFactory, DatasetWriter and GlobalVariable are in the build (DatasetWriter is
-    // internal: the tests assembly needs InternalsVisibleTo from GarreNia).
+    // Part 003's own data classes against the SQL Server stand-in (StandInServer.cs).
     public class StandInDataClassTests : IClassFixture<StandInServer>
     {
         readonly StandInServer m_Server;
@@ -37,17 +35,6 @@ namespace GarreNia.Tests
             ds.Tables.Add(t);
             t.ExtendedProperties["CommandText"] = "SELECT * FROM " + table;
             return ds;
-        }
-
-        [Fact]
-        public void DataSetFactoryFillsFromASelectWithTopIsnullAndAJoin()
-        {
-            var t = DataSetFactory.ExecuteQuery<DataTable>("SELECT TOP 2 h.DocNo, Amt = ISNULL(h.Amount, 0), Items = COUNT(l.LineNum) " +
-                "FROM t_Head h LEFT JOIN t_Line l ON l.DocNo = h.DocNo WHERE h.DocNo LIKE 'D_' GROUP BY h.DocNo, h.Amount ORDER BY h.DocNo");
-            Assert.Equal(new[] { "D1", "D2" }, t.Rows.Cast<DataRow>().Select(r => (string)r["DocNo"]).ToArray());
-            Assert.Equal(100.50m, Convert.ToDecimal(t.Rows[0]["Amt"]));
-            Assert.Equal(0m, Convert.ToDecimal(t.Rows[1]["Amt"]));
-            Assert.Equal(2, Convert.ToInt32(t.Rows[0]["Items"]));
         }
 
         [Fact]

@@ -20,6 +20,10 @@ namespace GarreNia.Tests
                 var t = ds.Tables["Orders"].ecSqlQueryToDataTable("SELECT Name, Placed FROM [Orders.csv] WHERE Id = 3", root);
                 Assert.Equal(new object[] { "Lee 'Jr', K", new DateTime(2024, 12, 5, 8, 0, 30) }, t.Rows[0].ItemArray);
                 Assert.Same(ds, ds.Tables["Orders"].DataSet);
+                // a DTS step adds the result to its own DataSet
+                new DataSet().Tables.Add(t);
+                // the Windows driver's unbracketed names
+                Assert.Equal(2, ds.Tables["Orders"].ecSqlQueryToDataTable("SELECT Id FROM Orders.csv WHERE Id IN (SELECT Id FROM Orders#csv WHERE Id > 1)", root).Rows.Count);
                 Assert.Empty(Directory.GetFileSystemEntries(root));
             }
             finally

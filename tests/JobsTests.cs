@@ -5,21 +5,12 @@ using Xunit;
 
 namespace GarreNia.Tests
 {
-    // Faults mended in the query, setup-screen and data-transfer jobs, through part 003's code.
+    // Faults mended in the setup-screen and data-transfer jobs, through part 003's code.
     public class JobsTests
     {
         private static T Field<T>(object form, string name)
         {
             return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-        }
-
-        [Fact]
-        public void DtsSqlOverTheScreensTablesGivesATableTheTransferCanTakeIn()
-        {
-            // DataSetFactory hands this table to RunDTS, which adds it to its own DataSet.
-            DataTable t = DataSetSqlEngineTests.OrdersAndTotals().ecSqlQueryToDataTable("SELECT Name FROM [Orders.csv] WHERE Id = 3");
-            new DataSet().Tables.Add(t);
-            Assert.Equal("Lee 'Jr', K", t.Rows[0][0]);
         }
 
         [Fact]

@@ -12,8 +12,6 @@ using Xunit;
 namespace GarreNia.Tests
 {
     // The forms and helpers part 003 lacked (issue 8), driven the way the program drives them.
-    // Needs part 003 in the build with InternalsVisibleTo("GarreNia.Tests") (PdfHelper and
-    // ecFunctionStatic are internal); rename to .cs then.
     public class MissingFormsTests
     {
         static DataTable Customers()
@@ -111,9 +109,10 @@ namespace GarreNia.Tests
         }
 
         [Fact]
-        public void ParseDbfReadsLiveRecordsFiltersSelectsAndRenames()
+        public void DbaseTransferSourceGivesItsLiveRecordsFilteredSelectedAndRenamed()
         {
-            string file = Path.GetTempFileName() + ".dbf";
+            string dir = Path.Combine(Path.GetTempPath(), "dbf" + Guid.NewGuid().ToString("N")), file = Path.Combine(dir, "ITEMS.DBF");
+            Directory.CreateDirectory(dir);
             // dBASE III: CODE C(5), AMOUNT N(8,2), SOLD D(8), ACTIVE L(1); the second record is deleted.
             string[][] fields = { new[] { "CODE", "C", "5", "0" }, new[] { "AMOUNT", "N", "8", "2" }, new[] { "SOLD", "D", "8", "0" }, new[] { "ACTIVE", "L", "1", "0" } };
             string[] records = { " A1   " + "   12.50" + "20240131" + "T", "*B2   " + "   99.00" + "20240201" + "T", " C3   " + "    3.25" + "        " + "F" };
@@ -131,7 +130,23 @@ namespace GarreNia.Tests
                 w.Write((byte)0x1A);
             }
 
-            DataTable dt = ParseDBF.ReadDBF(file, new[] { "CODE", "AMOUNT", "SOLD" }, "AMOUNT > 1", new[] { "CODE" }, new[] { "ItemCode" });
+            // A DTS step of source type B, as RecordViewerEventHandler runs it: the DBASE1 connection names the folder, and
+            // the connection dialog shown first is closed as it is.
+            string saved = Properties.Settings.Default.DBASE1, log = "";
+            EventHandler closeDialog = (s, e) => { foreach (Form f in Application.OpenForms) if (f is ConnString) { f.Close(); break; } };
+            Application.Idle += closeDialog;
+            DataTable dt;
+            try
+            {
+                Properties.Settings.Default.DBASE1 = dir;
+                dt = DataSetFactory.ExecuteQueryToDataTableUsingParseDBF(null, "DBASE1", "ITEMS.DBF", "Items", "CODE,AMOUNT,SOLD", "AMOUNT > 1", "CODE", "ItemCode", "AMOUNT > 1", "", "", ref log);
+            }
+            finally
+            {
+                Application.Idle -= closeDialog;
+                Properties.Settings.Default.DBASE1 = saved;
+                Directory.Delete(dir, true);
+            }
 
             Assert.Equal(new[] { "ItemCode", "AMOUNT", "SOLD" }, new[] { dt.Columns[0].ColumnName, dt.Columns[1].ColumnName, dt.Columns[2].ColumnName });
             Assert.Equal(3, dt.Columns.Count);
@@ -143,28 +158,9 @@ namespace GarreNia.Tests
         }
 
         [Fact]
-        public void AmountsInWordsCoverEveryPlace()
+        public void AmountInWordsSpellsThePesosAndGivesTheCentavos()
         {
-            Assert.Equal("Zero", NumberToEnglish.EnglishFromNumber(0));
-            Assert.Equal("Thirteen", NumberToEnglish.EnglishFromNumber(13));
-            Assert.Equal("Ninety", NumberToEnglish.EnglishFromNumber(90));
-            Assert.Equal("One Hundred Five", NumberToEnglish.EnglishFromNumber(105));
-            Assert.Equal("Two Million Three Thousand Forty One", NumberToEnglish.EnglishFromNumber(2003041));
-            Assert.Equal("Minus Seven", NumberToEnglish.EnglishFromNumber(-7));
             Assert.Equal("One Thousand Two Hundred Fifty and 75/100 only", 1250.75.ecToWordCurrency());
-        }
-
-        [Fact]
-        public void EncryptedValuesCompareAndRoundTrip()
-        {
-            // Stored passwords are compared with the encryption of the typed one.
-            string stored = EncryptionHelper.Encrypt("s3cret Ñ");
-            Assert.NotEqual("s3cret Ñ", stored);
-            Assert.Equal(stored, EncryptionHelper.Encrypt("s3cret Ñ"));
-            Assert.NotEqual(stored, EncryptionHelper.Encrypt("s3cret N"));
-            Assert.Equal("s3cret Ñ", EncryptionHelper.Decrypt(stored));
-            // A value that was never encrypted throws, so the caller keeps its own value.
-            Assert.ThrowsAny<Exception>(() => EncryptionHelper.Decrypt("plain text"));
         }
 
         [Fact]

@@ -14,9 +14,6 @@ namespace GarreNia.Tests
     // Part 003's report and import jobs over the outside-library replacements and packages in stubs/Other
     // (EPPlus, iTextSharp.LGPLv2.Core + compat, Novacode over OpenXml, LumenWorks CSV, Evaluant over NCalc).
     // The adapters are internal: GarreNia.csproj needs <InternalsVisibleTo Include="GarreNia.Tests" />.
-    // Rename to .cs once these files are in part 003's build: ExcelReportAdapter.cs, ExcelExtender*.cs,
-    // WordReportAdapter.cs, DocXExtender.cs, MDIParent1.cs, PdfReportAdapter.cs, PdfHelper.cs, GlobalSetting.cs,
-    // CsvHelper.cs, ecFunction.cs, ecParser.cs.
     public class OtherLibsTests
     {
         static string NewFolder()

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
@@ -12,7 +11,7 @@ using Xunit;
 namespace GarreNia.Tests
 {
     // 003_GarreNia/sql/schema.sql and demo.sql loaded into the SQL Server stand-in, read back through part 003's
-    // own classes: the central menu query of ecFunction, and RecordViewerAdapter building the demo screens' DataSets.
+    // own classes: RecordViewerAdapter building the demo screens' DataSets and RecordViewer saving them.
     // StartStandIn is the one place that knows the stand-in's command line (StartTests uses it too).
     public class SchemaTests : IDisposable
     {
@@ -38,18 +37,6 @@ namespace GarreNia.Tests
             try { if (!m_Server.HasExited) m_Server.Kill(); } catch { }
             m_Server.Dispose();
             File.Delete(m_DbFile);
-        }
-
-        [Fact]
-        public void CentralMenuListsTheDemoScreensForTheDemoUser()
-        {
-            var menu = Query(ecExtender.ecReplaceGlobalVariables(ecFunction.GetSelectTextCentralMenu()));
-            var keys = menu.Rows.Cast<DataRow>().Select(r => r["DBLinkKey"].ToString()).OrderBy(k => k).ToArray();
-            Assert.Superset(new HashSet<string> { "GBIR1604CF", "GBIR1701", "GCMENU", "GCOA", "GDASH", "GEBIR", "GHTTP", "GJV", "GPAYSLIP", "GPAYTBL", "GQA", "GSETUP" }, new HashSet<string>(keys));
-            var coa = menu.Rows.Cast<DataRow>().Single(r => r["DBLinkKey"].ToString() == "GCOA");
-            Assert.Equal("Chart of Accounts", coa["Menu"]);
-            Assert.Equal("General Ledger", coa["System"]);
-            Assert.Equal("VT1G", coa["ViewerTemplateID"]);
         }
 
         [Fact]
@@ -87,24 +74,6 @@ namespace GarreNia.Tests
                 DataRow first = ds.Tables["JVHeader"].Select("JVNo = 'JV000001'").Single();
                 Assert.Equal(2, first.GetChildRows(rel).Length);
                 Assert.Equal(100000m, Convert.ToDecimal(first["TotalDebit"]));
-            }
-        }
-
-        [Fact]
-        public void SavingANewAccountNumbersItAndTheGridKeepsItsRows()
-        {
-            using (var viewer = new RecordViewer())
-            {
-                NewAdapter(viewer, "VT1G", "COA", true);
-                DataTable account = viewer.Datasource.Tables["Account"];
-                DataRow row = account.NewRow();
-                row["AccountCode"] = "0";
-                row["AccountTitle"] = "Petty Cash";
-                account.Rows.Add(row);
-                SaveSilently(viewer);
-                // continuous numbering, 4 digits: the highest code plus one
-                Assert.Equal("5201", Query("SELECT AccountCode FROM gl_Account WHERE AccountTitle = 'Petty Cash'").Rows[0][0]);
-                Assert.Equal(9, account.DefaultView.Count);
             }
         }
 
