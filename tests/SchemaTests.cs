@@ -113,6 +113,25 @@ namespace GarreNia.Tests
             }
         }
 
+        // The payroll functions a caller may use (ecFunction), over the demo contribution tables and tax function. By hand, a
+        // private employee with 30,000 gross: SSS 1,000 + 250 MPF (employer 2,000 + 500, EC 30), PhilHealth 2.5% = 750
+        // each, Pag-IBIG 200 each; taxable (30,000 - 1,250 - 750 - 200) x 12 = 333,600, tax 15% over 250,000 = 12,540 a
+        // year, 1,045 a month; net 30,000 - 1,045 - 1,250 - 750 - 200 = 26,755. In that bracket net = 0.82875 gross +
+        // 1,892.5, so the gross found for 26,755 (net rounded to the peso, gross stepped by 1) is within a peso below
+        // 30,000.60. A government employee: GSIS 9% of 30,000 = 2,700, EC 1% = 300 capped at 100.
+        [Fact]
+        public void PayrollFunctionsGiveTheContributionsTaxAndPayOfTheDemoTables()
+        {
+            double tax, sssEE, phicEE, pagibigEE, sssER, phicER, pagibigER, ec;
+            Assert.Equal(26755, ecFunction.GetNetPay<double>(30000, 30000, 30000, 30000, 0, 0, 0, out tax, out sssEE, out phicEE, out pagibigEE,
+                out sssER, out phicER, out pagibigER, out ec, 90000, false, 0, 0, 0), 6);
+            Assert.Equal(new double[] { 1045, 1250, 750, 200, 2500, 750, 200, 30 }, new[] { tax, sssEE, phicEE, pagibigEE, sssER, phicER, pagibigER, ec });
+            Assert.InRange(ecFunction.GetGrossPay<double>(26755, 0, 0, 0, out tax, out sssEE, out phicEE, out pagibigEE, out sssER, out phicER,
+                out pagibigER, out ec, 90000, false, false, false, false, false, false, false), 29999.6, 30000.61);
+            Assert.Equal(2700, ecFunction.GetSSSContributionEE<double>(30000, 0.09), 6);
+            Assert.Equal(100, ecFunction.GetECContributionER<double>(30000, 0.01), 6);
+        }
+
         // RecordViewer.Save as the toolbar runs it, without its message boxes (errors are thrown).
         static void SaveSilently(RecordViewer viewer)
         {
