@@ -154,8 +154,7 @@ namespace GarreNia
         #region Excel Report
         /// <summary>
         /// Fills an Excel template with the report data, then shows the result either as an xlsx
-        /// file or as a PDF conversion of it. This relies on globalSetting1 being set by the
-        /// catalog retrieval step.
+        /// file or as a PDF conversion of it.
         /// </summary>
         private void LoadExcelFile(string reportCatalogID, string groupID)
         {

@@ -230,9 +230,8 @@ namespace GarreNia
 			{
 				if (GarreNia.Properties.Settings.Default.SecurityID == textBoxPwd.Text)
 				{
-					// Collapsing Panel1 hides the password area and brings back Panel2, which
-					// Setup collapsed. SplitContainer does not allow both panels to be collapsed
-					// at once, so setting Panel1Collapsed shows Panel2 again.
+					// Panel2, which Setup collapsed, is shown again, and collapsing Panel1 hides the
+					// password area.
 					splitContainer1.Panel2Collapsed = false;
 					splitContainer1.Panel1Collapsed = true;
 				}
