@@ -160,7 +160,8 @@ namespace GarreNia.Tests
         [Fact]
         public void AmountInWordsSpellsThePesosAndGivesTheCentavos()
         {
-            Assert.Equal("One Thousand Two Hundred Fifty and 75/100 only", 1250.75.ecToWordCurrency());
+            double amount = 1250.75;
+            Assert.Equal("One Thousand Two Hundred Fifty and 75/100 only", amount.ecToWordCurrency());
         }
 
         [Fact]
