@@ -12,7 +12,9 @@ namespace GarreNia
 		private C1.Win.C1Command.C1DockingTabPage c1DockingTabPage25;
 
 		// Only what the code and the binding use: the password panel, the query box and the grids,
-		// each grid named c1TrueDBGridN so that it binds to table N-1.
+		// each grid named c1TrueDBGridN so that it binds to table N-1. Each page has its size: Mono
+		// sizes a tab's pages only once the tab has a handle, and its DataGridView fails on a bound
+		// grid first shown too small for its current row.
 		private void InitializeComponent()
 		{
 			this.splitContainer1 = new System.Windows.Forms.SplitContainer();
