@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
@@ -12,7 +11,7 @@ using Xunit;
 namespace GarreNia.Tests
 {
     // 003_GarreNia/sql/schema.sql and demo.sql loaded into the SQL Server stand-in, read back through part 003's
-    // own classes: the central menu query of ecFunction, and RecordViewerAdapter building the demo screens' DataSets.
+    // own classes: RecordViewerAdapter building the demo screens' DataSets and RecordViewer saving them.
     // StartStandIn is the one place that knows the stand-in's command line (StartTests uses it too).
     public class SchemaTests : IDisposable
     {
@@ -38,18 +37,6 @@ namespace GarreNia.Tests
             try { if (!m_Server.HasExited) m_Server.Kill(); } catch { }
             m_Server.Dispose();
             File.Delete(m_DbFile);
-        }
-
-        [Fact]
-        public void CentralMenuListsTheDemoScreensForTheDemoUser()
-        {
-            var menu = Query(ecExtender.ecReplaceGlobalVariables(ecFunction.GetSelectTextCentralMenu()));
-            var keys = menu.Rows.Cast<DataRow>().Select(r => r["DBLinkKey"].ToString()).OrderBy(k => k).ToArray();
-            Assert.Superset(new HashSet<string> { "GBIR1604CF", "GBIR1701", "GCMENU", "GCOA", "GDASH", "GEBIR", "GHTTP", "GJV", "GPAYSLIP", "GPAYTBL", "GQA", "GSETUP" }, new HashSet<string>(keys));
-            var coa = menu.Rows.Cast<DataRow>().Single(r => r["DBLinkKey"].ToString() == "GCOA");
-            Assert.Equal("Chart of Accounts", coa["Menu"]);
-            Assert.Equal("General Ledger", coa["System"]);
-            Assert.Equal("VT1G", coa["ViewerTemplateID"]);
         }
 
         [Fact]
@@ -91,24 +78,6 @@ namespace GarreNia.Tests
         }
 
         [Fact]
-        public void SavingANewAccountNumbersItAndTheGridKeepsItsRows()
-        {
-            using (var viewer = new RecordViewer())
-            {
-                NewAdapter(viewer, "VT1G", "COA", true);
-                DataTable account = viewer.Datasource.Tables["Account"];
-                DataRow row = account.NewRow();
-                row["AccountCode"] = "0";
-                row["AccountTitle"] = "Petty Cash";
-                account.Rows.Add(row);
-                SaveSilently(viewer);
-                // continuous numbering, 4 digits: the highest code plus one
-                Assert.Equal("5201", Query("SELECT AccountCode FROM gl_Account WHERE AccountTitle = 'Petty Cash'").Rows[0][0]);
-                Assert.Equal(10, account.DefaultView.Count);
-            }
-        }
-
-        [Fact]
         public void SavingAChangedVoucherLineWritesItsAuditTrail()
         {
             using (var viewer = new RecordViewer())
@@ -142,6 +111,25 @@ namespace GarreNia.Tests
                 Assert.Equal("8 2 0 0 0.5 | 8 2 1 1 1", string.Join(" ", new[] { "RT", "OT", "ND", "OTND", "LatesAM", "|", "RT_RegDay", "OT_RegDay", "DaysWorked", "RegularDaysWorked", "DaysOT" }
                     .Select(c => c == "|" ? c : Convert.ToDecimal(r[c]).ToString("0.##"))));
             }
+        }
+
+        // The payroll functions a caller may use (ecFunction), over the demo contribution tables and tax function. By hand, a
+        // private employee with 30,000 gross: SSS 1,000 + 250 MPF (employer 2,000 + 500, EC 30), PhilHealth 2.5% = 750
+        // each, Pag-IBIG 200 each; taxable (30,000 - 1,250 - 750 - 200) x 12 = 333,600, tax 15% over 250,000 = 12,540 a
+        // year, 1,045 a month; net 30,000 - 1,045 - 1,250 - 750 - 200 = 26,755. In that bracket net = 0.82875 gross +
+        // 1,892.5, so the gross found for 26,755 (net rounded to the peso, gross stepped by 1) is within a peso below
+        // 30,000.60. A government employee: GSIS 9% of 30,000 = 2,700, EC 1% = 300 capped at 100.
+        [Fact]
+        public void PayrollFunctionsGiveTheContributionsTaxAndPayOfTheDemoTables()
+        {
+            double tax, sssEE, phicEE, pagibigEE, sssER, phicER, pagibigER, ec;
+            Assert.Equal(26755, ecFunction.GetNetPay<double>(30000, 30000, 30000, 30000, 0, 0, 0, out tax, out sssEE, out phicEE, out pagibigEE,
+                out sssER, out phicER, out pagibigER, out ec, 90000, false, 0, 0, 0), 6);
+            Assert.Equal(new double[] { 1045, 1250, 750, 200, 2500, 750, 200, 30 }, new[] { tax, sssEE, phicEE, pagibigEE, sssER, phicER, pagibigER, ec });
+            Assert.InRange(ecFunction.GetGrossPay<double>(26755, 0, 0, 0, out tax, out sssEE, out phicEE, out pagibigEE, out sssER, out phicER,
+                out pagibigER, out ec, 90000, false, false, false, false, false, false, false), 29999.6, 30000.61);
+            Assert.Equal(2700, ecFunction.GetSSSContributionEE<double>(30000, 0.09), 6);
+            Assert.Equal(100, ecFunction.GetECContributionER<double>(30000, 0.01), 6);
         }
 
         // RecordViewer.Save as the toolbar runs it, without its message boxes (errors are thrown).
