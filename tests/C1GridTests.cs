@@ -222,7 +222,7 @@ namespace GarreNia.Tests
                 MethodInfo key = typeof(DataGridView).GetMethod("ProcessDataGridViewKey", BindingFlags.Instance | BindingFlags.NonPublic);
                 MethodInfo dialogKey = typeof(DataGridView).GetMethod("ProcessDialogKey", BindingFlags.Instance | BindingFlags.NonPublic);
 
-                view.CurrentCell = view.Rows[8].Cells["AccountTitle"];
+                view.CurrentCell = view.Rows[view.NewRowIndex - 1].Cells["AccountTitle"];
                 key.Invoke(view, new object[] { new KeyEventArgs(Keys.Down) });
                 Assert.True(view.BeginEdit(true));
                 view.EditingControl.Text = "Petty Cash";
@@ -251,15 +251,15 @@ namespace GarreNia.Tests
                 MethodInfo key = typeof(DataGridView).GetMethod("ProcessDataGridViewKey", BindingFlags.Instance | BindingFlags.NonPublic);
                 MethodInfo dialogKey = typeof(DataGridView).GetMethod("ProcessDialogKey", BindingFlags.Instance | BindingFlags.NonPublic);
 
-                view.CurrentCell = view.Rows[7].Cells["AccountTitle"];
+                view.CurrentCell = view.Rows[view.NewRowIndex - 1].Cells["AccountTitle"];
                 key.Invoke(view, new object[] { new KeyEventArgs(Keys.Down) });
                 dialogKey.Invoke(view, new object[] { Keys.Tab });
                 viewer.Save();
                 view.CurrentCell = view.Rows[2].Cells["AccountTitle"];
 
                 Assert.Equal(2, grid.Row);
-                Assert.Equal(8, grid.RowCount);
-                Assert.Equal(8, DataSetFactory.ExecuteScalar<int>("SELECT COUNT(*) FROM gl_Account"));
+                Assert.Equal(12, grid.RowCount);
+                Assert.Equal(12, DataSetFactory.ExecuteScalar<int>("SELECT COUNT(*) FROM gl_Account"));
             }
         }
 

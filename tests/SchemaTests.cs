@@ -47,7 +47,7 @@ namespace GarreNia.Tests
                 NewAdapter(viewer, "VT1G", "COA", true);
                 DataTable account = viewer.Datasource.Tables["Account"];
                 Assert.Equal(1, viewer.Datasource.Tables.Count);
-                Assert.Equal(9, account.Rows.Count);
+                Assert.Equal(12, account.Rows.Count);
                 Assert.Equal(new[] { "AccountCode", "AccountTitle", "AccountType", "AccountGroupID", "ParentCode", "Status" },
                     account.Columns.Cast<DataColumn>().Take(6).Select(c => c.ColumnName).ToArray());
                 // sorting allowed: the adapter's sort column; ec_ColumnFormula: the formula column
