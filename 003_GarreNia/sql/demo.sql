@@ -349,7 +349,7 @@ INSERT INTO ec_ReportFile (ReportID, ReportType, FileExtension, ReportDesc, Repo
 
 INSERT INTO ec_ReportCatalog (ReportCatalogID, GroupID, SeqNo, ReportCatalogDesc, ShowGlobalSetting, AllowPrintingBeforeSaving, ReportID, Status) VALUES ('JV-CR', 'JV', 1, 'Voucher - Crystal Reports', 0, 1, 'RF-CR', 'A');
 INSERT INTO ec_ReportCatalog (ReportCatalogID, GroupID, SeqNo, ReportCatalogDesc, ShowGlobalSetting, AllowPrintingBeforeSaving, ReportID, Status) VALUES ('JV-RS', 'JV', 2, 'Voucher - RDLC', 0, 1, 'RF-RS', 'A');
-INSERT INTO ec_ReportCatalog (ReportCatalogID, GroupID, SeqNo, ReportCatalogDesc, ShowGlobalSetting, AllowPrintingBeforeSaving, ReportID, PrintingMarkTableName, PrintingMarkColumnName, PrintingMarkColumnValue, Status) VALUES ('JV-XL', 'JV', 3, 'Voucher - Excel template', 0, 1, 'RF-XL', 'JVHeader', 'Status', 'P', 'A');
+INSERT INTO ec_ReportCatalog (ReportCatalogID, GroupID, SeqNo, ReportCatalogDesc, ShowGlobalSetting, AllowPrintingBeforeSaving, ReportID, PrintingMarkTableName, PrintingMarkColumnName, PrintingMarkColumnValue, Status) VALUES ('JV-XL', 'JV', 3, 'Voucher - Excel template', 0, 1, 'RF-XL', 'JVHeader', 'Printed', '1', 'A');
 INSERT INTO ec_ReportCatalog (ReportCatalogID, GroupID, SeqNo, ReportCatalogDesc, ShowGlobalSetting, AllowPrintingBeforeSaving, ReportID, Status) VALUES ('JV-DOC', 'JV', 4, 'Voucher - Word template', 1, 1, 'RF-DOC', 'A');
 INSERT INTO ec_ReportCatalog (ReportCatalogID, GroupID, SeqNo, ReportCatalogDesc, ShowGlobalSetting, AllowPrintingBeforeSaving, ReportID, Status) VALUES ('JV-PDF', 'JV', 5, 'Voucher - PDF form', 0, 1, 'RF-PDF', 'A');
 INSERT INTO ec_ReportCatalog (ReportCatalogID, GroupID, SeqNo, ReportCatalogDesc, ShowGlobalSetting, AllowPrintingBeforeSaving, ReportID, Status) VALUES ('JV-FR', 'JV', 6, 'Voucher - FlexReport', 0, 1, 'RF-FR', 'A');
@@ -611,7 +611,8 @@ GO
 
 -- Voucher attachments: the document path opens the file, or its stream (DocumentFile) when the file is not on disk;
 -- the picture path shows the picture, and View file on canvas draws the CanvasItemXmlFile items over it. The sample
--- files are in this folder's Attachments subfolder, copied next to the program.
+-- files are in this folder's Attachments subfolder, copied next to the program; the paths are relative to the
+-- program's folder, where start.sh starts it.
 INSERT INTO ec_TableGroup (GroupID, GroupDesc, SystemID, TopMostParentTableName, ViewerTemplate, ViewerTemplateAssemblyName, ViewerTemplateID, HelpFile, LookupSelectText, LookupPrimaryKeys, LookupRetrieveAllRecords, Status)
 VALUES ('JVATT', 'Voucher Attachments', 'GL', 'Attachment', NULL, NULL, 'VT1G', NULL, NULL, NULL, 0, 'A');
 INSERT INTO ec_TableGroupToMf_UserLink (UserID, GroupID, _ReadOnly) VALUES ('DEMO', 'JVATT', 0);
@@ -623,9 +624,13 @@ INSERT INTO ec_ColumnHyperlink (TableGUID, HyperlinkColumnKey, HyperlinkColumnNa
 VALUES ('JVATT-01', 'PicturePath', 'PicturePath', 0, 'I', '', 0, '', 'A');
 INSERT INTO ec_ColumnFormat (TableGUID, ColumnName, Hide, Status) VALUES ('JVATT-01', 'DocumentFile', 1, 'A');
 INSERT INTO gl_JVAttachment (JVNo, SeqNo, Description, DocumentPath, DocumentFile, PicturePath, CanvasItemXmlFile)
-VALUES ('JV000002', 1, 'Official receipt for the January rent', 'Attachments\OR-1001.txt', NULL, 'Attachments\site-photo.png', 'Attachments\site-photo.xml');
+VALUES ('JV000002', 1, 'Official receipt for the January rent', 'Attachments/OR-1001.txt', NULL, 'Attachments/site-photo.png', 'Attachments/site-photo.xml');
 INSERT INTO gl_JVAttachment (JVNo, SeqNo, Description, DocumentPath, DocumentFile, PicturePath, CanvasItemXmlFile)
-VALUES ('JV000004', 1, 'Official receipt for the office supplies (kept in the database only)', 'Attachments\OR-1002.txt', 0x44656d6f2054726164696e6720436f72706f726174696f6e0a4f6666696369616c2052656365697074204e6f2e20313030320a446174653a20323032362d30312d33310a52656365697665642066726f6d204a75616e2044656c61204372757a207468652073756d206f6620504850203835302e30300a666f72206f666669636520737570706c6965732e0a, NULL, NULL);
+VALUES ('JV000004', 1, 'Official receipt for the office supplies (kept in the database only)', 'Attachments/OR-1002.txt', 0x44656d6f2054726164696e6720436f72706f726174696f6e0a4f6666696369616c2052656365697074204e6f2e20313030320a446174653a20323032362d30312d33310a52656365697665642066726f6d204a75616e2044656c61204372757a207468652073756d206f6620504850203835302e30300a666f72206f666669636520737570706c6965732e0a, NULL, NULL);
+GO
+
+-- The voucher shows its print mark (set by the Excel template report and saved silently)
+UPDATE ec_TableCollection SET SelectText = REPLACE(SelectText, 'PhotoID, Status,', 'PhotoID, Printed, Status,') WHERE TableGUID = 'JV-01';
 GO
 
 -- Hyperlink to a web page: the voucher's reference address opens in the desktop's browser

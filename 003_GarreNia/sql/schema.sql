@@ -1381,6 +1381,10 @@ CREATE TABLE pay_EmployeeLoan (
 );
 GO
 
+-- Print mark of a voucher (the report catalog's PrintingMarkColumnName)
+ALTER TABLE gl_JVHeader ADD Printed bit NULL;
+GO
+
 -- Company mail account for BIR e-submission (the password as EncryptionHelper.Encrypt gives it)
 ALTER TABLE mf_Company ADD CoEmailPassword nvarchar(200) NULL;
 ALTER TABLE mf_Company ADD CoEmailServer nvarchar(100) NULL;

@@ -141,7 +141,7 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
 
         internal virtual void OnListChanged(ListChangedEventArgs e) { }
 
-        /// <summary>One column per bindable property of the list; with holdFields the existing columns are kept
+        /// <summary>One column per bindable property of the list (child lists of relations left out, byte arrays kept); with holdFields the existing columns are kept
         /// and only columns for new fields are added (and those for removed fields dropped).</summary>
         internal void BuildColumns(bool holdFields)
         {
@@ -150,7 +150,7 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
             ArrayList names = new ArrayList();
             foreach (PropertyDescriptor pd in props)
             {
-                if (typeof(IList).IsAssignableFrom(pd.PropertyType)) continue;
+                if (typeof(IList).IsAssignableFrom(pd.PropertyType) && !pd.PropertyType.IsArray) continue;
                 names.Add(pd.Name);
                 C1DataColumn c = null;
                 foreach (C1DataColumn x in m_Columns) if (x.DataField == pd.Name) c = x;
