@@ -222,7 +222,7 @@ namespace GarreNia.Tests
                 MethodInfo key = typeof(DataGridView).GetMethod("ProcessDataGridViewKey", BindingFlags.Instance | BindingFlags.NonPublic);
                 MethodInfo dialogKey = typeof(DataGridView).GetMethod("ProcessDialogKey", BindingFlags.Instance | BindingFlags.NonPublic);
 
-                view.CurrentCell = view.Rows[7].Cells["AccountTitle"];
+                view.CurrentCell = view.Rows[10].Cells["AccountTitle"];
                 key.Invoke(view, new object[] { new KeyEventArgs(Keys.Down) });
                 Assert.True(view.BeginEdit(true));
                 view.EditingControl.Text = "Petty Cash";

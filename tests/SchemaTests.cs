@@ -60,7 +60,7 @@ namespace GarreNia.Tests
                 NewAdapter(viewer, "VT1G", "COA", true);
                 DataTable account = viewer.Datasource.Tables["Account"];
                 Assert.Equal(1, viewer.Datasource.Tables.Count);
-                Assert.Equal(8, account.Rows.Count);
+                Assert.Equal(11, account.Rows.Count);
                 Assert.Equal(new[] { "AccountCode", "AccountTitle", "AccountType", "AccountGroupID", "ParentCode", "Status" },
                     account.Columns.Cast<DataColumn>().Take(6).Select(c => c.ColumnName).ToArray());
                 // sorting allowed: the adapter's sort column; ec_ColumnFormula: the formula column
@@ -104,7 +104,7 @@ namespace GarreNia.Tests
                 SaveSilently(viewer);
                 // continuous numbering, 4 digits: the highest code plus one
                 Assert.Equal("5201", Query("SELECT AccountCode FROM gl_Account WHERE AccountTitle = 'Petty Cash'").Rows[0][0]);
-                Assert.Equal(9, account.DefaultView.Count);
+                Assert.Equal(12, account.DefaultView.Count);
             }
         }
 

@@ -215,7 +215,7 @@ INSERT INTO ec_TableCollection (TableGUID, GroupID, OrdinalNo, DatasetTableName,
 VALUES ('SET-20', 'SETUP', 20, 'TableRowFilter', 'ec_TableRowFilter', 'Table Row Filter', 'appconnstr', 'SELECT * FROM ec_TableRowFilter @WhereClause', 'SELECT * FROM ec_TableRowFilter', 'SeqNo', 'N', 1, 1, 'N', 'A');
 GO
 
--- Relations
+-- Relations (the voucher's makes constraints: a voucher renumbered at save takes its lines along)
 
 INSERT INTO ec_TableRelation (GroupID, OrdinalNo, DataMemberBindingName, RelationName, ParentTagName, ParentDataColumnName, ChildTagName, ChildDataColumnName, CreateConstraints, Status)
 VALUES ('JV', 1, 'JVHeader.JVHeader_JVDetail', 'JVHeader_JVDetail', 'JVHeader', 'JVNo', 'JVDetail', 'JVNo', 1, 'A');
