@@ -263,6 +263,66 @@ namespace GarreNia.Tests
             }
         }
 
+        // Journal voucher lines: the Delete key on the selected last line deletes it through BeforeDelete/AfterDelete
+        // (c1TrueDBGridEventHandler), whose Row = RowCount puts the cursor on the add-new row with no record: the
+        // line is marked deleted and no blank one is added.
+        [Fact]
+        public void JournalLines_DeleteKeyOnSelectedLastLineLeavesNoBlankLine()
+        {
+            using (new SchemaTests())
+            using (var viewer = new RecordViewer())
+            {
+                new RecordViewerAdapter(viewer, "VTJV", "JV", "", true);
+                typeof(RecordViewer).GetField("m_SaveSilently", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(viewer, true);
+                viewer.Show();
+                Application.DoEvents();
+                C1TrueDBGrid grid = Array.Find(viewer.GetC1TrueDBGridArray(), g => g.Name == "JVDetail");
+                MethodInfo key = typeof(DataGridView).GetMethod("ProcessDataGridViewKey", BindingFlags.Instance | BindingFlags.NonPublic);
+
+                grid.Row = 1;
+                grid.SelectedRows.Add(1);
+                key.Invoke(grid, new object[] { new KeyEventArgs(Keys.Delete) });
+                grid.UpdateData();
+
+                DataTable lines = grid.ecGetDatasource<DataTable>();
+                Assert.Equal(1, grid.RowCount);
+                Assert.Equal(grid.RowCount, grid.Row);
+                Assert.Single(lines.Select("", "", DataViewRowState.Deleted));
+                Assert.Empty(lines.Select("", "", DataViewRowState.Added));
+            }
+        }
+
+        // Journal voucher lines: Actions AddNewRowToTheGrid (ecAddNewRow) puts the cursor on the add-new row without a
+        // record; the first edit there starts the line, and Save writes it.
+        [Fact]
+        public void JournalLines_AddNewRowToTheGridThenTypingSavesALine()
+        {
+            using (new SchemaTests())
+            using (var viewer = new RecordViewer())
+            {
+                new RecordViewerAdapter(viewer, "VTJV", "JV", "", true);
+                typeof(RecordViewer).GetField("m_SaveSilently", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(viewer, true);
+                viewer.Show();
+                Application.DoEvents();
+                C1TrueDBGrid grid = Array.Find(viewer.GetC1TrueDBGridArray(), g => g.Name == "JVDetail");
+                DataGridView view = grid;
+                MethodInfo dialogKey = typeof(DataGridView).GetMethod("ProcessDialogKey", BindingFlags.Instance | BindingFlags.NonPublic);
+
+                grid.ecAddNewRow();
+                Assert.Equal(2, grid.RowCount);
+                Assert.True(view.Rows[view.CurrentCell.RowIndex].IsNewRow);
+                Assert.True(view.BeginEdit(true));
+                view.EditingControl.Text = "JV000001";
+                view.NotifyCurrentCellDirty(true);
+                dialogKey.Invoke(view, new object[] { Keys.Enter });
+                grid.Columns["AccountCode"].Value = "1000";
+                viewer.Save();
+
+                Assert.Equal(3, grid.RowCount);
+                Assert.Equal(3, DataSetFactory.ExecuteScalar<int>("SELECT COUNT(*) FROM gl_JVDetail WHERE JVNo = 'JV000001'"));
+            }
+        }
+
         private static void ClickHeading(DataGridView view, string column)
         {
             int col = view.Columns[column].Index;
