@@ -220,10 +220,11 @@ namespace GarreNia
                             startingRow = fromRow + 1;
 
                         // Rows are only inserted when AddNewRow is "Y". Otherwise the extra data
-                        // overruns the table's bottom edge.
+                        // overruns the table's bottom edge. Without a CopyStyleFromRow the new
+                        // rows take the style of the first data row, which the insert never moves.
                         if (ExcelTableSchema.AddNewRow == "Y")
                         {
-                            ecInsertRow(xlPackage, xlWorksheet, xlTable, startingRow, dataLen, ExcelTableSchema.CopyStyleFromRow, ref range, ExcelTableSchema.AddNewRow.ecToBool());
+                            ecInsertRow(xlPackage, xlWorksheet, xlTable, startingRow, dataLen, copyStyleFromRow > 0 ? copyStyleFromRow : fromRow, ref range, ExcelTableSchema.AddNewRow.ecToBool());
                         }
 
                         if (ExcelTableSchema.FillStartAtRow > 1)
