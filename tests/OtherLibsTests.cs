@@ -51,6 +51,7 @@ namespace GarreNia.Tests
                     ws.Cells["A1"].Value = "Item";
                     ws.Cells["B1"].Value = "Qty";
                     ws.Tables.Add(new ExcelAddressBase(1, 1, 2, 2), "Orders");
+                    ws.Cells["B2"].Style.Numberformat.Format = "0.00";
                     ws.Cells["D1"].Value = "Customer: @{Header.Customer}";
                     template = p.GetAsByteArray();
                 }
@@ -65,6 +66,7 @@ namespace GarreNia.Tests
                     Assert.Equal("A1:B4", ws.Tables["Orders"].Address.Address);
                     Assert.Equal(new object[] { "Pen", "Ink", "Pad" }, new[] { ws.Cells["A2"].Value, ws.Cells["A3"].Value, ws.Cells["A4"].Value });
                     Assert.Equal(new[] { 2.0, 5.0, 7.0 }, new[] { ws.Cells["B2"].Value, ws.Cells["B3"].Value, ws.Cells["B4"].Value }.Select(Convert.ToDouble));
+                    Assert.Equal("0.00", ws.Cells["B4"].Style.Numberformat.Format);
                     Assert.Equal("Customer: Smith, J", ws.Cells["D1"].Value);
                 }
             }
