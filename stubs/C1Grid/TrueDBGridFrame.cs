@@ -98,12 +98,16 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
             m_DataSource = dataSource;
             m_DataMember = dataMember ?? "";
             m_BaseFilter = null;
+            // Mono keeps the add-new row of the grid left unbound (it has columns) as a blank row when the grid is bound again
+            bool addRows = AllowUserToAddRows;
+            AllowUserToAddRows = false;
             base.DataSource = null;
             ResolveCurrencyManager();
             BuildColumns(holdFields);
             // Mono's DataGridView shows no rows when the member is set before the source
             base.DataSource = dataSource;
             base.DataMember = m_DataMember;
+            AllowUserToAddRows = addRows;
             OnBound();
         }
 
