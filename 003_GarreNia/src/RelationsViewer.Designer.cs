@@ -17,7 +17,7 @@ namespace GarreNia
 
         private void InitializeComponent()
         {
-            this.dataGridViewRelations = new System.Windows.Forms.DataGridView();
+            this.dataGridViewRelations = new C1.Win.C1TrueDBGrid.C1TrueDBGrid();
             this.listBoxTables = new System.Windows.Forms.ListBox();
             this.panelButtons = new System.Windows.Forms.Panel();
             this.buttonApply = new System.Windows.Forms.Button();
@@ -27,6 +27,8 @@ namespace GarreNia
             // 
             // dataGridViewRelations
             // 
+            this.dataGridViewRelations.AllowAddNew = true;
+            this.dataGridViewRelations.AllowDelete = true;
             this.dataGridViewRelations.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dataGridViewRelations.Name = "dataGridViewRelations";
             // 
@@ -79,7 +81,7 @@ namespace GarreNia
 
         #endregion
 
-        private System.Windows.Forms.DataGridView dataGridViewRelations;
+        private C1.Win.C1TrueDBGrid.C1TrueDBGrid dataGridViewRelations;
         private System.Windows.Forms.ListBox listBoxTables;
         private System.Windows.Forms.Panel panelButtons;
         private System.Windows.Forms.Button buttonApply;

@@ -51,7 +51,7 @@ namespace GarreNia
 
         public DataTable GetRelationsSchema()
         {
-            dataGridViewRelations.EndEdit();
+            dataGridViewRelations.UpdateData();
             return m_RelationsSchema.DefaultView.ToTable();
         }
 
