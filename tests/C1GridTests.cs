@@ -208,6 +208,24 @@ namespace GarreNia.Tests
         // Chart of accounts (RecordViewerAdapter, c1TrueDBGridEventHandler): keying down from the last account onto the
         // add-new row and typing a title starts one record, numbered by the handler's auto-increment (5201) before its
         // first edit; Return keeps that row, and Save writes it.
+        // Binding the screen's grids again (undo of all changes, RecordViewer.SetDataBinding) shows the table's rows and
+        // the add-new row only: no blank row is left from the grid's earlier binding.
+        [Fact]
+        public void ChartOfAccounts_BoundAgainShowsNoBlankRow()
+        {
+            using (new SchemaTests())
+            using (var viewer = new RecordViewer())
+            {
+                new RecordViewerAdapter(viewer, "VT1G", "COA", "", true);
+                viewer.Show();
+                Application.DoEvents();
+                C1TrueDBGrid grid = Array.Find(viewer.GetC1TrueDBGridArray(), g => g.Name == "Account");
+                viewer.SetDataBinding();
+
+                Assert.Equal(grid.RowCount + 1, ((DataGridView)grid).Rows.Count);
+            }
+        }
+
         [Fact]
         public void ChartOfAccounts_TitleTypedIntoAddNewRowIsNumberedAndSaved()
         {
