@@ -64,10 +64,6 @@ namespace GarreNia
 
         private void buttonClose_Click(object sender, EventArgs e)
         {
-            // The tab page holding these controls is removed on close: the focus goes to its tab control first, as
-            // Mono's TabControl fails when the focused control goes with its selected page.
-            if (panelMain.Parent != null && panelMain.Parent.Parent is TabControl)
-                panelMain.Parent.Parent.Select();
             if (CloseButtonClick != null)
                 CloseButtonClick(this, null);
         }

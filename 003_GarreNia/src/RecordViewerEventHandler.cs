@@ -1278,6 +1278,8 @@ namespace GarreNia
 			if(container.Controls.ContainsKey("tabControlHyperlink"))
 			{
 				TabControl tc					= (TabControl)container.Controls["tabControlHyperlink"];
+				// the tab control takes the focus first: Mono's TabControl fails when the focused control goes with the page
+				tc.Select();
 				if(tc.TabPages.ContainsKey(tabPagekey))
 					tc.TabPages.RemoveByKey(tabPagekey);
 			}
