@@ -92,6 +92,21 @@ namespace GarreNia.Tests
         }
 
         [Fact]
+        public void DeletingAVoucherLineWritesItsAuditTrail()
+        {
+            using (var viewer = new RecordViewer())
+            {
+                NewAdapter(viewer, "VTJV", "JV", true);
+                // the header stays unchanged: the saved changes hold the line without it
+                viewer.Datasource.Tables["JVDetail"].Select("JVNo = 'JV000002' AND LineNum = 2").Single().Delete();
+                SaveSilently(viewer);
+                Assert.Equal(0L, Convert.ToInt64(Query("SELECT COUNT(*) FROM gl_JVDetail WHERE JVNo = 'JV000002' AND LineNum = 2").Rows[0][0]));
+                DataRow audit = Query("SELECT JVNo, LineNum, AuditTrailRowState FROM gl_JVDetailAudit").Rows.Cast<DataRow>().Single();
+                Assert.Equal("JV000002/2/Deleted", audit[0] + "/" + audit[1] + "/" + audit[2]);
+            }
+        }
+
+        [Fact]
         public void TypingATimeOutComputesTheManHoursOfTheTimeRecord()
         {
             using (var viewer = new RecordViewer())

@@ -227,7 +227,11 @@ namespace GarreNia
             if (modifiedDataset.HasChanges())
             {
                 if (modifiedRowAuditSchema != null)
+                {
                     dsUpdatedRows = modifiedDataset.GetChanges();
+                    // the copy takes no unchanged parent of a deleted row, which the audit trail puts back
+                    dsUpdatedRows.EnforceConstraints = false;
+                }
 
                 dbcon.Open();
 
