@@ -281,6 +281,30 @@ namespace GarreNia.Tests
             }
         }
 
+        // Chart of accounts: Down from the record just started on the add-new row, nothing typed, gives it up; the rows
+        // move up under the key's target row, and the cursor is left on the add-new row.
+        [Fact]
+        public void ChartOfAccounts_KeyingOffUntouchedNewRecordDropsIt()
+        {
+            using (new SchemaTests())
+            using (var viewer = new RecordViewer())
+            {
+                new RecordViewerAdapter(viewer, "VT1G", "COA", "", true);
+                viewer.Show();
+                Application.DoEvents();
+                C1TrueDBGrid grid = Array.Find(viewer.GetC1TrueDBGridArray(), g => g.Name == "Account");
+                DataGridView view = grid;
+                MethodInfo key = typeof(DataGridView).GetMethod("ProcessDataGridViewKey", BindingFlags.Instance | BindingFlags.NonPublic);
+
+                view.CurrentCell = view.Rows[view.NewRowIndex - 1].Cells["AccountTitle"];
+                key.Invoke(view, new object[] { new KeyEventArgs(Keys.Down) });
+                key.Invoke(view, new object[] { new KeyEventArgs(Keys.Down) });
+
+                Assert.Equal(12, grid.RowCount);
+                Assert.Equal(view.NewRowIndex, view.CurrentCell.RowIndex);
+            }
+        }
+
         // Journal voucher lines: the Delete key on the selected last line deletes it through BeforeDelete/AfterDelete
         // (c1TrueDBGridEventHandler), whose Row = RowCount puts the cursor on the add-new row with no record: the
         // line is marked deleted and no blank one is added.
