@@ -135,12 +135,34 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
             BindingContext ctx = BindingContext;
             if (ctx == null) ctx = m_OwnContext ?? (m_OwnContext = new BindingContext());
             m_CM = (CurrencyManager)ctx[m_DataSource, m_DataMember];
+            FollowMasterGuarded(m_CM);
             m_CM.PositionChanged += CM_PositionChanged;
             m_BoundList = m_CM.List as IBindingList;
             if (m_BoundList != null) m_BoundList.ListChanged += List_ListChanged;
         }
 
         internal virtual void CM_PositionChanged(object sender, EventArgs e) { }
+
+        // Mono's currency manager of a detail list (a data member through a relation) reads the master's current row
+        // whenever the master's position changes, also when the master list is emptied (position -1): it throws there,
+        // and the DataView drops the rest of the master's list reset, so no grid hears it. The detail follows the
+        // master only while the master has a current row.
+        private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<CurrencyManager, object> s_Guarded =
+            new System.Runtime.CompilerServices.ConditionalWeakTable<CurrencyManager, object>();
+
+        private static void FollowMasterGuarded(CurrencyManager cm)
+        {
+            const System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+            System.Reflection.FieldInfo pf = cm.GetType().GetField("parent", flags);
+            System.Reflection.MethodInfo follow = cm.GetType().GetMethod("parent_PositionChanged", flags);
+            object done;
+            if (pf == null || follow == null || s_Guarded.TryGetValue(cm, out done)) return;
+            s_Guarded.Add(cm, null);
+            BindingManagerBase master = (BindingManagerBase)pf.GetValue(cm);
+            EventHandler h = (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), cm, follow);
+            master.PositionChanged -= h;
+            master.PositionChanged += delegate(object s, EventArgs e) { if (master.Position >= 0) h(s, e); };
+        }
 
         private void List_ListChanged(object sender, ListChangedEventArgs e)
         {
