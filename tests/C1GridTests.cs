@@ -7,6 +7,7 @@
 // and to embed src/Properties/Resources.resx (GlobalVariable loads its images from it).
 using System;
 using System.Data;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
@@ -338,6 +339,33 @@ namespace GarreNia.Tests
 
                 Assert.Equal(3, grid.RowCount);
                 Assert.Equal(3, DataSetFactory.ExecuteScalar<int>("SELECT COUNT(*) FROM gl_JVDetail WHERE JVNo = 'JV000001'"));
+            }
+        }
+
+        // Fetch and Refresh (RecordViewer.Refresh) clear the voucher table before merging the fetched rows: both grids
+        // show exactly those rows (no blank rows left over), the lines those of the current voucher, the footers their sums.
+        [Fact]
+        public void JournalVoucher_FetchedVouchersReplaceTheRowsOfBothGrids()
+        {
+            using (new SchemaTests())
+            using (var viewer = new RecordViewer())
+            {
+                new RecordViewerAdapter(viewer, "VTJV", "JV", "", true);
+                viewer.Show();
+                Application.DoEvents();
+                C1TrueDBGrid header = Array.Find(viewer.GetC1TrueDBGridArray(), g => g.Name == "JVHeader");
+                C1TrueDBGrid lines = Array.Find(viewer.GetC1TrueDBGridArray(), g => g.Name == "JVDetail");
+
+                viewer.Refresh(DatasetRefresher.RefreshDataSet(viewer, "JVNo > 'JV000001' AND JVNo < 'JV000004'"));
+                Application.DoEvents();
+                header.Row = 1;
+                Application.DoEvents();
+
+                DataGridView h = header, l = lines;
+                Assert.Equal(new[] { "JV000002", "JV000003" }, Enumerable.Range(0, h.Rows.Count - 1).Select(i => header.Columns["JVNo"].CellText(i)).ToArray());
+                Assert.Equal(2, l.Rows.Count - 1);
+                Assert.All(Enumerable.Range(0, 2), i => Assert.Equal("JV000003", lines.Columns["JVNo"].CellText(i)));
+                Assert.Equal(25000m, decimal.Parse(lines.Columns["Debit"].FooterText, System.Globalization.NumberStyles.Number));
             }
         }
 
