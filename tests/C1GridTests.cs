@@ -19,6 +19,22 @@ namespace GarreNia.Tests
 {
     public class C1GridTests
     {
+        // A demo screen built as the Central Menu builds it (RecordViewerAdapter) and shown, its Save asking nothing when
+        // saveSilently; gives the screen's grid of the given name.
+        private static C1TrueDBGrid OpenScreen(RecordViewer viewer, string viewerTemplateID, string groupID, string gridName, bool saveSilently)
+        {
+            new RecordViewerAdapter(viewer, viewerTemplateID, groupID, "", true);
+            if (saveSilently)
+                typeof(RecordViewer).GetField("m_SaveSilently", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(viewer, true);
+            viewer.Show();
+            Application.DoEvents();
+            return Array.Find(viewer.GetC1TrueDBGridArray(), g => g.Name == gridName);
+        }
+
+        // The grid's key handling, as a key press reaches it.
+        private static readonly MethodInfo Key = typeof(DataGridView).GetMethod("ProcessDataGridViewKey", BindingFlags.Instance | BindingFlags.NonPublic);
+        private static readonly MethodInfo DialogKey = typeof(DataGridView).GetMethod("ProcessDialogKey", BindingFlags.Instance | BindingFlags.NonPublic);
+
         private static DataTable Orders()
         {
             DataTable t = new DataTable("Orders");
@@ -217,10 +233,7 @@ namespace GarreNia.Tests
             using (new SchemaTests())
             using (var viewer = new RecordViewer())
             {
-                new RecordViewerAdapter(viewer, "VT1G", "COA", "", true);
-                viewer.Show();
-                Application.DoEvents();
-                C1TrueDBGrid grid = Array.Find(viewer.GetC1TrueDBGridArray(), g => g.Name == "Account");
+                C1TrueDBGrid grid = OpenScreen(viewer, "VT1G", "COA", "Account", false);
                 viewer.SetDataBinding();
 
                 Assert.Equal(grid.RowCount + 1, ((DataGridView)grid).Rows.Count);
@@ -233,20 +246,14 @@ namespace GarreNia.Tests
             using (new SchemaTests())
             using (var viewer = new RecordViewer())
             {
-                new RecordViewerAdapter(viewer, "VT1G", "COA", "", true);
-                typeof(RecordViewer).GetField("m_SaveSilently", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(viewer, true);
-                viewer.Show();
-                Application.DoEvents();
-                DataGridView view = Array.Find(viewer.GetC1TrueDBGridArray(), g => g.Name == "Account");
-                MethodInfo key = typeof(DataGridView).GetMethod("ProcessDataGridViewKey", BindingFlags.Instance | BindingFlags.NonPublic);
-                MethodInfo dialogKey = typeof(DataGridView).GetMethod("ProcessDialogKey", BindingFlags.Instance | BindingFlags.NonPublic);
+                DataGridView view = OpenScreen(viewer, "VT1G", "COA", "Account", true);
 
                 view.CurrentCell = view.Rows[view.NewRowIndex - 1].Cells["AccountTitle"];
-                key.Invoke(view, new object[] { new KeyEventArgs(Keys.Down) });
+                Key.Invoke(view, new object[] { new KeyEventArgs(Keys.Down) });
                 Assert.True(view.BeginEdit(true));
                 view.EditingControl.Text = "Petty Cash";
                 view.NotifyCurrentCellDirty(true);
-                dialogKey.Invoke(view, new object[] { Keys.Enter });
+                DialogKey.Invoke(view, new object[] { Keys.Enter });
                 viewer.Save();
 
                 Assert.Equal("Petty Cash", DataSetFactory.ExecuteScalar<string>("SELECT AccountTitle FROM gl_Account WHERE AccountCode = '5201'"));
@@ -261,18 +268,12 @@ namespace GarreNia.Tests
             using (new SchemaTests())
             using (var viewer = new RecordViewer())
             {
-                new RecordViewerAdapter(viewer, "VT1G", "COA", "", true);
-                typeof(RecordViewer).GetField("m_SaveSilently", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(viewer, true);
-                viewer.Show();
-                Application.DoEvents();
-                C1TrueDBGrid grid = Array.Find(viewer.GetC1TrueDBGridArray(), g => g.Name == "Account");
+                C1TrueDBGrid grid = OpenScreen(viewer, "VT1G", "COA", "Account", true);
                 DataGridView view = grid;
-                MethodInfo key = typeof(DataGridView).GetMethod("ProcessDataGridViewKey", BindingFlags.Instance | BindingFlags.NonPublic);
-                MethodInfo dialogKey = typeof(DataGridView).GetMethod("ProcessDialogKey", BindingFlags.Instance | BindingFlags.NonPublic);
 
                 view.CurrentCell = view.Rows[view.NewRowIndex - 1].Cells["AccountTitle"];
-                key.Invoke(view, new object[] { new KeyEventArgs(Keys.Down) });
-                dialogKey.Invoke(view, new object[] { Keys.Tab });
+                Key.Invoke(view, new object[] { new KeyEventArgs(Keys.Down) });
+                DialogKey.Invoke(view, new object[] { Keys.Tab });
                 viewer.Save();
                 view.CurrentCell = view.Rows[2].Cells["AccountTitle"];
 
@@ -290,16 +291,12 @@ namespace GarreNia.Tests
             using (new SchemaTests())
             using (var viewer = new RecordViewer())
             {
-                new RecordViewerAdapter(viewer, "VT1G", "COA", "", true);
-                viewer.Show();
-                Application.DoEvents();
-                C1TrueDBGrid grid = Array.Find(viewer.GetC1TrueDBGridArray(), g => g.Name == "Account");
+                C1TrueDBGrid grid = OpenScreen(viewer, "VT1G", "COA", "Account", false);
                 DataGridView view = grid;
-                MethodInfo key = typeof(DataGridView).GetMethod("ProcessDataGridViewKey", BindingFlags.Instance | BindingFlags.NonPublic);
 
                 view.CurrentCell = view.Rows[view.NewRowIndex - 1].Cells["AccountTitle"];
-                key.Invoke(view, new object[] { new KeyEventArgs(Keys.Down) });
-                key.Invoke(view, new object[] { new KeyEventArgs(Keys.Down) });
+                Key.Invoke(view, new object[] { new KeyEventArgs(Keys.Down) });
+                Key.Invoke(view, new object[] { new KeyEventArgs(Keys.Down) });
 
                 Assert.Equal(12, grid.RowCount);
                 Assert.Equal(view.NewRowIndex, view.CurrentCell.RowIndex);
@@ -315,16 +312,11 @@ namespace GarreNia.Tests
             using (new SchemaTests())
             using (var viewer = new RecordViewer())
             {
-                new RecordViewerAdapter(viewer, "VTJV", "JV", "", true);
-                typeof(RecordViewer).GetField("m_SaveSilently", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(viewer, true);
-                viewer.Show();
-                Application.DoEvents();
-                C1TrueDBGrid grid = Array.Find(viewer.GetC1TrueDBGridArray(), g => g.Name == "JVDetail");
-                MethodInfo key = typeof(DataGridView).GetMethod("ProcessDataGridViewKey", BindingFlags.Instance | BindingFlags.NonPublic);
+                C1TrueDBGrid grid = OpenScreen(viewer, "VTJV", "JV", "JVDetail", true);
 
                 grid.Row = 1;
                 grid.SelectedRows.Add(1);
-                key.Invoke(grid, new object[] { new KeyEventArgs(Keys.Delete) });
+                Key.Invoke(grid, new object[] { new KeyEventArgs(Keys.Delete) });
                 grid.UpdateData();
 
                 DataTable lines = grid.ecGetDatasource<DataTable>();
@@ -343,13 +335,8 @@ namespace GarreNia.Tests
             using (new SchemaTests())
             using (var viewer = new RecordViewer())
             {
-                new RecordViewerAdapter(viewer, "VTJV", "JV", "", true);
-                typeof(RecordViewer).GetField("m_SaveSilently", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(viewer, true);
-                viewer.Show();
-                Application.DoEvents();
-                C1TrueDBGrid grid = Array.Find(viewer.GetC1TrueDBGridArray(), g => g.Name == "JVDetail");
+                C1TrueDBGrid grid = OpenScreen(viewer, "VTJV", "JV", "JVDetail", true);
                 DataGridView view = grid;
-                MethodInfo dialogKey = typeof(DataGridView).GetMethod("ProcessDialogKey", BindingFlags.Instance | BindingFlags.NonPublic);
 
                 grid.ecAddNewRow();
                 Assert.Equal(2, grid.RowCount);
@@ -357,7 +344,7 @@ namespace GarreNia.Tests
                 Assert.True(view.BeginEdit(true));
                 view.EditingControl.Text = "JV000001";
                 view.NotifyCurrentCellDirty(true);
-                dialogKey.Invoke(view, new object[] { Keys.Enter });
+                DialogKey.Invoke(view, new object[] { Keys.Enter });
                 grid.Columns["AccountCode"].Value = "1000";
                 viewer.Save();
 
@@ -374,10 +361,7 @@ namespace GarreNia.Tests
             using (new SchemaTests())
             using (var viewer = new RecordViewer())
             {
-                new RecordViewerAdapter(viewer, "VTJV", "JV", "", true);
-                viewer.Show();
-                Application.DoEvents();
-                C1TrueDBGrid header = Array.Find(viewer.GetC1TrueDBGridArray(), g => g.Name == "JVHeader");
+                C1TrueDBGrid header = OpenScreen(viewer, "VTJV", "JV", "JVHeader", false);
                 C1TrueDBGrid lines = Array.Find(viewer.GetC1TrueDBGridArray(), g => g.Name == "JVDetail");
 
                 viewer.Refresh(DatasetRefresher.RefreshDataSet(viewer, "JVNo > 'JV000001' AND JVNo < 'JV000004'"));
