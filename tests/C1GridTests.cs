@@ -1,7 +1,8 @@
 // Tests of the data-entry grid replacement (stubs/C1Grid) as part 003's own grid code drives it: a form of
 // part 003 that builds its grids (DatasetViewerC1, which attaches c1TrueGridBasicDecorator) and the grid
-// extension methods (c1TrueGridExtender). Each grid is bound to a small DataTable on a shown form and edited the way a user
-// edits it (current cell, editor text, end of edit); the DataRow is checked afterwards.
+// extension methods (c1TrueGridExtender). The first tests bind each grid to a small DataTable on a shown form; the chart of
+// accounts and journal voucher tests open those demo screens (OpenScreen, on the SQL Server stand-in's demo database).
+// Each grid is edited the way a user edits it (current cell, editor text, end of edit); the DataRow is checked afterwards.
 // The flexible grid is checked through c1FlexGridDecorator, which replaces the grid's own sorting.
 // Needs GarreNia.csproj to give InternalsVisibleTo("GarreNia.Tests") (c1FlexGridDecorator is internal)
 // and to embed src/Properties/Resources.resx (GlobalVariable loads its images from it).
@@ -222,9 +223,6 @@ namespace GarreNia.Tests
             }
         }
 
-        // Chart of accounts (RecordViewerAdapter, c1TrueDBGridEventHandler): keying down from the last account onto the
-        // add-new row and typing a title starts one record, numbered by the handler's auto-increment (5201) before its
-        // first edit; Return keeps that row, and Save writes it.
         // Binding the screen's grids again (undo of all changes, RecordViewer.SetDataBinding) shows the table's rows and
         // the add-new row only: no blank row is left from the grid's earlier binding.
         [Fact]
@@ -240,6 +238,9 @@ namespace GarreNia.Tests
             }
         }
 
+        // Chart of accounts (RecordViewerAdapter, c1TrueDBGridEventHandler): keying down from the last account onto the
+        // add-new row and typing a title starts one record, numbered by the handler's auto-increment (5201) before its
+        // first edit; Return keeps that row, and Save writes it.
         [Fact]
         public void ChartOfAccounts_TitleTypedIntoAddNewRowIsNumberedAndSaved()
         {
