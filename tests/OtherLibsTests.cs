@@ -290,6 +290,18 @@ namespace GarreNia.Tests
         }
 
         [Fact]
+        public void TextPdfWithSubsetFontsGivesOneTextRowALine()
+        {
+            // Made by soffice --headless --convert-to pdf from a two-line .txt: its embedded subset font numbers the
+            // glyphs 1, 2, 3..., and only the font's ToUnicode map gives the letters.
+            string file = Path.Combine(Path.GetDirectoryName(typeof(OtherLibsTests).Assembly.Location), "Data", "LibreOfficeText.pdf");
+
+            DataTable t = PdfHelper.ConvertPdfTextToDataTable(file);
+
+            Assert.Equal(new object[] { "Rent 500", "Tax 12" }, t.Rows.Cast<DataRow>().Select(r => r["Text"]).ToArray());
+        }
+
+        [Fact]
         public void CsvWithQuotedCommaIsReadIntoColumnsByHeader()
         {
             var root = NewFolder();

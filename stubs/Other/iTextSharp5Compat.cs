@@ -1,8 +1,8 @@
 // Compatibility for iTextSharp 5 names the program uses, over the real package iTextSharp.LGPLv2.Core 3.8.1 (an iText
-// 4.1.6 port): PdfCopy.AddDocument, PdfConcatenate and parser.PdfTextExtractor, each doing its work through the package.
+// 4.1.6 port): PdfCopy.AddDocument, PdfConcatenate and parser.PdfTextExtractor, each doing its work through the package
+// (the text through the package PdfPig 0.1.16).
 // The program names the BaseColor and PdfName constants as the package spells them (BaseColor.Blue, PdfName.Tu); the
 // package has no PdfReader.unethicalreading: it stamps or copies a PDF that has an owner password only when opened with it.
-using System.Collections.Generic;
 using System.IO;
 
 namespace iTextSharp.text.pdf
@@ -45,23 +45,19 @@ namespace iTextSharp.text.pdf
 
 namespace iTextSharp.text.pdf.parser
 {
-    /// <summary>Text of a page: the operands of the Tj, TJ, ' and " operators (no font CMap decoding), one line for each
-    /// text line or text object, without empty lines.</summary>
+    /// <summary>Text of a page, read by the package PdfPig from the reader's file (fonts decoded through their ToUnicode
+    /// maps), one line for each text line.</summary>
     public static class PdfTextExtractor
     {
         public static string GetTextFromPage(PdfReader reader, int pageNumber)
         {
-            var parser = new PdfContentParser(new PrTokeniser(reader.GetPageContent(pageNumber)));
-            var operands = new List<PdfObject>();
-            var sb = new System.Text.StringBuilder();
-            while (parser.Parse(operands).Count > 0)
-            {
-                string op = operands[operands.Count - 1].ToString();
-                if ((op == "Tj" || op == "'" || op == "\"") && operands[operands.Count - 2] is PdfString s) sb.Append(s.ToUnicodeString());
-                else if (op == "TJ" && operands[0] is PdfArray a) { foreach (var o in a.ArrayList) if (o is PdfString t) sb.Append(t.ToUnicodeString()); }
-                else if ((op == "T*" || op == "Td" || op == "TD" || op == "ET") && sb.Length > 0 && sb[sb.Length - 1] != '\n') sb.Append('\n');
-            }
-            return sb.ToString().TrimEnd('\n');
+            var file = reader.SafeFile;
+            var bytes = new byte[file.Length];
+            file.ReOpen();
+            file.ReadFully(bytes);
+            file.Close();
+            using (var document = UglyToad.PdfPig.PdfDocument.Open(bytes))
+                return UglyToad.PdfPig.DocumentLayoutAnalysis.TextExtractor.ContentOrderTextExtractor.GetText(document.GetPage(pageNumber));
         }
     }
 }
