@@ -303,6 +303,34 @@ namespace GarreNia.Tests
             }
         }
 
+        // Chart of accounts: Refresh (RecordViewer.Refresh clears the table, then merges the accounts read anew) while the
+        // add-new row's title cell is in edit gives up the record started there: no error, the 12 accounts are shown, and a
+        // click on a cell moves there.
+        [Fact]
+        public void ChartOfAccounts_RefreshWhileEditingTheAddNewRowShowsTheAccounts()
+        {
+            using (new SchemaTests())
+            using (var viewer = new RecordViewer())
+            {
+                C1TrueDBGrid grid = OpenScreen(viewer, "VT1G", "COA", "Account", false);
+                DataGridView view = grid;
+                int errors = 0;
+                grid.Error += (s, e) => { errors++; e.Handled = true; };
+
+                view.CurrentCell = view.Rows[view.NewRowIndex - 1].Cells["AccountTitle"];
+                Key.Invoke(view, new object[] { new KeyEventArgs(Keys.Down) });
+                Assert.True(view.BeginEdit(true));
+                viewer.Refresh(DatasetRefresher.RefreshDataSet(viewer, "1=1"));
+                Application.DoEvents();
+                view.CurrentCell = view.Rows[2].Cells["AccountTitle"];
+
+                Assert.Equal(0, errors);
+                Assert.Equal(12, grid.RowCount);
+                Assert.Equal(13, view.Rows.Count);
+                Assert.Equal(2, grid.Row);
+            }
+        }
+
         // Journal voucher lines: the Delete key on the selected last line deletes it through BeforeDelete/AfterDelete
         // (c1TrueDBGridEventHandler), whose Row = RowCount puts the cursor on the add-new row with no record: the
         // line is marked deleted and no blank one is added.
