@@ -72,6 +72,35 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
             base.Dispose(disposing);
         }
 
+        // Mono closes a menu after an item's click only while the mouse is still on that item once the ItemClicked handlers
+        // have run: a handler that showed a message box (Layout > Save) left the grid menu open. The grid closes it after the
+        // click; its handlers are joined when the menu opens, after the program's own.
+        protected override void OnContextMenuStripChanged(EventArgs e)
+        {
+            base.OnContextMenuStripChanged(e);
+            if (ContextMenuStrip == null) return;
+            ContextMenuStrip.Opened -= Menu_Opened;
+            ContextMenuStrip.Opened += Menu_Opened;
+        }
+
+        private void Menu_Opened(object sender, EventArgs e) { JoinClicks((ToolStrip)sender); }
+
+        private void JoinClicks(ToolStrip menu)
+        {
+            menu.ItemClicked -= Menu_ItemClicked;
+            menu.ItemClicked += Menu_ItemClicked;
+            foreach (ToolStripItem i in menu.Items)
+                if (i is ToolStripDropDownItem && ((ToolStripDropDownItem)i).HasDropDownItems) JoinClicks(((ToolStripDropDownItem)i).DropDown);
+        }
+
+        private void Menu_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
+        {
+            ToolStripDropDownItem d = e.ClickedItem as ToolStripDropDownItem;
+            ContextMenuStrip menu = ContextMenuStrip;
+            if ((d != null && d.HasDropDownItems) || menu == null || !menu.IsHandleCreated) return;
+            menu.BeginInvoke((MethodInvoker)delegate { if (menu.Visible) menu.Close(); });
+        }
+
         #region Binding
         public new object DataSource
         {
