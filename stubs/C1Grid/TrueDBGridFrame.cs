@@ -191,6 +191,13 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
             EventHandler h = (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), cm, follow);
             master.PositionChanged -= h;
             master.PositionChanged += delegate(object s, EventArgs e) { if (master.Position >= 0) h(s, e); };
+            // it follows a change of the master's current row too (a key renumbered on Save), which Mono's leaves out
+            CurrencyManager mcm = master as CurrencyManager;
+            if (mcm != null)
+                mcm.ListChanged += delegate(object s, ListChangedEventArgs e)
+                {
+                    if (e.ListChangedType == ListChangedType.ItemChanged && e.NewIndex == master.Position && master.Position >= 0) h(s, e);
+                };
         }
 
         private void List_ListChanged(object sender, ListChangedEventArgs e)
