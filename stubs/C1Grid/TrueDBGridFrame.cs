@@ -294,16 +294,26 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
             }
             if (frozen == 0 && !m_Arranged) return;
             m_Arranged = frozen > 0;
-            int scrolled = frozen == 0 ? 0 : Math.Max(0, Math.Min((int)s_FirstColumn.GetValue(this), order.Count - frozen - 1));
+            // the columns scrolled past are counted from the scroll bar's offset (Mono's own first column counts all columns in
+            // their first order, and falls out of step with this order on a jump of the thumb)
+            int scrolled = 0;
+            for (int left = HorizontalScrollingOffset; frozen > 0 && frozen + scrolled < order.Count - 1; scrolled++)
+            {
+                DataGridViewColumn gc = (DataGridViewColumn)order[frozen + scrolled];
+                if (gc.Visible && left < gc.Width) break;
+                if (gc.Visible) left -= gc.Width;
+            }
             ArrayList target = new ArrayList(order.GetRange(frozen, scrolled));
             target.AddRange(order.GetRange(0, frozen));
             target.AddRange(order.GetRange(frozen + scrolled, order.Count - frozen - scrolled));
             foreach (DataGridViewColumn gc in Columns) if (!order.Contains(gc)) target.Add(gc);
+            bool arranged = true;
+            for (int i = 0; i < target.Count; i++) arranged &= ((DataGridViewColumn)target[i]).DisplayIndex == i;
             m_Arranging = true;
             try
             {
                 // Mono renumbers the display indexes after each change: each column in turn is moved to the end
-                foreach (DataGridViewColumn gc in target) gc.DisplayIndex = Columns.Count;
+                if (!arranged) foreach (DataGridViewColumn gc in target) gc.DisplayIndex = Columns.Count;
             }
             finally { m_Arranging = false; }
             if (frozen > 0) s_FirstColumn.SetValue(this, scrolled);
