@@ -72,6 +72,35 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
             base.Dispose(disposing);
         }
 
+        // Mono closes a menu after an item's click only while the mouse is still on that item once the ItemClicked handlers
+        // have run: a handler that showed a message box (Layout > Save) left the grid menu open. The grid closes it after the
+        // click; its handlers are joined when the menu opens, after the program's own.
+        protected override void OnContextMenuStripChanged(EventArgs e)
+        {
+            base.OnContextMenuStripChanged(e);
+            if (ContextMenuStrip == null) return;
+            ContextMenuStrip.Opened -= Menu_Opened;
+            ContextMenuStrip.Opened += Menu_Opened;
+        }
+
+        private void Menu_Opened(object sender, EventArgs e) { JoinClicks((ToolStrip)sender); }
+
+        private void JoinClicks(ToolStrip menu)
+        {
+            menu.ItemClicked -= Menu_ItemClicked;
+            menu.ItemClicked += Menu_ItemClicked;
+            foreach (ToolStripItem i in menu.Items)
+                if (i is ToolStripDropDownItem && ((ToolStripDropDownItem)i).HasDropDownItems) JoinClicks(((ToolStripDropDownItem)i).DropDown);
+        }
+
+        private void Menu_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
+        {
+            ToolStripDropDownItem d = e.ClickedItem as ToolStripDropDownItem;
+            ContextMenuStrip menu = ContextMenuStrip;
+            if ((d != null && d.HasDropDownItems) || menu == null || !menu.IsHandleCreated) return;
+            menu.BeginInvoke((MethodInvoker)delegate { if (menu.Visible) menu.Close(); });
+        }
+
         #region Binding
         public new object DataSource
         {
@@ -162,6 +191,13 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
             EventHandler h = (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), cm, follow);
             master.PositionChanged -= h;
             master.PositionChanged += delegate(object s, EventArgs e) { if (master.Position >= 0) h(s, e); };
+            // it follows a change of the master's current row too (a key renumbered on Save), which Mono's leaves out
+            CurrencyManager mcm = master as CurrencyManager;
+            if (mcm != null)
+                mcm.ListChanged += delegate(object s, ListChangedEventArgs e)
+                {
+                    if (e.ListChangedType == ListChangedType.ItemChanged && e.NewIndex == master.Position && master.Position >= 0) h(s, e);
+                };
         }
 
         private void List_ListChanged(object sender, ListChangedEventArgs e)
@@ -258,16 +294,26 @@ namespace C1.Win.C1TrueDBGrid.BaseGrid
             }
             if (frozen == 0 && !m_Arranged) return;
             m_Arranged = frozen > 0;
-            int scrolled = frozen == 0 ? 0 : Math.Max(0, Math.Min((int)s_FirstColumn.GetValue(this), order.Count - frozen - 1));
+            // the columns scrolled past are counted from the scroll bar's offset (Mono's own first column counts all columns in
+            // their first order, and falls out of step with this order on a jump of the thumb)
+            int scrolled = 0;
+            for (int left = HorizontalScrollingOffset; frozen > 0 && frozen + scrolled < order.Count - 1; scrolled++)
+            {
+                DataGridViewColumn gc = (DataGridViewColumn)order[frozen + scrolled];
+                if (gc.Visible && left < gc.Width) break;
+                if (gc.Visible) left -= gc.Width;
+            }
             ArrayList target = new ArrayList(order.GetRange(frozen, scrolled));
             target.AddRange(order.GetRange(0, frozen));
             target.AddRange(order.GetRange(frozen + scrolled, order.Count - frozen - scrolled));
             foreach (DataGridViewColumn gc in Columns) if (!order.Contains(gc)) target.Add(gc);
+            bool arranged = true;
+            for (int i = 0; i < target.Count; i++) arranged &= ((DataGridViewColumn)target[i]).DisplayIndex == i;
             m_Arranging = true;
             try
             {
                 // Mono renumbers the display indexes after each change: each column in turn is moved to the end
-                foreach (DataGridViewColumn gc in target) gc.DisplayIndex = Columns.Count;
+                if (!arranged) foreach (DataGridViewColumn gc in target) gc.DisplayIndex = Columns.Count;
             }
             finally { m_Arranging = false; }
             if (frozen > 0) s_FirstColumn.SetValue(this, scrolled);
