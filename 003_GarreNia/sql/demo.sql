@@ -289,11 +289,11 @@ VALUES ('COA-01', 'Status', 'A', '', '', 'A');
 INSERT INTO ec_ColumnPad (TableGUID, ColumnName, DefinedLength, PrePadChr, PostPadChr, Prefix, Suffix, Status)
 VALUES ('COA-01', 'AccountCode', 4, '0', '', '', '', 'A');
 
-INSERT INTO ec_ColumnFormat (TableGUID, ColumnName, ColumnCaption, Width, Required, Status) VALUES ('COA-01', 'AccountCode', 'Code', 70, 1, 'A');
-INSERT INTO ec_ColumnFormat (TableGUID, ColumnName, ColumnCaption, Width, Required, Status) VALUES ('COA-01', 'AccountTitle', 'Account Title', 220, 1, 'A');
-INSERT INTO ec_ColumnFormat (TableGUID, ColumnName, ColumnCaption, Width, Required, Status) VALUES ('COA-01', 'AccountType', 'Type', 90, 0, 'A');
-INSERT INTO ec_ColumnFormat (TableGUID, ColumnName, ColumnCaption, Width, Required, Status) VALUES ('COA-01', 'AccountGroupID', 'Group', 80, 0, 'A');
-INSERT INTO ec_ColumnFormat (TableGUID, ColumnName, ColumnCaption, Width, Required, Status) VALUES ('COA-01', 'ParentCode', 'Parent', 70, 0, 'A');
+INSERT INTO ec_ColumnFormat (TableGUID, ColumnName, ColumnCaption, Required, Status) VALUES ('COA-01', 'AccountCode', 'Code', 1, 'A');
+INSERT INTO ec_ColumnFormat (TableGUID, ColumnName, ColumnCaption, Required, Status) VALUES ('COA-01', 'AccountTitle', 'Account Title', 1, 'A');
+INSERT INTO ec_ColumnFormat (TableGUID, ColumnName, ColumnCaption, Required, Status) VALUES ('COA-01', 'AccountType', 'Type', 0, 'A');
+INSERT INTO ec_ColumnFormat (TableGUID, ColumnName, ColumnCaption, Required, Status) VALUES ('COA-01', 'AccountGroupID', 'Group', 0, 'A');
+INSERT INTO ec_ColumnFormat (TableGUID, ColumnName, ColumnCaption, Required, Status) VALUES ('COA-01', 'ParentCode', 'Parent', 0, 'A');
 GO
 
 -- Journal voucher: lookup, footer totals, header total, numbering, audit trail, hyperlinks,
