@@ -34,7 +34,14 @@ namespace TabPages
         }
 
         public void Add(TabPage page) { TabPages.Add(page); }
-        public void Insert(int index, TabPage page) { TabPages.Insert(index, page); }
+        /// <summary>Inserts the page; the selected page stays selected (Mono's TabControl keeps the index, so a page
+        /// inserted there would be the selected one without being shown).</summary>
+        public void Insert(int index, TabPage page)
+        {
+            TabPage current = CurrentPage;
+            TabPages.Insert(index, page);
+            if (current != null) CurrentPage = current;
+        }
         public void Remove(TabPage page) { TabPages.Remove(page); }
         public int IndexOf(TabPage page) { return TabPages.IndexOf(page); }
 
@@ -89,6 +96,16 @@ namespace TabPages
                 Controls.Add(value);
                 value.Visible = true;
             }
+        }
+
+        /// <summary>Mono raises no Enter for a form (its Form.FireEnter does nothing): the form on the page is entered with
+        /// the page, as focus reaching it would enter it, while it is on the page (a closed form has left it) and the page
+        /// can take focus (one being added or not yet shown cannot).</summary>
+        protected override void OnEnter(EventArgs e)
+        {
+            base.OnEnter(e);
+            if (m_Control is Form && m_Control.Parent == this && CanFocus)
+                ((Action<EventArgs>)Delegate.CreateDelegate(typeof(Action<EventArgs>), m_Control, "OnEnter")).Invoke(e);
         }
 
         public string ToolTip
