@@ -353,6 +353,34 @@ namespace GarreNia.Tests
             }
         }
 
+        // Journal voucher lines: Actions ChangeCase opens the Advance page of Find and Replace; its Replace All, from the
+        // current line down, changes the case of every line's cell, the last line included.
+        [Fact]
+        public void JournalLines_ChangeCaseReplaceAllReachesTheLastLine()
+        {
+            using (new SchemaTests())
+            using (var viewer = new RecordViewer())
+            {
+                DataGridView lines = OpenScreen(viewer, "VTJV", "JV", "JVDetail", false);
+                lines.CurrentCell = lines.Rows[0].Cells["Remarks"];
+                viewer.CurrentActiveGrid = "JVDetail";
+                GlobalVariable.DBLinkKey = "GJV";   // published when the screen is entered
+                viewer.ToolStripParentButtonClick("ChangeCase");
+                FindAndReplaceViewer dialog = FindAndReplaceViewer.Instance();
+                try
+                {
+                    ((RadioButton)ecFunction.FindControlRecursively(dialog, "radioButtonToLowerCase")).Checked = true;
+                    ((Button)ecFunction.FindControlRecursively(dialog, "buttonReplaceAllCases")).PerformClick();
+
+                    Assert.Equal(new[] { "cash received", "owner capital" }, new[] { (string)lines.Rows[0].Cells["Remarks"].Value, (string)lines.Rows[1].Cells["Remarks"].Value });
+                }
+                finally
+                {
+                    FindAndReplaceViewer.CloseThis();
+                }
+            }
+        }
+
         // Fetch and Refresh (RecordViewer.Refresh) clear the voucher table before merging the fetched rows: both grids
         // show exactly those rows (no blank rows left over), the lines those of the current voucher, the footers their sums.
         [Fact]

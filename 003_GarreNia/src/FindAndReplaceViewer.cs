@@ -92,7 +92,7 @@ namespace GarreNia
 
 		public void SelectChangeCasePage()
 		{
-			tabControl1.SelectTab(1);
+			tabControl1.SelectTab(tabPage2);
 		}
 
 		public IRecordViewer SetIRecoverViewer
@@ -569,13 +569,14 @@ namespace GarreNia
 					ecFunction.MessageBoxOnTop("Current column is locked.", System.Reflection.MethodBase.GetCurrentMethod().Name);
 				else
 				{
-					// Stops when Row reaches RowCount - 1, so the last row is never processed.
-					// With one row, nothing changes.
+					// MoveNext stays on the last row, so the loop stops there and the last row is
+					// changed after it.
 					while (m_ActiveGrid.Row < m_ActiveGrid.RowCount - 1)
 					{
 						ReplaceCase();
 						m_ActiveGrid.MoveNext();
 					}
+					ReplaceCase();
 				}
 			}
 		}
