@@ -43,11 +43,13 @@ namespace GarreNia
         {
             try
             {
-                // DBASE and eBIRForms connections name a folder (see DataSetFactory.RetrieveDataset)
+                // DBASE and eBIRForms connections name a folder (see DataSetFactory.RetrieveDataset);
+                // eBIRForms files are read from its profile folder (DataSetFactory.GetDataUsingEBIRForms)
                 if (m_DataConn.ToLower().StartsWith("dbase") || m_DataConn.ToLower().StartsWith("ebirforms"))
                 {
-                    if (!System.IO.Directory.Exists(textBoxConnString.Text.Trim()))
-                        throw new System.IO.DirectoryNotFoundException("No folder " + textBoxConnString.Text.Trim());
+                    string folder = textBoxConnString.Text.Trim() + (m_DataConn.ToLower().StartsWith("ebirforms") ? "\\profile" : "");
+                    if (!System.IO.Directory.Exists(folder))
+                        throw new System.IO.DirectoryNotFoundException("No folder " + folder);
                 }
                 else
                     using (SqlConnection conn = new SqlConnection(textBoxConnString.Text))
