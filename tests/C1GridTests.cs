@@ -261,6 +261,24 @@ namespace GarreNia.Tests
             }
         }
 
+        // Chart of accounts: a cell edit left with its text as it was raises no column update, so the account gets no
+        // Modifiedby stamp (c1TrueDBGridEventHandler's AfterColUpdate) and has nothing to save.
+        [Fact]
+        public void ChartOfAccounts_CellLeftAsItWasGetsNoModifiedStamp()
+        {
+            using (new SchemaTests())
+            using (var viewer = new RecordViewer())
+            {
+                DataGridView view = OpenScreen(viewer, "VT1G", "COA", "Account", true);
+
+                view.CurrentCell = view.Rows[1].Cells["AccountTitle"];
+                Assert.True(view.BeginEdit(true));
+                view.CurrentCell = view.Rows[3].Cells["AccountTitle"];
+
+                Assert.Equal(DBNull.Value, ((DataRowView)view.Rows[1].DataBoundItem)["Modifiedby"]);
+            }
+        }
+
         // Chart of accounts: keying onto the add-new row starts a record; Tab and Save with nothing typed drop it
         // (UpdateData), and the grid then moves to another cell as a click does, with no record left behind.
         [Fact]
