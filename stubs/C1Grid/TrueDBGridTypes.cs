@@ -153,6 +153,7 @@ namespace C1.Win.C1TrueDBGrid
         protected override void OnClearComplete() { if (m_Changed != null) m_Changed(); }
         protected override void OnRemoveComplete(int index, object value) { if (m_Changed != null) m_Changed(); }
         internal bool Contains(int row) { return InnerList.Contains(row); }
+        internal int[] ToArray() { return (int[])InnerList.ToArray(typeof(int)); }
     }
 
     /// <summary>Columns (C1DataColumn) selected by clicking their headings.</summary>
