@@ -46,18 +46,24 @@ namespace iTextSharp.text.pdf
 namespace iTextSharp.text.pdf.parser
 {
     /// <summary>Text of a page, read by the package PdfPig from the reader's file (fonts decoded through their ToUnicode
-    /// maps), one line for each text line.</summary>
+    /// maps), one line for each text line. The file is read and opened once for a reader, whose pages the callers read in turn.</summary>
     public static class PdfTextExtractor
     {
+        private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<PdfReader, UglyToad.PdfPig.PdfDocument> s_Documents =
+            new System.Runtime.CompilerServices.ConditionalWeakTable<PdfReader, UglyToad.PdfPig.PdfDocument>();
+
         public static string GetTextFromPage(PdfReader reader, int pageNumber)
         {
-            var file = reader.SafeFile;
-            var bytes = new byte[file.Length];
-            file.ReOpen();
-            file.ReadFully(bytes);
-            file.Close();
-            using (var document = UglyToad.PdfPig.PdfDocument.Open(bytes))
-                return UglyToad.PdfPig.DocumentLayoutAnalysis.TextExtractor.ContentOrderTextExtractor.GetText(document.GetPage(pageNumber));
+            var document = s_Documents.GetValue(reader, r =>
+            {
+                var file = r.SafeFile;
+                var bytes = new byte[file.Length];
+                file.ReOpen();
+                file.ReadFully(bytes);
+                file.Close();
+                return UglyToad.PdfPig.PdfDocument.Open(bytes);
+            });
+            return UglyToad.PdfPig.DocumentLayoutAnalysis.TextExtractor.ContentOrderTextExtractor.GetText(document.GetPage(pageNumber));
         }
     }
 }
