@@ -97,9 +97,8 @@ namespace GarreNia
             if (readOnly)
                 pageCaption += " [Read Only]";
 
-            // Only a positive index inserts in place. Both -1 and 0 fall through to append at the
-            // end.
-            if (tabPageInsertAt > 0)
+            // An index from 0 up inserts in place; -1 appends at the end.
+            if (tabPageInsertAt >= 0)
             {
                 this.pageCollection1.Insert(tabPageInsertAt, new TabPages.TabPage(pageCaption, controlObject, toolTip));
                 this.pageCollection1.CurrentPage = this.pageCollection1[tabPageInsertAt];
