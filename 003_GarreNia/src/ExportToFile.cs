@@ -108,7 +108,9 @@ namespace GarreNia
 
         private void buttonClose_Click(object sender, EventArgs e)
         {
-            this.Close();
+            // The import/export dialog takes this form's controls (ImportExportViewer.Setup), so
+            // the form the button stands on is closed.
+            buttonClose.FindForm().Close();
         }
     }
 }
