@@ -1,8 +1,10 @@
 using System.Data;
+using System.Linq;
 using System.Data.SqlClient;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
+using iTextSharp.text.pdf;
 using Xunit;
 
 namespace GarreNia.Tests
@@ -77,6 +79,50 @@ namespace GarreNia.Tests
             {
                 File.Delete(file);
             }
+        }
+
+        // Actions PdfImportUtility, a PDF form into the voucher header: the form has no JVNo, so its record goes in
+        // through the header grid as a typed one does, the screen numbers it, and Save writes it.
+        [Fact]
+        public void APdfFormWithoutTheKeyImportsAsANumberedVoucher()
+        {
+            string file = Path.GetTempFileName() + ".pdf";
+            var document = new iTextSharp.text.Document();
+            PdfWriter writer = PdfWriter.GetInstance(document, new FileStream(file, FileMode.Create));
+            document.Open();
+            document.Add(new iTextSharp.text.Paragraph("Voucher"));
+            string[,] fields = { { "JVDate", "2024-03-05" }, { "Particulars", "Rent from a PDF form" } };
+            for (int i = 0; i < 2; i++)
+            {
+                TextField field = new TextField(writer, new iTextSharp.text.Rectangle(50, 700 - 40 * i, 250, 720 - 40 * i), fields[i, 0]);
+                field.Text = fields[i, 1];
+                writer.AddAnnotation(field.GetTextField());
+            }
+            document.Close();
+            using (new SchemaTests())
+            using (var viewer = new RecordViewer())
+            {
+                new RecordViewerAdapter(viewer, "VTJV", "JV", "", true);
+                typeof(RecordViewer).GetField("m_SaveSilently", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(viewer, true);
+                viewer.Show();
+                Application.DoEvents();
+                viewer.ToolStripParentButtonClick("PdfImportUtility");
+                PdfImportUtility import = PdfImportUtility.Instance("JV");
+                System.Func<string, object> control = name => typeof(PdfImportUtility).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(import);
+                ((ComboBox)control("comboBoxTargetTable")).Text = "JVHeader";
+                ((DataGridView)control("dataGridViewFields")).DataSource = PdfImportUtility.ReadFields(file);
+                // the message box that reports the import is closed as soon as it shows
+                var closer = new Timer { Interval = 200 };
+                closer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray()) f.Close(); };
+                closer.Start();
+                ((Button)control("buttonImport")).PerformClick();
+                closer.Dispose();
+                import.Close();
+                viewer.Save();
+
+                Assert.Equal("JV000005", DataSetFactory.ExecuteScalar<string>("SELECT JVNo FROM gl_JVHeader WHERE Particulars = 'Rent from a PDF form'"));
+            }
+            File.Delete(file);
         }
 
         [Fact]

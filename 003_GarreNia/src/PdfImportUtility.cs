@@ -109,13 +109,13 @@ namespace GarreNia
             if (fields == null || m_DatasetTarget == null || !m_DatasetTarget.Tables.Contains(comboBoxTargetTable.Text))
                 return;
             DataTable target = m_DatasetTarget.Tables[comboBoxTargetTable.Text];
+            // Through the target's grid, a line or a form becomes a row as a typed one does
+            // (numbering, defaults and audit columns on its update).
+            C1.Win.C1TrueDBGrid.C1TrueDBGrid grid = Array.Find(C1TrueDBGridArray ?? new C1.Win.C1TrueDBGrid.C1TrueDBGrid[0], g => g != null && g.ecGetDatasource<DataTable>() == target);
             if (fields.Columns.Contains("Text"))
             {
                 if (!target.Columns.Contains(comboBoxTextColumn.Text))
                     return;
-                // Through the target's grid, a line becomes a row as a typed one does (numbering,
-                // defaults and audit columns on its update).
-                C1.Win.C1TrueDBGrid.C1TrueDBGrid grid = Array.Find(C1TrueDBGridArray ?? new C1.Win.C1TrueDBGrid.C1TrueDBGrid[0], g => g != null && g.ecGetDatasource<DataTable>() == target);
                 foreach (DataRow line in fields.Rows)
                 {
                     if (grid == null)
@@ -132,6 +132,11 @@ namespace GarreNia
             }
             DataRow newRow = target.NewRow();
             int filled = 0;
+            if (grid != null)
+            {
+                grid.ecSetHashTableValueToControlTag("GridError", false);
+                grid.ecAddNewRow();
+            }
             foreach (DataRow field in fields.Rows)
             {
                 string name = field["FieldName"].ToString();
@@ -139,7 +144,10 @@ namespace GarreNia
                 {
                     try
                     {
-                        newRow[name] = field["FieldValue"];
+                        if (grid == null)
+                            newRow[name] = field["FieldValue"];
+                        else
+                            grid.Columns[name].Text = field["FieldValue"].ToString();
                         filled++;
                     }
                     catch (Exception)
@@ -148,7 +156,25 @@ namespace GarreNia
                     }
                 }
             }
-            target.Rows.Add(newRow);
+            if (grid != null)
+            {
+                grid.UpdateData();
+                // A record the table refuses has been reported by the grid's Error handler.
+                if (grid.ecGetHashTableValueFromControlTag<bool>("GridError"))
+                    return;
+            }
+            else
+            {
+                try
+                {
+                    target.Rows.Add(newRow);
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message, this.Text);
+                    return;
+                }
+            }
             MessageBox.Show(filled + " field(s) imported into " + target.TableName + ".", this.Text);
         }
     }
