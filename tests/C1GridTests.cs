@@ -452,6 +452,48 @@ namespace GarreNia.Tests
             }
         }
 
+        // Journal voucher lines: Tab off Remarks, the last column shown (a hidden sort column follows it), goes on to the row
+        // below, as Down does; a click there on AccountCode makes that cell the current one, so 1000 typed goes into the new
+        // line, not into the JVNo of the line above (a key its voucher lacks), and Save writes the line.
+        [Fact]
+        public void JournalLines_ClickAfterTabWrapTypesIntoTheClickedCell()
+        {
+            using (new SchemaTests())
+            using (var viewer = new RecordViewer())
+            {
+                DataGridView view = OpenScreen(viewer, "VTJV", "JV", "JVDetail", true);
+
+                ClickCell(view, 2, "AccountCode");
+                foreach (string text in new[] { "5100", "100", null, "x" })
+                {
+                    if (text != null) TypeText(view, text);
+                    DialogKey.Invoke(view, new object[] { Keys.Tab });
+                }
+                ClickCell(view, 3, "AccountCode");
+                Assert.Equal(new[] { 3, view.Columns["AccountCode"].Index }, new[] { view.CurrentCell.RowIndex, view.CurrentCell.ColumnIndex });
+                TypeText(view, "1000");
+                viewer.Save();
+
+                Assert.Equal("1000", DataSetFactory.ExecuteScalar<string>("SELECT AccountCode FROM gl_JVDetail WHERE JVNo = 'JV000001' AND LineNum = 4"));
+            }
+        }
+
+        private static void TypeText(DataGridView view, string text)
+        {
+            Assert.True(view.BeginEdit(true));
+            view.EditingControl.Text = text;
+            view.NotifyCurrentCellDirty(true);
+        }
+
+        // A left click in the middle of a cell, as the mouse gives it to the grid.
+        private static void ClickCell(DataGridView view, int row, string column)
+        {
+            System.Drawing.Rectangle r = view.GetCellDisplayRectangle(view.Columns[column].Index, row, false);
+            MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0);
+            foreach (string name in new[] { "OnMouseDown", "OnMouseUp" })
+                typeof(Control).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { e });
+        }
+
         private static void ClickHeading(DataGridView view, string column)
         {
             int col = view.Columns[column].Index;
