@@ -60,14 +60,22 @@ namespace GarreNia.Tests
             return grid;
         }
 
-        // Types text into a cell through the grid's editor; false when the grid refuses to start the edit.
+        // Types text into the current cell through the grid's editor, leaving the edit open; false when the grid refuses
+        // to start the edit.
+        private static bool TypeText(DataGridView view, string text)
+        {
+            if (!view.BeginEdit(true)) return false;
+            view.EditingControl.Text = text;
+            view.NotifyCurrentCellDirty(true);
+            return true;
+        }
+
+        // Types text into a cell and ends the edit; false when the grid refuses to start the edit.
         private static bool TypeIntoCell(C1TrueDBGrid grid, int row, string field, string text)
         {
             DataGridView view = grid;
             view.CurrentCell = view.Rows[row].Cells[field];
-            if (!view.BeginEdit(true)) return false;
-            view.EditingControl.Text = text;
-            view.NotifyCurrentCellDirty(true);
+            if (!TypeText(view, text)) return false;
             view.EndEdit();
             grid.UpdateData();
             return true;
@@ -251,9 +259,7 @@ namespace GarreNia.Tests
 
                 view.CurrentCell = view.Rows[view.NewRowIndex - 1].Cells["AccountTitle"];
                 Key.Invoke(view, new object[] { new KeyEventArgs(Keys.Down) });
-                Assert.True(view.BeginEdit(true));
-                view.EditingControl.Text = "Petty Cash";
-                view.NotifyCurrentCellDirty(true);
+                Assert.True(TypeText(view, "Petty Cash"));
                 DialogKey.Invoke(view, new object[] { Keys.Enter });
                 viewer.Save();
 
@@ -388,9 +394,7 @@ namespace GarreNia.Tests
                 grid.ecAddNewRow();
                 Assert.Equal(2, grid.RowCount);
                 Assert.True(view.Rows[view.CurrentCell.RowIndex].IsNewRow);
-                Assert.True(view.BeginEdit(true));
-                view.EditingControl.Text = "JV000001";
-                view.NotifyCurrentCellDirty(true);
+                Assert.True(TypeText(view, "JV000001"));
                 DialogKey.Invoke(view, new object[] { Keys.Enter });
                 grid.Columns["AccountCode"].Value = "1000";
                 viewer.Save();
@@ -466,23 +470,16 @@ namespace GarreNia.Tests
                 ClickCell(view, 2, "AccountCode");
                 foreach (string text in new[] { "5100", "100", null, "x" })
                 {
-                    if (text != null) TypeText(view, text);
+                    if (text != null) Assert.True(TypeText(view, text));
                     DialogKey.Invoke(view, new object[] { Keys.Tab });
                 }
                 ClickCell(view, 3, "AccountCode");
                 Assert.Equal(new[] { 3, view.Columns["AccountCode"].Index }, new[] { view.CurrentCell.RowIndex, view.CurrentCell.ColumnIndex });
-                TypeText(view, "1000");
+                Assert.True(TypeText(view, "1000"));
                 viewer.Save();
 
                 Assert.Equal("1000", DataSetFactory.ExecuteScalar<string>("SELECT AccountCode FROM gl_JVDetail WHERE JVNo = 'JV000001' AND LineNum = 4"));
             }
-        }
-
-        private static void TypeText(DataGridView view, string text)
-        {
-            Assert.True(view.BeginEdit(true));
-            view.EditingControl.Text = text;
-            view.NotifyCurrentCellDirty(true);
         }
 
         // A left click in the middle of a cell, as the mouse gives it to the grid.
