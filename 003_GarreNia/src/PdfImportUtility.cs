@@ -130,7 +130,7 @@ namespace GarreNia
                 MessageBox.Show(fields.Rows.Count + " line(s) imported into " + target.TableName + "." + comboBoxTextColumn.Text + ".", this.Text);
                 return;
             }
-            DataRow newRow = target.NewRow();
+            DataRow newRow = grid == null ? target.NewRow() : null;
             int filled = 0;
             if (grid != null)
             {
