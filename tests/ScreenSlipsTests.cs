@@ -125,6 +125,56 @@ namespace GarreNia.Tests
             File.Delete(file);
         }
 
+        // Import/Export, a CSV merged to the data grid with "Close after merging" ticked: the account reaches the
+        // screen's grid and the dialog closes.
+        [Fact]
+        public void AMergeToTheDataGridClosesTheImportDialog()
+        {
+            string file = Path.GetTempFileName() + ".csv";
+            File.WriteAllText(file, "AccountCode,AccountTitle\n6100,Postage\n");
+            using (new SchemaTests())
+            using (var viewer = new RecordViewer())
+            {
+                new RecordViewerAdapter(viewer, "VT1G", "COA", "", true);
+                viewer.Show();
+                Application.DoEvents();
+                System.Func<object, string, object> field = (o, name) => o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+                int ticks = 0;
+                bool closedByTest = false;
+                // the dialog is filled in and merged, the confirmation answered Yes and the report OK, as each shows (each click
+                // after the tick, whose timer waits while a click's message box is open)
+                var user = new Timer { Interval = 200 };
+                user.Tick += (s, e) =>
+                {
+                    Form top = Application.OpenForms.Cast<Form>().Last();
+                    if (++ticks == 1)
+                    {
+                        object import = field(top, "importFromCSV1");
+                        ((TextBox)field(import, "txtFileToImport")).Text = file;
+                        ((ComboBox)field(import, "comboBoxTargetTable")).Text = "Account";
+                        top.BeginInvoke((System.Action)((Button)field(import, "btnMergeToDataGrid")).PerformClick);
+                    }
+                    else if (top is ImportExportViewer && ticks > 50)
+                    {
+                        closedByTest = true;
+                        top.Close();
+                    }
+                    else
+                    {
+                        Button answer = top.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes" || b.Text == "OK");
+                        if (answer != null) top.BeginInvoke((System.Action)answer.PerformClick);
+                    }
+                };
+                user.Start();
+                viewer.ShowImportExportExplorer();
+                user.Dispose();
+
+                Assert.False(closedByTest);
+                Assert.Single(viewer.GetC1TrueDBGridArray().Single().ecGetDatasource<DataTable>().Select("AccountTitle = 'Postage'"));
+            }
+            File.Delete(file);
+        }
+
         [Fact]
         public void TheFolderOfAPathIsFoundWhicheverSeparatorItUses()
         {

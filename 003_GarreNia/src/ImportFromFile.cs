@@ -773,6 +773,7 @@ namespace GarreNia
                     else c1TrueGridExtender.ecMergeDataTable(m_GridArray[c1TrueGridExtender.ecGetIndex(m_GridArray, comboBoxTargetTable.Text)], m_MappedData.Tables[0], ecExtender.ecToStringArray(textBoxPrimaryKeys.Text, ',', true, true), null, null, checkBoxAddNotFoundRecord.Checked);
                     Cursor.Current = Cursors.Default;
                     System.Windows.Forms.MessageBox.Show("Requested operation completed.", MethodBase.GetCurrentMethod().Name, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, (MessageBoxOptions)0x40000);
+                    ExportToDestination();
                 }
         }
         

@@ -99,6 +99,7 @@ namespace GarreNia
             }
             catch (Exception ex)
             {
+                dataGridViewFields.DataSource = null;
                 MessageBox.Show(ex.Message, this.Text);
             }
         }
