@@ -482,6 +482,58 @@ namespace GarreNia.Tests
             }
         }
 
+        // Chart of accounts: Shift down on the grid holds heading clicks off sorting (the decorator's sortOff) until a key comes
+        // up with Shift held; the key-up of a letter typed into the cell's editor reaches the grid's KeyUp, so a click sorts.
+        [Fact]
+        public void ChartOfAccounts_KeyUpInTheCellEditorLetsAHeadingClickSort()
+        {
+            using (new SchemaTests())
+            using (var viewer = new RecordViewer())
+            {
+                DataGridView view = OpenScreen(viewer, "VT1G", "COA", "Account", false);
+                view.CurrentCell = view.Rows[0].Cells["AccountTitle"];
+                RaiseKey("OnKeyDown", view, Keys.ShiftKey | Keys.Shift);
+                Assert.True(TypeText(view, "X"));
+                RaiseKey("OnKeyUp", view.EditingControl, Keys.X | Keys.Shift);
+                DialogKey.Invoke(view, new object[] { Keys.Escape });
+                ClickHeading(view, "AccountTitle");
+
+                Assert.NotEqual("Cash on Hand", view.Rows[0].Cells["AccountTitle"].Value);
+            }
+        }
+
+        private static void RaiseKey(string name, Control c, Keys keys)
+        {
+            typeof(Control).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { new KeyEventArgs(keys) });
+        }
+
+        // Employee loans: a new loan whose EmpID and LoanID the table already holds is refused when the row is left, and holds
+        // the grid on it; Escape (no cell in edit) gives it up, and a click then moves to the row clicked.
+        [Fact]
+        public void EmployeeLoans_EscapeGivesUpARefusedNewLoan()
+        {
+            using (new SchemaTests())
+            using (var viewer = new RecordViewer())
+            {
+                C1TrueDBGrid grid = OpenScreen(viewer, "VT1G", "LOAN", "Loan", false);
+                DataGridView view = grid;
+                grid.Error += (s, e) => e.Handled = true;
+
+                ClickCell(view, 2, "EmpID");
+                foreach (string text in new[] { "EMP001", "L-0001" })
+                {
+                    Assert.True(TypeText(view, text));
+                    DialogKey.Invoke(view, new object[] { Keys.Tab });
+                }
+                ClickCell(view, 1, "LoanType");
+                Assert.Equal(3, grid.RowCount);
+                DialogKey.Invoke(view, new object[] { Keys.Escape });
+                ClickCell(view, 1, "LoanType");
+
+                Assert.Equal(new[] { 2, 1 }, new[] { grid.RowCount, grid.Row });
+            }
+        }
+
         // A left click in the middle of a cell, as the mouse gives it to the grid.
         private static void ClickCell(DataGridView view, int row, string column)
         {
