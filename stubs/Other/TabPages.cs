@@ -15,13 +15,15 @@ namespace TabPages
         public event PageClosingEventHandler PageClosing;
         public event CurrentPageChangedEventHandler CurrentPageChanged;
 
-        private TabPage m_Previous;
+        private TabPage m_Previous, m_MenuPage;
 
         public PageCollection()
         {
             ShowToolTips = true;
             ContextMenuStrip = new ContextMenuStrip();
-            ContextMenuStrip.Items.Add("Close", null, delegate { if (CurrentPage != null) CurrentPage.Close(); });
+            // the menu's Close closes the tab right-clicked (Mono's TabControl does not select it), else the current one
+            ContextMenuStrip.Opening += delegate { m_MenuPage = PageAt(PointToClient(MousePosition)) ?? CurrentPage; };
+            ContextMenuStrip.Items.Add("Close", null, delegate { if (m_MenuPage != null) m_MenuPage.Close(); });
         }
 
         public int Count { get { return TabPages.Count; } }
@@ -65,9 +67,13 @@ namespace TabPages
         protected override void OnMouseUp(MouseEventArgs e)
         {
             base.OnMouseUp(e);
-            if (e.Button != MouseButtons.Middle) return;
-            for (int i = 0; i < TabCount; i++)
-                if (GetTabRect(i).Contains(e.Location)) { this[i].Close(); break; }
+            if (e.Button == MouseButtons.Middle && PageAt(e.Location) != null) PageAt(e.Location).Close();
+        }
+
+        private TabPage PageAt(System.Drawing.Point p)
+        {
+            for (int i = 0; i < TabCount; i++) if (GetTabRect(i).Contains(p)) return this[i];
+            return null;
         }
     }
 
