@@ -13,6 +13,12 @@ namespace GarreNia.Tests
     // pivot's catalog row, a photo kept as a file, and the folder of a path.
     public class ScreenSlipsTests
     {
+        // A form's private control, as the user reaches it on the screen.
+        private static object Field(object form, string name)
+        {
+            return form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
         [Fact]
         public void TheSavedCommandDefaultIsTheCommandTheScreenShows()
         {
@@ -44,7 +50,7 @@ namespace GarreNia.Tests
                 using (FlexPivotViewer pivot = FlexPivotViewer.Instance("JV-FP"))
                 {
                     Assert.Equal("Journal lines - FlexPivot", pivot.Text);
-                    var grid = (DataGridView)typeof(FlexPivotViewer).GetField("dataGridViewPivot", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pivot);
+                    var grid = (DataGridView)Field(pivot, "dataGridViewPivot");
                     Assert.NotEmpty(((DataTable)grid.DataSource).Rows);
                 }
                 T10ReportViewer.Instance().Dispose();
@@ -108,14 +114,13 @@ namespace GarreNia.Tests
                 Application.DoEvents();
                 viewer.ToolStripParentButtonClick("PdfImportUtility");
                 PdfImportUtility import = PdfImportUtility.Instance("JV");
-                System.Func<string, object> control = name => typeof(PdfImportUtility).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(import);
-                ((ComboBox)control("comboBoxTargetTable")).Text = "JVHeader";
-                ((DataGridView)control("dataGridViewFields")).DataSource = PdfImportUtility.ReadFields(file);
+                ((ComboBox)Field(import, "comboBoxTargetTable")).Text = "JVHeader";
+                ((DataGridView)Field(import, "dataGridViewFields")).DataSource = PdfImportUtility.ReadFields(file);
                 // the message box that reports the import is closed as soon as it shows
                 var closer = new Timer { Interval = 200 };
                 closer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray()) f.Close(); };
                 closer.Start();
-                ((Button)control("buttonImport")).PerformClick();
+                ((Button)Field(import, "buttonImport")).PerformClick();
                 closer.Dispose();
                 import.Close();
                 viewer.Save();
@@ -138,7 +143,6 @@ namespace GarreNia.Tests
                 new RecordViewerAdapter(viewer, "VT1G", "COA", "", true);
                 viewer.Show();
                 Application.DoEvents();
-                System.Func<object, string, object> field = (o, name) => o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
                 int ticks = 0;
                 bool closedByTest = false;
                 // the dialog is filled in and merged, the confirmation answered Yes and the report OK, as each shows (each click
@@ -149,10 +153,10 @@ namespace GarreNia.Tests
                     Form top = Application.OpenForms.Cast<Form>().Last();
                     if (++ticks == 1)
                     {
-                        object import = field(top, "importFromCSV1");
-                        ((TextBox)field(import, "txtFileToImport")).Text = file;
-                        ((ComboBox)field(import, "comboBoxTargetTable")).Text = "Account";
-                        top.BeginInvoke((System.Action)((Button)field(import, "btnMergeToDataGrid")).PerformClick);
+                        object import = Field(top, "importFromCSV1");
+                        ((TextBox)Field(import, "txtFileToImport")).Text = file;
+                        ((ComboBox)Field(import, "comboBoxTargetTable")).Text = "Account";
+                        top.BeginInvoke((System.Action)((Button)Field(import, "btnMergeToDataGrid")).PerformClick);
                     }
                     else if (top is ImportExportViewer && ticks > 50)
                     {
