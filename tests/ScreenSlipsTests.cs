@@ -130,6 +130,41 @@ namespace GarreNia.Tests
             File.Delete(file);
         }
 
+        // Runs the job, the user answering as each window shows: the import dialog (the top form of type TDialog) is
+        // filled in once by fill, which clicks its merge button; message boxes get Yes or OK (each click after the tick,
+        // whose timer waits while a click's message box is open). Returns whether the dialog was still open after ~10 s
+        // and so closed by the test.
+        private static bool RunAnsweringDialogs<TDialog>(System.Action job, System.Action<Form> fill) where TDialog : Form
+        {
+            int ticks = 0;
+            bool filled = false, closedByTest = false;
+            var user = new Timer { Interval = 200 };
+            user.Tick += (s, e) =>
+            {
+                Form top = Application.OpenForms.Cast<Form>().Last();
+                ticks++;
+                if (top is TDialog && !filled)
+                {
+                    filled = true;
+                    fill(top);
+                }
+                else if (top is TDialog && ticks > 50)
+                {
+                    closedByTest = true;
+                    top.Close();
+                }
+                else
+                {
+                    Button answer = top.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes" || b.Text == "OK");
+                    if (answer != null) top.BeginInvoke((System.Action)answer.PerformClick);
+                }
+            };
+            user.Start();
+            job();
+            user.Dispose();
+            return closedByTest;
+        }
+
         // Import/Export, a CSV merged to the data grid with "Close after merging" ticked: the account reaches the
         // screen's grid and the dialog closes.
         [Fact]
@@ -143,38 +178,42 @@ namespace GarreNia.Tests
                 new RecordViewerAdapter(viewer, "VT1G", "COA", "", true);
                 viewer.Show();
                 Application.DoEvents();
-                int ticks = 0;
-                bool closedByTest = false;
-                // the dialog is filled in and merged, the confirmation answered Yes and the report OK, as each shows (each click
-                // after the tick, whose timer waits while a click's message box is open)
-                var user = new Timer { Interval = 200 };
-                user.Tick += (s, e) =>
+                bool closedByTest = RunAnsweringDialogs<ImportExportViewer>(viewer.ShowImportExportExplorer, top =>
                 {
-                    Form top = Application.OpenForms.Cast<Form>().Last();
-                    if (++ticks == 1)
-                    {
-                        object import = Field(top, "importFromCSV1");
-                        ((TextBox)Field(import, "txtFileToImport")).Text = file;
-                        ((ComboBox)Field(import, "comboBoxTargetTable")).Text = "Account";
-                        top.BeginInvoke((System.Action)((Button)Field(import, "btnMergeToDataGrid")).PerformClick);
-                    }
-                    else if (top is ImportExportViewer && ticks > 50)
-                    {
-                        closedByTest = true;
-                        top.Close();
-                    }
-                    else
-                    {
-                        Button answer = top.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes" || b.Text == "OK");
-                        if (answer != null) top.BeginInvoke((System.Action)answer.PerformClick);
-                    }
-                };
-                user.Start();
-                viewer.ShowImportExportExplorer();
-                user.Dispose();
+                    object import = Field(top, "importFromCSV1");
+                    ((TextBox)Field(import, "txtFileToImport")).Text = file;
+                    ((ComboBox)Field(import, "comboBoxTargetTable")).Text = "Account";
+                    top.BeginInvoke((System.Action)((Button)Field(import, "btnMergeToDataGrid")).PerformClick);
+                });
 
                 Assert.False(closedByTest);
                 Assert.Single(viewer.GetC1TrueDBGridArray().Single().ecGetDatasource<DataTable>().Select("AccountTitle = 'Postage'"));
+            }
+            File.Delete(file);
+        }
+
+        // The journal voucher's DTS "Import lines from a CSV file" (a file import step) run from the screen, its dialog
+        // given the file and merged to the data grid: each line of the file lands once in the voucher's lines.
+        [Fact]
+        public void ADtsImportFromACsvFileAddsEachLineOnce()
+        {
+            string file = Path.GetTempFileName() + ".csv";
+            File.WriteAllText(file, "AccountCode,Remarks,Debit\n5100,February rent,15000\n");
+            using (new SchemaTests())
+            using (var viewer = new RecordViewer())
+            {
+                new RecordViewerAdapter(viewer, "VTJV", "JV", "", true);
+                viewer.Show();
+                Application.DoEvents();
+                bool closedByTest = RunAnsweringDialogs<ImportFromFile>(() => viewer.ShowDTSExplorer("JV-DTS5"), top =>
+                {
+                    ((TextBox)Field(top, "txtFileToImport")).Text = file;
+                    top.BeginInvoke((System.Action)((Button)Field(top, "btnMergeToDataGrid")).PerformClick);
+                });
+
+                Assert.False(closedByTest);
+                DataTable lines = viewer.Datasource.Tables["JVDetail"];
+                Assert.Single(lines.Select("Remarks = 'February rent' AND JVNo = 'JV000001'"));
             }
             File.Delete(file);
         }

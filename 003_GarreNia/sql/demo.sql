@@ -774,6 +774,11 @@ INSERT INTO ec_DTS (DtsCatalogID, GroupID, OrdinalNo, DTSKey, Instructions, DtsC
 VALUES ('JV-DTS4', 'JV', 4, 'Date the voucher with the transaction date', '', '', '', '', 'I', 1, 'A');
 INSERT INTO ec_DTSList (DtsCatalogID, OrdinalNo, DataSourceType, FileNameExp, TargetTable, EmptyTargetTable, SourceTable, SelectTextExp, WhereClauseExp, TransferMode, RowState, TargetColumns, SourceColumns, PrimaryKeys, AddNotFoundRecord, RenumberColumnName, Status)
 VALUES ('JV-DTS4', 1, 'M', '', 'JVHeader', 'N', 'mf_TransactionDate', 'SELECT TransactionDate FROM mf_TransactionDate WHERE SeqNo = 1', '', '', '', 'JVDate', '', '', 0, '', 'A');
+-- a file import (C): the voucher's lines from a CSV file, 003_GarreNia/sql/demo-jvlines.csv
+INSERT INTO ec_DTS (DtsCatalogID, GroupID, OrdinalNo, DTSKey, Instructions, DtsConstraints, PostMessage, SetFocusTo, DTSTypeID, AllowDTSBeforeSaving, Status)
+VALUES ('JV-DTS5', 'JV', 5, 'Import lines from a CSV file', 'Adds the lines of a CSV file (AccountCode, Remarks, Debit) to the current voucher.', '', '', 'JVDetail', 'I', 1, 'A');
+INSERT INTO ec_DTSList (DtsCatalogID, OrdinalNo, DataSourceType, FileNameExp, TargetTable, EmptyTargetTable, SourceTable, SelectTextExp, WhereClauseExp, TransferMode, RowState, TargetColumns, SourceColumns, PrimaryKeys, AddNotFoundRecord, RenumberColumnName, Status)
+VALUES ('JV-DTS5', 1, 'C', '', 'JVDetail', 'N', '', '', '', 'g2g', 'Added', 'AccountCode,Remarks,Debit', 'AccountCode,Remarks,Debit', '', 1, 'LineNum', 'A');
 INSERT INTO ec_DTS (DtsCatalogID, GroupID, OrdinalNo, DTSKey, Instructions, DtsConstraints, PostMessage, SetFocusTo, DTSTypeID, AllowDTSBeforeSaving, Status)
 VALUES ('COA-DTS1', 'COA', 1, 'Export the chart of accounts', '', '', '', '', 'E', 1, 'A');
 INSERT INTO ec_DTSList (DtsCatalogID, OrdinalNo, DataSourceType, FileNameExp, TargetTable, EmptyTargetTable, SourceTable, SelectTextExp, WhereClauseExp, TransferMode, RowState, TargetColumns, SourceColumns, PrimaryKeys, AddNotFoundRecord, RenumberColumnName, Status)

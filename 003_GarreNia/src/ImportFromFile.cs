@@ -765,7 +765,8 @@ namespace GarreNia
 		            // With no primary keys, rows are appended to the grid. With keys, rows are
 		            // matched on those columns, and AddNotFoundRecord decides whether rows without
 		            // a match are inserted.
-		            if (textBoxPrimaryKeys.TextLength == 0)
+		            if (m_TableName != null) { }	// a DTS waiting on the dialog merges the rows after it (ExportToDestination below)
+		            else if (textBoxPrimaryKeys.TextLength == 0)
 		            {
 		            	c1TrueGridExtender.ecCopyRowsToGrid(m_GridArray[c1TrueGridExtender.ecGetIndex(m_GridArray,comboBoxTargetTable.Text)],m_MappedData.Tables[0],false,0);
                         RecomputeGridFormula();
@@ -905,8 +906,10 @@ namespace GarreNia
 		                {
 		                	Cursor.Current = Cursors.WaitCursor;
 		                	// Order of merge modes: match on primary keys first, then the preset
-		                	// column arrays, then plain row merge.
-		                	if (textBoxPrimaryKeys.Text.Length>0) DatasetExtender.ecMergeDataRow(m_TargetDataset.Tables[this.comboBoxTargetTable.Text],m_MappedData.Tables[0],ecExtender.ecToStringArray(textBoxPrimaryKeys.Text,',',true,true),m_SourceColumns,m_DatasetColumns,checkBoxAddNotFoundRecord.Checked);
+		                	// column arrays, then plain row merge. A DTS waiting on the dialog (its constructor
+		                	// names the table) merges the rows itself after it, with its step's settings.
+		                	if (m_TableName != null) m_IsImportationReady = true;
+		                	else if (textBoxPrimaryKeys.Text.Length>0) DatasetExtender.ecMergeDataRow(m_TargetDataset.Tables[this.comboBoxTargetTable.Text],m_MappedData.Tables[0],ecExtender.ecToStringArray(textBoxPrimaryKeys.Text,',',true,true),m_SourceColumns,m_DatasetColumns,checkBoxAddNotFoundRecord.Checked);
 		                	else if (m_SourceColumns != null && m_DatasetColumns.Length != 0) DatasetExtender.ecMergeDataRow(m_TargetDataset.Tables[comboBoxTargetTable.Text], m_MappedData.Tables[0], m_SourceColumns, m_DatasetColumns);
 		                	else 
 		                	{

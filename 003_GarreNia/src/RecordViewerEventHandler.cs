@@ -629,6 +629,7 @@ namespace GarreNia
 																			ecExtender.ecToStringArray(DtsSchema.Rows[i]["ColumnTypes"].ToString(), ',', true, true));
 							
 								impFile.C1TrueDBGridArray = IGridViewer1.GetC1TrueDBGridArray();
+								impFile.DatasetTarget = IGridViewer1.Datasource;
 								impFile.ShowDialog();
 								if(impFile.IsImportationReady())
 								{
