@@ -342,5 +342,29 @@ namespace GarreNia.Tests
             Assert.Equal("big", parser.EvaluateExpression("if(2 + 3 * 4 > 10, 'big', 'small')"));
             Assert.Equal("1.5", parser.ParseNumericExp("(1 + 2) * 4 / 8"));
         }
+
+        [Fact]
+        public void ClosingTheSelectedTabShowsTheTabAfterItAndClosingAnotherKeepsTheSelection()
+        {
+            using (var form = new Form())
+            {
+                var pages = new TabPages.PageCollection();
+                form.Controls.Add(pages);
+                foreach (string key in new[] { "A", "B", "C" }) pages.Add(new TabPages.TabPage(key, new Panel(), key));
+                form.Show();
+                pages.CurrentPage = pages[1];
+                TabPages.TabPage raised = null;
+                pages.CurrentPageChanged += (current, previous) => raised = current;
+
+                pages[1].Close();
+                Assert.Equal("C", pages.CurrentPage.ToolTip);
+                Assert.True(pages.CurrentPage.Visible);
+                Assert.Same(pages.CurrentPage, raised);
+
+                pages[0].Close();
+                Assert.Equal("C", pages.CurrentPage.ToolTip);
+                Assert.True(pages.CurrentPage.Visible);
+            }
+        }
     }
 }

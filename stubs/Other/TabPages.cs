@@ -47,11 +47,14 @@ namespace TabPages
         public void Remove(TabPage page) { TabPages.Remove(page); }
         public int IndexOf(TabPage page) { return TabPages.IndexOf(page); }
 
-        /// <summary>Raises PageClosing; removes the page unless a handler cancels. Returns whether it was removed.</summary>
+        /// <summary>Raises PageClosing; removes the page unless a handler cancels, the selected page first handing the
+        /// selection to the page after it, else the one before (Mono's TabControl would keep the index without showing
+        /// the page moved into it). Returns whether it was removed.</summary>
         internal bool ClosePage(TabPage page)
         {
             bool cancel = false;
             if (PageClosing != null) PageClosing(page, ref cancel);
+            if (!cancel && page == CurrentPage && Count > 1) CurrentPage = this[IndexOf(page) == Count - 1 ? Count - 2 : IndexOf(page) + 1];
             if (!cancel) TabPages.Remove(page);
             return !cancel;
         }
