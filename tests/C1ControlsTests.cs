@@ -1,4 +1,4 @@
-// Tests of the replacement input panel (stubs/C1Controls) as part 003 uses it: c1InputPanelAdapter reads its
+// Tests of the replacement input panel and docking tab (stubs/C1Controls) as part 003 uses them: c1InputPanelAdapter reads its
 // catalogue from the database first; these tests hand its own setup methods a small DataTable instead.
 using System;
 using System.Data;
@@ -67,6 +67,29 @@ namespace GarreNia.Tests
             Assert.Equal("", panel.Items["Code"].ErrorText);
             box.Text = "";
             Assert.Equal("Required", panel.Items["Code"].ErrorText);
+        }
+
+        // Closing the selected page with its close mark shows the page after it, or the one before when it was the last.
+        [Fact]
+        public void DockingTab_ClosingTheSelectedTabShowsItsNeighbour()
+        {
+            using (Form form = new Form())
+            {
+                var tab = new C1.Win.C1Command.C1DockingTab { CanCloseTabs = true, Dock = DockStyle.Fill };
+                foreach (string text in new[] { "A", "B", "C" }) tab.TabPages.Add(new C1.Win.C1Command.C1DockingTabPage { Text = text });
+                form.Controls.Add(tab);
+                form.Show();
+                tab.SelectedIndex = 1;
+                MethodInfo mouseUp = typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic);
+                Action<int> closeSelected = i => mouseUp.Invoke(tab, new object[] { new MouseEventArgs(MouseButtons.Left, 1, tab.GetTabRect(i).Right - 5, tab.GetTabRect(i).Top + 5, 0) });
+
+                closeSelected(1);
+                Assert.Equal("C", tab.SelectedTab.Text);
+                Assert.True(tab.SelectedTab.Visible);
+                closeSelected(1);
+                Assert.Equal("A", tab.SelectedTab.Text);
+                Assert.True(tab.SelectedTab.Visible);
+            }
         }
     }
 }
