@@ -69,25 +69,32 @@ namespace GarreNia.Tests
             Assert.Equal("Required", panel.Items["Code"].ErrorText);
         }
 
-        // Closing the selected page with its close mark shows the page after it, or the one before when it was the last.
+        // A close mark removes its own page: an unselected one leaves the selection as it was; the selected one shows the page
+        // after it, or the one before when it was the last. The click comes as the runtime delivers it, a press then a release.
         [Fact]
         public void DockingTab_ClosingTheSelectedTabShowsItsNeighbour()
         {
             using (Form form = new Form())
             {
                 var tab = new C1.Win.C1Command.C1DockingTab { CanCloseTabs = true, Dock = DockStyle.Fill };
-                foreach (string text in new[] { "A", "B", "C" }) tab.TabPages.Add(new C1.Win.C1Command.C1DockingTabPage { Text = text });
+                foreach (string text in new[] { "A", "B", "C", "D" }) tab.TabPages.Add(new C1.Win.C1Command.C1DockingTabPage { Text = text });
                 form.Controls.Add(tab);
                 form.Show();
-                tab.SelectedIndex = 1;
-                MethodInfo mouseUp = typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic);
-                Action<int> closeSelected = i => mouseUp.Invoke(tab, new object[] { new MouseEventArgs(MouseButtons.Left, 1, tab.GetTabRect(i).Right - 5, tab.GetTabRect(i).Top + 5, 0) });
+                tab.SelectedIndex = 2;
+                Action<int> close = i =>
+                {
+                    var click = new MouseEventArgs(MouseButtons.Left, 1, tab.GetTabRect(i).Right - 5, tab.GetTabRect(i).Top + 5, 0);
+                    foreach (string name in new[] { "OnMouseDown", "OnMouseUp" })
+                        typeof(Control).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tab, new object[] { click });
+                };
 
-                closeSelected(1);
+                close(0);
                 Assert.Equal("C", tab.SelectedTab.Text);
+                close(1);
+                Assert.Equal("D", tab.SelectedTab.Text);
                 Assert.True(tab.SelectedTab.Visible);
-                closeSelected(1);
-                Assert.Equal("A", tab.SelectedTab.Text);
+                close(1);
+                Assert.Equal("B", tab.SelectedTab.Text);
                 Assert.True(tab.SelectedTab.Visible);
             }
         }

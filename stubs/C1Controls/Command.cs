@@ -16,6 +16,7 @@ namespace C1.Win.C1Command
         private bool m_CanCloseTabs;
         private bool m_ShowTabs = true;
         private TabSizeModeEnum m_TabSizeMode;
+        private int m_SelectedBeforePress;
 
         public C1DockingTab()
         {
@@ -158,6 +159,13 @@ namespace C1.Win.C1Command
             base.OnDrawItem(e);
         }
 
+        // The runtime's TabControl selects the pressed tab: the page selected before the press is kept for a close mark.
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            m_SelectedBeforePress = SelectedIndex;
+            base.OnMouseDown(e);
+        }
+
         protected override void OnMouseUp(MouseEventArgs e)
         {
             base.OnMouseUp(e);
@@ -170,6 +178,7 @@ namespace C1.Win.C1Command
                 {
                     // The runtime's TabControl keeps a removed selected page's index without showing the page moved into it:
                     // the tab after it (else the one before) is selected first.
+                    SelectedIndex = m_SelectedBeforePress;
                     if (i == SelectedIndex && TabCount > 1)
                         SelectedIndex = i == TabCount - 1 ? i - 1 : i + 1;
                     base.TabPages.RemoveAt(i);
