@@ -176,9 +176,9 @@ namespace C1.Win.C1Command
                 Rectangle r = GetTabRect(i);
                 if (r.Contains(e.Location) && ((!Vertical && e.X >= r.Right - 16) || e.Button == MouseButtons.Middle))
                 {
+                    SelectedIndex = m_SelectedBeforePress;
                     // The runtime's TabControl keeps a removed selected page's index without showing the page moved into it:
                     // the tab after it (else the one before) is selected first.
-                    SelectedIndex = m_SelectedBeforePress;
                     if (i == SelectedIndex && TabCount > 1)
                         SelectedIndex = i == TabCount - 1 ? i - 1 : i + 1;
                     base.TabPages.RemoveAt(i);
