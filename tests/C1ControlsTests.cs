@@ -96,6 +96,16 @@ namespace GarreNia.Tests
                 close(1);
                 Assert.Equal("B", tab.SelectedTab.Text);
                 Assert.True(tab.SelectedTab.Visible);
+
+                // Two rows: a close mark in the row away from the page closes its own tab and moves no row.
+                foreach (string text in new[] { "Eeeeee", "Ffffff", "Gggggg", "Hhhhhh", "Iiiiii" }) tab.TabPages.Add(new C1.Win.C1Command.C1DockingTabPage { Text = text });
+                tab.MultiLine = true;
+                form.Width = 260;
+                int far = Enumerable.Range(0, tab.TabCount).First(i => tab.GetTabRect(i).Top < tab.GetTabRect(0).Top);
+                string closed = tab.TabPages[far].Text;
+                close(far);
+                Assert.Equal("B", tab.SelectedTab.Text);
+                Assert.DoesNotContain(closed, ((TabControl)tab).TabPages.Cast<TabPage>().Select(p => p.Text));
             }
         }
     }

@@ -16,7 +16,7 @@ namespace C1.Win.C1Command
         private bool m_CanCloseTabs;
         private bool m_ShowTabs = true;
         private TabSizeModeEnum m_TabSizeMode;
-        private int m_SelectedBeforePress;
+        private int m_PressedClose;
 
         public C1DockingTab()
         {
@@ -159,32 +159,39 @@ namespace C1.Win.C1Command
             base.OnDrawItem(e);
         }
 
-        // The runtime's TabControl selects the pressed tab: the page selected before the press is kept for a close mark.
+        // The tab whose close mark (or, for a middle click, whose caption) lies under the mouse, else -1.
+        private int CloseMarkAt(MouseEventArgs e)
+        {
+            if (m_CanCloseTabs)
+                for (int i = 0; i < TabCount; i++)
+                {
+                    Rectangle r = GetTabRect(i);
+                    if (r.Contains(e.Location) && ((!Vertical && e.X >= r.Right - 16) || e.Button == MouseButtons.Middle))
+                        return i;
+                }
+            return -1;
+        }
+
+        // The runtime's TabControl selects the pressed tab and moves its row next to the page: a press that closes a tab
+        // is kept from it, so the selection and the rows stay as the user saw them.
         protected override void OnMouseDown(MouseEventArgs e)
         {
-            m_SelectedBeforePress = SelectedIndex;
-            base.OnMouseDown(e);
+            m_PressedClose = CloseMarkAt(e);
+            if (m_PressedClose < 0)
+                base.OnMouseDown(e);
         }
 
         protected override void OnMouseUp(MouseEventArgs e)
         {
             base.OnMouseUp(e);
-            if (!m_CanCloseTabs)
+            int i = CloseMarkAt(e);
+            if (i < 0 || i != m_PressedClose)
                 return;
-            for (int i = 0; i < TabCount; i++)
-            {
-                Rectangle r = GetTabRect(i);
-                if (r.Contains(e.Location) && ((!Vertical && e.X >= r.Right - 16) || e.Button == MouseButtons.Middle))
-                {
-                    SelectedIndex = m_SelectedBeforePress;
-                    // The runtime's TabControl keeps a removed selected page's index without showing the page moved into it:
-                    // the tab after it (else the one before) is selected first.
-                    if (i == SelectedIndex && TabCount > 1)
-                        SelectedIndex = i == TabCount - 1 ? i - 1 : i + 1;
-                    base.TabPages.RemoveAt(i);
-                    break;
-                }
-            }
+            // The runtime's TabControl keeps a removed selected page's index without showing the page moved into it:
+            // the tab after it (else the one before) is selected first.
+            if (i == SelectedIndex && TabCount > 1)
+                SelectedIndex = i == TabCount - 1 ? i - 1 : i + 1;
+            base.TabPages.RemoveAt(i);
         }
     }
 
