@@ -275,9 +275,10 @@ namespace CanvasControl
 			try
 			{
 				RectangleF clip = graphics.ClipBounds;
-				Bitmap bmap = new Bitmap((int) clip.Width, (int) clip.Height);
-				Graphics gr = Graphics.FromImage((System.Drawing.Image)bmap); 
-				SolidBrush brush1 = new SolidBrush(Color.Black);
+				using (Bitmap bmap = new Bitmap((int) clip.Width, (int) clip.Height))
+				using (Graphics gr = Graphics.FromImage((System.Drawing.Image)bmap))
+				using (SolidBrush brush1 = new SolidBrush(Color.Black))
+				{
 				gr.FillRectangle(brush1,0,0,clip.Width,clip.Height);
 
 				Matrix trans2 = trans.Clone();
@@ -288,6 +289,7 @@ namespace CanvasControl
 												 new PointF(clip.X, clip.Y),
 												 new PointF(clip.X+clip.Width, clip.Y+clip.Height)};
 				trans2.TransformPoints(arr2);
+				trans2.Dispose();
 				RectangleF targetCrop = new RectangleF(0, 0, clip.Width, clip.Height);
 				RectangleF sourceCrop = new RectangleF(arr2[0].X, arr2[0].Y, arr2[1].X-arr2[0].X, arr2[1].Y-arr2[0].Y);
 				
@@ -296,6 +298,7 @@ namespace CanvasControl
 					gr.DrawImage(picture, targetCrop, sourceCrop, GraphicsUnit.Pixel);
 				}
 				graphics.DrawImage(bmap, clip);
+				}
 				for(int i=0; i<m_canvas_objects.Count; i++)
 				{ 
 					CanvasItem citem = (CanvasItem)m_canvas_objects.GetByIndex(i);
