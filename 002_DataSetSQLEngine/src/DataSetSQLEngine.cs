@@ -40,6 +40,7 @@ namespace DataSetSQLEngine {
                 // This must describe the same layout that DatatableToCSVString writes with
                 // "dd/MM/yyyy HH:mm:ss". In schema.ini notation, nn means minutes.
                 schema += "DateTimeFormat=dd/mm/yyyy hh:nn:ss\r\n";
+                schema += "DecimalSymbol=.\r\n";
             }
 
             System.IO.StreamWriter Writer;
@@ -195,13 +196,13 @@ namespace DataSetSQLEngine {
                             var storedDate = Microsoft.VisualBasic.CompilerServices.Conversions.ToDate(dataRow[colNum]);
                             // The date is written in a fixed day-first, 24-hour form, independent
                             // of the current culture, to match the schema's DateTimeFormat.
-                            textToAppend = storedDate.ToString("dd/MM/yyyy HH:mm:ss");
+                            textToAppend = storedDate.ToString("dd/MM/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
                         }
                         else {
-                            // Non-string values are not quoted, so every comma is removed to keep
-                            // the field count right. Example: a value printing as "1,234" is
-                            // written as 1234.
-                            textToAppend = dataRow[colNum].ToString();      //sanitise all comas     
+                            // Non-string values are written in the invariant culture, so a decimal
+                            // point stays a point. They are not quoted, so any comma is removed to
+                            // keep the field count right.
+                            textToAppend = System.Convert.ToString(dataRow[colNum], System.Globalization.CultureInfo.InvariantCulture);      //sanitise all comas     
                             textToAppend = Microsoft.VisualBasic.Strings.Replace(textToAppend, ",", "", 1, -1, Microsoft.VisualBasic.CompareMethod.Binary);
                         }
 
