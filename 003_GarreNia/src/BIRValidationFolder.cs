@@ -9,9 +9,10 @@ namespace GarreNia
         public BIRValidationFolder()
         {
             InitializeComponent();
-            // The relief path is read back from the SystemUrl setting; the alphalist box is left
-            // as designed.
+            // The relief path is read back from the SystemUrl setting; the alphalist path from
+            // the T10Url setting.
             this.textBoxReliefValidationFilePath.Text = Properties.Settings.Default.SystemUrl;
+            this.textBoxAlphalistValidationFilePath.Text = Properties.Settings.Default.T10Url;
         }
 
         private void button1_Click(object sender, EventArgs e)
