@@ -104,7 +104,11 @@ namespace GarreNia
 
         void TimeLeft_ValueChanged(TimeSpan oldValue, TimeSpan newValue)
         {
-            Control.CheckForIllegalCrossThreadCalls = false;
+            if (labelTimeLeft.InvokeRequired)
+            {
+                labelTimeLeft.BeginInvoke(new ValueChangedDelegate<TimeSpan>(TimeLeft_ValueChanged), oldValue, newValue);
+                return;
+            }
             // Example: a newValue of 90 seconds shows "Time left: 90 seconds"; fractional seconds
             // are printed as well.
             labelTimeLeft.Text = "Time left: " + String.Format(
