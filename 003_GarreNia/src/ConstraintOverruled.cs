@@ -75,6 +75,7 @@ namespace GarreNia
             else
             {
                 ecFunction.MessageBoxOnTop("Invalid ID or Passord.", "Password Validation");
+                return;
             }
 
             try
