@@ -123,9 +123,8 @@ namespace GarreNia
         {
             foreach (ParameterFieldDefinition paramField in reportDocument.DataDefinition.ParameterFields)
             {
-                // Only the parameter's name is lowercased, so a caller must pass objectName in
-                // lower case or no parameter matches.
-                if (paramField.Name.ToLower() == objectName)
+                // Both names are lowercased, so the match ignores case.
+                if (paramField.Name.ToLower() == objectName.ToLower())
                 {
                     try
                     {
@@ -187,7 +186,7 @@ namespace GarreNia
 
                         if (subreportObject1.Name.Trim().ToLower() == subReportName.Trim().ToLower())
                         {
-                            ReportDocument subreportDocument = subreportObject1.OpenSubreport(subreportObject1.Name);
+                            ReportDocument subreportDocument = subreportObject1.OpenSubreport(subreportObject1.SubreportName);
                             return subreportDocument;
                         }
                     }
