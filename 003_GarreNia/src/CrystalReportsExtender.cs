@@ -292,9 +292,8 @@ namespace GarreNia
         {
             foreach (ParameterFieldDefinition paramField in rptDocument.DataDefinition.ParameterFields)
             {
-                // Only the parameter's name is lowercased, so objectName must already be in lower
-                // case to match.
-                if (paramField.Name.ToLower() == objectName)
+                // Both names are lowercased, so objectName matches in any case.
+                if (paramField.Name.ToLower() == objectName.ToLower())
                 {
                     try
                     {
