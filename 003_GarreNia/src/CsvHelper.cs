@@ -60,10 +60,11 @@ namespace GarreNia
             //write out the headers into the file stream
             if (header)
             {
-                for (int i = 0; i < table.Columns.Count; i++)
+                for (int i = 0; i < columnNames.Length; i++)
                 {
-                    WriteItem(stream, table.Columns[i].Caption, quoteall);
-                    if (i < table.Columns.Count - 1) stream.Write(',');
+                    string header_name = columnNames[i].ToString().Trim();
+                    WriteItem(stream, table.Columns.Contains(header_name) ? table.Columns[header_name].Caption : "", quoteall);
+                    if (i < columnNames.Length - 1) stream.Write(delimiter);
                     else stream.WriteLine();
                 }
             }
@@ -255,7 +256,7 @@ namespace GarreNia
                         }
                         // The separator only splits a field outside quotes. Inside quotes it is
                         // kept as text.
-                        if (oneLine[i] == sepChar)
+                        else if (oneLine[i] == sepChar)
                         {
                             stringList.Add(oneString);
                             oneString = "";
