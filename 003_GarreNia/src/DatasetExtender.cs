@@ -269,7 +269,7 @@ namespace GarreNia
                         filterCondition = filterCondition + primaryKeys[cnt] + " = '" + dr[primaryKeys[cnt]].ToString() + "'";
                 }
                 for (int cnt = 0; cnt < sourceColVals.Length; cnt++)
-                    sourceColVals[cnt] = dr[targetColumns[cnt]].ToString();
+                    sourceColVals[cnt] = dr[sourceColumns[cnt]].ToString();
 
                 dataTarget.ecSetRowColumnValuesManually(filterCondition, targetColumns, sourceColVals, true, addNotFoundRecord);
             }
@@ -952,18 +952,20 @@ namespace GarreNia
         {
             DataTable dtRet = new DataTable();
             // A missing CommandText throws here before the length test. The appended WHERE assumes
-            // the text has no WHERE clause of its own. The connection and reader are not disposed.
+            // the text has no WHERE clause of its own.
             string srcStr = dt.ExtendedProperties["CommandText"].ToString();
             if (srcStr != null && srcStr.Length > 1)
             {
                 srcStr += " WHERE 1=0";
                 if (srcStr.Length > 0)
                 {
-                    SqlConnection conn = new SqlConnection(GlobalVariable.DataConnString);
-                    SqlCommand cmd = new SqlCommand(srcStr, conn);
-                    conn.Open();
-                    SqlDataReader dr = cmd.ExecuteReader(CommandBehavior.SchemaOnly);
-                    dtRet = dr.GetSchemaTable();
+                    using (SqlConnection conn = new SqlConnection(GlobalVariable.DataConnString))
+                    using (SqlCommand cmd = new SqlCommand(srcStr, conn))
+                    {
+                        conn.Open();
+                        using (SqlDataReader dr = cmd.ExecuteReader(CommandBehavior.SchemaOnly))
+                            dtRet = dr.GetSchemaTable();
+                    }
 
                 }
             }
@@ -1079,8 +1081,8 @@ namespace GarreNia
         public static bool[] ecGetColumnValuesToBoolArray(this DataView dv, string columnName, string rowFilter)
         {
             string[] arrValue = ecGetColumnValuesToStringArray(dv, columnName, rowFilter);
-            // A null array from an empty view throws here.
-            bool[] arrValueB = new bool[arrValue.Length];
+            // A null array from an empty view gives an empty result.
+            bool[] arrValueB = new bool[arrValue == null ? 0 : arrValue.Length];
             for (int cnt = 0; cnt < arrValueB.Length; cnt++)
                 arrValueB[cnt] = ecExtender.ecToBool(arrValue[cnt]);
             return arrValueB;
@@ -1088,7 +1090,7 @@ namespace GarreNia
         public static int[] ecGetColumnValuesToIntArray(this DataView dv, string columnName, string rowFilter)
         {
             string[] arrValue = ecGetColumnValuesToStringArray(dv, columnName, rowFilter);
-            int[] arrValueI = new int[arrValue.Length];
+            int[] arrValueI = new int[arrValue == null ? 0 : arrValue.Length];
             for (int cnt = 0; cnt < arrValueI.Length; cnt++)
                 arrValueI[cnt] = ecExtender.ecToNumber<int>(arrValue[cnt]);
             return arrValueI;
@@ -1198,14 +1200,11 @@ namespace GarreNia
                 colValue[4] = dr["DocNo"].ToString();
 
                 // Each amount is subtracted only when it is positive, its account is set, and its
-                // column flag is "+". The VAT check appears twice, so a qualifying VAT amount is
-                // subtracted twice: 100 with VAT 12 gives 76.
+                // column flag is "+".
                 if (ecExtender.ecToNumber<double>(dr["VATAmount"].ToString()) > 0 && dr["VATAccountID"].ToString().Trim().Length > 0 && dr["VATAccountColID"].ToString().Trim() == "+")
                     dAmount = dAmount - ecExtender.ecToNumber<double>(dr["VATAmount"].ToString());
                 if (ecExtender.ecToNumber<double>(dr["WTaxAmount"].ToString()) > 0 && dr["WtaxAccountID"].ToString().Trim().Length > 0 && dr["WTaxAccountColID"].ToString().Trim() == "+")
                     dAmount = dAmount - ecExtender.ecToNumber<double>(dr["WTaxAmount"].ToString());
-                if (ecExtender.ecToNumber<double>(dr["VATAmount"].ToString()) > 0 && dr["VATAccountID"].ToString().Trim().Length > 0 && dr["VATAccountColID"].ToString().Trim() == "+")
-                    dAmount = dAmount - ecExtender.ecToNumber<double>(dr["VATAmount"].ToString());
                 if (ecExtender.ecToNumber<double>(dr["OtherAmount"].ToString()) > 0 && dr["OtherAccountID"].ToString().Trim().Length > 0 && dr["OtherAccountColID"].ToString().Trim() == "+")
                     dAmount = dAmount - ecExtender.ecToNumber<double>(dr["OtherAmount"].ToString());
 
@@ -1730,10 +1729,11 @@ namespace GarreNia
                         foundIt = true;
                         if (typeof(T).UnderlyingSystemType.Name == "Byte[]")
                         {
-                            // Byte arrays come from the first row; any other T gets an empty
-                            // string converted to T.
+                            // Byte arrays come from the first row; any other T gets the column
+                            // value converted to T.
                             return (T)Convert.ChangeType(dt.Rows[0][fieldName], typeof(T));
                         }
+                        value = ecGetColumnValue<string>(dt, fieldName, "Value", "");
                         break;
                     }
                 }
