@@ -67,7 +67,7 @@ namespace GarreNia
 
                     // The grid is named after the table so that FindControlRecursively below can
                     // find it by that same name.
-                    ecExtender.ecAddControl(c1DockingTabHiddenDataset1.TabPages[j], "",
+                    ecExtender.ecAddControl(c1DockingTabHiddenDataset1.TabPages[c1DockingTabHiddenDataset1.TabCount - 1], "",
                     "" + m_Dataset.Tables[j].TableName , "c1TrueDBGrid",
                     "", "Fill", 0, 0, 0, "T", "", "",
                     "", true, false, true, true, "S", "");
@@ -75,7 +75,7 @@ namespace GarreNia
                     // Create Grid
                     C1.Win.C1TrueDBGrid.C1TrueDBGrid myGrid = (C1.Win.C1TrueDBGrid.C1TrueDBGrid)
                     ecFunction.FindControlRecursively(
-                    c1DockingTabHiddenDataset1.TabPages[j],
+                    c1DockingTabHiddenDataset1.TabPages[c1DockingTabHiddenDataset1.TabCount - 1],
                     "" + m_Dataset.Tables[j].TableName);
 
                     // Set Title of the Caption
