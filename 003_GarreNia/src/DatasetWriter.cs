@@ -43,7 +43,7 @@ namespace GarreNia
             {
                 foreach (DataTable tbl in modifiedDataset.Tables)
                 {
-                    dataconn = modifiedDataset.Tables[0].ecGetExtendedProperties<string>("DataConnection");
+                    dataconn = tbl.ecGetExtendedProperties<string>("DataConnection");
                     if (dataconn != null && dataconn.Length > 0)
                     {
                         dataConnection = GarreNia.Properties.Settings.Default[dataconn].ToString();
@@ -201,7 +201,8 @@ namespace GarreNia
 
                             dbcom.CommandText = command;
 
-                            dbcom.ExecuteNonQuery();
+                            if (command.Length > 0)
+                                dbcom.ExecuteNonQuery();
 
                             if (rw.RowState != DataRowState.Deleted)
                                 rw.AcceptChanges();
@@ -271,7 +272,7 @@ namespace GarreNia
                                         {
                                             try
                                             {
-                                                string queryString = dbcommandSelect.CommandText.Substring(dbcommandSelect.CommandText.Replace("\n", " ").Replace("\r", " ").Replace("\t", " ").IndexOf(" FROM ") + 5).Trim();
+                                                string queryString = dbcommandSelect.CommandText.Substring(dbcommandSelect.CommandText.Replace("\n", " ").Replace("\r", " ").Replace("\t", " ").IndexOf(" FROM ", StringComparison.OrdinalIgnoreCase) + 5).Trim();
 
                                                 if (modifiedDataset.Tables[i].ExtendedProperties["SourceColumn"] != null && modifiedDataset.Tables[i].ExtendedProperties["SourceColumn"].ToString().Length > 0)
                                                 {
