@@ -19,12 +19,12 @@ namespace GarreNia
                 if (ResultList.Count > 0)
                 {
                     // A count of zero or less means replace every match; a positive count trims
-                    // each paragraph's matches to that many.
+                    // each paragraph's matches to the number still to be replaced.
                     if (count > 0)
                     {
-                        if (ResultList.Count > count)
+                        if (ResultList.Count > count - findCount)
                         {
-                            ResultList.RemoveRange(count, ResultList.Count - count);
+                            ResultList.RemoveRange(count - findCount, ResultList.Count - (count - findCount));
                         }
                     }
 
