@@ -193,11 +193,15 @@ namespace GarreNia
                         // Despite its name, colCount holds the last used row. Dimension is null on
                         // an empty sheet, which ends up in the catch below.
                         int colCount = xlWorksheet.Dimension.End.Row;
-                        for (int i = 1; i < colCount; i++)
+                        for (int i = 1; i <= colCount; i++)
                             if (xlWorksheet.Cells[i, 1].Comment != null && 
                                 (xlWorksheet.Cells[i, 1].Comment.Text.ToString().ToLower().Contains("_deletethisrow") ||
                                 xlWorksheet.Cells[i, 1].Comment.Text.ToString().ToLower().Contains("_deleterow")))
+                            {
                                 xlWorksheet.DeleteRow(i);
+                                i--;
+                                colCount--;
+                            }
                     }
                 }
                 catch (Exception ex)
