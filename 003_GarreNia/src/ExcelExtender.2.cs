@@ -506,7 +506,7 @@ namespace GarreNia
 
                             // Zero padding works on the text form of the value. For example, 42
                             // with PadLeft 5 becomes "00042".
-                            if (extPadLeft > 0 && newTblRow[columns[c]] != null)
+                            if (extPadLeft > 0 && newTblRow[columns[c]] != null && newTblRow[columns[c]] != DBNull.Value)
                                 newTblRow[columns[c]] = newTblRow[columns[c]].ToString().PadLeft(extPadLeft, '0');
                         }
                         catch
