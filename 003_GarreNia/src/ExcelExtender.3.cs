@@ -34,9 +34,11 @@ namespace GarreNia
                 {
                     if (xlShapePlaceHolder == null)
                     {
-                        // The picture name comes from the row index. Two pictures added on the
-                        // same row of one sheet therefore share a name.
-                        ExcelPicture picture = oSheet.Drawings.AddPicture(rowIndex.ToString(), image);
+                        // The picture name comes from the row index. When that name is already
+                        // taken on the sheet, a unique suffix is added.
+                        string picName = rowIndex.ToString();
+                        if (oSheet.Drawings[picName] != null) picName = picName + "_" + Guid.NewGuid().ToString("N");
+                        ExcelPicture picture = oSheet.Drawings.AddPicture(picName, image);
 
                         picture.From.Column = colIndex;
                         picture.From.Row = rowIndex;
@@ -180,11 +182,13 @@ namespace GarreNia
             object oMissing = System.Reflection.Missing.Value;
 
             Excel.Application xlApp = new Excel.Application();
-
+            Excel.Workbooks xlWorkbooks = null;
+            Excel.Workbook xlWorkbook = null;
+            try
+            {
             xlApp.Visible = excelVisible;
 
-            Excel.Workbooks xlWorkbooks = xlApp.Workbooks;
-            Excel.Workbook xlWorkbook = null;
+            xlWorkbooks = xlApp.Workbooks;
 
             xlWorkbook = xlWorkbooks.Open(fileName, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing);
 
@@ -208,17 +212,26 @@ namespace GarreNia
                 xlApp.Run(macroName, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing,
                                      Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
 
+            }
+            finally
+            {
             // Close the workbook
             try
             {
                 // The workbook is closed without saving. COM objects are released from the
                 // workbook outward to the application, so Excel can exit after Quit.
-                xlWorkbook.Close(false, oMissing, oMissing);
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(xlWorkbook);
-                xlWorkbook = null;
+                if (xlWorkbook != null)
+                {
+                    xlWorkbook.Close(false, oMissing, oMissing);
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(xlWorkbook);
+                    xlWorkbook = null;
+                }
 
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(xlWorkbooks);
-                xlWorkbooks = null;
+                if (xlWorkbooks != null)
+                {
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(xlWorkbooks);
+                    xlWorkbooks = null;
+                }
 
                 xlApp.Quit();
 
@@ -232,6 +245,7 @@ namespace GarreNia
                 // Forcing a collection finalises any runtime callable wrappers still held, so the
                 // Excel process is not kept alive.
                 GC.Collect();
+            }
             }
 
 
@@ -282,7 +296,7 @@ namespace GarreNia
                 // nothing matches, the result is an empty string.
                 if (xlWorksheet.Cells[i, colIdx].Value != null && xlWorksheet.Cells[i, colIdx].Value.ToString().ToLower() == primaryKeyVal.ToLower())
                 {
-                    result = xlWorksheet.Cells[i, colIdx + 1].Value.ToString();
+                    result = Convert.ToString(xlWorksheet.Cells[i, colIdx + 1].Value);
                     break;
                 }
             }
@@ -756,12 +770,12 @@ namespace GarreNia
         /// </summary>
         public static string FromIntegerIndexToColumnLetter(int intCol)
         {
-            // Example: 27 gives first 64 (a space), second 27/26+64 = 65 ('A') and third 27%26+65
+            // Example: 27 gives first 64 (a space), second (27/26-1)%26+65 = 65 ('A') and third 27%26+65
             // = 66 ('B'). After the trim that is "AB". 702 gives 'A','A','A'. A code of 64 or less
             // in the first two places means that letter is absent, so it becomes a space and Trim
             // drops it.
-            int intFirstLetter = ((intCol) / 676) + 64;
-            int intSecondLetter = ((((intCol) % 676) / 26) + 64);
+            int intFirstLetter = ((((intCol) / 26) - 1) / 26) + 64;
+            int intSecondLetter = ((((intCol) / 26) - 1) % 26) + 65;
             int intThirdLetter = (((intCol) % 26) + 65);
 
             // Only the leading places can be blank. The last letter is always written, so index 0
