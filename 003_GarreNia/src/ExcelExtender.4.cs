@@ -75,8 +75,8 @@ namespace GarreNia
                         // every later column in this loop reuses the same prefix.
                         if (groupTotalFunctionName == null || groupTotalFunctionName.Length == 0)
                             groupTotalFunctionName = "SUBTOTAL(" + 109 + ",";
-                        else if(ecExtender.ecRight(groupTotalFunctionName,1).ToLower()!="sum")
-                            groupTotalFunctionName = "SUM(";
+                        else if (!groupTotalFunctionName.EndsWith("(") && !groupTotalFunctionName.EndsWith(","))
+                            groupTotalFunctionName = groupTotalFunctionName + "(";
 
      
                         if(groupTotalColName[ic].Length>0)
