@@ -8,6 +8,7 @@ using GarreNia.My.Resources;
 using GarreNia;
 using Microsoft.VisualBasic;
 using System.Windows.Forms;
+using System.Text.RegularExpressions;
 
 namespace GarreNia
 {
@@ -86,7 +87,7 @@ namespace GarreNia
             if (grandTotalColName != null)
             {
                 int iCol = grandTotalColName.Length;
-                if (groupTotalColPos.Length < 0 && grandTotalColName.Length > groupTotalColPos.Length) iCol = groupTotalColPos.Length;
+                if (groupTotalColPos != null && groupTotalColPos.Length < 0 && grandTotalColName.Length > groupTotalColPos.Length) iCol = groupTotalColPos.Length;
                 for (int iColTotal = 0; iColTotal < iCol; iColTotal++)
                 {
                     // Each group appends a reference to its own footer cell, so one array shared
@@ -152,7 +153,7 @@ namespace GarreNia
             if (grandTotalColName != null)
             {
                 int iCol = grandTotalColName.Length;
-                if (groupTotalColPos.Length < 0 && grandTotalColName.Length > groupTotalColPos.Length) iCol = groupTotalColPos.Length;
+                if (groupTotalColPos != null && groupTotalColPos.Length < 0 && grandTotalColName.Length > groupTotalColPos.Length) iCol = groupTotalColPos.Length;
                 for (int iColTotal = 0; iColTotal < iCol; iColTotal++)
                 {
                     if (groupTotalColPos != null && groupTotalColPos.Length != 0 && groupTotalColPos.Length != 0 && groupTotalColPos.Length > iColTotal && groupTotalColPos[iColTotal] != null && groupTotalColPos[iColTotal].Length > 0)
@@ -244,11 +245,11 @@ namespace GarreNia
             // Ten parent rows with intervalCopy 3 give 4 sheets.
             iRows = (int)Math.Ceiling((double)dtParent.Rows.Count / (double)intervalCopy);
             // With offSetRows 4 and nextRows 2, the loop runs for indexes 4 and 5 only.
-            if (nextRows > 0 && nextRows < iRows) iRows = nextRows + offSetRows;
+            if (nextRows > 0 && nextRows < iRows) iRows = Math.Min(nextRows + offSetRows, iRows);
 
             xlWorksheetName = xlPackage.ecGetTableWorksheetName(parentTableName);
             DataTable dtFiltered;
-            int iRowCount = 0;
+            int iRowCount = offSetRows * intervalCopy;
 
             for (int mailMergeIndex = offSetRows; mailMergeIndex < iRows; mailMergeIndex++)
             {
@@ -291,8 +292,8 @@ namespace GarreNia
                                 if (ds.ecGetTableIndex(tableName) >= 0)
                                 {
                                     dtFiltered = ds.Tables[tableName];
-                                    // iRowCount counts the sub-rows processed, starting from zero
-                                    // at the first sheet of this call. The table index is added to
+                                    // iRowCount counts the sub-rows processed, starting from the
+                                    // first parent row of the first sheet of this call. The table index is added to
                                     // it as an offset.
                                     String primaryKeyValue = dtParent.ecGetColumnValue<String>(iRowCount + tableFilterIndex, primaryKey, "Value");
                                     if (primaryKeyValue != null && primaryKeyValue.Length > 0)
@@ -319,7 +320,7 @@ namespace GarreNia
                 }
                 // The sheet is protected when "_protect" appears in the template name or when
                 // protectSheet is set. The non-short-circuit | evaluates both sides.
-                if (templateSheetName.ToLower().IndexOf("_protect") >= 0 | protectSheet)
+                if (mailMergeName != null && mailMergeName.Length > 0 && (templateSheetName.ToLower().IndexOf("_protect") >= 0 | protectSheet))
                 {
                     xlPackage.Workbook.Worksheets[mailMergeName].ecProtectSheet(password);
                 }
@@ -329,8 +330,8 @@ namespace GarreNia
 
         /// <summary>
         /// For each cell whose formula mentions the sheet name, the first number in the formula is
-        /// found. Every occurrence of that number's text is then replaced by the number plus
-        /// rowFormulaPlus. "Data!B2" with 3 becomes "Data!B5".
+        /// found. Every cell reference whose row is that number then has its row replaced by the
+        /// number plus rowFormulaPlus. "Data!B2" with 3 becomes "Data!B5".
         /// </summary>
         public static void ecUpdateFormula(this ExcelWorksheet xlWorksheet, string xlTableSheetName, int rowFormulaPlus)
         {
@@ -349,7 +350,7 @@ namespace GarreNia
                         if (xlWorksheet.Cells[iRow, iCol].Formula.IndexOf(xlTableSheetName) >= 0)
                         {
                             iFormula = ecExtender.ecGetNumberFromStr(xlWorksheet.Cells[iRow, iCol].Formula, true, true);
-                            xlWorksheet.Cells[iRow, iCol].Formula = xlWorksheet.Cells[iRow, iCol].Formula.Replace(iFormula.ToString(), (iFormula + rowFormulaPlus).ToString());
+                            xlWorksheet.Cells[iRow, iCol].Formula = Regex.Replace(xlWorksheet.Cells[iRow, iCol].Formula, @"(?<=[A-Za-z]\$?)" + iFormula.ToString() + @"(?![0-9!'(])", (iFormula + rowFormulaPlus).ToString());
                         }
                     }
                     catch { }
