@@ -216,7 +216,7 @@ namespace GarreNia
                     if (xlTable.Columns[i].Name.IndexOf("(") > 0)
                         primKey = ecExtender.ecSubstringInset(xlTable.Columns[i].Name, '(', ')', false);
                     else if (xlTable.Columns[i].Name.IndexOf(".") > 0)
-                        primKey = xlTable.Columns[i].Name.Substring(xlTable.Columns[i].Name.IndexOf("."));
+                        primKey = xlTable.Columns[i].Name.Substring(xlTable.Columns[i].Name.IndexOf(".") + 1);
                     break;
                 }
             return primKey;
@@ -230,7 +230,7 @@ namespace GarreNia
                     if (xlTable.Columns[i].Name.IndexOf("(") > 0)
                         primKey = ecExtender.ecSubstringInset(xlTable.Columns[i].Name, '(', ')', false);
                     else if (xlTable.Columns[i].Name.IndexOf(".") > 0)
-                        primKey = xlTable.Columns[i].Name.Substring(xlTable.Columns[i].Name.IndexOf("."));
+                        primKey = xlTable.Columns[i].Name.Substring(xlTable.Columns[i].Name.IndexOf(".") + 1);
                     break;
                 }
             return primKey;
