@@ -62,18 +62,17 @@ namespace GarreNia
                     , "") != null)
                     ExcelTableSchema.FillOutside = DatasetExtender.ecGetColumnValue<string>(dtSchema, "Value", "Value", "Key='FillOutside'", "");
 
-                // This block reads the 'FillOutside' value again, as a number, into InsertRowAt.
-                // If 'InsertAtRow' is also present, the next block runs after it and its value
-                // replaces this one.
+                // This block reads the 'InsertAtRow' value, as a number, into InsertRowAt.
+                // The next block reads the same key again and sets the same value.
                 if (DatasetExtender.ecGetColumnValue<string>(
                     dtSchema, "Value"
                     , "Value"
-                    , "Key='FillOutside'"
+                    , "Key='InsertAtRow'"
                     , "") != null)
-                    ExcelTableSchema.InsertRowAt = ecExtender.ecToNumber<int>(DatasetExtender.ecGetColumnValue<string>(dtSchema, "Value", "Value", "Key='FillOutside'", ""));
+                    ExcelTableSchema.InsertRowAt = ecExtender.ecToNumber<int>(DatasetExtender.ecGetColumnValue<string>(dtSchema, "Value", "Value", "Key='InsertAtRow'", ""));
 
-                // Runs after the 'FillOutside' block, so when both keys are present this value is
-                // what InsertRowAt keeps.
+                // Runs after the block above and reads the same key, so this value is what
+                // InsertRowAt keeps.
                 if (DatasetExtender.ecGetColumnValue<string>(
                     dtSchema, "Value"
                     , "Value"
@@ -1133,8 +1132,7 @@ namespace GarreNia
         public static int FillStartAtRow { get; set; } = 1;
         public static string FillOutside { get; set; } = "N";
         /// <summary>
-        /// Set by both the 'FillOutside' key and the 'InsertAtRow' key. When both are given,
-        /// 'InsertAtRow' is read last and its value stays.
+        /// Set by the 'InsertAtRow' key only. A missing key leaves the current value.
         /// </summary>
         public static int InsertRowAt { get; set; } = 1;
         public static string FillAtTheEnd { get; set; } = "Y";
