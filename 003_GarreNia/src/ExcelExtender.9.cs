@@ -618,7 +618,7 @@ namespace GarreNia
             string[] colName, datatype;
             int noOfCol = endingColumn + 1 - startingColumn;
             int noOfHiddenColumn = 0;
-            for (int i = startingColumn; i < endingColumn; i++)
+            for (int i = startingColumn; i <= endingColumn; i++)
                 if (ws.Column(i).Hidden)
                     noOfHiddenColumn ++;
             noOfCol = noOfCol - noOfHiddenColumn;
