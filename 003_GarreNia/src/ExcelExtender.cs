@@ -142,7 +142,7 @@ namespace GarreNia
                     ii++;
                 }
                 // Stops the outer loop once the table has been found.
-                if (ii == tableIndex)
+                if (tbR != null)
                 {
                     break;
                 }
@@ -306,12 +306,12 @@ namespace GarreNia
                         pivotTable.DataFields.Add(pivotTable.Fields[pivotDataFields[i]]);
 
                         // Numeric data fields get a thousands format; other types are counted
-                        // instead of summed. DataFields[i] relies on no earlier entry having been
-                        // skipped as blank.
+                        // instead of summed. The field just added is the last entry in
+                        // DataFields.
                         if (dt.Columns[pivotDataFields[i]].DataType.UnderlyingSystemType.ToString().ecIsDataTypeNumeric())
-                            pivotTable.DataFields[i].Format = "#,##0";
+                            pivotTable.DataFields[pivotTable.DataFields.Count - 1].Format = "#,##0";
                         else
-                            pivotTable.DataFields[i].Function = DataFieldFunctions.Count;
+                            pivotTable.DataFields[pivotTable.DataFields.Count - 1].Function = DataFieldFunctions.Count;
                     }
                 }
             }
@@ -520,7 +520,7 @@ namespace GarreNia
                     }
 
                     //Append Record Not Found
-                    _appendRecordNotFound = ExcelTableSchema.AppendRecordNotFound;
+                    _appendRecordNotFound = ExcelTableSchema.AppendRecordNotFound == string.Empty ? ecExtender.ecToYN(GlobalVariable.AppendRecordNotFound) : ExcelTableSchema.AppendRecordNotFound;
                     bool isExisting;
                     string stGroupPrimaryKey = ExcelTableSchema.PrimaryGroupKey;
                     int dtGroupKeyIndex = dt.ecGetColumnIndex(stGroupPrimaryKey);
@@ -542,7 +542,7 @@ namespace GarreNia
                             // A record whose key is absent may still land on an existing row: the
                             // first row with an empty key cell whose group-key cell equals the
                             // record's group key is reused instead of appending.
-                            if (dtGroupKeyIndex > 0 && xlGroupKeyIndex > 0 && foundRow == 0)
+                            if (dtGroupKeyIndex >= 0 && xlGroupKeyIndex > 0 && foundRow == 0)
                             {
                                 //group by not exists (not recursive for now)
                                 if (ws.Cells[j, primaryKeyIndex].Value == null || ws.Cells[j, primaryKeyIndex].Value.ToString().Trim().Length == 0)
