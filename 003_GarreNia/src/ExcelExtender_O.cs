@@ -41,10 +41,9 @@ namespace GarreNia
             {
                 for (int i = 0; i < xlWorksheet.Drawings.Count; i++)
                 {
-                    // The cast assumes every drawing is a shape. A picture or chart throws
-                    // InvalidCastException, and the empty catch stops processing for the rest of
-                    // the sheet.
-                    OfficeOpenXml.Drawing.ExcelShape shp = (OfficeOpenXml.Drawing.ExcelShape)xlWorksheet.Drawings[i];
+                    // Drawings that are not shapes, such as pictures or charts, are skipped.
+                    OfficeOpenXml.Drawing.ExcelShape shp = xlWorksheet.Drawings[i] as OfficeOpenXml.Drawing.ExcelShape;
+                    if (shp == null) continue;
                     // Shapes whose text contains "mailmerge" are processed only when IsMailMerge
                     // is true. Non-short-circuit "|" is used, but both operands have no side
                     // effects, so the result is the same as "||".
@@ -248,7 +247,7 @@ namespace GarreNia
                         if (hideColFound >= 0)
                         {
                             //*** loop thru each row, hide rows not flagged "Y"
-                            for (int re = 0; re < endingRow; re++)
+                            for (int re = 1; re <= endingRow; re++)
                             {
                                 if (ws.Cells[re, hideColFound].Value != null && ws.Cells[re, hideColFound].Value.ToString().ToUpper() != "Y")
                                     ws.Row(re).Hidden = true;
