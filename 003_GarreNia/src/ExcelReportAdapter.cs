@@ -86,7 +86,7 @@ namespace GarreNia
                     {
                         xlTable = xlPackage.ecGetMatchingTable(dt); //cater for some with table as Table1
                     }
-                    if (xlTable != null && (xlTable.ecGetExcelTableColIndex("_MailMerge") == -1 || xlTable.ecGetExcelTableColIndex("_MailMerge(Y)") == -1)) //_MailMerge registers to load different table to different sheet
+                    if (xlTable != null && (xlTable.ecGetExcelTableColIndex("_MailMerge") == -1 && xlTable.ecGetExcelTableColIndex("_MailMerge(Y)") == -1)) //_MailMerge registers to load different table to different sheet
                     {
                         xlTable.ecMapDynamicColumn(dt); //cater for dynamic column name                         
                         pk = xlTable.ecGetExcelTablePrimaryKey();
@@ -318,7 +318,7 @@ namespace GarreNia
             // The type stays "textbox" when no row matches.
             objectType = "textbox";//default
             foundIt = false;
-            for (int i = 0; i < dvDataDefinition.Count; i++)
+            for (int i = 0; dvDataDefinition != null && i < dvDataDefinition.Count; i++)
                 if (dvDataDefinition[i]["ObjectName"].ToString().ToLower() == exceShapeName.ToLower())
                 {
                     foundIt = true;
@@ -492,8 +492,8 @@ namespace GarreNia
             if (dtSchema.TableName.ToLower().IndexOf("mapcolumn") >= 0)
             {
                 schemaName = dtSchema.TableName.ToLower().Replace("mapcolumn_", "");
-                schemaName = dtSchema.TableName.ToLower().Replace("_mapcolumn", "");
-                schemaName = dtSchema.TableName.ToLower().Replace("mapcolumn", "");
+                schemaName = schemaName.Replace("_mapcolumn", "");
+                schemaName = schemaName.Replace("mapcolumn", "");
             }
 
             if (schemaName.Length == 0) return; //invalid mapcolumn name
@@ -542,9 +542,9 @@ namespace GarreNia
                 if (dtSchema.ecContainsColumnName("ExcelTableColumnName") && dtSource != null)
                 {
                     // The flag goes onto the source table so the fill step can tell that
-                    // ExcelTableColumnName captions apply. Add throws if the key is already there,
-                    // so one source table cannot be mapped twice in the same run.
-                    dtSource.ExtendedProperties.Add("UpdateExcelTableColumnName", true);
+                    // ExcelTableColumnName captions apply. Setting it again is harmless, so one
+                    // source table can be mapped more than once in the same run.
+                    dtSource.ExtendedProperties["UpdateExcelTableColumnName"] = true;
                     dtUpdated = true;
                 }
                 foreach (DataRow row in dtSchema.Rows)
@@ -667,7 +667,7 @@ namespace GarreNia
             bool dtUpdated = false;
             if (dtSchema.ecContainsColumnName("ExcelTableColumnName") && dtSource != null)
             {
-                dtSource.ExtendedProperties.Add("UpdateExcelTableColumnName", true);
+                dtSource.ExtendedProperties["UpdateExcelTableColumnName"] = true;
                 dtUpdated = true;
             }
            
