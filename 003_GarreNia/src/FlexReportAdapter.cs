@@ -89,9 +89,9 @@ namespace GarreNia
                 if (isEmbedded)
                 {
                     var reportAssembly = ecFunction.GetAssembly(assemblyName);
-                    // This assigns only the local parameter, so the instance created from the
-                    // assembly never reaches the caller's m_ReportDocument.
-                    flexReport = (C1FlexReport)reportAssembly.CreateInstance(reportFileName);
+                    // The instance created from the assembly replaces the stored report object.
+                    flexReport = (C1FlexReport)reportAssembly.CreateInstance(reportName);
+                    m_ReportDocument = flexReport;
                 }
                 else
                 {
