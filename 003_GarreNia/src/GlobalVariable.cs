@@ -251,9 +251,9 @@ namespace GarreNia
             string j = string.Empty;
             if (connStr.ecRight(1) == ";") j = connStr; else j = connStr + ";";
 
-            // When the data connection string already names a user id, the string is returned with
+            // When the given connection string already names a user id, the string is returned with
             // only the trailing semicolon added and no credentials are appended.
-            if (m_ConnString.ToLower().IndexOf("user id") > 0) return j;
+            if (connStr.ToLower().IndexOf("user id") >= 0) return j;
 
             // Example: "Server=S;Database=D" with login "u" and password "p" becomes
             // "Server=S;Database=D;User id=u; Password=p; ".
@@ -351,8 +351,8 @@ namespace GarreNia
                 // Example: "123456789" becomes "123-456-789", and "123456789000" becomes
                 // "123-456-789-000". A value shorter than 9 characters is kept with its dashes
                 // removed.
-                if (m_CoTIN.Length == 9) m_CoFormattedTIN = m_CoFormattedTIN.Substring(0, 3) + "-" + m_CoFormattedTIN.Substring(3, 3) + "-" + m_CoFormattedTIN.Substring(6);
-                else if (m_CoTIN.Length > 9) m_CoFormattedTIN = m_CoFormattedTIN.Substring(0, 3) + "-" + m_CoFormattedTIN.Substring(3, 3) + "-" + m_CoFormattedTIN.Substring(6, 3) + "-" + m_CoFormattedTIN.Substring(9);
+                if (m_CoFormattedTIN.Length == 9) m_CoFormattedTIN = m_CoFormattedTIN.Substring(0, 3) + "-" + m_CoFormattedTIN.Substring(3, 3) + "-" + m_CoFormattedTIN.Substring(6);
+                else if (m_CoFormattedTIN.Length > 9) m_CoFormattedTIN = m_CoFormattedTIN.Substring(0, 3) + "-" + m_CoFormattedTIN.Substring(3, 3) + "-" + m_CoFormattedTIN.Substring(6, 3) + "-" + m_CoFormattedTIN.Substring(9);
             }
         }
 
