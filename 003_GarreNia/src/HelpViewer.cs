@@ -125,7 +125,9 @@ namespace GarreNia
 
         private void linkLabelCloseHelpViewer_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            CloseButtonClick(null, null);
+            GenericEventHandler handler = CloseButtonClick;
+            if (handler != null)
+                handler(null, null);
         }
 
         private void labelLiveHelpNavigator_Click(object sender, EventArgs e)
