@@ -228,7 +228,7 @@ namespace GarreNia
         private void buttonPrevious_Click(object sender, EventArgs e)
         {
             // Stepping needs at least two links. The index never goes below 0.
-            if (m_Urls.Length > 1)
+            if (m_Urls != null && m_Urls.Length > 1)
             {
                 if (urlIndex >= 1)
                 {
@@ -241,7 +241,7 @@ namespace GarreNia
 
         private void buttonNext_Click(object sender, EventArgs e)
         {
-            if (m_Urls.Length > 1)
+            if (m_Urls != null && m_Urls.Length > 1)
             {
                 // Stops at the last link. For 3 links urlIndex goes no higher than 2.
                 if (urlIndex + 1 < m_Urls.Length)
@@ -268,7 +268,7 @@ namespace GarreNia
         /// </summary>
         private void button1_Click(object sender, EventArgs e)
         {
-            ShowHyperlink(m_Urls[urlIndex]);
+            if (m_Urls != null) ShowHyperlink(m_Urls[urlIndex]);
         }
 
         /// <summary>
