@@ -93,7 +93,7 @@ namespace GarreNia
 
 			// Controls are moved out of the hosted form into the tab page; the hosted form itself
 			// stays hidden.
-			foreach (System.Windows.Forms.Control ctrl in importFromCSV1.Controls)
+			foreach (System.Windows.Forms.Control ctrl in new System.Collections.ArrayList(importFromCSV1.Controls))
 				this.tabPageImportCsvFile.Controls.Add(ctrl);
 
 			// Unlike the single-table importer, this one gets neither the record viewer nor the
@@ -103,7 +103,7 @@ namespace GarreNia
 			importFromXML.Dock = System.Windows.Forms.DockStyle.Fill;
 			importFromXML.DatasetTarget = m_Dataset;
 			
-			foreach (System.Windows.Forms.Control ctrl in importFromXML.Controls)
+			foreach (System.Windows.Forms.Control ctrl in new System.Collections.ArrayList(importFromXML.Controls))
 				this.tabPageImportXmlFile.Controls.Add(ctrl);
 
 			// Runs before the export form is given the dataset so the AllowExporting flags are
@@ -115,7 +115,7 @@ namespace GarreNia
 			exportToFile.Dock = System.Windows.Forms.DockStyle.Fill;
 			exportToFile.Datasource = m_Dataset;
 
-			foreach (System.Windows.Forms.Control ctrl in exportToFile.Controls)
+			foreach (System.Windows.Forms.Control ctrl in new System.Collections.ArrayList(exportToFile.Controls))
 				this.tabPageExport.Controls.Add(ctrl);
 		}
 		/// <summary>
@@ -147,7 +147,7 @@ namespace GarreNia
 		/// </summary>
 		private void MarkDatasetToDisallowExporting()
 		{
-			for (int i = 0; i < this.m_Dataset.Tables.Count; i++)
+			for (int i = 0; m_GridArray != null && i < this.m_Dataset.Tables.Count; i++)
 			{
 				// Looks up the grid whose name matches the table, so table and grid names must
 				// correspond.
