@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.Common;
 using System.Data.Odbc;
+using System.Data.OleDb;
 using System.Data.SqlClient;
 using System.IO;
 using System.Reflection;
@@ -314,7 +315,7 @@ namespace GarreNia
                  pathname = fileNevCSV.Trim();
                  tablename = pathname;
                  strConnCsv = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source="+dirCSV.Trim()+"\\;Extended Properties=\"text;HDR=NO;FMT=FixedLength\"";
-                OdbcConnection sysConCsv = new OdbcConnection(strConnCsv.Trim());
+                OleDbConnection sysConCsv = new OleDbConnection(strConnCsv.Trim());
                 sysConCsv.Open();
                 if (numberOfRows <= 0)
                 {
@@ -324,7 +325,7 @@ namespace GarreNia
                 {
                     sqlcsv = "select top " + numberOfRows + " * from [" + tablename + "]";
                 }
-                OdbcDataAdapter adapter = new OdbcDataAdapter(sqlcsv, sysConCsv);
+                OleDbDataAdapter adapter = new OleDbDataAdapter(sqlcsv, sysConCsv);
                 adapter.Fill(resulttDataSet, comboBoxTargetTable.Text);
                 sysConCsv.Close();
             }
@@ -604,7 +605,7 @@ namespace GarreNia
                     DataTable schemaTable = reader.GetSchemaTable();
 
                     CreateTableInDatabase(schemaTable, txtOwner.Text, txtTableName.Text, GlobalVariable.DataConnString);
-                    using (SqlBulkCopy sbc = new SqlBulkCopy("server=(local);database=Test_CSV_impex;Trusted_Connection=True"))
+                    using (SqlBulkCopy sbc = new SqlBulkCopy(GlobalVariable.DataConnString))
                     {
                         sbc.DestinationTableName = "[" + txtOwner.Text.Replace("]", "]]") + "].[" + txtTableName.Text.Replace("]", "]]") + "]";
 
