@@ -51,7 +51,7 @@ namespace GarreNia
             if (grid != null)
             {
                 for (int i = 0; i < grid.Columns.Count; i++)
-                    comboBoxSearchColumn.Items.Add(grid.Columns[i].DataField);
+                    comboBoxSearchColumn.Items.Add(grid.Columns[i].Caption);
             }
         }
 
