@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.OleDb;
+using System.Globalization;
 
 namespace GarreNia
 {
@@ -37,7 +38,7 @@ namespace GarreNia
             {
                 if (i > 0) retVal = retVal + ", ";
                 if (dt.ecGetColumnDataType(columns[i]).ecIsDataTypeNumeric())
-                    retVal = retVal + columns[i] + "=" + dr[columns[i]];
+                    retVal = retVal + columns[i] + "=" + (dr[columns[i]] == DBNull.Value ? "NULL" : Convert.ToString(dr[columns[i]], CultureInfo.InvariantCulture));
                 else if (dt.ecGetColumnDataType(columns[i]).ecIsDataTypeDateType())
                     retVal = retVal + columns[i] + "={" + dr[columns[i]] + "}";
                 else
