@@ -683,7 +683,7 @@ namespace GarreNia
                                     OTND2 -= ExcessOT;
                                     OTND2_L_OTND -= ExcessOT;
                                     if (OTND2_L_OTND < 0) OTND2_L_OTND = 0;
-                                    ExcessOT -= OTND2;
+                                    ExcessOT = 0;
                                 }
                             }
 
@@ -738,7 +738,7 @@ namespace GarreNia
                                     OT2 -= ExcessOT;
                                     L_OT2 -= ExcessOT;
                                     if (L_OT2 < 0) L_OT2 = 0;
-                                    ExcessOT -= OT2;
+                                    ExcessOT = 0;
                                     if (ExcessOT < 0) ExcessOT = 0;
                                 }
                             }
@@ -950,7 +950,11 @@ namespace GarreNia
 
                                 if (NDData > OTNDData)
                                 {
-                                    if (NDData - OTNDData > fatin) grid.Columns["OTND"].Value = (decimal)ecExtender.ecToNumber<decimal>(ecExtender.ecToString(grid.Columns["OTND"].Value)) + fatin;
+                                    if (NDData - OTNDData > fatin)
+                                    {
+                                        grid.Columns["OTND"].Value = (decimal)ecExtender.ecToNumber<decimal>(ecExtender.ecToString(grid.Columns["OTND"].Value)) + fatin;
+                                        fatin = 0;
+                                    }
                                     else
                                     {
                                         grid.Columns["OTND"].Value = (decimal)ecExtender.ecToNumber<decimal>(ecExtender.ecToString(grid.Columns["OTND"].Value)) + (NDData - OTNDData);
@@ -992,8 +996,10 @@ namespace GarreNia
                     }
                 }
 
-                catch
+                catch (Exception ex)
                 {
+                    EmptyCurrentRowManHourValues(grid);
+                    if (showError || GlobalVariable.IsErrorLevelHigh) ecFunction.MessageBoxOnTop("Unable to complete the computation: " + ex.Message + "\nNo computation was made on the current row.", "Hours Worked Computation");
                 }
             }
         }
