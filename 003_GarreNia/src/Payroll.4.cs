@@ -245,10 +245,10 @@ namespace GarreNia
                         grid.Columns["XOT"].Value = 0;
                     }
                 }
-                // In this pass the OTND, ND and OT steps depend on offsetUndertimeToRT, not
-                // offsetUndertimeToOT. Their checks also accept zero-valued columns (>= 0), unlike
+                // In this pass the OTND, ND and OT steps depend on offsetUndertimeToOT, as in the
+                // PM night pass. Their checks also accept zero-valued columns (>= 0), unlike
                 // the PM night pass, which requires values above zero.
-                if (offsetUndertimeToRT)
+                if (offsetUndertimeToOT)
                 {
                     // An OTND of zero with a positive shortage takes the partial branch. It
                     // subtracts zero and writes zero back, so nothing changes.
@@ -336,10 +336,10 @@ namespace GarreNia
                         grid.Columns["RT"].Value = 0;
                     }
                 }
-                // Unlike the PM night pass, both clamps apply in turn here. A negative value is
-                // set to zero, and it can then still be lowered to a negative tracker.
-                if (HundertimeAMND < 0) HundertimeAMND = 0;
+                // Unlike the PM night pass, both clamps apply in turn here. The value is first
+                // lowered to the ND-adjusted tracker, and a negative result is then set to zero.
                 if (HundertimeAMND1 < HundertimeAMND) HundertimeAMND = HundertimeAMND1;
+                if (HundertimeAMND < 0) HundertimeAMND = 0;
                 grid.Columns["UndertimeAMND"].Value = HundertimeAMND;
                 if (HundertimeAM < 0) HundertimeAM = 0;
                 grid.Columns["UndertimeAM"].Value = HundertimeAM;
@@ -645,8 +645,9 @@ namespace GarreNia
                         grid.Columns["RT"].Value = 0;
                     }
                 }
-                // This block clamps only negatives. The ND tracker HlatesAMND1 is never applied,
-                // so the amount ND absorbed stays in latesAMND.
+                // The value is lowered to the ND tracker HlatesAMND1, so the amount ND absorbed
+                // leaves latesAMND, and a negative result is then set to zero.
+                if (HlatesAMND1 < HlatesAMND) HlatesAMND = HlatesAMND1;
                 if (HlatesAMND < 0) HlatesAMND = 0;
                 grid.Columns["latesAMND"].Value = HlatesAMND;
                 if (HlatesAM < 0) HlatesAM = 0;
