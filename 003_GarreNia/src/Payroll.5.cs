@@ -239,7 +239,7 @@ namespace GarreNia
                 }
                 else if (undertimeReal < undertimePMND)
                 {
-                    undertimePMND = undertimeReal;
+                    undertimePMND = Math.Max(undertimeReal, 0);
                 }
 
                 // Written back at once. The Recount Night Differential section below reads the
@@ -387,11 +387,11 @@ namespace GarreNia
                 {
                     undertimeAMND = 0;
                 }
-                // Unlike the PM block, the undertimeReal cap also applies after a zero floor. With
-                // undertimeReal negative the stored value can then be negative.
+                // Unlike the PM block, the undertimeReal cap also applies after a zero floor. The
+                // capped value never goes below zero.
                 if (undertimeReal < undertimeAMND)
                 {
-                    undertimeAMND = undertimeReal;
+                    undertimeAMND = Math.Max(undertimeReal, 0);
                 }
 
                 grid.Columns["L_UndertimeAMND"].Value = undertimeAMND;
@@ -545,8 +545,8 @@ namespace GarreNia
             // of the undertime settings.
             if (latesAMND > 0)
             {
-                // lateReal is computed here but never applied to latesAMND, so the stored AM late
-                // ND is not capped by hours drawn from L_ND.
+                // lateReal tracks how much late ND is still uncovered and caps the stored AM late
+                // ND, so hours drawn from L_ND reduce it.
                 decimal lateReal = latesAMND;
                 // 1. To OT
                 if (offsetLateToOT)
@@ -673,6 +673,11 @@ namespace GarreNia
                 if (latesAMND < 0)
                 {
                     latesAMND = 0;
+                }
+
+                if (lateReal < latesAMND)
+                {
+                    latesAMND = Math.Max(lateReal, 0);
                 }
 
                 grid.Columns["L_LatesAMND"].Value = latesAMND;
@@ -821,7 +826,7 @@ namespace GarreNia
                 // from L_ND reduce what is stored.
                 if (lateReal < latesPMND)
                 {
-                    latesPMND = lateReal;
+                    latesPMND = Math.Max(lateReal, 0);
                 }
 
                 grid.Columns["L_LatesPMND"].Value = latesPMND;
