@@ -133,9 +133,9 @@ namespace GarreNia
         {
             double schRTHrs = grid.Columns["SchRT"].Value.ToString().ecToNumber<double>();
 			double absences = grid.Columns["Absences"].Value.ToString().ecToNumber<double>();
-			// Absences is counted both on its own and inside totLeaves, so a pure absence of 1
-			// gives absences + totLeaves = 2.
-			double totLeaves = grid.Columns["Absences"].Value.ToString().ecToNumber<double>() + grid.Columns["LeaveWithPay"].Value.ToString().ecToNumber<double>() + grid.Columns["LeaveWithoutPay"].Value.ToString().ecToNumber<double>();
+			// Absences is counted on its own and totLeaves holds only leaves, so a pure absence of 1
+			// gives absences + totLeaves = 1.
+			double totLeaves = grid.Columns["LeaveWithPay"].Value.ToString().ecToNumber<double>() + grid.Columns["LeaveWithoutPay"].Value.ToString().ecToNumber<double>();
             
 
 			if (absences > 0 || totLeaves > 0)
@@ -207,7 +207,7 @@ namespace GarreNia
                         grid.Columns["UndertimeAMND"].Value = 0;
                         grid.Columns["L_UndertimeAM"].Value = 0;
                         grid.Columns["L_UndertimeAMND"].Value = 0;
-                        if(res>0) grid.Columns["UndertimePM"].Value = aPM - res;
+                        if(res>0) grid.Columns["UndertimePM"].Value = Math.Max(0, aPM - res);
                     }
                     else
                     {
@@ -218,7 +218,7 @@ namespace GarreNia
                         grid.Columns["UndertimePMND"].Value = 0;
                         grid.Columns["L_UndertimePM"].Value = 0;
                         grid.Columns["L_UndertimePMND"].Value = 0;
-                        if (res > 0) grid.Columns["UndertimeAM"].Value = aAM - res;
+                        if (res > 0) grid.Columns["UndertimeAM"].Value = Math.Max(0, aAM - res);
                     }
                 }
                 // When lates or undertime are netted against RT, the absence hours are taken from
@@ -610,7 +610,7 @@ namespace GarreNia
 
             // Rounding runs before the offset so offsets use rounded values.
             RoundOffManHour(grid, ds.Tables["CustomRoundingOff"], "Undertime", "UndertimeAM, UndertimePM".ecToStringArray());
-            RoundOffManHour(grid, ds.Tables["CustomRoundingOff"], "Late", "UndertimeAM, UndertimePM".ecToStringArray());
+            RoundOffManHour(grid, ds.Tables["CustomRoundingOff"], "Late", "LatesAM, LatesPM".ecToStringArray());
             OffsetLatesAndUndertimeRoot(grid, ds);
 
             if (NetRT > 0)
