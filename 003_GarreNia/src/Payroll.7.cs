@@ -393,7 +393,7 @@ namespace GarreNia
                     else
                         LateToOffset1 = 0;
 
-                    if (ecExtender.ecToBool(dv[0]["ExcessToLateND"].ToString()) & blnNoBreakLate)
+                    if (ecExtender.ecToBool(dv[0]["ExcessToLateND"].ToString()))
                         LateNDToOffset1 = sngTimeInPM - ecExtender.ecToNumber<decimal>(dv[0]["TimeInFr"].ToString());
                     else
                         LateNDToOffset1 = 0;
@@ -589,7 +589,7 @@ namespace GarreNia
                         ExcessToUndertimePMND = ecExtender.ecToBool(dv[0]["ExcessToUndertimePMND_NB"].ToString());
                     }
 
-                    if (L_UT_PMND > 0 & ExcessToUndertimePMND)
+                    if (UT_PMND > 0 & ExcessToUndertimePMND)
                     {
                         grid.Columns["UndertimePMND"].Value = UT_PMND - LateToOffset1;
 
@@ -787,7 +787,7 @@ namespace GarreNia
                                     if (TempOTNDApproved < 0)
                                         TempOTNDApproved = 0;
 
-                                    TotalOTApprovedInHrs -= TempOTNDApprovedNT;
+                                    TotalOTApprovedInHrs = 0;
                                 }
                             }
 
@@ -1052,7 +1052,10 @@ namespace GarreNia
                                 if (balND > alreadyComputedOTND)
                                 {
                                     if (balND - alreadyComputedOTND > xti1)
+                                    {
                                         grid.Columns["OTND"].Value = ecExtender.ecToNumber<decimal>(ecExtender.ecToString(grid.Columns["OTND"].Value)) + xti1;
+                                        xti1 = 0;
+                                    }
                                     else
                                     {
                                         grid.Columns["OTND"].Value = ecExtender.ecToNumber<decimal>(ecExtender.ecToString(grid.Columns["OTND"].Value)) + (balND - alreadyComputedOTND);
@@ -1092,7 +1095,7 @@ namespace GarreNia
                     // Absences is then zeroed. Example: RT 8 with Absences 0.5 gives RT 4.
                     if (blnIsHoliday | blnIsRestday)
                     {
-                        if (ecExtender.ecToNumber<float>(grid.Columns["RT"].Value.ToString()) > ecExtender.ecToNumber<double>(grid.Columns["Absences"].Value.ToString()) * 8)
+                        if (ecExtender.ecToNumber<float>(grid.Columns["RT"].Value.ToString()) >= ecExtender.ecToNumber<double>(grid.Columns["Absences"].Value.ToString()) * 8)
                         {
                             grid.Columns["RT"].Value = ecExtender.ecToNumber<float>(grid.Columns["RT"].Value.ToString()) - ecExtender.ecToNumber<float>(grid.Columns["Absences"].Value.ToString()) * 8;
                         }
