@@ -33,7 +33,7 @@ namespace GarreNia
             accumND += thisND;
             if (accumND > schND)
             {
-                accumOTND = accumND - schND;
+                accumOTND += accumND - schND;
                 accumND = schND;
             }
         }
