@@ -83,7 +83,7 @@ namespace GarreNia
 
                 var oriTimeIn = GetOriginalTimeIn(grid);
                 //COMPUTE TIME OUT AM CONSIDERING AS AM SHIFT - ACCOMODATES NO BREAK WORK WHERE ACTUAL TIME OUT IS IN PM
-                if (TimeOutPMLen == 0 && !ActualTimeIsGreaterThanSch(actualTimeOutPM, schTimeOut, oriTimeIn))
+                if (TimeOutPMLen == 0 && schTimeOut >= 0 && !ActualTimeIsGreaterThanSch(actualTimeOutPM, schTimeOut, oriTimeIn))
                 {
                     // This covers a no-break shift whose only out punch falls in the afternoon but
                     // not past the AM schedule. It is treated as an AM undertime, which keeps it
@@ -388,7 +388,10 @@ namespace GarreNia
                             if (ND_Value > NDOT_Value)
                             {
                                 if ((ND_Value - NDOT_Value) > temp)
+                                {
                                     grid.Columns["OTND"].Value = grid.Columns["OTND"].Value.ecToString().ecToNumber<decimal>() + temp;
+                                    temp = 0;
+                                }
                                 else
                                 {
                                     grid.Columns["OTND"].Value = grid.Columns["OTND"].Value.ecToString().ecToNumber<decimal>() + (ND_Value - NDOT_Value);
