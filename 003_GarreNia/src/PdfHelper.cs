@@ -241,13 +241,13 @@ namespace GarreNia
         public static void SaveImagesToPDF(string fileName, byte[] images, PageSettings pageSetting)
         {
             // Creates PDF file from images.
-            Rectangle documentRectangle = new Rectangle(pageSetting.PaperSize.Width, pageSetting.PaperSize.Height);
+            Rectangle documentRectangle = new Rectangle(pageSetting.PaperSize.Width * 0.72f, pageSetting.PaperSize.Height * 0.72f);
 
             Document document = new Document(documentRectangle,
-                                                pageSetting.Margins.Left,
-                                                pageSetting.Margins.Right,
-                                                pageSetting.Margins.Top,
-                                                pageSetting.Margins.Bottom);
+                                                pageSetting.Margins.Left * 0.72f,
+                                                pageSetting.Margins.Right * 0.72f,
+                                                pageSetting.Margins.Top * 0.72f,
+                                                pageSetting.Margins.Bottom * 0.72f);
 
             try
             {
@@ -262,12 +262,12 @@ namespace GarreNia
                 //--------------------------
                 // Image Positioning
                 //---------------------------
-                img.SetAbsolutePosition(pageSetting.Margins.Top, pageSetting.Margins.Left);
+                img.SetAbsolutePosition(document.TopMargin, document.LeftMargin);
 
                 // The image is stretched to fill the area inside the margins, ignoring its aspect
                 // ratio.
-                img.ScaleAbsoluteHeight(document.PageSize.Height - pageSetting.Margins.Top - pageSetting.Margins.Bottom);
-                img.ScaleAbsoluteWidth(document.PageSize.Width - pageSetting.Margins.Left - pageSetting.Margins.Right);
+                img.ScaleAbsoluteHeight(document.PageSize.Height - document.TopMargin - document.BottomMargin);
+                img.ScaleAbsoluteWidth(document.PageSize.Width - document.LeftMargin - document.RightMargin);
 
                 document.Add(img);
 
@@ -333,7 +333,14 @@ namespace GarreNia
                 {
                     if (document != null)
                     {
-                        document.Close();
+                        try
+                        {
+                            document.Close();
+                        }
+                        catch
+                        {
+                            flag = false;
+                        }
                     }
                 }
             }
