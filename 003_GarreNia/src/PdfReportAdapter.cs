@@ -48,13 +48,13 @@ namespace GarreNia
 
             // Mail merge is used only when the global setting belongs to this same report. A
             // setting left over from another report falls through to a normal single fill.
+            m_IReportViewer = reportViewerContainer;
             if (gs.ReportCatalogID == reportCatalogID && gs.MailMerge == "Y")
             {
                 MailMerge(pdfTemplate, outputFile, ds.Tables[0], dtFieldMapping, dvDataDefinition, ownerPassword);
                 return;
             }
 
-            m_IReportViewer = reportViewerContainer;
             string fileName = outputFile;
             Encoding encoding = Encoding.ASCII;
 
@@ -417,7 +417,7 @@ namespace GarreNia
                                     // the same way unless no export value is found.
                                     if (output != null && (output.ToLower() == "true" || output.ToLower() == "y" || output.ToLower() == "1" || output.ToLower() == "on"))
                                     {
-                                        string checkBoxExportValue = PdfHelper.GetExportValue(pdfReader, pdfFieldName.ecGetRelativeColumnName());
+                                        string checkBoxExportValue = PdfHelper.GetExportValue(pdfReader, kvp.Key.ToString());
                                         if (checkBoxExportValue != null)
                                             output = checkBoxExportValue;
                                     }
@@ -436,7 +436,7 @@ namespace GarreNia
                             {
                                 if (output != null && (output.ToLower() == "true" || output.ToLower() == "y" || output.ToLower() == "1" || output.ToLower() == "on"))
                                 {
-                                    string checkBoxExportValue = PdfHelper.GetExportValue(pdfReader, pdfFieldName.ecGetRelativeColumnName());
+                                    string checkBoxExportValue = PdfHelper.GetExportValue(pdfReader, kvp.Key.ToString());
                                     if (checkBoxExportValue != null)
                                         output = checkBoxExportValue;
                                 }
