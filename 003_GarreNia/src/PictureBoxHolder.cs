@@ -76,6 +76,8 @@ namespace GarreNia
 			if (m_ImageColumnName == string.Empty) m_ImageColumnName = "Photo";
 			if (m_DescriptionColumnName == string.Empty) m_DescriptionColumnName = "PhotoDesc";
 
+			if (m_DataRowImages == null || m_DataRowImages.Count == 0) return;
+
 			// Clamping lets Previous on the first photo redisplay it instead of indexing row -1.
 			if (imageRowIndex < 0) imageRowIndex = 0;
 			byte[] imageData = null;
@@ -104,7 +106,7 @@ namespace GarreNia
 		private void buttonNext_Click(object sender, System.EventArgs e)
 		{
 			// Next stops at the last row; Previous relies on the clamp in DisplayImage instead.
-			if (currentImageRowIndex < m_DataRowImages.Count - 1)
+			if (m_DataRowImages != null && currentImageRowIndex < m_DataRowImages.Count - 1)
 				DisplayImage(currentImageRowIndex + 1);
 		}
 
@@ -115,7 +117,8 @@ namespace GarreNia
 
 		private void buttonLast_Click(object sender, System.EventArgs e)
 		{
-			DisplayImage(m_DataRowImages.Count - 1);
+			if (m_DataRowImages != null)
+				DisplayImage(m_DataRowImages.Count - 1);
 		}
 
 		private void buttonPrevious_Click(object sender, System.EventArgs e)
