@@ -405,14 +405,14 @@ namespace GarreNia
 					if (ecExtender.ecIsRdlc(drv["ReportType"].ToString()))
 					{
 						m_XmlDocuments[i] = new XmlDocument();
-						// Both flags are read from the view's first row. A stored template blob is
+						// Both flags are read from the current row. A stored template blob is
 						// used unless UseLocalFile is set; otherwise the path, after
 						// global-variable substitution, or the embedded resource in AssemblyName
 						// is loaded.
-						if(!ecExtender.ecToBool(dvReportDocument[0]["UseLocalFile"].ToString()) && 
-							dvReportDocument[0]["ReportTemplate"] != null && dvReportDocument[0]["ReportTemplate"].ToString().Length>0)
+						if(!ecExtender.ecToBool(drv["UseLocalFile"].ToString()) && 
+							drv["ReportTemplate"] != null && drv["ReportTemplate"].ToString().Length>0)
 						{
-							byte[] imageData = (byte[])dvReportDocument[0]["ReportTemplate"];
+							byte[] imageData = (byte[])drv["ReportTemplate"];
 							m_XmlDocuments[i].Load(ecExtender.ecToStream(imageData));
 						}
 						else
@@ -556,12 +556,13 @@ namespace GarreNia
             // {ReportParameter.x.SQLValues} and {ReportParameter.x.SQLValues.Format}. For example,
             // {ReportParameter.Region.Values} splits into "{ReportParameter", "Region" and
             // "Values}". The closing brace is stripped before names are compared
-            // case-insensitively. The test is > 0, so a token starting at index 0 is not
-            // substituted.
-            while (strExp.IndexOf("{ReportParameter") > 0)
+            // case-insensitively. Substitution stops at the first token whose name is not
+            // among the passed parameters.
+            while (strExp.IndexOf("{ReportParameter") >= 0)
             {
                 strParameter = ecExtender.ecSubstringInset(strExp, "{ReportParameter", "}", out startPos, out offset);
                 objectParts = strParameter.Split(new char[] { '.' });
+                bool replaced = false;
 
                 foreach (ReportParameter rpt in reportParameterList)
                 {
@@ -587,10 +588,11 @@ namespace GarreNia
                         // Replace swaps every occurrence of the same token at once; the plain form
                         // uses only the first value.
                         strExp = strExp.Replace(strParameter, strValues);
+                        replaced = true;
                         break;
                     }
                 }
-
+                if (!replaced) break;
             }
             return strExp;
         }
