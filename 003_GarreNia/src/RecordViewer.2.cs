@@ -103,7 +103,8 @@ namespace GarreNia
                     }
 
                     // Marked the record as being Printed=True (or OK)
-                    if (drv["PrintingMarkTableName"] != null && drv["PrintingMarkTableName"].ToString().Trim().Length > 0)
+                    if (drv["PrintingMarkTableName"] != null && drv["PrintingMarkTableName"].ToString().Trim().Length > 0 &&
+                        c1TrueGridExtender.ecGetIndex(c1Arr, drv["PrintingMarkTableName"].ToString()) >= 0)
                     {
                         // Marking is skipped when the configured column is not in the grid. The
                         // save further down still runs if saveChanges was set.
@@ -701,8 +702,8 @@ namespace GarreNia
                 }
                 else
                 {
-                    // Unlike full-screen mode, a disposed instance is not replaced here.
-                    if (t10ReportViewer1 == null) t10ReportViewer1 = T10ReportViewer.Instance();
+                    // As in full-screen mode, a disposed instance is replaced here.
+                    if (t10ReportViewer1 == null || t10ReportViewer1.IsDisposed) t10ReportViewer1 = T10ReportViewer.Instance();
 
                     HyperlinkViewer hyperlinkViewer = t10ReportViewer1.HyperlinkViewer;
                     hyperlinkViewer.Urls = urls;
