@@ -170,14 +170,15 @@ namespace GarreNia
 
         private void button6_Click(object sender, EventArgs e)
         {
-            // The file is written to whatever FileName the dialog holds, even if the user
-            // cancelled. Only the fourth table (index 3) is exported, with a header row and comma
-            // separators.
-            saveFileDialog1.ShowDialog();
-            string fileName = saveFileDialog1.FileName.ToString();
-            StreamWriter textWriter = new StreamWriter(fileName);
-            CsvHelper.WriteToStream(textWriter, m_DataSet.Tables[3], true, false, ',');
-            textWriter.Close();
+            // The file is written only when the user confirms the dialog. Only the fourth table
+            // (index 3) is exported, with a header row and comma separators.
+            if (saveFileDialog1.ShowDialog() == DialogResult.OK)
+            {
+                string fileName = saveFileDialog1.FileName.ToString();
+                StreamWriter textWriter = new StreamWriter(fileName);
+                CsvHelper.WriteToStream(textWriter, m_DataSet.Tables[3], true, false, ',');
+                textWriter.Close();
+            }
         }
 
         private void button7_Click(object sender, EventArgs e)
