@@ -307,7 +307,10 @@ namespace GarreNia
                     string fileType = c1Arr[index].ecGetFileType(currentColumnField);
                     // Global variable placeholders in the cell text are replaced before the path
                     // is opened.
-                    ecExtender.ecViewFile(ecExtender.ecReplaceGlobalVariables(ecExtender.ecGetCurrentCellValue<string>(control).ToString()), c1Arr[index].TopLevelControl, fileType);
+                    if (ecExtender.ecGetCurrentCellValue<string>(control) != null)
+                        ecExtender.ecViewFile(ecExtender.ecReplaceGlobalVariables(ecExtender.ecGetCurrentCellValue<string>(control).ToString()), c1Arr[index].TopLevelControl, fileType);
+                    else
+                        MessageBox.Show("No file path found in the current cell.");
                 }
                 else
                 {
