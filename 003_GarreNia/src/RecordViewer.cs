@@ -266,10 +266,12 @@ namespace GarreNia
         #region Event Handler for Form Events
         /// <summary>
         /// Asks at most once about unsaved changes, then tears down grids, panels, datasets and
-        /// viewers. Any exception is swallowed, so it never reaches the caller.
+        /// viewers. Any exception is caught, so it never reaches the caller. An error while a
+        /// changed grid is checked or saved is shown and keeps the form open.
         /// </summary>
         private void RecordViewer_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
         {
+            bool checkingChanges = false;
             try
             {
                 DialogResult ReturnValue;
@@ -278,6 +280,7 @@ namespace GarreNia
                 {
                     if (ecExtender.ecGetHashTableValueFromControlTag(c1Arr[i], "hasChanges"))
                     {
+                        checkingChanges = true;
                         // Only grids whose source table has a non-empty CommandText trigger the
                         // prompt. Flagged grids without one close without asking.
                         if (c1TrueGridExtender.ecGetDatasource<System.Data.DataTable>(c1Arr[i]).ExtendedProperties.Contains("CommandText"))
@@ -299,6 +302,7 @@ namespace GarreNia
                 // object usable.
                 if (!e.Cancel)
                 {
+                    checkingChanges = false;
                     if (c1Arr != null)
                         for (int i = 0; i < c1Arr.Length; i++)
                             c1Arr[i].ecDispose();
@@ -326,8 +330,13 @@ namespace GarreNia
                 }
 
             }
-            catch
+            catch (Exception ex)
             {
+                if (checkingChanges)
+                {
+                    MessageBox.Show(ex.Message, "Form closing notification", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, (MessageBoxOptions)0x40000);
+                    e.Cancel = true;
+                }
             }
         }
         private void checkBoxAllowUpdate_CheckStateChanged(object sender, EventArgs e)
