@@ -905,7 +905,7 @@ namespace GarreNia
                 for (int x = 0; x < gridArry.Length; x++)
                 {
                     id = ecExtender.ecGetNumberFromStr(gridArry[x].Name, true, true) - 1;
-                    if (ds.Tables.Count > id)
+                    if (ds.Tables.Count > id && id >= 0)
                     {
                         gridArry[x].Name = ds.Tables[id].TableName;
                         gridArry[x].DataSource = ds.Tables[id].DefaultView;
@@ -922,13 +922,14 @@ namespace GarreNia
                 {
                     id = ecExtender.ecGetNumberFromStr(flexGridArry[x].Name, true, true) - 1;
                     // A flex grid name without a number must not give index -1, hence the id >= 0
-                    // check. The "_CustomSort" column is looked up on every bound flex grid and
-                    // hidden.
+                    // check. A bound table's "_CustomSort" column, added only where sorting is
+                    // allowed, is hidden.
                     if (ds.Tables.Count > id && id >= 0)
                     {
                         flexGridArry[x].Name = ds.Tables[id].TableName;
                         flexGridArry[x].DataSource = ds.Tables[id].DefaultView;
-                        flexGridArry[x].Cols["_CustomSort"].Visible = false;
+                        if (ds.Tables[id].Columns.Contains("_CustomSort"))
+                            flexGridArry[x].Cols["_CustomSort"].Visible = false;
                     }
                 }
             }
