@@ -677,10 +677,9 @@ namespace GarreNia
 								if(DataSourceType == "B")
 								{
 									string primaryKey			= string.Empty;
-									// PrimaryKeys is indexed here by the step number i, not by key
-									// position.
-									if(PrimaryKeys != null && PrimaryKeys.Length > 0 && PrimaryKeys[i] != null && PrimaryKeys[i].Length > 0)
-										primaryKey				= PrimaryKeys[i];
+									// The first key listed for this step is passed on.
+									if(PrimaryKeys != null && PrimaryKeys.Length > 0 && PrimaryKeys[0] != null && PrimaryKeys[0].Length > 0)
+										primaryKey				= PrimaryKeys[0];
 									DataTable dt				= DataSetFactory.ExecuteQueryToDataTableUsingParseDBF(null, 
 																												"DBASE1", 
 																												SourceTable,
