@@ -251,7 +251,7 @@ namespace GarreNia
                 if (IsCentralMenu)
                     this.SetCentralMenuAndFavouriteDataTable(pw);
 
-                pw.Tag = groupID + tableGUID.Trim();
+                pw.Tag = GetDBLinkKey(groupID, tableGUID);
 
                 if (showDialog | topMost)
                 {
@@ -297,7 +297,7 @@ namespace GarreNia
 
             for (int i = 0; i < this.pageCollection1.Count; i++)
             {
-                if (this.pageCollection1[i].ToolTip == groupID + tableGUID.Trim())
+                if (this.pageCollection1[i].ToolTip == GetDBLinkKey(groupID, tableGUID))
                 {
                     this.pageCollection1.CurrentPage = this.pageCollection1[i];
                     found = true;
