@@ -79,7 +79,8 @@ namespace GarreNia
             m_ActiveGrid = grid;
             label1.Text = "Current grid: " + m_ActiveGrid.Name;
             // Store grid.MarqueeStyle to Storage Area
-            ecExtender.ecSetHashTableValueToControlTag(m_ActiveGrid, "CellMarquee", m_ActiveGrid.MarqueeStyle);
+            if (!ecExtender.ecHasControlTagHashTableContains(m_ActiveGrid, "CellMarquee"))
+                ecExtender.ecSetHashTableValueToControlTag(m_ActiveGrid, "CellMarquee", m_ActiveGrid.MarqueeStyle);
             m_ActiveGrid.MarqueeStyle = MarqueeEnum.HighlightCell;
         }
         public C1.Win.C1TrueDBGrid.C1TrueDBGrid SetActiveGrid
