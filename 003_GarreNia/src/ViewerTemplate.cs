@@ -33,6 +33,7 @@ namespace GarreNia
         public ViewerTemplate(string viewerTemplateID)
         {
             InitializeComponent();
+            SetViewerTemplate(viewerTemplateID);
         }
         private void SetViewerTemplate(string viewerTemplateID)
         {
