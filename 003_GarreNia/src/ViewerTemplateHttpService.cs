@@ -236,6 +236,7 @@ namespace GarreNia
 						// themselves come from a second request through WebClient.
 						objhttp = (HttpWebRequest)System.Net.HttpWebRequest.Create(downloadFileName);
 						objhttp.Credentials = CredentialCache.DefaultCredentials;
+						wc.Credentials = CredentialCache.DefaultCredentials;
 						resp = (HttpWebResponse)objhttp.GetResponse();
 						long size = resp.ContentLength;
 
