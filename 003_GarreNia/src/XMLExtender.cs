@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Text;
 using System.Xml;
 using System.IO;
@@ -28,7 +29,7 @@ namespace GarreNia
                     attributeNames[iCounter] = attrs[0].Value;
                     if (attrs[0].Value == attributeNames[iCounter].ToString())
                     {
-                        foreach (XmlElement element in node.ChildNodes)
+                        foreach (XmlNode element in node.ChildNodes)
                         {
                             if (element.Name == elementName)
                             {
@@ -54,7 +55,7 @@ namespace GarreNia
                 {
                     // A direct child match wins and ends the whole call, so only the first table
                     // with this name is changed.
-                    foreach (XmlElement element in node.ChildNodes)
+                    foreach (XmlNode element in node.ChildNodes)
                     {
                         if (element.Name == tagElementName)
                         {
@@ -65,7 +66,7 @@ namespace GarreNia
 
                     // With no direct child match, a nested search runs; it stops within this table
                     // after the first hit but continues to later tables with the same name.
-                    foreach (XmlElement element in node.ChildNodes)
+                    foreach (XmlElement element in node.ChildNodes.OfType<XmlElement>())
                     {
                         if (ecFindAndReplaceElementInnerText(element, tagElementName, tagNewValue) != null)
                             break;
