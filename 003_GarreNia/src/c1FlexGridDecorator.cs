@@ -52,6 +52,9 @@ namespace GarreNia
         private String[] fetchCellStyleColumns = null;
         private int customLockCounter = 0;
 
+        // Cell value when the editor opened
+        private object _editStartValue = null;
+
         private ecParser ecParser1;
         #endregion
 
@@ -95,6 +98,7 @@ namespace GarreNia
         #region Editor
         void grid_SetupEditor(object sender, RowColEventArgs e)
         {
+            _editStartValue = grid[e.Row, e.Col];
             TextBox teb = grid.Editor as TextBox;
             if (teb != null)
             {
@@ -137,7 +141,7 @@ namespace GarreNia
                 // Numbers are zero-padded to a fixed width so that string order matches numeric
                 // order. For example, 5 becomes "000000000005.00" and 12 becomes
                 // "000000000012.00". Negatives are prefixed with a space so they sort before all
-                // positives.
+                // positives, and are written as 10^12 plus the value, so -12 sorts before -5.
                 if (grid.Cols[e.Col].DataType.UnderlyingSystemType.Name.ecIsDataTypeNumeric())
                 {
                     foreach (DataRow row in dt.Rows)
@@ -148,13 +152,13 @@ namespace GarreNia
                         {
                             //// .NET Framework hack: ACCEPTCHANGES():
                             //// (Set "_CustomSort" column to all the values "UNCHANGED" state.The values will be lost after DataSetAdapter.Update, then they're fetched from the DB because they're not formula)
-                            row[customSortColName] = (row[srcCol].ToString().ecToNumber<double>() >= 0) ? row[srcCol].ToString().ecToNumberFormat("{0:000000000000.00}") : " " + row[srcCol].ToString().ecToNumberFormat("{0:000000000000.00}"); // extralen
+                            row[customSortColName] = (row[srcCol].ToString().ecToNumber<double>() >= 0) ? row[srcCol].ToString().ecToNumberFormat("{0:000000000000.00}") : " " + String.Format("{0:000000000000.00}", 1000000000000d + row[srcCol].ToString().ecToNumber<double>()); // extralen
                             row.AcceptChanges();
                         }
                         else if (row.RowState != DataRowState.Deleted && row.RowState != DataRowState.Detached) // Ignore "deleted" and "detached" since the rows are no longer accessible!!!
                         {
                             //// Set "_CustomSort" column to all the columns with "ADDED" state.The values will be lost after DataSetAdapter.Update, then they're fetched from the DB because they're not formula)
-                            row[customSortColName] = (row[srcCol].ToString().ecToNumber<double>() >= 0) ? row[srcCol].ToString().ecToNumberFormat("{0:000000000000.00}") : " " + row[srcCol].ToString().ecToNumberFormat("{0:000000000000.00}"); // extralen
+                            row[customSortColName] = (row[srcCol].ToString().ecToNumber<double>() >= 0) ? row[srcCol].ToString().ecToNumberFormat("{0:000000000000.00}") : " " + String.Format("{0:000000000000.00}", 1000000000000d + row[srcCol].ToString().ecToNumber<double>()); // extralen
                         }
                     }
                 }
@@ -283,11 +287,12 @@ namespace GarreNia
             }
             #endregion
 
-            // The value is encrypted only when the column's "Encrypted" tag is present and true.
+            // The value is encrypted only when the column's "Encrypted" tag is present and true
+            // and the edit changed the cell, so text left as it was is not encrypted again.
             // The stored cell then holds the encrypted text, not what was typed.
             if (grid.ecHasControlColumnTagHashTableContains(grid.Cols[e.Col].Name, "Encrypted"))
             {
-                if (grid.ecGetHashTableObjectValueFromColumnTag<Boolean>(grid.Cols[e.Col].Name, "Encrypted"))
+                if (grid.ecGetHashTableObjectValueFromColumnTag<Boolean>(grid.Cols[e.Col].Name, "Encrypted") && !Equals(_editStartValue, grid[e.Row, e.Col]))
                 {
                     grid[e.Row, e.Col] = EncryptionHelper.Encrypt(grid[e.Row, e.Col].ToString());
                 }
