@@ -117,7 +117,7 @@ namespace GarreNia
                         
                 // Default is to allow adding rows, and only an explicit false is recorded in the
                 // tag. Adding is on when the flag reads true.
-                if (row["AllowAddNew"] == null || ecExtender.ecToBool(row["AllowAddNew"].ToString()))
+                if (row["AllowAddNew"] == null || row["AllowAddNew"] == DBNull.Value || ecExtender.ecToBool(row["AllowAddNew"].ToString()))
                     grid.AllowAddNew = true;
                 else
                 {
@@ -176,7 +176,7 @@ namespace GarreNia
                 if (row["AutoDecrementColumnName"].ToString().Trim().Length > 0)
                     ecExtender.ecSetHashTableValueToControlTag(grid, "AutoDecrementedColumn", row["AutoDecrementColumnName"].ToString().Trim());
                 
-                if (row["WithRelations"] != null)
+                if (row["WithRelations"] != null && row["WithRelations"] != DBNull.Value)
                     ecExtender.ecSetHashTableValueToControlTag(grid, "WithRelations", (bool)row["WithRelations"]);
             }
         }
@@ -291,8 +291,8 @@ namespace GarreNia
                 if (columnName.Trim().Length > 0)
                 {
                     // The comma lists are split with the same options as other lists here. Display
-                    // and actual values pair up by position, e.g. "Yes,No" over "1,0" maps "Yes"
-                    // to 1.
+                    // and actual values pair up by position, e.g. "Yes,No" over "1,0" shows 1
+                    // as "Yes".
                     string[] actualValues = null, displayValues = null;
                     if (row["ActualValues"] != null)
                         actualValues = ecExtender.ecToStringArray(row["ActualValues"].ToString(), ',', true, true);
@@ -302,11 +302,11 @@ namespace GarreNia
                         displayValues = actualValues;
 
                     Hashtable hTable = new Hashtable();
-                    // Both lists must be the same length, and display values must be unique.
+                    // Both lists must be the same length, and actual values must be unique.
                     // Hashtable.Add throws on a duplicate key, and a shorter display list throws
                     // IndexOutOfRange.
                     for (int i = 0; i < actualValues.Length; i++)
-                        hTable.Add(displayValues[i], actualValues[i]);
+                        hTable.Add(actualValues[i], displayValues[i]);
                         
                     grid.Cols[columnName].DataMap = hTable;
                 }
