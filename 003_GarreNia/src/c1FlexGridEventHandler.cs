@@ -278,7 +278,7 @@ namespace GarreNia
 
                     // The non-short-circuit | has the same effect as || here, because both sides
                     // are plain values.
-                    if (grid[grid.Row, columnName].ToString().Length == 0 | overideExistingValue)
+                    if (Convert.ToString(grid[grid.Row, columnName]).Length == 0 | overideExistingValue)
                     {
                         if (d.Trim().ToLower() == "guid" | d.Trim().ToLower() == "guid()" |d.Trim().ToLower() == "getguid()")
                         {
@@ -318,9 +318,9 @@ namespace GarreNia
                         }
                         else if (d.Trim().ToLower() == "getpreviousvalue()" | d.Trim().ToLower() == "previousvalue" | d.Trim().ToLower() == "getlagvalue()" | d.Trim().ToLower() == "lagvalue")
                         {
-                            // Copies from the row above only when grid.Row - 1 is greater than
+                            // Copies from the row above only when grid.Row - 1 is at least
                             // Rows.Fixed. Otherwise the cell is left as it is.
-                            if (grid.Rows.Fixed < grid.Row - 1)
+                            if (grid.Rows.Fixed <= grid.Row - 1)
                                 grid[grid.Row, columnName] = grid[grid.Row - 1, columnName];
                         }
                         else if (d.Trim().ToLower() == "getnextvalue()" | d.Trim().ToLower() == "nextvalue" | d.Trim().ToLower() == "getleadvalue()" | d.Trim().ToLower() == "leadvalue")
@@ -351,12 +351,12 @@ namespace GarreNia
 
             if (grid.ecGetColumnIndex("createdby") >= 0)
             {
-                if (grid[grid.Row, "Createdby"].ToString().Trim().Length == 0)
+                if (Convert.ToString(grid[grid.Row, "Createdby"]).Trim().Length == 0)
                 {
                     grid[grid.Row, "Createdby"] = GlobalVariable.UserId;
                     if (grid.ecGetColumnIndex("datecreated") >= 0)
                     {
-                        if (grid[grid.Row, "datecreated"].ToString().Trim().Length == 0)
+                        if (Convert.ToString(grid[grid.Row, "datecreated"]).Trim().Length == 0)
                             grid[grid.Row, "datecreated"] = DateTime.Now;
                     }
                     newlyAddedItem = true;
