@@ -135,56 +135,56 @@ namespace GarreNia
                 switch (typeof(T).UnderlyingSystemType.Name)
                 {
                     case "DataView":
-                        if (grid.DataSource.GetType().Name == "DataView")
+                        if (grid.DataSource is DataView)
                         {
-                            return (T)Convert.ChangeType((DataView)grid.DataSource, typeof(T));
+                            return (T)(object)(DataView)grid.DataSource;
                         }
-                        else if (grid.DataSource.GetType().Name == "DataTable")
+                        else if (grid.DataSource is DataTable)
                         {
                             _dt = (DataTable)grid.DataSource;
-                            return (T)Convert.ChangeType(_dt.DefaultView, typeof(T));
+                            return (T)(object)_dt.DefaultView;
                         }
-                        else if (grid.DataSource.GetType().Name == "DataSet")
+                        else if (grid.DataSource is DataSet)
                         {
                             _ds = (DataSet)grid.DataSource;
                             // When the grid is bound to a whole DataSet, the table is looked up by
                             // the grid's Name, so the grid must be named after its table.
-                            return (T)Convert.ChangeType(_ds.Tables[grid.Name].DefaultView, typeof(T));
+                            return (T)(object)_ds.Tables[grid.Name].DefaultView;
                         }
                         break;
                     case "DataTable":
-                        if (grid.DataSource.GetType().Name == "DataView")
+                        if (grid.DataSource is DataView)
                         {
                             _dv = (DataView)grid.DataSource;
-                            return (T)Convert.ChangeType(_dv.Table, typeof(T));
+                            return (T)(object)_dv.Table;
                         }
-                        else if (grid.DataSource.GetType().Name == "DataTable")
+                        else if (grid.DataSource is DataTable)
                         {
                             _dt = (DataTable)grid.DataSource;
-                            return (T)Convert.ChangeType(_dt, typeof(T));
+                            return (T)(object)_dt;
                         }
-                        else if (grid.DataSource.GetType().Name == "DataSet")
+                        else if (grid.DataSource is DataSet)
                         {
                             _ds = (DataSet)grid.DataSource;
-                            return (T)Convert.ChangeType(_ds.Tables[grid.Name], typeof(T));
+                            return (T)(object)_ds.Tables[grid.Name];
                         }
                         break;
                     case "DataSet":
-                        if (grid.DataSource.GetType().Name == "DataView")
+                        if (grid.DataSource is DataView)
                         {
                             _dv = (DataView)grid.DataSource;
                             // A table that belongs to no DataSet yields a null DataSet here.
-                            return (T)Convert.ChangeType(_dv.Table.DataSet, typeof(T));
+                            return (T)(object)_dv.Table.DataSet;
                         }
-                        else if (grid.DataSource.GetType().Name == "DataTable")
+                        else if (grid.DataSource is DataTable)
                         {
                             _dt = (DataTable)grid.DataSource;
-                            return (T)Convert.ChangeType(_dt.DataSet, typeof(T));
+                            return (T)(object)_dt.DataSet;
                         }
-                        else if (grid.DataSource.GetType().Name == "DataSet")
+                        else if (grid.DataSource is DataSet)
                         {
                             _ds = (DataSet)grid.DataSource;
-                            return (T)Convert.ChangeType(_ds, typeof(T));
+                            return (T)(object)_ds;
                         }
                         break;
                 }
@@ -320,7 +320,7 @@ namespace GarreNia
             System.ComponentModel.TypeConverter Fonts = System.ComponentModel.TypeDescriptor.GetConverter(typeof(System.Drawing.Font));
             System.Drawing.Font fontObj = (System.Drawing.Font)Fonts.ConvertFromString(fontStyle);
 
-            grid.Cols[colName].Style.Font = fontObj;
+            grid.Cols[colName].StyleNew.Font = fontObj;
         }
         public static void ecSetFontFooterStyle(this C1.Win.C1FlexGrid.C1FlexGrid grid, string colName, string fontStyle)
         {
@@ -430,12 +430,12 @@ namespace GarreNia
             // Removing it would leave the grid with no entry row.
             if (grid.AllowAddNew) i = 1;
             grid.Redraw = false;
-            // Removes the current row until only the fixed rows remain, plus the new-row
+            // Removes the first data row until only the fixed rows remain, plus the new-row
             // placeholder when AllowAddNew is on. Example: with 1 fixed row and AllowAddNew set,
             // the loop stops at a row count of 2.
             while (grid.Rows.Count > grid.Rows.Fixed + i)
             {
-                grid.Rows.Remove(grid.Row);
+                grid.Rows.Remove(grid.Rows.Fixed);
             }
             grid.Redraw = true;
         }
@@ -616,6 +616,7 @@ namespace GarreNia
 
         public static void ecSaveHiddenColumsAndComboList(this C1.Win.C1FlexGrid.C1FlexGrid grid)
         {
+            grid.ecSetHashTableValueToControlTag("HiddenColumns", new System.Collections.ArrayList());
             for (int i = grid.Cols.Fixed; i < grid.Cols.Count; i++)
             {
                 // A column's UserData is copied into the grid tag under the column name plus
@@ -648,7 +649,7 @@ namespace GarreNia
                 // Because of this order, a missing hidden-column entry cannot stop the earlier
                 // steps.
                 for (int i = 0; i < grid.Cols.Count; i++) if (grid.ecHasControlTagHashTableContains(grid.Cols[i].Name + "UserData")) grid.Cols[grid.Cols[i].Name].UserData = grid.ecGetHashTableValueFromControlTag<object>(grid.Cols[i].Name + "UserData");
-                for (int i = 0; i < alCombo.Count; i++) grid.Cols[alCombo.ecGetArrayListValue(i, 0)].ComboList = alCombo.ecGetArrayListValue(i, 1);
+                if (alCombo != null) for (int i = 0; i < alCombo.Count; i++) grid.Cols[alCombo.ecGetArrayListValue(i, 0)].ComboList = alCombo.ecGetArrayListValue(i, 1);
                 for (int i = 0; i < al.Count; i++) grid.Cols[al.ecGetArrayListValue(i, 0)].Visible = false;
             }
             catch (System.Exception ex)
@@ -670,7 +671,8 @@ namespace GarreNia
                 {
                     // Commits any pending edit on each grid's current row back to its source. A
                     // grid whose binding manager is not a CurrencyManager leaves _cm null.
-                    CurrencyManager _cm = gridArray[i].BindingContext[gridArray[i].DataSource] as CurrencyManager;
+                    if (gridArray[i].DataSource == null) continue;
+                    CurrencyManager _cm = gridArray[i].BindingContext[gridArray[i].DataSource, gridArray[i].DataMember] as CurrencyManager;
                     _cm.EndCurrentEdit();
                 }
             }
