@@ -203,7 +203,9 @@ namespace GarreNia
             try
             {
                 C1FlexGrid flexGrid = (C1FlexGrid)sender;
-                if (c1FlexGridExtender.ecGetColumnIndex(flexGrid, ((C1FlexGridBase)flexGrid).Rows[e.Row][flexGrid.Cols[e.Col].Name + "_GetUnboundValue"].ToString()) != -1)
+                if (c1FlexGridExtender.ecGetColumnIndex(flexGrid, flexGrid.Cols[e.Col].Name + "_GetUnboundValue") != -1
+                    && ((C1FlexGridBase)flexGrid).Rows[e.Row][flexGrid.Cols[e.Col].Name + "_GetUnboundValue"] != null
+                    && c1FlexGridExtender.ecGetColumnIndex(flexGrid, ((C1FlexGridBase)flexGrid).Rows[e.Row][flexGrid.Cols[e.Col].Name + "_GetUnboundValue"].ToString()) != -1)
                 {
                     e.Value = ((C1FlexGridBase)c1FlexGrid1).Rows[e.Row][((C1FlexGridBase)flexGrid).Rows[e.Row][flexGrid.Cols[e.Col].Name + "_GetUnboundValue"].ToString()];
                 }
