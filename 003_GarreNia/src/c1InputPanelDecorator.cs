@@ -60,7 +60,7 @@ namespace GarreNia
                 else if (m_InputComponent is C1.Win.C1InputPanel.InputButton)
                 {
                     C1.Win.C1InputPanel.InputButton combo = (C1.Win.C1InputPanel.InputButton)m_InputComponent;
-                    combo.DoubleClick += new EventHandler(OpenFileDialog_DoubleClick);
+                    combo.Click += new EventHandler(OpenFileDialog_DoubleClick);
                     c1InputPanelExtender.ecSetHashTableValueToTagProperty(combo, "TargetObject", inputComponentNames);
                     c1InputPanelExtender.ecSetHashTableValueToTagProperty(combo, "Filter", dataFilter);
 
