@@ -363,10 +363,10 @@ namespace GarreNia
                 if (r["AutoDecrementColumnName"].ToString().Trim().Length > 0)
                     grid.ecSetHashTableValueToControlTag("AutoDecrementedColumn", r["AutoDecrementColumnName"].ToString().Trim()); 
 
-                if (r["WithRelations"] != null)
+                if (r["WithRelations"] != DBNull.Value)
                     grid.ecSetHashTableValueToControlTag("WithRelations", (bool)r["WithRelations"]);
 
-                if (r["AllowDrag"] == null)
+                if (r["AllowDrag"] == DBNull.Value)
                     grid.AllowDrag = false;
                 else
                 {
@@ -379,7 +379,7 @@ namespace GarreNia
                     }
                 }
 
-                if (r["AllowDrop"] == null)
+                if (r["AllowDrop"] == DBNull.Value)
                     grid.AllowDrop = false;
                 else
                 {
