@@ -1767,9 +1767,9 @@ namespace GarreNia
                 }
                 else
                 {
-                    // The parent is moved back to parentRowIndex. That field starts at -1 and is
-                    // not assigned anywhere in this class.
-                    parentGrid.Row = parentRowIndex;
+                    // The parent's current row is recorded in parentRowIndex. The parent itself
+                    // stays where it is.
+                    parentRowIndex = parentGrid.Row;
                 }
             }
             return returnValue;
