@@ -45,8 +45,8 @@ namespace GarreNia
                 var maxColCount = 0;
                 var currentColCount = 0;
                 var loopEndRow = arr1.Length;
-                // Only the first 100 lines are scanned to find the widest row. A longer line after
-                // that point makes the copy loop below index past maxColCount and throw.
+                // Only the first 100 lines are scanned to find the widest row. Fields of a longer
+                // line after that point that go past maxColCount are dropped by the copy loop below.
                 if (loopEndRow > 100) loopEndRow = 100;
                 for (var row = 0; row < loopEndRow; row++)
                 {
@@ -62,7 +62,7 @@ namespace GarreNia
                 foreach (var xs in arr1)
                 {
                     var arr2 = xs.Split(splitChar);
-                    for (var j = 0; j < arr2.GetLength(0); j++) result[rowIndex, j] = arr2[j];
+                    for (var j = 0; j < arr2.GetLength(0) && j < maxColCount; j++) result[rowIndex, j] = arr2[j];
                     rowIndex++;
                 }
             }
