@@ -293,10 +293,10 @@ namespace GarreNia
 
             for (int g = 0; g < gridArray.Length; g++)
             {
-                // Copy() is called before the null check, so a grid without a DataTable source
-                // fails here before the check is reached. Each copied table gets the grid's Name,
+                // A grid without a DataTable source gives a null copy and is skipped. Each copied
+                // table gets the grid's Name,
                 // which means grid names must be unique within the DataSet.
-                System.Data.DataTable oData = gridArray[g].ecGetDatasource<System.Data.DataTable>().Copy();
+                System.Data.DataTable oData = gridArray[g].ecGetDatasource<System.Data.DataTable>()?.Copy();
 
                 if (oData != null)
                 {
@@ -530,7 +530,7 @@ namespace GarreNia
                 hasVATSetting = false;
             }
 
-           // hasVAT is never reset inside this loop. Once one row sets it, every later row is
+           // hasVAT is reset at the start of each row, so only a row that qualifies is
            // treated as a VAT row.
            for (int rw = 0; rw < gridSource.RowCount; rw++)
             {
@@ -550,6 +550,7 @@ namespace GarreNia
                     EntityCode = gridSource[rw, "EntityCode"].ToString();
                 else EntityCode = "";
 
+                hasVAT = false;
                 // A row is a VAT row when OtherAmount is zero and both Other and VAT account codes
                 // are filled in with different column IDs. The OtherAmount column is then booked
                 // using the VATAmount value.
