@@ -99,6 +99,7 @@ namespace GarreNia
                 // This flag is only set when the other amount is zero, both the other and VAT
                 // account codes are filled, and their column IDs differ. In that case the VAT
                 // amount is routed through the other-amount column.
+                toallowUpdateChangeAmt = false;
                 if (hasOtherAndVatColumns)
                     if (ecExtender.ecToNumber<decimal>(gridSource[i, otherAmountColName].ToString()) == 0 && gridSource[i, "OtherAccountCode"] != null && gridSource[i, "OtherAccountCode"].ToString().Length > 0
                         && gridSource[i, "VATAccountCode"] != null && gridSource[i, "VATAccountCode"].ToString().Length > 0
