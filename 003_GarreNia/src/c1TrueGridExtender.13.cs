@@ -281,6 +281,9 @@ namespace GarreNia
             if (roundedColumns == null || roundedColumns.Length == 0)
                 ecGetRoundOffColumns(grid, out roundedColumns, out roundedKeys);
 
+            if (roundedColumns == null)
+                return;
+
             int columnInd = 0;
             while (columnInd < roundedColumns.Length)
             {
