@@ -261,6 +261,15 @@ namespace GarreNia
             // values. Failures are ignored, and the table is returned without that row.
             if (grid.AddNewMode == AddNewModeEnum.AddNewPending && grid.RowCount > dataTable.Rows.Count)
             {
+                // The row goes into a copy, so the bound table gets no extra row. The copy takes
+                // values only: an expression column may name a relation of the table's DataSet.
+                if (ReferenceEquals(dataTable, ecGetDatasource<DataTable>(grid)))
+                {
+                    DataTable valuesOnly = new DataTable();
+                    foreach (DataColumn column in dataTable.Columns) valuesOnly.Columns.Add(column.ColumnName, column.DataType);
+                    foreach (DataRow row in dataTable.Rows) valuesOnly.ImportRow(row);
+                    dataTable = valuesOnly;
+                }
                 DataRow newDataRow = dataTable.NewRow();
                 try
                 {
@@ -322,7 +331,11 @@ namespace GarreNia
                     DataRowView[] dataRowViewArray = null;
 
                     if (grid.DataMember.LastIndexOf('.') <= 0)
-                        dataRowViewArray = (DataRowView[])Convert.ChangeType(ecGetDatasource<DataTable>(grid).DefaultView, typeof(T));
+                    {
+                        DataView sourceView = ecGetDatasource<DataTable>(grid).DefaultView;
+                        dataRowViewArray = new DataRowView[sourceView.Count];
+                        ((ICollection)sourceView).CopyTo(dataRowViewArray, 0);
+                    }
                     else
                     {
                         DataRow _pRow = grid.ecGetUderlyingDataRow<DataRow>(grid.Row);
@@ -339,7 +352,11 @@ namespace GarreNia
                     DataRow[] dataRowArray = null;
 
                     if (grid.DataMember.LastIndexOf('.') <= 0)
-                        dataRowArray = (DataRow[])Convert.ChangeType(ecGetDatasource<DataTable>(grid).Rows, typeof(T));
+                    {
+                        DataRowCollection sourceRows = ecGetDatasource<DataTable>(grid).Rows;
+                        dataRowArray = new DataRow[sourceRows.Count];
+                        sourceRows.CopyTo(dataRowArray, 0);
+                    }
                     else
                     {
                         DataRow _pRow = grid.ecGetUderlyingDataRow<DataRow>(grid.Row);
