@@ -125,6 +125,8 @@ namespace GarreNia
         // replacement is what gets matched.
         if (value != null)
           value = value.ecReplaceGlobalVariables();
+        else
+          value = string.Empty;
 
         if (grid.ecIsColumnValueNullOrEmpty(columnName) || overideExistingValue)
         {
