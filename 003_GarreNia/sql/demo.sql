@@ -265,7 +265,7 @@ VALUES ('COA-01', 'Status', 'ComboBox', 'A,I', 'Active,Inactive', 1, 'A');
 INSERT INTO ec_LookupCollection (LookupID, LookupSelectText, DBLinkKey, DataConnection, Status)
 VALUES ('LKACCT', 'SELECT AccountCode, AccountTitle, AccountType FROM gl_Account WHERE ISNULL(Status,''A'') = ''A'' AND @WhereClause ORDER BY AccountCode', 'GCOA', NULL, 'A');
 -- The group drop-down stores its source's second column (the code): the first is stored only when it is named as the
--- grid column in lower case (c1TrueGridExtender.ecAddDropDown)
+-- grid column (c1TrueGridExtender.ecAddDropDown)
 INSERT INTO ec_LookupCollection (LookupID, LookupSelectText, DBLinkKey, DataConnection, Status)
 VALUES ('LKGROUP', 'SELECT AccountGroupDesc, AccountGroupID FROM gl_AccountGroup ORDER BY AccountGroupID', NULL, NULL, 'A');
 

@@ -118,6 +118,8 @@ namespace GarreNia
                     {
                         // The result is computed inside finally, so it runs whether or not the
                         // filter assignment succeeded.
+                        try
+                        {
                         if (funcName == "Length")
                         {
                             // Uses the trimmed length of the first matching row only. An empty
@@ -201,9 +203,13 @@ namespace GarreNia
                                 str = "";
                         }
 
-                        // Restores the caller's filter so other views and grids bound to the same
-                        // DataView are left as they were.
-                        dv.RowFilter = temp;
+                        }
+                        finally
+                        {
+                            // Restores the caller's filter so other views and grids bound to the same
+                            // DataView are left as they were.
+                            dv.RowFilter = temp;
+                        }
                     }
                 }
                 else
@@ -577,7 +583,7 @@ namespace GarreNia
 
         /// <summary>
         /// The value and display members depend on whether the column matches the first source
-        /// column. The name comparison is lower-cased on the column side only. Source tables need
+        /// column. The name comparison ignores case on both sides. Source tables need
         /// at least two columns.
         /// </summary>
         public static void ecAddDropDown(this C1TrueDBGrid grid, string columnName, PresentationEnum presentationEnum1, DataTable dataSource)
@@ -587,7 +593,7 @@ namespace GarreNia
             dropDown.DataSource = dataSource.DefaultView;
             dropDown.DropDownClose += new EventHandler(c1TrueDBDropdown1_DropDownClose);
             grid.Columns[columnName].DropDown = dropDown;
-            if (columnName.Trim().ToLower() == dataSource.Columns[0].ColumnName)
+            if (columnName.Trim().ToLower() == dataSource.Columns[0].ColumnName.ToLower())
             {
                 dropDown.ValueMember = dataSource.Columns[0].ColumnName;
                 dropDown.DisplayMember = dataSource.Columns[1].ColumnName;
@@ -676,7 +682,7 @@ namespace GarreNia
         {
             int index = 0;
             C1.Win.C1TrueDBGrid.C1DataColumn c1col = new C1.Win.C1TrueDBGrid.C1DataColumn();
-            c1col.DataType = System.Type.GetType("string");
+            c1col.DataType = typeof(string);
             c1col.Caption = photoColumnName;
             c1TrueDBGrid1.Columns.Add(c1col);
             C1DisplayColumn dc = c1TrueDBGrid1.FocusedSplit.DisplayColumns[photoColumnName];
