@@ -14,13 +14,13 @@ namespace GarreNia
     {
         /// <summary>
         /// Returns parent column names of the first child relation, but only when the bound table
-        /// itself has a parent relation; otherwise the list is empty.
+        /// itself has a parent relation and a child relation; otherwise the list is empty.
         /// </summary>
         public static ArrayList ecGetChildRelationColumns(this C1.Win.C1TrueDBGrid.C1TrueDBGrid grid)
         {
             ArrayList al = new ArrayList();
 
-            if (ecGetDatasource<DataTable>(grid).ParentRelations.Count > 0)
+            if ((ecGetDatasource<DataTable>(grid).ParentRelations.Count > 0) && (ecGetDatasource<DataTable>(grid).ChildRelations.Count > 0))
             {
                 System.Data.DataColumn[] columns = new System.Data.DataColumn[1];
                 columns = ecGetDatasource<DataTable>(grid).ChildRelations[0].ParentColumns;
@@ -181,10 +181,11 @@ namespace GarreNia
                 if (IncContractNo && (gridSource[x, "ContractNo"] != null)) ContractNo = gridSource[x, "ContractNo"].ToString(); else ContractNo = "";
                 if (IncDeptID && (gridSource[x, "DeptID"] != null)) DeptID = gridSource[x, "DeptID"].ToString(); else DeptID = "";
                 if (IncEntityCode && (gridSource[x, "EntityCode"] != null)) EntityCode = gridSource[x, "EntityCode"].ToString(); else EntityCode = "";
+                IsOtherAccountSameAsVATAccount = false;
                 if (IsVatSplitAccount)
                 {
-                    // Once set, this flag stays true for all later rows, since it is never reset
-                    // inside the loop.
+                    // This flag is set from the current row only; it is cleared at the start of
+                    // each row.
                     if (
                         (ecExtender.ecToNumber<decimal>(gridSource[x, "otheramount"].ToString()) == 0) &&
                         (gridSource[x, "OtherAccountCode"] != null) && (gridSource[x, "OtherAccountCode"].ToString().Length > 0) &&
