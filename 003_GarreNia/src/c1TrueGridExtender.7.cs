@@ -70,6 +70,7 @@ namespace GarreNia
             // The cell text, after global variables are replaced, is taken as the preferred output
             // path.
             string preferedFileName = ecExtender.ecReplaceGlobalVariables(grid.Columns[grid.FocusedSplit.DisplayColumns[grid.Col].DataColumn.DataField].Value.ToString());
+            if (preferedFileName.Trim().Length == 0) preferedFileName = null;
             string columnName = grid.FocusedSplit.DisplayColumns[grid.Col].DataColumn.DataField;
             string fileStreamCol = ecGetHashTableObjectValueFromColumnTag<string>(grid, columnName, "FileStreamColumnName");
             // When the column tag names no stream column, the convention is the column name
@@ -213,6 +214,7 @@ namespace GarreNia
                 Cursor.Current = Cursors.WaitCursor;
 
                 string preferedFileName = ecExtender.ecReplaceGlobalVariables(grid[grid.Row, colName].ToString());
+                if (preferedFileName.Trim().Length == 0) preferedFileName = null;
 
                 string fileStreamCol = ecGetHashTableObjectValueFromColumnTag<string>(grid, colName, "FileStreamColumnName");
                 if ((fileType == null)|| fileType.ToLower() == "unknown") fileType = ecGetFileType(grid, colName);
@@ -531,9 +533,9 @@ namespace GarreNia
                         j2++;
                 }
 
-                // Rows are read from the focused split, so only the rows that split holds are
-                // exported.
-                for (int rowIndex = 0; rowIndex < grid.FocusedSplit.Rows.Count; rowIndex++)
+                // All rows of the grid are exported, whether or not they are currently
+                // displayed.
+                for (int rowIndex = 0; rowIndex < grid.RowCount; rowIndex++)
                 {
                     j2 = 0;
                     for (int colIndex = 0; colIndex < grid.FocusedSplit.DisplayColumns.Count; colIndex++)
@@ -694,7 +696,7 @@ namespace GarreNia
 
         /// <summary>
         /// The column is removed before it is inserted, so the target index refers to the list
-        /// without it; indexes above the column count are clamped to the last position.
+        /// without it; indexes at or above the column count are clamped to the last position.
         /// </summary>
         public static void ecSetDisplayColumnIndex(this C1TrueDBGrid grid, string columnName, int newColumnIndex)
         {
@@ -702,7 +704,7 @@ namespace GarreNia
             int oldColumnIndex = ecGetDisplayColumnIndex(grid, columnName );
             dc = grid.FocusedSplit.DisplayColumns[oldColumnIndex];
             grid.FocusedSplit.DisplayColumns.RemoveAt(oldColumnIndex);
-            if (newColumnIndex > grid.Columns.Count ) newColumnIndex = grid.Columns.Count -1;//append behind
+            if (newColumnIndex >= grid.Columns.Count ) newColumnIndex = grid.Columns.Count -1;//append behind
 
             grid.FocusedSplit.DisplayColumns.Insert(newColumnIndex, dc);
         }
@@ -734,7 +736,7 @@ namespace GarreNia
             for (int i = 0; i < grid.Columns.Count; i++)
             {
                 if (grid.FocusedSplit.DisplayColumns[i].DataColumn.Caption.ToLower().Trim().Length >= columnName.Trim().Length)
-                if (grid.FocusedSplit.DisplayColumns[i].DataColumn.Caption.ToLower().Trim().Substring(0, columnName.Length) == columnName.Trim())
+                if (grid.FocusedSplit.DisplayColumns[i].DataColumn.Caption.ToLower().Trim().Substring(0, columnName.Trim().Length) == columnName.Trim())
                 {
                     colIndex = i;
                     break;
