@@ -200,8 +200,11 @@ namespace GarreNia
                         // copied first, and the new last row is then filled like a matched one.
                         if(addNotFoundRecordKey)
                         {
+                            int rowCountBefore = grid.RowCount;
                             grid.ecCopyDataRowToGrid(dt.Rows[i], primaryKeys);
                             grid.UpdateData();
+                            if (grid.RowCount > rowCountBefore)
+                            {
                             // The added row is assumed to be the last one; Row and Bookmark are
                             // moved there before its columns are set.
                             grid.Row = grid.RowCount - 1;
@@ -213,6 +216,7 @@ namespace GarreNia
                                 grid.ecColumnCustomExpressionEvaluating(targetColumns[k].ToString(), roundedColumns);
                             }
                             grid.UpdateData();
+                            }
                         }
                     }
                     mdiParent1.UpdateProgessBar(i + 1, rowNumber, "Merging data: " + (i + 1).ToString().Trim() + "/" + rowNumber.ToString().Trim()); 
@@ -523,8 +527,8 @@ namespace GarreNia
             if (aList != null)
             {                
                 // These flags and texts are declared once, before the loop over formula entries.
-                // Inside the loop they are only ever set, never cleared, so a modifier raised by
-                // one entry stays in effect for the entries after it.
+                // They are cleared at the start of each entry, so a modifier applies only to the
+                // entry that raised it.
                 String tableName;
                 int tableIndex = -1;
                 String targetRow;
@@ -540,6 +544,11 @@ namespace GarreNia
                     try
                     {
                         tableIndex = -1;
+                        isToFooter = false;
+                        isToNumber = false;
+                        alignment = String.Empty;
+                        textSuffix = string.Empty;
+                        textPrefix = string.Empty;
                         tableName = ((string[])aList[i])[0];
                         // An empty table name or "this" means the grid itself; any other name is
                         // looked up among the form's grids.
