@@ -54,6 +54,7 @@ namespace GarreNia
                     for (int i = 0; i < aList.Count; i++)
                     {
                         srcGridIndex = -1;
+                        footer = false; numberFormat = false; alignment = string.Empty; sufFix = string.Empty; preFix = string.Empty;
                         gridName = ((string[])aList[i])[0];
                         if (gridName != null && gridName.Trim().Length>0 && gridName.Trim().ToLower() != "this") srcGridIndex = ecGetIndex(c1Arr, gridName);
                         else srcGridIndex = ecGetIndex(c1Arr, grid.Name);
@@ -452,7 +453,7 @@ namespace GarreNia
 
                 for (int j = 0; j < columnNames.Length; j++)
                 {
-                    if (noteText.Length > 0 && j == 0) noteText += Environment.NewLine + CopyPasteParser.Escape(grid[rowIndeces[i], columnNames[j]].ToString());
+                    if ((noteText.Length > 0 || i > 0) && j == 0) noteText += Environment.NewLine + CopyPasteParser.Escape(grid[rowIndeces[i], columnNames[j]].ToString());
                     else if (j>0) noteText += GlobalVariable.CopyPasteDelimiter + CopyPasteParser.Escape(grid[rowIndeces[i], columnNames[j]].ToString());
                     else noteText = CopyPasteParser.Escape(grid[rowIndeces[i], columnNames[j]].ToString());
                 }
@@ -527,7 +528,7 @@ namespace GarreNia
                     columnNames = new string[GlobalVariable.SelectedCellValues.GetLength(1)];
 
                     int x = 0;
-                    for (int i = 0; i < grid.Columns.Count; i++)
+                    for (int i = 0; grid.Col + i < grid.FocusedSplit.DisplayColumns.Count; i++)
                     {
                         if (grid.FocusedSplit.DisplayColumns[grid.Col + i].Visible)
                         {
@@ -536,6 +537,7 @@ namespace GarreNia
                             if (x >= columnNames.Length) break;
                         }
                     }
+                    if (x < columnNames.Length) Array.Resize(ref columnNames, x);
                 }
 
                 // No target columns: the whole clipboard text goes into the focused cell. String
