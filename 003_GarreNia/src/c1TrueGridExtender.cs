@@ -146,13 +146,12 @@ namespace GarreNia
         public static void ecAddImageTypeValueItems(this C1TrueDBGrid grid, string columnName, DataRowCollection dataRows)
         {
 
-            // Expects columns named "PhotoID" and "Photo". With no try block here, a DBNull photo
-            // fails the cast and stops the loop.
+            // Expects columns named "PhotoID" and "Photo". Rows whose photo is DBNull are skipped.
             ValueItemCollection valueItemColl = grid.Columns[columnName].ValueItems.Values;
 
             foreach (DataRow dr in dataRows)
             {
-                if (dr["Photo"] != null)
+                if (dr["Photo"] != null && dr["Photo"] != DBNull.Value)
                 {
                     string photoID = dr["PhotoID"].ToString().Trim();
                     byte[] photo = (byte[])dr["Photo"];
@@ -763,7 +762,7 @@ namespace GarreNia
         {
             bool retValue = false;
             int maxRecordIndex = grid.FocusedSplit.Rows.Count;
-            int startIndex = grid.Row;
+            int startIndex = Math.Min(grid.Row, maxRecordIndex - 1);
 
             int rowIndex = (startIndex + 1) % (maxRecordIndex);
             // An unknown column name falls back to the column under the cursor.
@@ -798,7 +797,8 @@ namespace GarreNia
                 rowIndex = (rowIndex + 1) % (maxRecordIndex);
             }
 
-            // With no match the loop ends on startIndex, so the cursor stays on the same row. The
+            // With no match the loop ends on startIndex, so the cursor stays on the same row, or on
+            // the last split row when it started past it. The
             // Row assignment is repeated as in the other search methods.
             grid.Row = rowIndex;
             grid.Row = rowIndex;
