@@ -636,7 +636,7 @@ namespace GarreNia
         {
             ArrayList as1 = new ArrayList();
 
-            for (int i = 0; i < strValue.Length; i++)
+            for (int i = 0; i < strValue.Length; )
             {                
                 string[] strTemp = new string[strDimension];
                 for (int j = 0; j < strDimension; j++)
@@ -712,7 +712,7 @@ namespace GarreNia
             for (int i = 0; i < aList.Length; i++)
             {
                 strTempWhereClause += strTempWhereClause.Length > 0 ?
-                    ", '" + aList[i] + "'" : "'" + aList[i] + "'";
+                    ", '" + aList[i].Replace("'", "''") + "'" : "'" + aList[i].Replace("'", "''") + "'";
             }
 
             return strTempWhereClause;
@@ -753,7 +753,7 @@ namespace GarreNia
                     for (int i = 0; i < aList.Length; i++)
                         if (aList[i].Length > 0)
                             strTempWhereClause += strTempWhereClause.Length > 0 ?
-                                "," + aList[i].ecToEncloseWithSingleQuote() : aList[i].ecToEncloseWithSingleQuote();
+                                "," + (aList[i].Trim().StartsWith("'") ? aList[i] : aList[i].Replace("'", "''")).ecToEncloseWithSingleQuote() : (aList[i].Trim().StartsWith("'") ? aList[i] : aList[i].Replace("'", "''")).ecToEncloseWithSingleQuote();
                 }
             }
 
@@ -1088,7 +1088,7 @@ namespace GarreNia
             string strTemp = strValue;
 
             if (formatEnum == null)
-                formatEnum = "ShortDate";
+                formatEnum = "{0:d}";
 
             if (strValue == null || strValue.Length == 0)
                 return strValue; 
@@ -3428,7 +3428,7 @@ namespace GarreNia
             bool blnTrailFound = false;
 
             int quarterNumber = (myDate.Month - 1) / 3 + 1;
-            return new DateTime(myDate.Year, (3 * quarterNumber) + 1, 1).AddDays(-1);
+            return new DateTime(myDate.Year, 3 * quarterNumber, 1).AddMonths(1).AddDays(-1);
         }
 
         public static DateTime ecToPreviousQuarterBeg(this DateTime myDate)
@@ -3599,7 +3599,10 @@ namespace GarreNia
         {
             int intInitCat = connStr.IndexOf("Initial Catalog");
             if (intInitCat > 0)
-                GlobalVariable.DataConnString = connStr.ecLeft(intInitCat - 1) + "Initial Catalog=" + initialCatalog + ";";
+            {
+                int intCatEnd = connStr.IndexOf(';', intInitCat);
+                GlobalVariable.DataConnString = connStr.ecLeft(intInitCat) + "Initial Catalog=" + initialCatalog + ";" + (intCatEnd >= 0 ? connStr.Substring(intCatEnd + 1) : "");
+            }
         }
 
         public static string ecReverse(this string s)
@@ -4108,7 +4111,7 @@ namespace GarreNia
                 else // closeChar == openChar
                 {
                     openCharIndex = wholeString.IndexOf(closeChar);
-                    closeCharIndex = wholeString.LastIndexOf(closeChar, openCharIndex + 1);
+                    closeCharIndex = wholeString.LastIndexOf(closeChar);
                 }
 
                 if (includeOpenCloseChar)
@@ -4231,7 +4234,12 @@ namespace GarreNia
                     if (endIdx < 0)
                         endIdx=strValue.IndexOf('\r', idx);
                     if (endIdx > idx)
-                        strValue = strValue.Remove(idx, (endIdx - idx - 1));
+                    {
+                        int cnt = endIdx - idx;
+                        if (cnt > 1 && strValue[endIdx - 1] == '\r')
+                            cnt--;
+                        strValue = strValue.Remove(idx, cnt);
+                    }
                     else if (idx > 0)
                         strValue = strValue.Remove(idx);
                     else
@@ -4752,7 +4760,7 @@ namespace GarreNia
                 newlineIdx = text.IndexOf("\r");
             if (newlineIdx <= 0)
                 newlineIdx = text.IndexOf("\n");
-            else
+            if (newlineIdx <= 0)
             {
                 if(text.Length > 120)
                     newlineIdx = 120;
