@@ -1076,7 +1076,7 @@ namespace GarreNia
         
         public static double ecPMT(double rate, double nper, double pv)
         {
-            return (pv * ((Math.Pow(1 + rate, nper)) * rate)) /
+            return (pv * ((Math.Pow(1 + (rate / 12), nper)) * rate)) /
                 (12 * ((Math.Pow((1 + (rate / 12)), nper)) - 1));
 
         }
@@ -1696,7 +1696,7 @@ namespace GarreNia
         /// <param name="ctr"></param>
         public static void DeleteAllControls(Control ctr)
         {
-            foreach (Control ctrl in ctr.Controls)
+            foreach (Control ctrl in ctr.Controls.Cast<Control>().ToList())
                 ctrl.Dispose();
 
             ctr.Controls.Clear();
@@ -2284,8 +2284,8 @@ namespace GarreNia
 
 			try
 			{
-				using (System.Net.Mail.MailMessage m_mailMessage = new System.Net.Mail.MailMessage(new System.Net.Mail.MailAddress(mailAddress),
-					new System.Net.Mail.MailAddress(mailAddress)))
+				using (System.Net.Mail.MailMessage m_mailMessage = new System.Net.Mail.MailMessage(new System.Net.Mail.MailAddress(mailAddress.Split(',')[0].Trim()),
+					new System.Net.Mail.MailAddress(mailAddress.Split(',')[0].Trim())))
 				{
 					m_mailMessage.Body = mailBody;
 					m_mailMessage.Subject = mailSubject;
@@ -3188,7 +3188,7 @@ namespace GarreNia
 						{
 							isQuoted = true;
 						}
-						if (csvline[i] == sepChar)
+						else if (csvline[i] == sepChar)
 						{
 							fields.Add(field);
 							field = "";
@@ -3594,7 +3594,7 @@ namespace GarreNia
 					}
 
 					//---------- Column is equal to the number of columns contained in a line parsed from clipboard 
-					for (int column = 0; column < cellData.GetLength(0); column++)
+					for (int column = 0; column < cellData.GetLength(0) && column < totalCellCount; column++)
 					{
 						tableData[row, column] = CopyPasteParser.Unescape(cellData[column]).TrimEnd('\n','\r').Trim();
 					}
@@ -3632,7 +3632,7 @@ namespace GarreNia
                 diffHour = Convert.ToDecimal(System.TimeSpan.Parse(timeEnd).TotalHours) - Convert.ToDecimal(System.TimeSpan.Parse(timeStart).TotalHours);
             }
 
-            if (diffHour < 1)
+            if (diffHour < 0)
                 diffHour = diffHour + 24;
 
             return Math.Round(diffHour, 2);
