@@ -205,7 +205,7 @@ namespace GarreNia
                     myRecord = timeIn2;
                 else if (timeInLen == 0 && timeIn2Len > 0 && schTimeIn2Len > 0 && (myTimeIn2 <= mySchTimeIn2))
                     myRecord = schTimeIn2;
-                else if (myTimeIn > mySchTimeIn & myHoliday | myRestday | myIsSpecialDay)
+                else if (myTimeIn > mySchTimeIn & (myHoliday | myRestday | myIsSpecialDay))
                     myRecord = timeIn;
                 else
                     myRecord = schTimeIn;
@@ -334,6 +334,8 @@ namespace GarreNia
             filterString = filterRecord;
             dataView = ds.Tables["HoursWorkedComputation"].DefaultView;
             dataView.RowFilter = filterString;
+            if (dataView.Count == 0)
+                return;
             leadDay = dataView[0]["LeadDay"].ToString().ecToBool();
 
             if (time3OutLen > 0 && (myTime3Out != myTimeOut))
@@ -866,7 +868,7 @@ namespace GarreNia
             {
                 decimal myOffsetUndertimeAMND = myUndertimeAMND;
 
-                if (offsetUndertimeToRT)
+                if (offsetUndertimeToOT)
                 {
                     if (grid.Columns["OTND"].Value != null &&
                         grid.Columns["OTND"].Value.ToString().ecToNumber<decimal>() >= decimal.Zero)
@@ -1673,7 +1675,7 @@ namespace GarreNia
             {
                 decimal myOffsetUndertimeAMND = myUndertimeAMND;
 
-                if (offsetUndertimeToRT)
+                if (offsetUndertimeToOT)
                 {
                     if (grid.Columns["L_OTND"].Value != null &&
                         grid.Columns["L_OTND"].Value.ToString().ecToNumber<decimal>() >= decimal.Zero)
