@@ -60,7 +60,7 @@ namespace GarreNia {
             if (formula.IndexOf(".") >= 0 && (formula.Replace(".","").Replace(" ", "").Length == 0)) return formula;
             string stringResult = string.Empty, roundOff = string.Empty;
             if (formula.IndexOf(".RoundOff") > 0) {
-                roundOff = formula.Substring(formula.IndexOf(".RoundOff"), 10);
+                roundOff = formula.Substring(formula.IndexOf(".RoundOff"), Math.Min(10, formula.Length - formula.IndexOf(".RoundOff")));
                 formula = formula.Substring(0, formula.IndexOf(".RoundOff"));
             }
             if (formula == null || formula.Trim().Length == 0) return formula;
@@ -201,9 +201,9 @@ namespace GarreNia {
                         if (iRecordVewer1 == null && m_ActiveControl != null)
                             iRecordVewer1 = (IRecordViewer)m_ActiveControl.FindForm();
 
-                        if(oldPart[0].ToLower()=="dataset")
+                        if(iRecordVewer1 != null && oldPart[0].ToLower()=="dataset")
                             m_DataSet = iRecordVewer1.Datasource; // DataSet is binding dataset, HiddenDataset is Transaction master, this is used for the data structure of binding object is complex. Ex:C1InputPanel
-                        else
+                        else if (iRecordVewer1 != null)
                             m_DataSet = iRecordVewer1.HiddenDataset; // DataSet is binding dataset, HiddenDataset is Transaction master, this is used for the data structure of binding object is complex. Ex:C1InputPanel
                         
                         // Master data set is used when very complex expression is defined.                         
