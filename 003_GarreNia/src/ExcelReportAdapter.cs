@@ -60,9 +60,9 @@ namespace GarreNia
                     else if (dt.TableName.ToLower().IndexOf("mapcolumn") >= 0)
                     {
                         // A table named like "SalesMapColumn" maps table "sales": the name is
-                        // lowercased and "mapcolumn" is removed to find the data table it
-                        // describes.
-                        DataTable dtSchema = ds.ecGetTable(dt.TableName.ToLower().Replace("mapcolumn", "")); //attach main sheet
+                        // lowercased and "mapcolumn", with an underscore next to it if any, is
+                        // removed to find the data table it describes.
+                        DataTable dtSchema = ds.ecGetTable(dt.TableName.ToLower().Replace("mapcolumn_", "").Replace("_mapcolumn", "").Replace("mapcolumn", "")); //attach main sheet
                         MapDynamicColumnNamesAndTitles(xlPackage, dt, dtSchema);
                         i++;
                     }
