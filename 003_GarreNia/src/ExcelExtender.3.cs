@@ -89,7 +89,9 @@ namespace GarreNia
             if (image != null)
             {
                 if (image.HorizontalResolution == 0) image.SetResolution(96, 96);
-                picture = oSheet.Drawings.AddPicture(rowIndex.ToString(), image);
+                string picName = rowIndex.ToString();
+                if (oSheet.Drawings[picName] != null) picName = picName + "_" + Guid.NewGuid().ToString("N");
+                picture = oSheet.Drawings.AddPicture(picName, image);
 
                 picture.From.Column = colIndex;
                 picture.From.Row = rowIndex;
