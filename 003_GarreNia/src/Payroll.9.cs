@@ -428,12 +428,12 @@ namespace GarreNia
                     }
 
                     // The Absences value is counted as days of 8 hours when it is removed from RT.
-                    // RT is only reduced when it is larger than that amount.
+                    // RT is only reduced when it is at least that amount.
                     if (isHoliday || isRestday)
                     {
                         // Since FTE Holidays and Restdays are not affected by Absences and VLeaves deducted
                         // remove the VL and ABS deductions from RT
-                        if (grid.Columns["RT"].Value.ToString().ecToNumber<float>() > (grid.Columns["Absences"].Value.ToString().ecToNumber<double>() * 8))
+                        if (grid.Columns["RT"].Value.ToString().ecToNumber<float>() >= (grid.Columns["Absences"].Value.ToString().ecToNumber<double>() * 8))
                         {
                             grid.Columns["RT"].Value = grid.Columns["RT"].Value.ToString().ecToNumber<float>() - (grid.Columns["Absences"].Value.ToString().ecToNumber<float>() * 8);
                         }
