@@ -985,10 +985,10 @@ namespace GarreNia
                     }
 
                     // On holidays and rest days the absence is turned into hours at 8 per day and
-                    // taken off RT when RT is larger. Absences then ends at zero.
+                    // taken off RT when RT is at least that much. Absences then ends at zero.
                     if (IsHoliday | IsRestday)
                     {
-                        if (ecExtender.ecToNumber<float>(grid.Columns["RT"].Value.ToString()) > ecExtender.ecToNumber<double>(grid.Columns["Absences"].Value.ToString()) * 8)
+                        if (ecExtender.ecToNumber<float>(grid.Columns["RT"].Value.ToString()) >= ecExtender.ecToNumber<double>(grid.Columns["Absences"].Value.ToString()) * 8)
                         {
                             grid.Columns["RT"].Value = ecExtender.ecToNumber<float>(grid.Columns["RT"].Value.ToString()) - ecExtender.ecToNumber<float>(grid.Columns["Absences"].Value.ToString()) * 8;
                         }
