@@ -611,8 +611,8 @@ namespace GarreNia
 
                 decimal XOTFromNT = 0, TotalOTApprovedInHrs = 0;
 
-                // An exception anywhere in this block is swallowed. The row then keeps the columns
-                // written before the failure.
+                // An exception anywhere in this block clears the row's man-hour columns, as an
+                // unknown shift does, and the error message is shown under the same conditions.
                 try
                 {
                     decimal TempOTNDApproved;
@@ -851,7 +851,7 @@ namespace GarreNia
                                     if (TempL_OTApproved < 0)
                                         TempL_OTApproved = 0;
 
-                                    TotalOTApprovedInHrs -= TempOTApproved;
+                                    TotalOTApprovedInHrs = 0;
 
                                     if (TotalOTApprovedInHrs < 0)
                                         TotalOTApprovedInHrs = 0;
@@ -1103,8 +1103,10 @@ namespace GarreNia
                         grid.Columns["Absences"].Value = 0;
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    EmptyCurrentRowManHourValues(grid);
+                    if (showError || GlobalVariable.IsErrorLevelHigh) ecFunction.MessageBoxOnTop("Unable to complete the computation: " + ex.Message + "\nNo computation was made on the current row.", "Hours Worked Computation");
                 }
             }
         }
