@@ -193,10 +193,10 @@ namespace GarreNia
                         grid.Columns["RT"].Value = 0;
                     }
                 }
-                // Negative remainders become zero. Otherwise the value is lowered to the
-                // ND-adjusted tracker. For example, remaining 2 with ND having covered 1 gives a
+                // The value is lowered to the ND-adjusted tracker, and a negative result then
+                // becomes zero. For example, remaining 2 with ND having covered 1 gives a
                 // tracker of 1, so 1 is written.
-                if (HundertimePMND < 0) HundertimePMND = 0; else if (HundertimePMND1 < HundertimePMND) HundertimePMND = HundertimePMND1;
+                if (HundertimePMND1 < HundertimePMND) HundertimePMND = HundertimePMND1; if (HundertimePMND < 0) HundertimePMND = 0;
                 grid.Columns["UndertimePMND"].Value = HundertimePMND;
                 if (HundertimePM < 0) HundertimePM = 0;
                 grid.Columns["UndertimePM"].Value = HundertimePM;
@@ -336,8 +336,8 @@ namespace GarreNia
                         grid.Columns["RT"].Value = 0;
                     }
                 }
-                // Unlike the PM night pass, both clamps apply in turn here. The value is first
-                // lowered to the ND-adjusted tracker, and a negative result is then set to zero.
+                // As in the PM night pass, the value is first lowered to the ND-adjusted
+                // tracker, and a negative result is then set to zero.
                 if (HundertimeAMND1 < HundertimeAMND) HundertimeAMND = HundertimeAMND1;
                 if (HundertimeAMND < 0) HundertimeAMND = 0;
                 grid.Columns["UndertimeAMND"].Value = HundertimeAMND;
@@ -787,10 +787,10 @@ namespace GarreNia
                         grid.Columns["RT"].Value = 0;
                     }
                 }
-                // Negatives become zero, and the ND-adjusted tracker is then applied as a cap, as
-                // in the AM undertime night pass.
-                if (HlatesPMND < 0) HlatesPMND = 0;
+                // The ND-adjusted tracker is applied as a cap, and a negative result then becomes
+                // zero, as in the AM undertime night pass.
                 if (HlatesPMND1 < HlatesPMND) HlatesPMND = HlatesPMND1;
+                if (HlatesPMND < 0) HlatesPMND = 0;
                 grid.Columns["latesPMND"].Value = HlatesPMND;
                 if (Hlates2AM < 0) Hlates2AM = 0;
                 grid.Columns["latesPM"].Value = Hlates2AM;
