@@ -268,8 +268,8 @@ namespace GarreNia
                         for (int j =0; j < columnNames.Length; j++)
                         {
                             // Rows are separated by NewLine and cells by a tab.
-                            if (noteText.Length > 0 && j == 0) noteText += Environment.NewLine;
-                            else if (noteText.Length > 0 && j>0) noteText += "\t";
+                            if (i > 0 && j == 0) noteText += Environment.NewLine;
+                            else if (j>0) noteText += "\t";
                             noteText += grid[rowIndeces[i], columnNames[j]].ToString();
 
                             // ConstraintOverruled lets a cut clear locked columns too.
