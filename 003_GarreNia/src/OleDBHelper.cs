@@ -124,7 +124,7 @@ namespace GarreNia
                 {
                     if (i > 0) retVal = retVal + " AND ";
                     if (dt.ecGetColumnDataType(pks[i]).ecIsDataTypeNumeric())
-                        retVal = retVal + pks[i] + "=" + dr[pks[i], DataRowVersion.Original];
+                        retVal = retVal + pks[i] + "=" + Convert.ToString(dr[pks[i], DataRowVersion.Original], CultureInfo.InvariantCulture);
                     else if (dt.ecGetColumnDataType(pks[i]).ecIsDataTypeDateType())
                         retVal = retVal + pks[i] + "={" + dr[pks[i], DataRowVersion.Original] + "}";
                     else
@@ -137,7 +137,7 @@ namespace GarreNia
                 {
                     if (i > 0) retVal = retVal + " AND ";
                     if (dt.ecGetColumnDataType(pks[i]).ecIsDataTypeNumeric())
-                        retVal = retVal + pks[i] + "=" + dr[pks[i]];
+                        retVal = retVal + pks[i] + "=" + Convert.ToString(dr[pks[i]], CultureInfo.InvariantCulture);
                     else if (dt.ecGetColumnDataType(pks[i]).ecIsDataTypeDateType())
                         retVal = retVal + pks[i] + "={" + dr[pks[i]] + "}";
                     else
