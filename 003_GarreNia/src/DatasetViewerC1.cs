@@ -169,11 +169,11 @@ namespace GarreNia
 
                 if (!Found)
                 {
-                    // When no caption matches, falls back to the table name and uses the table's
-                    // index as the tab index.
+                    // When no caption matches, falls back to the table name and selects the tab
+                    // captioned with that table's number and name.
                     for (int k = 0; k < m_Dataset.Tables.Count; k++)
                         if (m_Dataset.Tables[k].TableName == controlName)
-                            c1DockingTabHiddenDataset1.SelectedIndex = k;
+                            SetFocusTo((k + 1) + ". " + controlName);
                 }
             }
             catch
