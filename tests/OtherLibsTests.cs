@@ -115,6 +115,42 @@ namespace GarreNia.Tests
             }
         }
 
+        [Fact]
+        public void ExcelTwoPicturesInOneRowAreBothPlaced()
+        {
+            var root = NewFolder();
+            try
+            {
+                byte[] template;
+                using (var p = new ExcelPackage())
+                {
+                    var ws = p.Workbook.Worksheets.Add("Report");
+                    ws.Cells["A1"].Value = "Front";
+                    ws.Cells["B1"].Value = "Back";
+                    ws.Tables.Add(new ExcelAddressBase(1, 1, 2, 2), "Photos");
+                    template = p.GetAsByteArray();
+                }
+                var ds = new DataSet();
+                var photos = ds.Tables.Add("Photos");
+                photos.Columns.Add("Front", typeof(byte[]));
+                photos.Columns.Add("Back", typeof(byte[]));
+                var bmp = new MemoryStream();
+                new System.Drawing.Bitmap(40, 30).Save(bmp, System.Drawing.Imaging.ImageFormat.Bmp);
+                photos.Rows.Add(bmp.ToArray(), bmp.ToArray());
+                string output = Path.Combine(root, "out.xlsx");
+
+                DataTable macroSchema;
+                new ExcelReportAdapter().FillExelTemplate(template, null, ds, null, null, output, out macroSchema);
+
+                using (var p = new ExcelPackage(new FileInfo(output)))
+                    Assert.Equal(new[] { 0, 1 }, p.Workbook.Worksheets["Report"].Drawings.Select(d => d.From.Column).OrderBy(c => c));
+            }
+            finally
+            {
+                Directory.Delete(root, true);
+            }
+        }
+
         // A .docx with "{Header.Customer}" split over two runs and a table captioned "Orders" (one header row and
         // one body row holding template text).
         static byte[] WordTemplate()
