@@ -151,6 +151,51 @@ namespace GarreNia.Tests
             }
         }
 
+        [Fact]
+        public void ExcelMapColumnSchemaFillsATableAndItsClone()
+        {
+            var root = NewFolder();
+            try
+            {
+                byte[] template;
+                using (var p = new ExcelPackage())
+                {
+                    var ws = p.Workbook.Worksheets.Add("Report");
+                    foreach (var at in new[] { 1, 4 })
+                    {
+                        ws.Cells[1, at].Value = "Item";
+                        ws.Cells[1, at + 1].Value = "MapColumn1";
+                    }
+                    ws.Tables.Add(new ExcelAddressBase(1, 1, 2, 2), "Sales");
+                    ws.Tables.Add(new ExcelAddressBase(1, 4, 2, 5), "SalesClone");
+                    template = p.GetAsByteArray();
+                }
+                var ds = new DataSet();
+                var sales = ds.Tables.Add("Sales");
+                sales.Columns.Add("Item", typeof(string));
+                sales.Columns.Add("Jan", typeof(int));
+                sales.Rows.Add("Pen", 2);
+                var map = ds.Tables.Add("SalesMapColumn");
+                foreach (var c in new[] { "ExcelColumnName", "ExcelColumnTitle", "ExcelColumnGroupTitle", "ExcelTableColumnName" }) map.Columns.Add(c, typeof(string));
+                map.Rows.Add("Jan", "January", "Q1", "Jan");
+                string output = Path.Combine(root, "out.xlsx");
+
+                DataTable macroSchema;
+                new ExcelReportAdapter().FillExelTemplate(template, null, ds, null, null, output, out macroSchema);
+
+                using (var p = new ExcelPackage(new FileInfo(output)))
+                {
+                    var ws = p.Workbook.Worksheets["Report"];
+                    Assert.Equal(new object[] { "Pen", "Pen" }, new[] { ws.Cells["A2"].Value, ws.Cells["D2"].Value });
+                    Assert.Equal(new[] { 2.0, 2.0 }, new[] { ws.Cells["B2"].Value, ws.Cells["E2"].Value }.Select(Convert.ToDouble));
+                }
+            }
+            finally
+            {
+                Directory.Delete(root, true);
+            }
+        }
+
         // A .docx with "{Header.Customer}" split over two runs and a table captioned "Orders" (one header row and
         // one body row holding template text).
         static byte[] WordTemplate()
