@@ -231,6 +231,22 @@ namespace GarreNia.Tests
             }
         }
 
+        // Lookup search (LookupSearchDecorator, ecSearchRow) with the cursor on the add-new row: a search for a name that
+        // no row holds wraps round the rows once and ends, finding nothing.
+        [Fact]
+        public void SearchRow_FromTheAddNewRowEndsWhenNothingMatches()
+        {
+            using (Form form = new Form())
+            {
+                C1TrueDBGrid grid = ShowGrid(form, Orders());
+                grid.AllowAddNew = true;
+                grid.Row = grid.RowCount;
+                Assert.Equal(grid.RowCount, grid.Row);
+
+                Assert.False(grid.ecSearchRow("Customer", "Umbrella"));
+            }
+        }
+
         // Binding the screen's grids again (undo of all changes, RecordViewer.SetDataBinding) shows the table's rows and
         // the add-new row only: no blank row is left from the grid's earlier binding.
         [Fact]
