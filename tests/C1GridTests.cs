@@ -247,6 +247,32 @@ namespace GarreNia.Tests
             }
         }
 
+        // Journal entry from subsidiary lines (ecCreateJournalEntry): a line whose VAT goes through the other-amount
+        // column leaves the next line's VAT as it is, so that line's credit account gets its amount less VAT.
+        [Fact]
+        public void CreateJournalEntry_VatOfALaterLineIsTakenOffItsCreditAccount()
+        {
+            string[] names = "Amount,DrAccountCode,DrAccountTitle,DrSLType,CrAccountCode,CrAccountTitle,CrSLType,VATAmount,VATAccountCode,VATAccountTitle,VATAccountColID,VatSLType,OtherAmount,OtherAccountCode,OtherAccountTitle,OtherAccountColID,OtherSLType".Split(',');
+            DataTable lines = new DataTable("Lines");
+            foreach (string name in names) lines.Columns.Add(name, name.EndsWith("Amount") ? typeof(decimal) : typeof(string));
+            lines.Rows.Add(1120m, "CASH", "Cash", "", "SALES", "Sales", "", 120m, "VAT", "VAT", "B", "", 0m, "OUTVAT", "Output VAT", "A", "");
+            lines.Rows.Add(500m, "BANK", "Bank", "", "FEES", "Fees", "", 60m, "VAT", "VAT", "B", "", 0m, "", "", "", "");
+            DataTable journal = new DataTable("Journal");
+            foreach (string name in "DocGuidLink,AccountCode,AccountTitle,SLType,ContractNo,DeptID".Split(',')) journal.Columns.Add(name, typeof(string));
+            journal.Columns.Add("Debit", typeof(decimal));
+            journal.Columns.Add("Credit", typeof(decimal));
+            using (Form form = new Form())
+            {
+                C1TrueDBGrid source = ShowGrid(form, lines);
+                C1TrueDBGrid dest = ShowGrid(form, journal);
+                dest.AllowAddNew = true;
+                source.ecCreateJournalEntry(dest, new[] { "VATAmount", "OtherAmount" }, new[] { "VATAccountCode", "OtherAccountCode" },
+                    new[] { "VATAccountTitle", "OtherAccountTitle" }, new[] { "VATAccountColID", "OtherAccountColID" }, new[] { "VatSLType", "OtherSLType" }, false);
+
+                Assert.Equal(440m, journal.Select("AccountCode = 'FEES'")[0]["Credit"]);
+            }
+        }
+
         // Binding the screen's grids again (undo of all changes, RecordViewer.SetDataBinding) shows the table's rows and
         // the add-new row only: no blank row is left from the grid's earlier binding.
         [Fact]
