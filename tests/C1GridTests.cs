@@ -213,6 +213,33 @@ namespace GarreNia.Tests
             }
         }
 
+        // c1FlexGridDecorator encrypts a typed value of an "Encrypted" column after the edit; a stored cipher text whose
+        // editor is opened and left unchanged is kept as it is, not encrypted again.
+        [Fact]
+        public void FlexDecorator_EncryptedCellLeftUnchangedKeepsItsCipherText()
+        {
+            DataTable t = Orders();
+            t.Rows[0]["Customer"] = EncryptionHelper.Encrypt("Acme");
+            t.AcceptChanges();
+            using (Form form = new Form())
+            {
+                C1FlexGrid flex = new C1FlexGrid { Dock = DockStyle.Fill };
+                form.Controls.Add(flex);
+                flex.DataSource = t;
+                form.Show();
+                Application.DoEvents();
+                new c1FlexGridDecorator(form, flex, "user-flex");
+                flex.ecAddHashTableObjectValueToColumnTag("Customer", "Encrypted", true);
+
+                DataGridView view = flex;
+                view.CurrentCell = view.Rows[0].Cells["Customer"];
+                Assert.True(view.BeginEdit(true));
+                view.EndEdit();
+
+                Assert.Equal(EncryptionHelper.Encrypt("Acme"), t.Rows[0]["Customer"]);
+            }
+        }
+
         // ecCopyDataRowToGrid appends through the add-new row (MoveLast, Row + 1, then column values): the record
         // starts with the first value written, so a not-null key is filled in before the row is committed.
         [Fact]
