@@ -240,6 +240,48 @@ namespace GarreNia.Tests
             }
         }
 
+        // c1FlexGridEventArgs turns a value item row (ActualValues "A,I" over DisplayValues "Active,Inactive") into the
+        // column's DataMap: the cell shows "Active" for A, and "Inactive" typed into it stores I.
+        [Fact]
+        public void FlexValueItems_ShowDisplayTextAndStoreActualValue()
+        {
+            DataTable t = new DataTable("Members");
+            t.Columns.Add("Name", typeof(string));
+            t.Columns.Add("Status", typeof(string));
+            t.Rows.Add("Ann", "A");
+            t.AcceptChanges();
+            DataSet schema = new DataSet();
+            foreach (string name in new[] { "GeneralSettings", "ColumnHyperlink", "TableConstraints", "ColumnConstraints", "RowErrorProvider",
+                "ColumnErrorProvider", "TableRowFilter", "ColumnPad", "ColumnDefaultValue", "ColumnCustomFormula", "ValueItem", "DropDown",
+                "LookupViewer", "FormulaColumn", "ColumnFormat", "GridStyle" })
+                schema.Tables.Add(name).Columns.Add("TableGUID", typeof(string));
+            DataTable general = schema.Tables["GeneralSettings"];
+            foreach (string name in new[] { "DatasetTableName", "AcceptChangesAtOnce", "AllowAddNew", "AllowUpdate", "AllowOldRowDelete", "PrimaryKey",
+                "DocModeID", "AdditionalKey", "AlloweditingPrimaryKey", "AutoIncrementColumnName", "AutoDecrementColumnName" })
+                general.Columns.Add(name, typeof(string));
+            general.Columns.Add("WithRelations", typeof(bool));
+            general.Rows.Add("M-01", "Members", "0", "1", "1", "0", "", "N", "", "0", "", "", false);
+            DataTable items = schema.Tables["ValueItem"];
+            items.Columns.Add("ColumnName"); items.Columns.Add("ActualValues"); items.Columns.Add("DisplayValues");
+            items.Rows.Add("M-01", "Status", "A,I", "Active,Inactive");
+            using (Form form = new Form())
+            {
+                C1FlexGrid flex = new C1FlexGrid { Dock = DockStyle.Fill, Name = "Members" };
+                form.Controls.Add(flex);
+                flex.DataSource = t;
+                form.Show();
+                Application.DoEvents();
+                new c1FlexGridEventArgs(new[] { flex }, new[] { "M-01" }, schema);
+
+                DataGridView view = flex;
+                Assert.Equal("Active", view.Rows[0].Cells["Status"].FormattedValue);
+                view.CurrentCell = view.Rows[0].Cells["Status"];
+                Assert.True(TypeText(view, "Inactive"));
+                view.EndEdit();
+                Assert.Equal("I", t.Rows[0]["Status"]);
+            }
+        }
+
         // ecCopyDataRowToGrid appends through the add-new row (MoveLast, Row + 1, then column values): the record
         // starts with the first value written, so a not-null key is filled in before the row is committed.
         [Fact]
