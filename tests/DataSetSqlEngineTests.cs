@@ -59,6 +59,24 @@ namespace GarreNia.Tests
         }
 
         [Fact]
+        public void DecimalsKeepTheirFractionUnderACommaCulture()
+        {
+            var root = NewRoot();
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                var t = DataSetSQLEngine.DataSetSQLEngine.executeSQLDataset(OrdersAndTotals(), JoinSql, root).Tables[0];
+                Assert.Equal(new object[] { 12.5, 99.99 }, new[] { t.Rows[0]["Total"], t.Rows[1]["Total"] });
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+                Directory.Delete(root, true);
+            }
+        }
+
+        [Fact]
         public void BadSqlIsWrappedWithTheDriverMessage()
         {
             var root = NewRoot();
