@@ -188,6 +188,27 @@ namespace GarreNia.Tests
             }
         }
 
+        // DatasetViewerC1 shows only the tables flagged "Visible" (a screen's hidden dataset): a hidden table before a
+        // shown one leaves the shown table's grid on the shown table's own tab.
+        [Fact]
+        public void DatasetViewer_TableShownAfterAHiddenOneGetsItsGridOnItsOwnTab()
+        {
+            GlobalVariable.Theme = "(default)";
+            DataSet ds = new DataSet("Demo");
+            ds.Tables.Add(new DataTable("Settings"));
+            DataTable t = Orders();
+            ds.Tables.Add(t);
+            t.ExtendedProperties["Visible"] = "true";
+            using (DatasetViewerC1 viewer = new DatasetViewerC1())
+            {
+                viewer.Setup(ds, false, false);
+                C1TrueDBGrid grid = (C1TrueDBGrid)ecFunction.FindControlRecursively(viewer, "Orders");
+
+                Assert.Equal(3, grid.RowCount);
+                Assert.Equal("2. Orders", ((C1.Win.C1Command.C1DockingTabPage)grid.Parent).CaptionText);
+            }
+        }
+
         // c1FlexGridDecorator takes over heading clicks: it writes a sortable text of the clicked column into
         // "_CustomSort" and sorts the bound view on it, ascending on the first click and descending on the next.
         [Fact]
