@@ -68,6 +68,14 @@ namespace GarreNia.Tests
             Assert.Equal(60, Convert.ToInt32(back.Rows[0][0]));
             Assert.Equal(new DateTime(2026, 4, 1), Convert.ToDateTime(back.Rows[0][1]));
             Assert.Equal(1785m, Convert.ToDecimal(back.Rows[0][2]));
+
+            // A screen's select may be written in lower case.
+            ds = Editable("t_Head", "WHERE 1=0");
+            ds.Tables[0].ExtendedProperties["CommandText"] = "select * from t_Head";
+            ds.Tables[0].ExtendedProperties["SourceColumn"] = ds.Tables[0].ExtendedProperties["DatasetColumn"] = "DocNo,DocDate,Amount,Status";
+            for (int i = 0; i < 60; i++) ds.Tables[0].Rows.Add("L" + i.ToString("00"), new DateTime(2026, 2, 1), 1m, "A");
+            new DatasetWriter().SaveAllChangesToDatabase(ref ds, null);
+            Assert.Equal(60, Convert.ToInt32(Read("SELECT COUNT(*) FROM t_Head WHERE DocNo LIKE 'L[0-9][0-9]'").Rows[0][0]));
         }
 
         [Fact]
