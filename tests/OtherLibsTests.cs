@@ -422,6 +422,14 @@ namespace GarreNia.Tests
 
             Assert.Equal("big", parser.EvaluateExpression("if(2 + 3 * 4 > 10, 'big', 'small')"));
             Assert.Equal("1.5", parser.ParseNumericExp("(1 + 2) * 4 / 8"));
+            Assert.Equal("5.00", parser.EvaluateExpression("2 + 3.RoundOff"));
+
+            // A formula over a dataset given to the parser, with no screen behind it.
+            var ds = new DataSet();
+            ds.Tables.Add("T").Columns.Add("Amount", typeof(decimal));
+            ds.Tables[0].Rows.Add(12.5m);
+            parser.DataSet = ds;
+            Assert.Equal("25", parser.EvaluateExpression("{DataSet.T.Amount.Value} * 2"));
         }
 
         [Fact]
