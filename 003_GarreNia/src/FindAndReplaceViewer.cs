@@ -122,7 +122,7 @@ namespace GarreNia
 		}
 
 		/// <summary>
-		/// Each time a grid gains focus, its MarqueeStyle is saved in the grid's tag before
+		/// The first time a grid gains focus, its MarqueeStyle is saved in the grid's tag before
 		/// HighlightCell is forced. RestoreGridMarquee reads this saved value back when the form
 		/// closes.
 		/// </summary>
@@ -130,7 +130,8 @@ namespace GarreNia
 		{
 			m_ActiveGrid = grid;
 			label1.Text = "Current grid: " + m_ActiveGrid.Name;
-			ecExtender.ecSetHashTableValueToControlTag(m_ActiveGrid, "CellMarquee", m_ActiveGrid.MarqueeStyle);
+			if (!ecExtender.ecHasControlTagHashTableContains(m_ActiveGrid, "CellMarquee"))
+				ecExtender.ecSetHashTableValueToControlTag(m_ActiveGrid, "CellMarquee", m_ActiveGrid.MarqueeStyle);
 			m_ActiveGrid.MarqueeStyle = MarqueeEnum.HighlightCell;
 			// Grids with AllowUpdate off get every replace control disabled and the enable box
 			// unchecked. The else branch never turns comboBoxReplaceWith or
