@@ -1611,7 +1611,7 @@ namespace GarreNia
                 if (dt.Columns[cnt].ColumnName.Trim().ToLower() == columnName.ToLower())
                 {
                     dt.Columns[cnt].Caption = captionName;
-                    if (xlTableColumnName.Length > 0) dt.Columns[cnt].ExtendedProperties.Add("ExcelTableColumnName", xlTableColumnName);
+                    if (xlTableColumnName.Length > 0) dt.Columns[cnt].ExtendedProperties["ExcelTableColumnName"] = xlTableColumnName;
                     return;
                 }
             }
