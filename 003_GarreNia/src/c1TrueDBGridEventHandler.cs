@@ -1301,8 +1301,8 @@ namespace GarreNia
                 string columnformula;
                 string columnamesup;
                 string pvSummary;
-                // The suffix and its alignment are declared outside the loop and are not reset per
-                // entry. A later footer formula without them keeps the earlier entry's values.
+                // The suffix, prefix and alignment are declared outside the loop and reset per entry,
+                // so a later footer formula without them does not keep the earlier entry's values.
                 string summaryassuffix = string.Empty;
                 bool showasFooter = false;
                 bool showasnumber = false;
@@ -1314,6 +1314,7 @@ namespace GarreNia
                 {
                     showasFooter = false;
                     showasnumber = false;
+                    summaryassuffix = string.Empty; summaryastoprefixalignment = string.Empty; summaryassuffixalignment = string.Empty;
                     i = -1;
                     // Each entry is [target grid, row mode, target column with options,
                     // expression]. An empty or "this" target means the grid being evaluated.
