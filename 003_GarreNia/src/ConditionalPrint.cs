@@ -123,7 +123,7 @@ namespace GarreNia
 				else asmName = string.Empty;
 				// One ReportDocument is kept per adapter and reused across calls.
 				if (m_ReportDocument == null) m_ReportDocument = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
-				CrystalReportsExtender.ecOpenReportDocument(m_ReportDocument, m_ReportPath, useEmbedded, asmName);
+				m_ReportDocument = CrystalReportsExtender.ecOpenReportDocument(m_ReportDocument, m_ReportPath, useEmbedded, asmName);
 				// Filling is skipped when the open did not load the document, but the print or
 				// show step below still runs.
 				if (m_ReportDocument.IsLoaded) CreateReportDocument(dvReportDocument, dvDataSource, dvDataDefinition);

@@ -22,9 +22,8 @@ namespace GarreNia
             this.m_ReportFileName = ecExtender.ecReplaceGlobalVariables(reportFileName);
 
             ReportDocument reportDocument = new ReportDocument();
-            // When isEmbedded is true the extender swaps its own parameter for a new instance, so
-            // the document created here stays unloaded.
-            CrystalReportsExtender.ecOpenReportDocument(reportDocument, reportFileName, isEmbedded, assemblyName);
+            // When isEmbedded is true the extender returns a new instance from the assembly.
+            reportDocument = CrystalReportsExtender.ecOpenReportDocument(reportDocument, reportFileName, isEmbedded, assemblyName);
 
             this.m_ReportDocument = reportDocument;
 

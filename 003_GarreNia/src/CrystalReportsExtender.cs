@@ -13,10 +13,10 @@ namespace GarreNia
     {
         #region [Open Report]
         /// <summary>
-        /// The document is taken by value, so in the embedded case the new instance is lost to the
-        /// caller and only the Load path affects the caller's document.
+        /// In the embedded case a new instance comes from the assembly; the opened document is
+        /// returned, so the caller keeps it.
         /// </summary>
-        public static void ecOpenReportDocument(this ReportDocument rptDocument, string reportFileName, bool isEmbedded, string assemblyName)
+        public static ReportDocument ecOpenReportDocument(this ReportDocument rptDocument, string reportFileName, bool isEmbedded, string assemblyName)
         {
             reportFileName = ecExtender.ecReplaceGlobalVariables(reportFileName);
 
@@ -33,6 +33,7 @@ namespace GarreNia
                 }
             }
             catch (Exception ex){ MessageBox.Show(ex.Message, MethodBase.GetCurrentMethod().Name, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, (MessageBoxOptions)0x40000); }
+            return rptDocument;
         }
 
         /// <summary>
