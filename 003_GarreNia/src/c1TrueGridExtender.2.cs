@@ -310,8 +310,8 @@ namespace GarreNia
             return default(T);
         }
         /// <summary>
-        /// The grid's data source is matched by the type name of T and of DataSource, not by type
-        /// checks. A DataSource of any other type, or an unknown T, gives default(T).
+        /// T is matched by its type name and the grid's DataSource by its type, so a typed DataSet
+        /// or DataTable counts as one. A DataSource of any other type, or an unknown T, gives default(T).
         /// </summary>
         public static T ecGetDatasource<T>(this C1TrueDBGrid grid)
         {
@@ -365,59 +365,59 @@ namespace GarreNia
                     }
                     return (T)Convert.ChangeType(dataRowArray, typeof(T));
                 case "DataView":
-                    if (grid.DataSource.GetType().Name == "DataView")
+                    if (grid.DataSource is DataView)
                     {
-                        return (T)Convert.ChangeType((DataView)((object)grid.DataSource), typeof(T));
+                        return (T)(object)(DataView)((object)grid.DataSource);
                     }
-                    else if (grid.DataSource.GetType().Name == "DataTable")
+                    else if (grid.DataSource is DataTable)
                     {
                         dataTable = (DataTable)((object)grid.DataSource);
-                        return (T)Convert.ChangeType(dataTable.DefaultView, typeof(T));
+                        return (T)(object)dataTable.DefaultView;
                     }
-                    else if (grid.DataSource.GetType().Name == "DataSet")
+                    else if (grid.DataSource is DataSet)
                     {
                         dataset = (DataSet)((object)grid.DataSource);
-                        return (T)Convert.ChangeType(dataset.Tables[grid.Name].DefaultView, typeof(T));
+                        return (T)(object)dataset.Tables[grid.Name].DefaultView;
                     }
                     break;
                 case "DataTable":
-                    if (grid.DataSource.GetType().Name == "DataView")
+                    if (grid.DataSource is DataView)
                     {
                         dataView = (DataView)((object)grid.DataSource);
-                        return (T)Convert.ChangeType(dataView.Table, typeof(T));
+                        return (T)(object)dataView.Table;
                     }
-                    else if (grid.DataSource.GetType().Name == "DataTable")
+                    else if (grid.DataSource is DataTable)
                     {
                         dataTable = (DataTable)((object)grid.DataSource);
-                        return (T)Convert.ChangeType(dataTable, typeof(T));
+                        return (T)(object)dataTable;
                     }
-                    else if (grid.DataSource.GetType().Name == "DataSet")
+                    else if (grid.DataSource is DataSet)
                     {
                         dataset = (DataSet)((object)grid.DataSource);
 
                         // A DataSet with one table returns that table. Otherwise the table must
                         // have the same name as the grid.
                         if (dataset.Tables.Count == 1)
-                            return (T)Convert.ChangeType(dataset.Tables[0], typeof(T));
+                            return (T)(object)dataset.Tables[0];
                         else
-                            return (T)Convert.ChangeType(dataset.Tables[grid.Name], typeof(T));
+                            return (T)(object)dataset.Tables[grid.Name];
                     }
                     break;
                 case "DataSet":
-                    if (grid.DataSource.GetType().Name == "DataView")
+                    if (grid.DataSource is DataView)
                     {
                         dataView = (DataView)((object)grid.DataSource);
-                        return (T)Convert.ChangeType(dataView.Table.DataSet, typeof(T));
+                        return (T)(object)dataView.Table.DataSet;
                     }
-                    else if (grid.DataSource.GetType().Name == "DataTable")
+                    else if (grid.DataSource is DataTable)
                     {
                         dataTable = (DataTable)((object)grid.DataSource);
-                        return (T)Convert.ChangeType(dataTable.DataSet, typeof(T));
+                        return (T)(object)dataTable.DataSet;
                     }
-                    else if (grid.DataSource.GetType().Name == "DataSet")
+                    else if (grid.DataSource is DataSet)
                     {
                         dataset = (DataSet)((object)grid.DataSource);
-                        return (T)Convert.ChangeType(dataset, typeof(T));
+                        return (T)(object)dataset;
                     }
                     break;
             }
