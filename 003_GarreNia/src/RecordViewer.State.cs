@@ -57,7 +57,7 @@ namespace GarreNia
         #endregion
 
         /// <summary>
-        /// Nested names that RecordViewer.4.cs imports with using static; nothing is taken from
+        /// Nested names that RecordViewer.GridButtons.cs imports with using static; nothing is taken from
         /// them.
         /// </summary>
         public class RecordViewerInputPanel { }
@@ -66,7 +66,7 @@ namespace GarreNia
         public RecordViewer()
         {
             InitializeComponent();
-            // the hyperlink panel opens with its first page (RecordViewer.2.cs); until then the screen has the width
+            // the hyperlink panel opens with its first page (RecordViewer.ReportsAndExplorers.cs); until then the screen has the width
             OnHyperlinkClosing();
         }
 
