@@ -63,16 +63,6 @@ namespace GarreNia
                     ExcelTableSchema.FillOutside = DatasetExtender.ecGetColumnValue<string>(dtSchema, "Value", "Value", "Key='FillOutside'", "");
 
                 // This block reads the 'InsertAtRow' value, as a number, into InsertRowAt.
-                // The next block reads the same key again and sets the same value.
-                if (DatasetExtender.ecGetColumnValue<string>(
-                    dtSchema, "Value"
-                    , "Value"
-                    , "Key='InsertAtRow'"
-                    , "") != null)
-                    ExcelTableSchema.InsertRowAt = ecExtender.ecToNumber<int>(DatasetExtender.ecGetColumnValue<string>(dtSchema, "Value", "Value", "Key='InsertAtRow'", ""));
-
-                // Runs after the block above and reads the same key, so this value is what
-                // InsertRowAt keeps.
                 if (DatasetExtender.ecGetColumnValue<string>(
                     dtSchema, "Value"
                     , "Value"
