@@ -397,7 +397,7 @@ namespace CanvasControl
 			for(int i=0; i< m_points.Count; i++)
 			{
 				PointF p1 = new PointF(((PointF)m_points[i]).X+xc, ((PointF)m_points[i]).Y+yc);
-				m_points[i] = (object)p1;
+				m_points[i] = p1;
 			}
 		}
 		public override void moveBy(float dx, float dy)
@@ -405,7 +405,7 @@ namespace CanvasControl
 			for(int i=0; i< m_points.Count; i++)
 			{
 				PointF p1 = new PointF(((PointF)m_points[i]).X+dx, ((PointF)m_points[i]).Y+dy);
-				m_points[i] = (object)p1;
+				m_points[i] = p1;
 			}
 		}
 		/// <summary>

@@ -1231,7 +1231,7 @@ namespace GarreNia
                         else if (dataConnStr[index].ToLower() == "appconnstr" || selectText[index].ToLower().IndexOf("from ec_") > 0 || selectText[index].ToLower().IndexOf("from vwec_") > 0)
                             connStr = GlobalVariable.AppConnString;
                         else
-                            connStr = Settings.Default[(string)dataConnStr[index]].ToString();
+                            connStr = Settings.Default[dataConnStr[index]].ToString();
 
                         
                         break;

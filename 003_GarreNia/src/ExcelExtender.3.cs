@@ -130,7 +130,7 @@ namespace GarreNia
                 int index = -1;
                 string colNameOnHeader = string.Empty;
 
-                if (ws.Cells[1, xCol] != null && ((string)ws.Cells[1, xCol].Text).Length > 0)
+                if (ws.Cells[1, xCol] != null && ws.Cells[1, xCol].Text.Length > 0)
                 {
                     colNameOnHeader = ws.Cells[1, xCol].Text;
                     index = dt.ecGetColumnIndex(colNameOnHeader);
