@@ -177,12 +177,12 @@ namespace CanvasControl
 		{
 			// need for bounds
 			System.Drawing.Image nImage = new Bitmap(picture);
-			Graphics context = Graphics.FromImage((System.Drawing.Image)((System.Drawing.Bitmap)nImage));
+			Graphics context = Graphics.FromImage(nImage);
 			Matrix matrix = context.Transform;
 			RectangleF clip = context.ClipBounds;
 
 			Bitmap bmp = new Bitmap(picture);
-			Graphics graphics = Graphics.FromImage((System.Drawing.Image)bmp);
+			Graphics graphics = Graphics.FromImage(bmp);
 
 			// calculate the bounding rect
 			Matrix trans2 = matrix.Clone();
@@ -276,7 +276,7 @@ namespace CanvasControl
 			{
 				RectangleF clip = graphics.ClipBounds;
 				using (Bitmap bmap = new Bitmap((int) clip.Width, (int) clip.Height))
-				using (Graphics gr = Graphics.FromImage((System.Drawing.Image)bmap))
+				using (Graphics gr = Graphics.FromImage(bmap))
 				using (SolidBrush brush1 = new SolidBrush(Color.Black))
 				{
 				gr.FillRectangle(brush1,0,0,clip.Width,clip.Height);
