@@ -206,20 +206,20 @@ namespace CanvasControl
 			}
 			// The extension is compared without case; "tif", an unknown extension or none saves as
 			// BMP.
-			string file_api = GetFileExtension(fName); 
-			if ( file_api.ToLower() == "bmp" )
+			string file_ext = GetFileExtension(fName); 
+			if ( file_ext.ToLower() == "bmp" )
 				bmp.Save( fName, ImageFormat.Bmp ); 
 			else
-				if ( file_api.ToLower() == "gif" )
+				if ( file_ext.ToLower() == "gif" )
 				bmp.Save( fName, ImageFormat.Gif );
 			else
-				if ( file_api.ToLower() == "jpeg" || file_api.ToLower() == "jpg" )
+				if ( file_ext.ToLower() == "jpeg" || file_ext.ToLower() == "jpg" )
 				bmp.Save( fName, ImageFormat.Jpeg );
 			else
-				if ( file_api.ToLower() == "png" )
+				if ( file_ext.ToLower() == "png" )
 				bmp.Save( fName, ImageFormat.Png );
 			else
-				if ( file_api.ToLower() == "tiff" )
+				if ( file_ext.ToLower() == "tiff" )
 				bmp.Save( fName, ImageFormat.Tiff );
 			else
 			bmp.Save(fName, ImageFormat.Bmp);
@@ -231,11 +231,10 @@ namespace CanvasControl
 		{
 			if (fullPath != null && fullPath.Length > 0)
 			{
-				string fileName = fullPath;
-				int iDot = fileName.LastIndexOf(".");
+				int iDot = fullPath.LastIndexOf(".");
 				if (iDot > 0)
 				{
-					return fileName.Substring(iDot + 1);
+					return fullPath.Substring(iDot + 1);
 				}
 			}
 			return string.Empty;
