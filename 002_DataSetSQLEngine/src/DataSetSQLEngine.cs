@@ -20,7 +20,7 @@ namespace DataSetSQLEngine {
 
             foreach (var dtable in ds.Tables) {
                 var table = (System.Data.DataTable)dtable;
-                excelHelper.DatatableToCSVFile(table, tmpFolder + @"\" + table.TableName + ".csv");
+                csvHelper.DatatableToCSVFile(table, tmpFolder + @"\" + table.TableName + ".csv");
                 // The section name must match the CSV file name written above, or the driver will
                 // not apply these column definitions to that file.
                 schema += string.Format("[{0}.csv]", table.TableName) + "\r\nFormat=CSVDelimited\r\n";
@@ -159,7 +159,7 @@ namespace DataSetSQLEngine {
             return functionReturnValue;
         }
 
-        private class excelHelper {
+        private class csvHelper {
             public static string DatatableToCSVString(System.Data.DataTable aDataTable) {
                 var sb = new System.Text.StringBuilder("");
 
