@@ -28,7 +28,7 @@ namespace GarreNia
 
             if (open_dialog.ShowDialog() == DialogResult.OK)
             {
-                this.textBoxReliefValidationFilePath.Text = open_dialog.FileName.ToString(); //display file path
+                this.textBoxReliefValidationFilePath.Text = open_dialog.FileName; //display file path
             }
         }
 
@@ -43,7 +43,7 @@ namespace GarreNia
 
             if (open_dialog.ShowDialog() == DialogResult.OK)
             {
-                this.textBoxAlphalistValidationFilePath.Text = open_dialog.FileName.ToString(); //display file path
+                this.textBoxAlphalistValidationFilePath.Text = open_dialog.FileName; //display file path
             }
         }
 

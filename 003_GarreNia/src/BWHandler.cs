@@ -80,7 +80,7 @@ namespace GarreNia
         public void ReportProgress(int rowsCompleted, int totalRows)
         {
             // Example: 37 of 120 rows gives 0.308, so 30 percent, because the cast truncates.
-            float anI = (float)rowsCompleted / (float)totalRows;
+            float anI = (float)rowsCompleted / totalRows;
             int aPercent = (int)(anI * 100);
             backgroundWorkerExample.ReportProgress(aPercent);
             // Stepping back one below the target makes the bar repaint at once instead of
