@@ -49,9 +49,9 @@ namespace GarreNia
             this.gridError = true;
         }
 
-        public void SetRowAffected(string rowAfftected)
+        public void SetRowAffected(string rowsAffected)
         {
-            if (rowAfftected.ToLower() == "all rows") this.radioButtonAllRows.Checked = true;
+            if (rowsAffected.ToLower() == "all rows") this.radioButtonAllRows.Checked = true;
             else this.radioButtonSelectedRows.Checked = true;
         }
 
