@@ -371,25 +371,25 @@ namespace GarreNia
                     rptDocument.SetDataSource(ds.Tables[index]);
                 else if (ds.Tables.Count > 1)
                 {//다중 테이블의 경우 가장 많은 공통 필드 컬럼을 가지도록 연결(Main Report)
-                    // ii counts columns shared with the report table for the current candidate,
-                    // and kk is the best count so far.
-                    int ii = 0, kk = 0;
+                    // sharedCount counts columns shared with the report table for the current
+                    // candidate, and bestCount is the best count so far.
+                    int sharedCount = 0, bestCount = 0;
                     string tableName = "";
 
                     foreach (DataTable t in ds.Tables)
                     {
-                        ii = 0;
+                        sharedCount = 0;
                         for (int j = 0; j < rptDocument.Database.Tables[0].Fields.Count; j++)
                             if (t.ecGetColumnIndex(rptDocument.Database.Tables[0].Fields[j].Name) >= 0)
                             {
-                                ii++;
+                                sharedCount++;
                             }
                         // A table needs at least two shared columns to qualify, and ties keep the
                         // earlier table; with counts 3 and 3, the first table wins.
-                        if(ii > 1 && kk < ii)
+                        if(sharedCount > 1 && bestCount < sharedCount)
                         {
                             tableName = t.TableName;
-                            kk = ii;
+                            bestCount = sharedCount;
                         }
                     }
 
