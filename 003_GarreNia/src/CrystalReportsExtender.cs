@@ -101,7 +101,6 @@ namespace GarreNia
         public static DataTable ecGetReportSchema(this ReportDocument rptDocument)
         {
             DataTable dtRtn = ecCreateDataTableSchema(rptDocument);
-            string[] names = new string[] { "ReportName", "ObjectName", "ObjectType", "Text" };
             string[] subReportNames = ecGetSubReportNames(rptDocument);
 
             dtRtn.Merge(ecGetReportDefinitionObjects(rptDocument));
