@@ -295,24 +295,24 @@ namespace GarreNia
             if (datalabelPosition == "Top") flexChart1.DataLabel.Position = LabelPosition.Top;
         }
 
-        private void SetFlexPieDataLabelContent(FlexPie flexChart1, string datalabelContent)
+        private void SetFlexPieDataLabelContent(FlexPie flexPie1, string datalabelContent)
         {
             // Same wrapping rule as the chart version: "value" becomes "{value}", "{name}:
             // {value}" is kept as is.
-            if (ecExtender.ecLeft(datalabelContent, 1) != "{") flexChart1.DataLabel.Content = "{" + datalabelContent + "}"; else flexChart1.DataLabel.Content = datalabelContent;
+            if (ecExtender.ecLeft(datalabelContent, 1) != "{") flexPie1.DataLabel.Content = "{" + datalabelContent + "}"; else flexPie1.DataLabel.Content = datalabelContent;
         }
 
         /// <summary>
         /// Pie labels use their own position set; chart-only names such as "Top" are ignored here.
         /// </summary>
-        private void SetFlexPieDataLabelPosition(FlexPie flexChart1, string datalabelPosition)
+        private void SetFlexPieDataLabelPosition(FlexPie flexPie1, string datalabelPosition)
         {
-            if (datalabelPosition == "Center") flexChart1.DataLabel.Position = PieLabelPosition.Center;
-            if (datalabelPosition == "Circular") flexChart1.DataLabel.Position = PieLabelPosition.Circular;
-            if (datalabelPosition == "Inside") flexChart1.DataLabel.Position = PieLabelPosition.Inside;
-            if (datalabelPosition == "None") flexChart1.DataLabel.Position = PieLabelPosition.None;
-            if (datalabelPosition == "Outside") flexChart1.DataLabel.Position = PieLabelPosition.Outside;
-            if (datalabelPosition == "Radial") flexChart1.DataLabel.Position = PieLabelPosition.Radial;
+            if (datalabelPosition == "Center") flexPie1.DataLabel.Position = PieLabelPosition.Center;
+            if (datalabelPosition == "Circular") flexPie1.DataLabel.Position = PieLabelPosition.Circular;
+            if (datalabelPosition == "Inside") flexPie1.DataLabel.Position = PieLabelPosition.Inside;
+            if (datalabelPosition == "None") flexPie1.DataLabel.Position = PieLabelPosition.None;
+            if (datalabelPosition == "Outside") flexPie1.DataLabel.Position = PieLabelPosition.Outside;
+            if (datalabelPosition == "Radial") flexPie1.DataLabel.Position = PieLabelPosition.Radial;
         }
     }
 }
