@@ -62,7 +62,7 @@ namespace GarreNia
             {
                 for (int i = 0; i < columnNames.Length; i++)
                 {
-                    string header_name = columnNames[i].ToString().Trim();
+                    string header_name = columnNames[i].Trim();
                     WriteItem(stream, table.Columns.Contains(header_name) ? table.Columns[header_name].Caption : "", quoteall);
                     if (i < columnNames.Length - 1) stream.Write(delimiter);
                     else stream.WriteLine();
@@ -75,7 +75,7 @@ namespace GarreNia
                 // Output columns follow the order of columnNames, not the table's order.
                 // columnFormat, enquoteColumns and unquoteColumnsWhenBlank are indexed in parallel
                 // and need at least columnNames.Length entries.
-                for (int stated_row = 0; stated_row < columnNames.Length; stated_row++)
+                for (int stated_col = 0; stated_col < columnNames.Length; stated_col++)
                 {
 
                     // Names are matched trimmed and case-insensitively. A name with no match still
@@ -83,23 +83,23 @@ namespace GarreNia
                     for (int i = 0; i < table.Columns.Count; i++)
                     {
                         //fully follow T10.ini setup - [LoadCSV] Output1 properties
-                        if (columnNames[stated_row].ToString().Trim().ToLower() == table.Columns[i].ToString().Trim().ToLower())
+                        if (columnNames[stated_col].Trim().ToLower() == table.Columns[i].ToString().Trim().ToLower())
                         {
 
 
                             // A format applies only when it is non-blank. Dates go through
                             // ecToDate, numerics through string.Format, so "{0:0.00}" with 3.5
                             // writes 3.50. Other types are written as their text.
-                            if (columnFormat[stated_row] != null && columnFormat[stated_row].Trim().Length > 0)
+                            if (columnFormat[stated_col] != null && columnFormat[stated_col].Trim().Length > 0)
                             {
 
                                 if (ecExtender.ecIsDataTypeDateType(table.Columns[i].DataType.UnderlyingSystemType.Name))
-                                    output_string = ecExtender.ecToDate<string>(data_row[i].ToString(), columnFormat[stated_row]);
+                                    output_string = ecExtender.ecToDate<string>(data_row[i].ToString(), columnFormat[stated_col]);
                                 else if (ecExtender.ecIsDataTypeNumeric(table.Columns[i].DataType.UnderlyingSystemType.Name))
                                     if (data_row[i] != null)
-                                        output_string = string.Format(columnFormat[stated_row], data_row[i]);
+                                        output_string = string.Format(columnFormat[stated_col], data_row[i]);
                                     else
-                                        output_string = string.Format(columnFormat[stated_row], 0);
+                                        output_string = string.Format(columnFormat[stated_col], 0);
                                 else
                                 if (data_row[i] != null)
                                     output_string = data_row[i].ToString();
@@ -116,10 +116,10 @@ namespace GarreNia
                             // flag is also set.
                             if (!quoteall)
                             {
-                                if (output_string.Trim().Length == 0 && ecExtender.ecToBool(unquoteColumnsWhenBlank[stated_row]))
+                                if (output_string.Trim().Length == 0 && ecExtender.ecToBool(unquoteColumnsWhenBlank[stated_col]))
                                     WriteItem(stream, output_string.Trim(), false);
                                 else
-                                    WriteItem(stream, output_string.Trim(), ecExtender.ecToBool(enquoteColumns[stated_row]));
+                                    WriteItem(stream, output_string.Trim(), ecExtender.ecToBool(enquoteColumns[stated_col]));
                             }
                             else
                                 WriteItem(stream, output_string.Trim(), quoteall);
@@ -127,7 +127,7 @@ namespace GarreNia
                            
                         }
                     }
-                    if (stated_row < columnNames.Length - 1) stream.Write(delimiter);
+                    if (stated_col < columnNames.Length - 1) stream.Write(delimiter);
                     else stream.WriteLine();
                 }
 
