@@ -433,17 +433,17 @@ namespace GarreNia
         /// <summary>
         /// Executes the non-query command passed in the form of a string.
         /// </summary>
-        /// <param name="ScalarQuery">String representing an SQL command</param>
+        /// <param name="CommandText">String representing an SQL command</param>
         /// <returns>The number of rows affected</returns>
-        public static int ExecuteNonQuery(string ScalarQuery, SqlConnection conn = null)
+        public static int ExecuteNonQuery(string CommandText, SqlConnection conn = null)
         {
-            if (ecFunction.IsSqlQueryWithInjection(ScalarQuery))
+            if (ecFunction.IsSqlQueryWithInjection(CommandText))
                 return 0;
 
             if (conn == null)
                 conn = new SqlConnection(GlobalVariable.DataConnString);
 
-            SqlCommand command = new SqlCommand(ScalarQuery, conn);
+            SqlCommand command = new SqlCommand(CommandText, conn);
             int retVal = 0;
 
             try
