@@ -34,9 +34,9 @@ namespace GarreNia
             return dt;
         }
 
-        public static DataSet RefreshDataSet(IRecordViewer IGridViewer1, string whereClause)
+        public static DataSet RefreshDataSet(IRecordViewer IRecordViewer1, string whereClause)
         {
-            DataSet ds = IGridViewer1.Datasource.Clone();
+            DataSet ds = IRecordViewer1.Datasource.Clone();
             SqlDataAdapter da;
 
             string sqlSelectText;
