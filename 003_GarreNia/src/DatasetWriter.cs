@@ -89,10 +89,10 @@ namespace GarreNia
             }
         }
 
-        private void SaveAuditTrailForModifiedRow(SqlDataAdapter da, DataTable dtAudiTrail, DataRow drAuditTrailSchema)
+        private void SaveAuditTrailForModifiedRow(SqlDataAdapter da, DataTable dtAuditTrail, DataRow drAuditTrailSchema)
         {
             DataSet dsAuditTrail = new DataSet();
-            DataTable dtAuditTrialDetails = new DataTable();
+            DataTable dtAuditTrailDetails = new DataTable();
             DataTableMapping dtMapping;
 
             string[] sourceCols = ecExtender.ecToStringArray(drAuditTrailSchema["SourceColumn"].ToString(), ',', true, true);
@@ -114,11 +114,11 @@ namespace GarreNia
                 da.SelectCommand.CommandText = drAuditTrailSchema["SelectText"].ToString() + " WHERE 1=0 ";
 
 
-                da.Fill(dtAuditTrialDetails);
+                da.Fill(dtAuditTrailDetails);
 
                 //set modified status is instead of default modified status
-                dtAudiTrail.ecAddDataColumn("AuditTrailRowState", "String");
-                foreach (DataRow rw in dtAudiTrail.Rows)
+                dtAuditTrail.ecAddDataColumn("AuditTrailRowState", "String");
+                foreach (DataRow rw in dtAuditTrail.Rows)
                 {
                     if (rw.RowState.ToString().Trim().ToLower() == "deleted")
                     {
@@ -131,12 +131,12 @@ namespace GarreNia
                         rw["AuditTrailRowState"] = "Modified";
                 }
 
-                dtAuditTrialDetails.ecMergeDataTableRows(dtAudiTrail);
+                dtAuditTrailDetails.ecMergeDataTableRows(dtAuditTrail);
 
 
                 da.SelectCommand.CommandText = drAuditTrailSchema["CommandText"].ToString();
 
-                da.Update(dtAuditTrialDetails);
+                da.Update(dtAuditTrailDetails);
             }
             catch (Exception)
             {
@@ -183,21 +183,21 @@ namespace GarreNia
                 {
                     foreach (DataRow rw in dtModifiedTable.Rows)
                     {
-                        string collName = dtModifiedTable.ecGetExtendedProperties<string>("SourceTableName");
+                        string sourceTableName = dtModifiedTable.ecGetExtendedProperties<string>("SourceTableName");
                         string[] sourceCols = dtModifiedTable.ecGetExtendedProperties<string>("CommandText").ecToStringArray();
 
-                        if (collName.Length > 0)
+                        if (sourceTableName.Length > 0)
                         {
                             OleDbCommand dbcom = new OleDbCommand();
                             dbcom.Connection = dbcon;
 
                             string command = string.Empty;
                             if (rw.RowState == DataRowState.Modified)
-                                command = OleDBHelper.GetUpdateStatementInFoxPro(collName, dtModifiedTable, rw, sourceCols);
+                                command = OleDBHelper.GetUpdateStatementInFoxPro(sourceTableName, dtModifiedTable, rw, sourceCols);
                             else if (rw.RowState == DataRowState.Added)
-                                command = OleDBHelper.GetInsertStatementInFoxPro(collName, dtModifiedTable, rw, sourceCols, dbcom);
+                                command = OleDBHelper.GetInsertStatementInFoxPro(sourceTableName, dtModifiedTable, rw, sourceCols, dbcom);
                             else if (rw.RowState == DataRowState.Deleted)
-                                command = OleDBHelper.GetDeleteStatementInFoxPro(collName, dtModifiedTable, rw, sourceCols);
+                                command = OleDBHelper.GetDeleteStatementInFoxPro(sourceTableName, dtModifiedTable, rw, sourceCols);
 
                             dbcom.CommandText = command;
 
@@ -220,7 +220,7 @@ namespace GarreNia
             SqlCommand dbcommandSelect = new SqlCommand();
             dbcommandSelect.Connection = dbcon;
             SqlCommandBuilder sqlcb = new SqlCommandBuilder();	// for update delete and insert
-            SqlTransaction dbfoxTrans;
+            SqlTransaction dbTrans;
             string[] strSourceCol, strDatasetCol;
             ArrayList arrReset = new ArrayList();
             GlobalVariable.ConcurrencyViolationCounter = 0;
@@ -237,10 +237,10 @@ namespace GarreNia
                 dbcon.Open();
 
                 //	Start a local transaction 
-                dbfoxTrans = dbcon.BeginTransaction();
+                dbTrans = dbcon.BeginTransaction();
 
                 //	Enlist the command in the current transaction
-                dbcommandSelect.Transaction = dbfoxTrans;
+                dbcommandSelect.Transaction = dbTrans;
 
                 m_HasErrors = false;
                 m_MessageOnWritingChangesToDatabase = "";
@@ -268,7 +268,7 @@ namespace GarreNia
                                     if (GlobalVariable.BulkCopy.ToLower() == "on" && changedRows.Rows.Count > 50 &&
                                         changedRows.GetChanges(DataRowState.Modified) == null && changedRows.GetChanges(DataRowState.Deleted) == null)
                                     {
-                                        using (SqlBulkCopy bc = new SqlBulkCopy(dbcon, SqlBulkCopyOptions.Default, dbfoxTrans))
+                                        using (SqlBulkCopy bc = new SqlBulkCopy(dbcon, SqlBulkCopyOptions.Default, dbTrans))
                                         {
                                             try
                                             {
@@ -397,12 +397,12 @@ namespace GarreNia
                             }
                         }
 
-                    dbfoxTrans.Commit();
+                    dbTrans.Commit();
                 }
                 catch (Exception ex)
                 {
                     m_HasErrors = true;
-                    dbfoxTrans.Rollback();
+                    dbTrans.Rollback();
                     throw ex;
                 }
                 finally
@@ -413,7 +413,7 @@ namespace GarreNia
                     dbcon.Close();
                     dbcon = null;
                     dbcommandSelect = null;
-                    dbfoxTrans = null;
+                    dbTrans = null;
                     sqlcb = null;
                 }
             }
