@@ -322,7 +322,7 @@ namespace GarreNia
                                                 if (ex.Message.Contains("Received an invalid column length from the bcp client for colid"))
                                                 {
                                                     string pattern = @"\d+";
-                                                    System.Text.RegularExpressions.Match match = System.Text.RegularExpressions.Regex.Match(ex.Message.ToString(), pattern);
+                                                    System.Text.RegularExpressions.Match match = System.Text.RegularExpressions.Regex.Match(ex.Message, pattern);
 
                                                     var idx = Convert.ToInt32(match.Value) - 1;
 
