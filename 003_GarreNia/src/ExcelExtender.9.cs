@@ -792,7 +792,7 @@ namespace GarreNia
                                 strFormula = xlWorksheet.Cells[i, j].Value.ToString();
 
 
-                            bool blVar = true;
+                            bool found = true;
                             int ErrCount = 0;
                             int SubStrStartInd = 0;
 
@@ -804,9 +804,9 @@ namespace GarreNia
                                 //------ get xml within { }
                                 string strMmValue = strFormula.ecSubstring(SubStrStartInd, 0).ecSubstringInset('{', '}', false);
                                 string strSubValue = string.Empty;
-                                // blVar reports whether the key was found. A key that is not found
+                                // found reports whether the key was found. A key that is not found
                                 // stays in the text, and the search resumes after its '}'.
-                                blVar = false;
+                                found = false;
 
                                 if (strMmValue.ToLower().IndexOf("inputpanel") >= 0 ||
                                     strMmValue.ToLower().IndexOf("grid.") >= 0 || strMmValue.ToLower().IndexOf("pagination.") >= 0)
@@ -814,14 +814,14 @@ namespace GarreNia
                                     // This path needs reportViewer; with the default null it
                                     // throws, and the outer catch ends the whole sheet.
                                     strSubValue = reportViewer.EvaluateExpression<string>("@{" + strMmValue + "}");
-                                    blVar = true;
+                                    found = true;
                                 }
                                 else
-                                    strSubValue = ds.ecGetValue<string>(strMmValue, out blVar);
+                                    strSubValue = ds.ecGetValue<string>(strMmValue, out found);
 
                                 // Replace swaps every copy of the same placeholder in the cell at
                                 // once.
-                                if (blVar == true)
+                                if (found == true)
                                     strFormula = strFormula.Replace("{" + strMmValue + "}", strSubValue);
                                 else
                                     SubStrStartInd = SubStrStartInd + strFormula.ecSubstring(SubStrStartInd, 0).IndexOf("}") + 1;

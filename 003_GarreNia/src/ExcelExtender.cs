@@ -128,18 +128,18 @@ namespace GarreNia
         public static ExcelTable ecGetTable(this ExcelPackage xlPackage, int tableIndex)
         {
             ExcelTable tbR = null;
-            int ii = 0;
+            int pos = 0;
 
             foreach (ExcelWorksheet sh in xlPackage.Workbook.Worksheets)
             {
                 foreach (ExcelTable tb in sh.Tables)
                 {
-                    if (ii == tableIndex)
+                    if (pos == tableIndex)
                     {
                         tbR = tb;
                         break;
                     }
-                    ii++;
+                    pos++;
                 }
                 // Stops the outer loop once the table has been found.
                 if (tbR != null)
@@ -207,17 +207,17 @@ namespace GarreNia
         public static ExcelTable[] ecGetTables(this ExcelPackage xlPackage, string[] tableNames = null)
         {
             ExcelTable[] tbReturns;
-            int ii;
+            int count;
             if (tableNames == null || tableNames.Length == 0)
             {
                 tbReturns = new ExcelTable[xlPackage.ecCountTables()];
-                ii = 0;
+                count = 0;
                 foreach (ExcelWorksheet sh in xlPackage.Workbook.Worksheets)
                 {
                     foreach (ExcelTable tb in sh.Tables)
                     {
-                        tbReturns[ii] = tb;
-                        ii++;
+                        tbReturns[count] = tb;
+                        count++;
                     }
                 }
             }
@@ -225,15 +225,15 @@ namespace GarreNia
             {
 
                 tbReturns = new ExcelTable[xlPackage.ecCountTables(tableNames[0])];
-                ii = 0;
+                count = 0;
                 foreach (ExcelWorksheet sh in xlPackage.Workbook.Worksheets)
                 {
                     foreach (ExcelTable tb in sh.Tables)
                     {
                         if(tb.Name.ToLower().IndexOf("_exporttot10") >= 0)
                         {
-                            tbReturns[ii] = tb;
-                            ii++;
+                            tbReturns[count] = tb;
+                            count++;
                         }
                     }
                 }
@@ -252,29 +252,29 @@ namespace GarreNia
         /// </summary>
         public static int ecCountTables(this ExcelPackage xlPackage, string commonTableName = null)
         {
-            int iiC = 0;
+            int count = 0;
             foreach (ExcelWorksheet sh in xlPackage.Workbook.Worksheets)
             {
                 foreach (ExcelTable tb in sh.Tables)
                 {
                     if (commonTableName == null || commonTableName.Length == 0)
-                        iiC++;
+                        count++;
                     else if (tb.Name.ToLower().IndexOf(commonTableName.ToLower()) >= 0)
-                        iiC++;
+                        count++;
                 }
             }
-            return iiC;
+            return count;
         }
         public static string[] ecGetTableNames(this ExcelPackage xlPackage)
         {
             string[] stReturns = new string[xlPackage.ecCountTables()];
-            int ii = 0;
+            int count = 0;
             foreach (ExcelWorksheet sh in xlPackage.Workbook.Worksheets)
             {
                 foreach (ExcelTable tb in sh.Tables)
                 {
-                    stReturns[ii] = tb.Name;
-                    ii++;
+                    stReturns[count] = tb.Name;
+                    count++;
                 }
             }
             return stReturns;
