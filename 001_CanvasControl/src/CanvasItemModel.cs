@@ -177,12 +177,12 @@ namespace CanvasControl
 		{
 			// need for bounds
 			System.Drawing.Image nImage = new Bitmap(picture);
-			Graphics context = Graphics.FromImage((System.Drawing.Image)((System.Drawing.Bitmap)nImage));
+			Graphics context = Graphics.FromImage(nImage);
 			Matrix matrix = context.Transform;
 			RectangleF clip = context.ClipBounds;
 
 			Bitmap bmp = new Bitmap(picture);
-			Graphics graphics = Graphics.FromImage((System.Drawing.Image)bmp);
+			Graphics graphics = Graphics.FromImage(bmp);
 
 			// calculate the bounding rect
 			Matrix trans2 = matrix.Clone();
@@ -206,20 +206,20 @@ namespace CanvasControl
 			}
 			// The extension is compared without case; "tif", an unknown extension or none saves as
 			// BMP.
-			string file_api = GetFileExtension(fName); 
-			if ( file_api.ToLower() == "bmp" )
+			string file_ext = GetFileExtension(fName); 
+			if ( file_ext.ToLower() == "bmp" )
 				bmp.Save( fName, ImageFormat.Bmp ); 
 			else
-				if ( file_api.ToLower() == "gif" )
+				if ( file_ext.ToLower() == "gif" )
 				bmp.Save( fName, ImageFormat.Gif );
 			else
-				if ( file_api.ToLower() == "jpeg" || file_api.ToLower() == "jpg" )
+				if ( file_ext.ToLower() == "jpeg" || file_ext.ToLower() == "jpg" )
 				bmp.Save( fName, ImageFormat.Jpeg );
 			else
-				if ( file_api.ToLower() == "png" )
+				if ( file_ext.ToLower() == "png" )
 				bmp.Save( fName, ImageFormat.Png );
 			else
-				if ( file_api.ToLower() == "tiff" )
+				if ( file_ext.ToLower() == "tiff" )
 				bmp.Save( fName, ImageFormat.Tiff );
 			else
 			bmp.Save(fName, ImageFormat.Bmp);
@@ -231,11 +231,10 @@ namespace CanvasControl
 		{
 			if (fullPath != null && fullPath.Length > 0)
 			{
-				string fileName = fullPath;
-				int iDot = fileName.LastIndexOf(".");
+				int iDot = fullPath.LastIndexOf(".");
 				if (iDot > 0)
 				{
-					return fileName.Substring(iDot + 1);
+					return fullPath.Substring(iDot + 1);
 				}
 			}
 			return string.Empty;
@@ -276,7 +275,7 @@ namespace CanvasControl
 			{
 				RectangleF clip = graphics.ClipBounds;
 				using (Bitmap bmap = new Bitmap((int) clip.Width, (int) clip.Height))
-				using (Graphics gr = Graphics.FromImage((System.Drawing.Image)bmap))
+				using (Graphics gr = Graphics.FromImage(bmap))
 				using (SolidBrush brush1 = new SolidBrush(Color.Black))
 				{
 				gr.FillRectangle(brush1,0,0,clip.Width,clip.Height);
