@@ -762,7 +762,7 @@ INSERT INTO pay_TimeRecord (EmpID, WorkDate, TimeShiftID, Computation, PayClassI
 VALUES ('EMP002', '2026-01-06', 'DAY', 'C', 'D', 0, 0, 0, '08:00', '12:00', '13:00', '17:00', 8, NULL, NULL, 0, 0, 5);
 GO
 
--- Transfers, journal entries, attachments, hyperlinks, loans and e-submission (issue 16)
+-- Transfers, journal entries, attachments, hyperlinks, loans and e-submission
 
 -- Data transfers of the other kinds: on the voucher a non-query (N, on the saved voucher) and a scalar into a
 -- column (M); on the chart of accounts rows written to a file (E, and X which also asks for the encoding)
