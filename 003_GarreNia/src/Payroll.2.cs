@@ -33,7 +33,7 @@ namespace GarreNia
         private static void ComputeHoursWorked2(C1.Win.C1TrueDBGrid.C1TrueDBGrid grid, DataSet ds, bool showError = false)
         {
             // A row marked Manual keeps its hand-entered values; nothing below touches it.
-            if ((bool)ecExtender.ecToBool(grid.Columns["Manual"].Value.ToString())) return;
+            if (ecExtender.ecToBool(grid.Columns["Manual"].Value.ToString())) return;
             // Every man-hour column is cleared first so values from an earlier computation of this
             // row cannot survive into paths that only set some of them.
             EmptyCurrentRowManHourValues(grid);
@@ -58,14 +58,14 @@ namespace GarreNia
             int TimeOutLength = grid.Columns["TimeOut"].Value.ToString().Length;
             string TimeOut = grid.Columns["TimeOut"].Value.ToString();
             decimal TO = TimeValue(TimeOut, grid.Columns["TimeOut"].DataType.ToString());
-            bool IsHoliday = (bool)ecExtender.ecToBool(grid.Columns["IsHoliday"].Value.ToString());
-            bool IsRestday = (bool)ecExtender.ecToBool(grid.Columns["IsRestday"].Value.ToString());
-            bool IsSpecial = (bool)ecExtender.ecToBool(grid.Columns["IsSpecialDay"].Value.ToString());
-            bool NoWorkNoPayOnSpecialDay = (bool)ecExtender.ecToBool(grid.Columns["NoWorkNoPayOnSpecialDay"].Value.ToString());
+            bool IsHoliday = ecExtender.ecToBool(grid.Columns["IsHoliday"].Value.ToString());
+            bool IsRestday = ecExtender.ecToBool(grid.Columns["IsRestday"].Value.ToString());
+            bool IsSpecial = ecExtender.ecToBool(grid.Columns["IsSpecialDay"].Value.ToString());
+            bool NoWorkNoPayOnSpecialDay = ecExtender.ecToBool(grid.Columns["NoWorkNoPayOnSpecialDay"].Value.ToString());
             // When NoWorkNoPayOnSpecialDay is set, a special day is treated as an ordinary working
             // day for every rule below.
             if (NoWorkNoPayOnSpecialDay) IsSpecial = false;
-            bool NoLateAndUndertime = (bool)ecExtender.ecToBool(grid.Columns["NoLateAndUndertime"].Value.ToString());
+            bool NoLateAndUndertime = ecExtender.ecToBool(grid.Columns["NoLateAndUndertime"].Value.ToString());
             DataView dv1 = ds.Tables["HoursWorkedComputation"].DefaultView;
             // The shift rules come from HoursWorkedComputation. This first filter only checks that
             // the shift exists; rows are picked by time window further down.
@@ -99,9 +99,9 @@ namespace GarreNia
 
                     // An AWOL day is charged the shift's full NoTimeIN + NoTimeOut absence, with
                     // no missing-punch flags. For example, 0.5 + 0.5 gives 1.
-                    if ((bool)ecExtender.ecToBool(grid.Columns["AWOL"].Value.ToString()))
+                    if (ecExtender.ecToBool(grid.Columns["AWOL"].Value.ToString()))
                     {
-                        grid.Columns["Absences"].Value = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["NoTimeIN"].ToString()) + (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["NoTimeOut"].ToString());
+                        grid.Columns["Absences"].Value = ecExtender.ecToNumber<decimal>(dv1[0]["NoTimeIN"].ToString()) + ecExtender.ecToNumber<decimal>(dv1[0]["NoTimeOut"].ToString());
                         grid.Columns["NoIN"].Value = 0;
                         grid.Columns["NoOut"].Value = 0;
                         return;
@@ -110,21 +110,21 @@ namespace GarreNia
                     // Not on official business and leave under one day: the absence is the shift's
                     // NoTimeIN + NoTimeOut minus the leave taken. For example, 0.5 + 0.5 − 0.5
                     // leave gives 0.5.
-                    if (!(bool)ecExtender.ecToBool(grid.Columns["OB"].Value.ToString()) && (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["LeaveWithPay"].Value.ToString()) + (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["LeaveWithoutPay"].Value.ToString()) < 1)
+                    if (!ecExtender.ecToBool(grid.Columns["OB"].Value.ToString()) && ecExtender.ecToNumber<decimal>(grid.Columns["LeaveWithPay"].Value.ToString()) + ecExtender.ecToNumber<decimal>(grid.Columns["LeaveWithoutPay"].Value.ToString()) < 1)
                     {
                         grid.Columns["NoIN"].Value = 1;
                         grid.Columns["NoOut"].Value = 1;
-                        grid.Columns["Absences"].Value = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["NoTimeIN"].ToString()) + (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["NoTimeOut"].ToString()) - (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["LeaveWithPay"].Value.ToString()) - (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["LeaveWithoutPay"].Value.ToString());
+                        grid.Columns["Absences"].Value = ecExtender.ecToNumber<decimal>(dv1[0]["NoTimeIN"].ToString()) + ecExtender.ecToNumber<decimal>(dv1[0]["NoTimeOut"].ToString()) - ecExtender.ecToNumber<decimal>(grid.Columns["LeaveWithPay"].Value.ToString()) - ecExtender.ecToNumber<decimal>(grid.Columns["LeaveWithoutPay"].Value.ToString());
                         // Leave larger than the shift's absence value would make the result
                         // negative, so it is floored at zero.
-                        if ((decimal)ecExtender.ecToNumber<decimal>(grid.Columns["Absences"].Value.ToString()) < 0) grid.Columns["Absences"].Value = 0;
+                        if (ecExtender.ecToNumber<decimal>(grid.Columns["Absences"].Value.ToString()) < 0) grid.Columns["Absences"].Value = 0;
                         return;
                     }
                     else
-                    if ((bool)ecExtender.ecToBool(grid.Columns["OB"].Value.ToString()))
+                    if (ecExtender.ecToBool(grid.Columns["OB"].Value.ToString()))
                     {
                         grid.Columns["AWOL"].Value = 0;
-                        if (grid.Columns["Absences"].Value != null && (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["Absences"].Value.ToString()) >= 1) grid.Columns["Absences"].Value = 0;
+                        if (grid.Columns["Absences"].Value != null && ecExtender.ecToNumber<decimal>(grid.Columns["Absences"].Value.ToString()) >= 1) grid.Columns["Absences"].Value = 0;
                         if (dv1.Count > 0)
                         {
                             grid.Columns["RT"].Value = dv1[0]["RT"];
@@ -132,16 +132,16 @@ namespace GarreNia
                         }
                     }
                     else
-                    if ((decimal)ecExtender.ecToNumber<decimal>(grid.Columns["LeaveWithPay"].Value.ToString()) > 0 || (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["LeaveWithoutPay"].Value.ToString()) > 0)
+                    if (ecExtender.ecToNumber<decimal>(grid.Columns["LeaveWithPay"].Value.ToString()) > 0 || ecExtender.ecToNumber<decimal>(grid.Columns["LeaveWithoutPay"].Value.ToString()) > 0)
                     {
                         grid.Columns["NoIN"].Value = 0;
                         grid.Columns["NoOut"].Value = 0;
                         grid.Columns["AWOL"].Value = 0;
-                        if ((decimal)ecExtender.ecToNumber<decimal>(grid.Columns["Absences"].Value.ToString()) >= 1) grid.Columns["Absences"].Value = 0;
+                        if (ecExtender.ecToNumber<decimal>(grid.Columns["Absences"].Value.ToString()) >= 1) grid.Columns["Absences"].Value = 0;
                         return;
                     }
                     else
-                    if ((decimal)ecExtender.ecToNumber<decimal>(grid.Columns["Absences"].Value.ToString()) >= 1)
+                    if (ecExtender.ecToNumber<decimal>(grid.Columns["Absences"].Value.ToString()) >= 1)
                     {
                         return;
                     }
@@ -188,7 +188,7 @@ namespace GarreNia
                     }
                 }
 
-                bool IsFixedTime = (bool)ecExtender.ecToBool(grid.Columns["FT"].Value.ToString());
+                bool IsFixedTime = ecExtender.ecToBool(grid.Columns["FT"].Value.ToString());
                 string TimeShiftID = grid.Columns["TimeShiftID"].Value.ToString();
                 // In a fixed-time schedule, a time-in later than FTMaxTimeIn switches the row to
                 // FTMaxTimeShiftID and computes it as a regular (not fixed-time) shift.
@@ -202,10 +202,10 @@ namespace GarreNia
                 // NoBreak and LeadDay are optional grid columns. When the column is missing, the
                 // flag stays false.
                 bool NoBreak = false;
-                if (c1TrueGridExtender.ecGetColumnIndex(grid,"NoBreak") > 0 ) NoBreak = (bool)ecExtender.ecToBool(grid.Columns["NoBreak"].Value.ToString());
+                if (c1TrueGridExtender.ecGetColumnIndex(grid,"NoBreak") > 0 ) NoBreak = ecExtender.ecToBool(grid.Columns["NoBreak"].Value.ToString());
                 
                 bool LeadDayFilter = false;
-                if (c1TrueGridExtender.ecGetColumnIndex(grid,"LeadDay") > 0 ) LeadDayFilter = (bool)ecExtender.ecToBool(grid.Columns["LeadDay"].Value.ToString());
+                if (c1TrueGridExtender.ecGetColumnIndex(grid,"LeadDay") > 0 ) LeadDayFilter = ecExtender.ecToBool(grid.Columns["LeadDay"].Value.ToString());
                 
                 // Picks the shift rule row whose time-out window [TimeOutFr, TimeOutTo] holds the
                 // effective time-out, preferring the row whose LeadDay matches the grid's flag. If
@@ -224,13 +224,13 @@ namespace GarreNia
                 string type = dv1.Table.Columns["SchTimeIn"].DataType.UnderlyingSystemType.Name;
 
 
-                int schTimeInLength = (int)dv1[0]["SchTimeIn"].ToString().Length;
-                string schTimeIn = (string)dv1[0]["SchTimeIn"].ToString();
+                int schTimeInLength = dv1[0]["SchTimeIn"].ToString().Length;
+                string schTimeIn = dv1[0]["SchTimeIn"].ToString();
                 decimal schTI = TimeValue(schTimeIn, type);
 
 
-                int schTimeInPMLength = (int)dv1[0]["SchTimeInPM"].ToString().Length;
-                string schTimeInPM = (string)dv1[0]["SchTimeInPM"].ToString();
+                int schTimeInPMLength = dv1[0]["SchTimeInPM"].ToString().Length;
+                string schTimeInPM = dv1[0]["SchTimeInPM"].ToString();
                 decimal schTIPM = TimeValue(schTimeInPM, type);
 
                 // The adjusted time-in. A raw time-in is used only when the rule row has no
@@ -288,53 +288,53 @@ namespace GarreNia
                     // With no break, a rule absence of at least half a day turns the excess past
                     // TimeInFr into lateness, and ExcessToLate then adds one more unit to the
                     // afternoon lates.
-                    LatesExcessToLate = NoBreak && (double)ecExtender.ecToNumber<double>(dv1[0]["Absences"].ToString()) >= 0.5;
+                    LatesExcessToLate = NoBreak && ecExtender.ecToNumber<double>(dv1[0]["Absences"].ToString()) >= 0.5;
 
 
                     decimal iExcessToLate = 0;
 
-                    if (LatesExcessToLate && (bool)ecExtender.ecToBool(dv1[0]["ExcessToLate"].ToString())) iExcessToLate = 1;
-                    LeadDay = (bool)ecExtender.ecToBool(dv1[0]["LeadDay"].ToString());
+                    if (LatesExcessToLate && ecExtender.ecToBool(dv1[0]["ExcessToLate"].ToString())) iExcessToLate = 1;
+                    LeadDay = ecExtender.ecToBool(dv1[0]["LeadDay"].ToString());
 
                     // Late is the time past the window's start. For example, time-in 8.25 in a
                     // window starting at 8.0 gives 0.25 on top of the row's fixed LateAM or
                     // LatePM.
-                    if ((bool)ecExtender.ecToBool(dv1[0]["ExcessToLate"].ToString()) | LatesExcessToLate)
-                        Late = EffectiveTI - (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["TimeInFr"].ToString());
+                    if (ecExtender.ecToBool(dv1[0]["ExcessToLate"].ToString()) | LatesExcessToLate)
+                        Late = EffectiveTI - ecExtender.ecToNumber<decimal>(dv1[0]["TimeInFr"].ToString());
                     else Late = 0;
 
-                    if ((bool)ecExtender.ecToBool(dv1[0]["ExcessToLateND"].ToString()))
-                        LateND = EffectiveTI - (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["TimeInFr"].ToString());
+                    if (ecExtender.ecToBool(dv1[0]["ExcessToLateND"].ToString()))
+                        LateND = EffectiveTI - ecExtender.ecToNumber<decimal>(dv1[0]["TimeInFr"].ToString());
                     else LateND = 0;
 
                     // With NoLateAndUndertime set, day lates are not recorded. Night-differential
                     // lates below are still set.
                     if (!NoLateAndUndertime)
                     {
-                        if ((decimal)ecExtender.ecToNumber<decimal>(dv1[0]["TimeInPeriod"].ToString()) == 1)
-                            grid.Columns["LatesAM"].Value = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["LateAM"].ToString()) + Late;
-                        else grid.Columns["LatesPM"].Value = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["LatePM"].ToString()) + Late + iExcessToLate;
+                        if (ecExtender.ecToNumber<decimal>(dv1[0]["TimeInPeriod"].ToString()) == 1)
+                            grid.Columns["LatesAM"].Value = ecExtender.ecToNumber<decimal>(dv1[0]["LateAM"].ToString()) + Late;
+                        else grid.Columns["LatesPM"].Value = ecExtender.ecToNumber<decimal>(dv1[0]["LatePM"].ToString()) + Late + iExcessToLate;
 
                         if (LeadDay)
                         {
-                            if ((decimal)ecExtender.ecToNumber<decimal>(dv1[0]["TimeInPeriod"].ToString()) == 1)
-                                grid.Columns["L_LatesAM"].Value = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["L_LateAM"].ToString()) + Late;
-                            else grid.Columns["L_LatesPM"].Value = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["L_LatePM"].ToString()) + Late;
+                            if (ecExtender.ecToNumber<decimal>(dv1[0]["TimeInPeriod"].ToString()) == 1)
+                                grid.Columns["L_LatesAM"].Value = ecExtender.ecToNumber<decimal>(dv1[0]["L_LateAM"].ToString()) + Late;
+                            else grid.Columns["L_LatesPM"].Value = ecExtender.ecToNumber<decimal>(dv1[0]["L_LatePM"].ToString()) + Late;
                         }
                     }
 
-                    grid.Columns["LatesAMND"].Value = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["LateAMND"].ToString()) + LateND;
-                    grid.Columns["LatesPMND"].Value = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["LatePMND"].ToString()) + LateND;
+                    grid.Columns["LatesAMND"].Value = ecExtender.ecToNumber<decimal>(dv1[0]["LateAMND"].ToString()) + LateND;
+                    grid.Columns["LatesPMND"].Value = ecExtender.ecToNumber<decimal>(dv1[0]["LatePMND"].ToString()) + LateND;
 
                     if (LeadDay)
                     {
-                        grid.Columns["L_LatesAMND"].Value = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["L_LateAMND"].ToString()) + LateND;
-                        grid.Columns["L_LatesPMND"].Value = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["L_LatePMND"].ToString()) + LateND;
+                        grid.Columns["L_LatesAMND"].Value = ecExtender.ecToNumber<decimal>(dv1[0]["L_LateAMND"].ToString()) + LateND;
+                        grid.Columns["L_LatesPMND"].Value = ecExtender.ecToNumber<decimal>(dv1[0]["L_LatePMND"].ToString()) + LateND;
                     }
 
                     // A lateness band can carry an absence value of its own. It replaces Absences
                     // and is flagged so that OffsetAbsences can treat it as a late absence.
-                    dLate = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["Absences"].ToString());
+                    dLate = ecExtender.ecToNumber<decimal>(dv1[0]["Absences"].ToString());
                     if (dLate > 0)
                     {
                         grid.Columns["Absences"].Value = dLate;
@@ -349,30 +349,30 @@ namespace GarreNia
                 if (TimeInLength == 0) dv1.RowFilter = "TimeShiftID = '" + TimeShiftID + "' AND TimeInFr <= " + TIPM + " AND TimeInTo >= " + TIPM; else dv1.RowFilter = "TimeShiftID = '" + TimeShiftID + "' AND TimeInFr <= " + TIPM + " AND TimeInTo >= " + TIPM;
                 if (dv1.Count > 0 && TimeInPMLength > 0)
                 {
-                    LatesExcessToLate = NoBreak && (double)ecExtender.ecToNumber<double>(dv1[0]["Absences"].ToString()) >= 0.5;
+                    LatesExcessToLate = NoBreak && ecExtender.ecToNumber<double>(dv1[0]["Absences"].ToString()) >= 0.5;
 
 
                     decimal iExcessToLatePM = 0;
 
-                    if (LatesExcessToLate && (bool)ecExtender.ecToBool(dv1[0]["ExcessToLate"].ToString())) iExcessToLatePM = 1;
-                    LeadDay = (bool)ecExtender.ecToBool(dv1[0]["LeadDay"].ToString());
+                    if (LatesExcessToLate && ecExtender.ecToBool(dv1[0]["ExcessToLate"].ToString())) iExcessToLatePM = 1;
+                    LeadDay = ecExtender.ecToBool(dv1[0]["LeadDay"].ToString());
 
-                    if ((bool)ecExtender.ecToBool(dv1[0]["ExcessToLate"].ToString()) | LatesExcessToLate)
-                        Late = (decimal)TIPM - (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["TimeInFr"].ToString());
+                    if (ecExtender.ecToBool(dv1[0]["ExcessToLate"].ToString()) | LatesExcessToLate)
+                        Late = TIPM - ecExtender.ecToNumber<decimal>(dv1[0]["TimeInFr"].ToString());
                     else Late = 0;
 
                     // Unlike the morning, afternoon night lateness is only added when no-break
                     // excess-to-late applies too.
-                    if ((bool)ecExtender.ecToBool(dv1[0]["ExcessToLateND"].ToString()) & LatesExcessToLate)
-                        LateND = (decimal)TIPM - (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["TimeInFr"].ToString());
+                    if (ecExtender.ecToBool(dv1[0]["ExcessToLateND"].ToString()) & LatesExcessToLate)
+                        LateND = TIPM - ecExtender.ecToNumber<decimal>(dv1[0]["TimeInFr"].ToString());
                     else LateND = 0;
 
                     if (!NoLateAndUndertime)
                     {
-                        if ((bool)ecExtender.ecToBool(dv1[0]["ExcessToLate"].ToString()) | LatesExcessToLate)
+                        if (ecExtender.ecToBool(dv1[0]["ExcessToLate"].ToString()) | LatesExcessToLate)
                         {
-                            grid.Columns["LatesPM"].Value = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["LatePM"].ToString()) + Late + iExcessToLatePM;
-                            if (LeadDay) grid.Columns["L_LatesPM"].Value = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["L_LatePM"].ToString()) + Late + iExcessToLatePM;
+                            grid.Columns["LatesPM"].Value = ecExtender.ecToNumber<decimal>(dv1[0]["LatePM"].ToString()) + Late + iExcessToLatePM;
+                            if (LeadDay) grid.Columns["L_LatesPM"].Value = ecExtender.ecToNumber<decimal>(dv1[0]["L_LatePM"].ToString()) + Late + iExcessToLatePM;
                         }
                         else
                         {
@@ -381,10 +381,10 @@ namespace GarreNia
                         }
                     }
 
-                    if ((bool)ecExtender.ecToBool(dv1[0]["ExcessToLateND"].ToString()))
+                    if (ecExtender.ecToBool(dv1[0]["ExcessToLateND"].ToString()))
                     {
-                        grid.Columns["LatesPMND"].Value = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["LatePMND"].ToString()) + LateND;
-                        if (LeadDay) grid.Columns["L_LatesPMND"].Value = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["L_LatePMND"].ToString()) + LateND;
+                        grid.Columns["LatesPMND"].Value = ecExtender.ecToNumber<decimal>(dv1[0]["LatePMND"].ToString()) + LateND;
+                        if (LeadDay) grid.Columns["L_LatesPMND"].Value = ecExtender.ecToNumber<decimal>(dv1[0]["L_LatePMND"].ToString()) + LateND;
                     }
                     else
                     {
@@ -396,7 +396,7 @@ namespace GarreNia
 
 
                 // The total lates column is optional. It is the sum of the AM and PM lates.
-                if (c1TrueGridExtender.ecGetColumnIndex(grid,"Lates") > 0 ) grid.Columns["Lates"].Value = (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["LatesAM"].Value.ToString()) + (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["LatesPM"].Value.ToString());
+                if (c1TrueGridExtender.ecGetColumnIndex(grid,"Lates") > 0 ) grid.Columns["Lates"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["LatesAM"].Value.ToString()) + ecExtender.ecToNumber<decimal>(grid.Columns["LatesPM"].Value.ToString());
 
 
                 // Go back to the rule row for the effective time-out. Excess is how far the
@@ -404,9 +404,9 @@ namespace GarreNia
                 dv1 = ds.Tables["HoursWorkedComputation"].DefaultView;
                 dv1.RowFilter = filterString;
 
-                LeadDay = (bool)ecExtender.ecToBool(dv1[0]["LeadDay"].ToString());
+                LeadDay = ecExtender.ecToBool(dv1[0]["LeadDay"].ToString());
 
-                decimal Excess = EffectiveTO - (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["TimeOutFr"].ToString());
+                decimal Excess = EffectiveTO - ecExtender.ecToNumber<decimal>(dv1[0]["TimeOutFr"].ToString());
                 // A separate morning time-out uses its own rule row and excess for the morning
                 // undertime.
                 if (TimeOutAMLength > 0 && TOAM != TO)
@@ -414,25 +414,25 @@ namespace GarreNia
                     dv1.RowFilter = "";
                     dv1.RowFilter = "TimeShiftID = '" + TimeShiftID + "' AND TimeOutFr <= " + TOAM + " AND TimeOutTo >= " + TOAM;
 
-                    Excess = TOAM - (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["TimeOutFr"].ToString());
-                    LeadDay = (bool)ecExtender.ecToBool(dv1[0]["LeadDay"].ToString());
+                    Excess = TOAM - ecExtender.ecToNumber<decimal>(dv1[0]["TimeOutFr"].ToString());
+                    LeadDay = ecExtender.ecToBool(dv1[0]["LeadDay"].ToString());
                 }
 
                 // Morning undertime is only set when it is still zero on the row. It is never
                 // written over.
-                if ((decimal)ecExtender.ecToNumber<decimal>(grid.Columns["UndertimeAM"].Value.ToString()) == 0)
+                if (ecExtender.ecToNumber<decimal>(grid.Columns["UndertimeAM"].Value.ToString()) == 0)
                 {
                     if (dv1.Count > 0)
                     {
                         if (!NoLateAndUndertime)
                         {
-                            if ((decimal)ecExtender.ecToNumber<decimal>(dv1[0]["UndertimeAM"].ToString()) > 0 && (bool)ecExtender.ecToBool(dv1[0]["ExcessToUndertimeAM"].ToString()))
+                            if (ecExtender.ecToNumber<decimal>(dv1[0]["UndertimeAM"].ToString()) > 0 && ecExtender.ecToBool(dv1[0]["ExcessToUndertimeAM"].ToString()))
                             {
                                 // When ExcessToUndertimeAM is set, time past the window start cuts
                                 // the undertime. For example, an undertime of 2 with an excess of
                                 // 0.5 gives 1.5.
-                                grid.Columns["UndertimeAM"].Value = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["UndertimeAM"].ToString()) - Excess;
-                                if (LeadDay && (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["L_UndertimeAM"].ToString()) > 0) grid.Columns["L_UndertimeAM"].Value = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["L_UndertimeAM"].ToString()) - Excess;
+                                grid.Columns["UndertimeAM"].Value = ecExtender.ecToNumber<decimal>(dv1[0]["UndertimeAM"].ToString()) - Excess;
+                                if (LeadDay && ecExtender.ecToNumber<decimal>(dv1[0]["L_UndertimeAM"].ToString()) > 0) grid.Columns["L_UndertimeAM"].Value = ecExtender.ecToNumber<decimal>(dv1[0]["L_UndertimeAM"].ToString()) - Excess;
                             }
                             else
                             {
@@ -441,10 +441,10 @@ namespace GarreNia
                             }
                         }
 
-                        if ((decimal)ecExtender.ecToNumber<decimal>(dv1[0]["UndertimeAMND"].ToString()) > 0 && (bool)ecExtender.ecToBool(dv1[0]["ExcessToUndertimeAMND"].ToString()))
+                        if (ecExtender.ecToNumber<decimal>(dv1[0]["UndertimeAMND"].ToString()) > 0 && ecExtender.ecToBool(dv1[0]["ExcessToUndertimeAMND"].ToString()))
                         {
-                            grid.Columns["UndertimeAMND"].Value = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["UndertimeAMND"].ToString()) - Excess;
-                            if (LeadDay && (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["L_UndertimeAMND"].ToString()) > 0) grid.Columns["L_UndertimeAMND"].Value = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["L_UndertimeAMND"].ToString()) - Excess;
+                            grid.Columns["UndertimeAMND"].Value = ecExtender.ecToNumber<decimal>(dv1[0]["UndertimeAMND"].ToString()) - Excess;
+                            if (LeadDay && ecExtender.ecToNumber<decimal>(dv1[0]["L_UndertimeAMND"].ToString()) > 0) grid.Columns["L_UndertimeAMND"].Value = ecExtender.ecToNumber<decimal>(dv1[0]["L_UndertimeAMND"].ToString()) - Excess;
                         }
                         else
                         {
@@ -457,41 +457,41 @@ namespace GarreNia
                 // Go back to the effective time-out row, unless a separate afternoon time-out has
                 // a row of its own.
                 dv1.RowFilter = filterString;
-                Excess = EffectiveTO - (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["TimeOutFr"].ToString());
-                LeadDay = (bool)ecExtender.ecToBool(dv1[0]["LeadDay"].ToString());
+                Excess = EffectiveTO - ecExtender.ecToNumber<decimal>(dv1[0]["TimeOutFr"].ToString());
+                LeadDay = ecExtender.ecToBool(dv1[0]["LeadDay"].ToString());
 
                 if (TimeOutPMLength > 0 && TOPM != TO)
                 {
                     dv1.RowFilter = "";
                     dv1.RowFilter = "TimeShiftID = '" + TimeShiftID + "' AND TimeOutFr <= " + TOPM + " AND TimeOutTo >= " + TOPM;
                         
-                    Excess = TOPM - (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["TimeOutFr"].ToString());
-                    LeadDay = (bool)ecExtender.ecToBool(dv1[0]["LeadDay"].ToString());
+                    Excess = TOPM - ecExtender.ecToNumber<decimal>(dv1[0]["TimeOutFr"].ToString());
+                    LeadDay = ecExtender.ecToBool(dv1[0]["LeadDay"].ToString());
                 }
 
                 if (dv1.Count > 0)
                 {
                     if (!NoLateAndUndertime)
                     {
-                        decimal UTPM = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["UndertimePM"].ToString());
-                        decimal L_UTPM = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["L_UndertimePM"].ToString());
+                        decimal UTPM = ecExtender.ecToNumber<decimal>(dv1[0]["UndertimePM"].ToString());
+                        decimal L_UTPM = ecExtender.ecToNumber<decimal>(dv1[0]["L_UndertimePM"].ToString());
                         // Any absence the time-out band carries is added to the one from lateness.
                         // It is only written to Absences inside the NoLateAndUndertime guard.
-                        dLate += (decimal)ecExtender.ecToNumber<decimal>(ecExtender.ecToString(dv1[0]["Absences"]));
+                        dLate += ecExtender.ecToNumber<decimal>(ecExtender.ecToString(dv1[0]["Absences"]));
 
-                        bool ExcessToUT = (bool)ecExtender.ecToBool(dv1[0]["ExcessToUndertimePM"].ToString());
+                        bool ExcessToUT = ecExtender.ecToBool(dv1[0]["ExcessToUndertimePM"].ToString());
                         // With no break, the *_NB variants of the undertime amounts and flags take
                         // over.
                         if (NoBreak)
                         {
-                            UTPM = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["UndertimePM_NB"].ToString());
-                            L_UTPM = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["L_UndertimePM_NB"].ToString());
-                            ExcessToUT = (bool)ecExtender.ecToBool(dv1[0]["ExcessToUndertimePM_NB"].ToString());
+                            UTPM = ecExtender.ecToNumber<decimal>(dv1[0]["UndertimePM_NB"].ToString());
+                            L_UTPM = ecExtender.ecToNumber<decimal>(dv1[0]["L_UndertimePM_NB"].ToString());
+                            ExcessToUT = ecExtender.ecToBool(dv1[0]["ExcessToUndertimePM_NB"].ToString());
                         }
 
                         // The test reads the plain UndertimePM even when the no-break value is in
                         // use.
-                        if ((decimal)ecExtender.ecToNumber<decimal>(dv1[0]["UndertimePM"].ToString()) > 0 & ExcessToUT)
+                        if (ecExtender.ecToNumber<decimal>(dv1[0]["UndertimePM"].ToString()) > 0 & ExcessToUT)
                         {
                             grid.Columns["Absences"].Value = dLate;
                             grid.Columns["UndertimePM"].Value = UTPM - Excess;
@@ -507,14 +507,14 @@ namespace GarreNia
                     }
 
 
-                    decimal UTPMND = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["UndertimePMND"].ToString());
-                    decimal L_UTPMND = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["L_UndertimePMND"].ToString());
-                    bool ExcessToUTND = (bool)ecExtender.ecToBool(dv1[0]["ExcessToUndertimePMND"].ToString());
+                    decimal UTPMND = ecExtender.ecToNumber<decimal>(dv1[0]["UndertimePMND"].ToString());
+                    decimal L_UTPMND = ecExtender.ecToNumber<decimal>(dv1[0]["L_UndertimePMND"].ToString());
+                    bool ExcessToUTND = ecExtender.ecToBool(dv1[0]["ExcessToUndertimePMND"].ToString());
                     if (NoBreak)
                     {
-                        UTPMND = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["UndertimePMND_NB"].ToString());
-                        L_UTPMND = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["L_UndertimePMND_NB"].ToString());
-                        ExcessToUTND = (bool)ecExtender.ecToBool(dv1[0]["ExcessToUndertimePMND_NB"].ToString());
+                        UTPMND = ecExtender.ecToNumber<decimal>(dv1[0]["UndertimePMND_NB"].ToString());
+                        L_UTPMND = ecExtender.ecToNumber<decimal>(dv1[0]["L_UndertimePMND_NB"].ToString());
+                        ExcessToUTND = ecExtender.ecToBool(dv1[0]["ExcessToUndertimePMND_NB"].ToString());
                     }
 
                     if (UTPMND > 0 & ExcessToUTND)
@@ -549,24 +549,24 @@ namespace GarreNia
                             dv1.RowFilter = filterString;
                         }
 
-                        LeadDay = (bool)ecExtender.ecToBool(dv1[0]["LeadDay"].ToString());
+                        LeadDay = ecExtender.ecToBool(dv1[0]["LeadDay"].ToString());
                         if (c1TrueGridExtender.ecGetColumnIndex(grid,"LeadDay") > 0 ) grid.Columns["LeadDay"].Value = LeadDay;
                         grid.Columns["RT"].Value = dv1[0]["RT"];
 
-                        Excess = EffectiveTO - (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["TimeOutFr"].ToString());
+                        Excess = EffectiveTO - ecExtender.ecToNumber<decimal>(dv1[0]["TimeOutFr"].ToString());
                         grid.Columns["RT"].Value = dv1[0]["RT"];
                         if (LeadDay) grid.Columns["L_RT"].Value = dv1[0]["L_RT"];
 
                         decimal L_OTND = 0;
                         decimal L_OT = 0;
-                        bool ExcessToOTND = (bool)ecExtender.ecToBool(dv1[0]["ExcessToOTND"].ToString());
-                        decimal ExcessToOTND_i = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["OTND"].ToString());
-                        decimal ExcessToOTND_L_OTND = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["L_OTND"].ToString());
+                        bool ExcessToOTND = ecExtender.ecToBool(dv1[0]["ExcessToOTND"].ToString());
+                        decimal ExcessToOTND_i = ecExtender.ecToNumber<decimal>(dv1[0]["OTND"].ToString());
+                        decimal ExcessToOTND_L_OTND = ecExtender.ecToNumber<decimal>(dv1[0]["L_OTND"].ToString());
                         if (NoBreak)
                         {
-                            ExcessToOTND = (bool)ecExtender.ecToBool(dv1[0]["ExcessToOTND_NB"].ToString());
-                            ExcessToOTND_i = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["OTND_NB"].ToString());
-                            ExcessToOTND_L_OTND = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["L_OTND_NB"].ToString());
+                            ExcessToOTND = ecExtender.ecToBool(dv1[0]["ExcessToOTND_NB"].ToString());
+                            ExcessToOTND_i = ecExtender.ecToNumber<decimal>(dv1[0]["OTND_NB"].ToString());
+                            ExcessToOTND_L_OTND = ecExtender.ecToNumber<decimal>(dv1[0]["L_OTND_NB"].ToString());
                         }
 
                         // Overtime night differential is the rule's base OTND, plus the excess
@@ -585,18 +585,18 @@ namespace GarreNia
 
                         // A MaxOTApproved of 0 means no cap. Otherwise OTND is held to the cap and
                         // the hours cut off are kept in ExcessOT.
-                        if ((decimal)ecExtender.ecToNumber<decimal>(grid.Columns["MaxOTApproved"].Value.ToString()) == 0 || (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["MaxOTApproved"].Value.ToString()) >= OTND)
+                        if (ecExtender.ecToNumber<decimal>(grid.Columns["MaxOTApproved"].Value.ToString()) == 0 || ecExtender.ecToNumber<decimal>(grid.Columns["MaxOTApproved"].Value.ToString()) >= OTND)
                         {
                             grid.Columns["OTND"].Value = OTND;
                         }
                         else
                         {
                             grid.Columns["OTND"].Value = grid.Columns["MaxOTApproved"].Value;
-                            ExcessOT = OTND - (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["MaxOTApproved"].Value.ToString());
+                            ExcessOT = OTND - ecExtender.ecToNumber<decimal>(grid.Columns["MaxOTApproved"].Value.ToString());
 
                         }
 
-                        if ((LeadDay && (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["MaxOTApproved"].Value.ToString()) == 0) || (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["MaxOTApproved"].Value.ToString()) >= L_OTND)
+                        if ((LeadDay && ecExtender.ecToNumber<decimal>(grid.Columns["MaxOTApproved"].Value.ToString()) == 0) || ecExtender.ecToNumber<decimal>(grid.Columns["MaxOTApproved"].Value.ToString()) >= L_OTND)
                         {
                             grid.Columns["L_OTND"].Value = L_OTND;
                         }
@@ -605,14 +605,14 @@ namespace GarreNia
                             if (LeadDay) grid.Columns["L_OTND"].Value = grid.Columns["MaxOTApproved"].Value;
                         }
 
-                        bool ExcessToOT = (bool)ecExtender.ecToBool(dv1[0]["ExcessToOT"].ToString());
-                        decimal ExcessToOT_i = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["OT"].ToString());
-                        decimal ExcessToOT_L_OT = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["L_OT"].ToString());
+                        bool ExcessToOT = ecExtender.ecToBool(dv1[0]["ExcessToOT"].ToString());
+                        decimal ExcessToOT_i = ecExtender.ecToNumber<decimal>(dv1[0]["OT"].ToString());
+                        decimal ExcessToOT_L_OT = ecExtender.ecToNumber<decimal>(dv1[0]["L_OT"].ToString());
                         if (NoBreak)
                         {
-                            ExcessToOT = (bool)ecExtender.ecToBool(dv1[0]["ExcessToOT_NB"].ToString());
-                            ExcessToOT_i = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["OT_NB"].ToString());
-                            ExcessToOT_L_OT = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["L_OT_NB"].ToString());
+                            ExcessToOT = ecExtender.ecToBool(dv1[0]["ExcessToOT_NB"].ToString());
+                            ExcessToOT_i = ecExtender.ecToNumber<decimal>(dv1[0]["OT_NB"].ToString());
+                            ExcessToOT_L_OT = ecExtender.ecToNumber<decimal>(dv1[0]["L_OT_NB"].ToString());
                         }
 
                         if (ExcessToOT)
@@ -629,7 +629,7 @@ namespace GarreNia
 
                         // Regular overtime and OTND share the cap. For example, a cap of 3 with
                         // OTND 1 and XOT 3 gives OT 2 and ExcessOT 1.
-                        if ((decimal)ecExtender.ecToNumber<decimal>(grid.Columns["MaxOTApproved"].Value.ToString()) == 0 || (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["MaxOTApproved"].Value.ToString()) >= XOT + OTND)
+                        if (ecExtender.ecToNumber<decimal>(grid.Columns["MaxOTApproved"].Value.ToString()) == 0 || ecExtender.ecToNumber<decimal>(grid.Columns["MaxOTApproved"].Value.ToString()) >= XOT + OTND)
                         {
                             grid.Columns["OT"].Value = XOT;
                             if (LeadDay) grid.Columns["L_OT"].Value = L_OT;
@@ -638,10 +638,10 @@ namespace GarreNia
                         {
                             if (XOT > 0)
                             {
-                                grid.Columns["OT"].Value = (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["MaxOTApproved"].Value.ToString()) - (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString());
-                                if (LeadDay && L_OT > 0) grid.Columns["L_OT"].Value = (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["MaxOTApproved"].Value.ToString()) - (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["L_OTND"].Value.ToString());
+                                grid.Columns["OT"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["MaxOTApproved"].Value.ToString()) - ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString());
+                                if (LeadDay && L_OT > 0) grid.Columns["L_OT"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["MaxOTApproved"].Value.ToString()) - ecExtender.ecToNumber<decimal>(grid.Columns["L_OTND"].Value.ToString());
 
-                                ExcessOT = XOT + OTND - (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["MaxOTApproved"].Value.ToString());
+                                ExcessOT = XOT + OTND - ecExtender.ecToNumber<decimal>(grid.Columns["MaxOTApproved"].Value.ToString());
                             }
                         }
 
@@ -655,19 +655,19 @@ namespace GarreNia
                             dv1.RowFilter = "";
                             dv1.RowFilter = "TimeShiftID = '" + TimeShiftID + "' AND TimeOutFr <= " + TIOT + " AND TimeOutTo >= " + TIOT;
 
-                            Excess = TIOT - (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["TimeOutFr"].ToString());
-                            LeadDay = (bool)ecExtender.ecToBool(dv1[0]["LeadDay"].ToString());
+                            Excess = TIOT - ecExtender.ecToNumber<decimal>(dv1[0]["TimeOutFr"].ToString());
+                            LeadDay = ecExtender.ecToBool(dv1[0]["LeadDay"].ToString());
 
-                            if ((bool)ecExtender.ecToBool(dv1[0]["ExcessToOTND"].ToString()))
+                            if (ecExtender.ecToBool(dv1[0]["ExcessToOTND"].ToString()))
                             {
-                                OTND2 = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["OTND"].ToString()) + Excess;
-                                if (LeadDay) OTND2_L_OTND = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["L_OTND"].ToString()) + Excess;
+                                OTND2 = ecExtender.ecToNumber<decimal>(dv1[0]["OTND"].ToString()) + Excess;
+                                if (LeadDay) OTND2_L_OTND = ecExtender.ecToNumber<decimal>(dv1[0]["L_OTND"].ToString()) + Excess;
 
                             }
                             else
                             {
-                                OTND2 = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["OTND"].ToString());
-                                if (LeadDay) OTND2_L_OTND = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["L_OTND"].ToString());
+                                OTND2 = ecExtender.ecToNumber<decimal>(dv1[0]["OTND"].ToString());
+                                if (LeadDay) OTND2_L_OTND = ecExtender.ecToNumber<decimal>(dv1[0]["L_OTND"].ToString());
                             }
 
                             if (OTND2 > 0 && ExcessOT > 0)
@@ -689,19 +689,19 @@ namespace GarreNia
 
                             // Only taken off when OTND is already positive. Under a cap, OTND
                             // becomes what is left above the cap, or 0.
-                            if (OTND2 > 0 && grid.Columns["OTND"].Value != null && (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) > 0)
+                            if (OTND2 > 0 && grid.Columns["OTND"].Value != null && ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) > 0)
                             {
-                                if ((decimal)ecExtender.ecToNumber<decimal>(grid.Columns["MaxOTApproved"].Value.ToString()) == 0 || (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["MaxOTApproved"].Value.ToString()) >= OTND2)
+                                if (ecExtender.ecToNumber<decimal>(grid.Columns["MaxOTApproved"].Value.ToString()) == 0 || ecExtender.ecToNumber<decimal>(grid.Columns["MaxOTApproved"].Value.ToString()) >= OTND2)
                                 {
-                                    grid.Columns["OTND"].Value = (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) - OTND2;
-                                    if (LeadDay) grid.Columns["L_OTND"].Value = (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["L_OTND"].Value.ToString()) - OTND2_L_OTND;
+                                    grid.Columns["OTND"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) - OTND2;
+                                    if (LeadDay) grid.Columns["L_OTND"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["L_OTND"].Value.ToString()) - OTND2_L_OTND;
                                 }
                                 else
                                 {
-                                    if ((decimal)ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) >= (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["MaxOTApproved"].Value.ToString()))
+                                    if (ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) >= ecExtender.ecToNumber<decimal>(grid.Columns["MaxOTApproved"].Value.ToString()))
                                     {
-                                        grid.Columns["OTND"].Value = (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) - (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["MaxOTApproved"].Value.ToString());
-                                        if (LeadDay) grid.Columns["L_OTND"].Value = (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["L_OTND"].Value.ToString()) - (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["MaxOTApproved"].Value.ToString());
+                                        grid.Columns["OTND"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) - ecExtender.ecToNumber<decimal>(grid.Columns["MaxOTApproved"].Value.ToString());
+                                        if (LeadDay) grid.Columns["L_OTND"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["L_OTND"].Value.ToString()) - ecExtender.ecToNumber<decimal>(grid.Columns["MaxOTApproved"].Value.ToString());
                                     }
                                     else
                                     {
@@ -713,16 +713,16 @@ namespace GarreNia
 
                             decimal OT2 = 0;
                             decimal L_OT2 = 0;
-                            if ((bool)ecExtender.ecToBool(dv1[0]["ExcessToOT"].ToString()))
+                            if (ecExtender.ecToBool(dv1[0]["ExcessToOT"].ToString()))
                             {
-                                OT2 = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["OT"].ToString()) + Excess;
-                                if (LeadDay) L_OT2 = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["L_OT"].ToString()) + Excess;
+                                OT2 = ecExtender.ecToNumber<decimal>(dv1[0]["OT"].ToString()) + Excess;
+                                if (LeadDay) L_OT2 = ecExtender.ecToNumber<decimal>(dv1[0]["L_OT"].ToString()) + Excess;
 
                             }
                             else
                             {
-                                OT2 = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["OT"].ToString());
-                                if (LeadDay) L_OT2 = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["L_OT"].ToString());
+                                OT2 = ecExtender.ecToNumber<decimal>(dv1[0]["OT"].ToString());
+                                if (LeadDay) L_OT2 = ecExtender.ecToNumber<decimal>(dv1[0]["L_OT"].ToString());
                             }
 
                             if (OT2 > 0 && ExcessOT > 0)
@@ -743,18 +743,18 @@ namespace GarreNia
                                 }
                             }
 
-                            if (OT2 > 0 && grid.Columns["OT"].Value != null && (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) > 0)
+                            if (OT2 > 0 && grid.Columns["OT"].Value != null && ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) > 0)
                             {
-                                if ((decimal)ecExtender.ecToNumber<decimal>(grid.Columns["MaxOTApproved"].Value.ToString()) == 0 || (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["MaxOTApproved"].Value.ToString()) >= OT2)
+                                if (ecExtender.ecToNumber<decimal>(grid.Columns["MaxOTApproved"].Value.ToString()) == 0 || ecExtender.ecToNumber<decimal>(grid.Columns["MaxOTApproved"].Value.ToString()) >= OT2)
                                 {
-                                    grid.Columns["OT"].Value = (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) - OT2;
-                                    if (LeadDay) grid.Columns["L_OT"].Value = (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["L_OT"].Value.ToString()) - L_OT2;
+                                    grid.Columns["OT"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) - OT2;
+                                    if (LeadDay) grid.Columns["L_OT"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["L_OT"].Value.ToString()) - L_OT2;
                                 }
                                 else
                                 {
-                                    if ((decimal)ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) >= (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["MaxOTApproved"].Value.ToString()))
+                                    if (ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) >= ecExtender.ecToNumber<decimal>(grid.Columns["MaxOTApproved"].Value.ToString()))
                                     {
-                                        grid.Columns["OT"].Value = (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) - (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["MaxOTApproved"].Value.ToString());
+                                        grid.Columns["OT"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) - ecExtender.ecToNumber<decimal>(grid.Columns["MaxOTApproved"].Value.ToString());
                                     }
                                     else
                                     {
@@ -762,9 +762,9 @@ namespace GarreNia
                                     }
                                     if (LeadDay)
                                     {
-                                        if ((decimal)ecExtender.ecToNumber<decimal>(grid.Columns["L_OT"].Value.ToString()) >= (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["MaxOTApproved"].Value.ToString()))
+                                        if (ecExtender.ecToNumber<decimal>(grid.Columns["L_OT"].Value.ToString()) >= ecExtender.ecToNumber<decimal>(grid.Columns["MaxOTApproved"].Value.ToString()))
                                         {
-                                            grid.Columns["L_OT"].Value = (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["L_OT"].Value.ToString()) - (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["MaxOTApproved"].Value.ToString());
+                                            grid.Columns["L_OT"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["L_OT"].Value.ToString()) - ecExtender.ecToNumber<decimal>(grid.Columns["MaxOTApproved"].Value.ToString());
                                         }
                                         else if (LeadDay)
                                         {
@@ -778,31 +778,31 @@ namespace GarreNia
                             // recorded afternoon undertime. Whatever it cannot absorb is added
                             // back to OT.
                             decimal UT2 = 0;
-                            if (dv1.Count > 0 && (bool)ecExtender.ecToBool(dv1[0]["ExcessToUndertimePM"].ToString()) && (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["UndertimePM"].ToString()) > 0)
-                                UT2 = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["UndertimePM"].ToString()) - Excess;
+                            if (dv1.Count > 0 && ecExtender.ecToBool(dv1[0]["ExcessToUndertimePM"].ToString()) && ecExtender.ecToNumber<decimal>(dv1[0]["UndertimePM"].ToString()) > 0)
+                                UT2 = ecExtender.ecToNumber<decimal>(dv1[0]["UndertimePM"].ToString()) - Excess;
 
                             else if (dv1.Count > 0)
-                                UT2 = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["UndertimePM"].ToString());
+                                UT2 = ecExtender.ecToNumber<decimal>(dv1[0]["UndertimePM"].ToString());
 
-                            if ((decimal)ecExtender.ecToNumber<decimal>(ecExtender.ecToString(grid.Columns["UndertimePM"].Value)) > 0)
+                            if (ecExtender.ecToNumber<decimal>(ecExtender.ecToString(grid.Columns["UndertimePM"].Value)) > 0)
                             {
-                                if ((decimal)ecExtender.ecToNumber<decimal>(ecExtender.ecToString(grid.Columns["UndertimePM"].Value)) >= UT2)
+                                if (ecExtender.ecToNumber<decimal>(ecExtender.ecToString(grid.Columns["UndertimePM"].Value)) >= UT2)
                                 {
-                                    grid.Columns["UndertimePM"].Value = (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["UndertimePM"].Value.ToString()) - UT2;
+                                    grid.Columns["UndertimePM"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["UndertimePM"].Value.ToString()) - UT2;
                                     UT2 = 0;
                                 }
                                 else
                                 {
-                                    UT2 -= (decimal)ecExtender.ecToNumber<decimal>(ecExtender.ecToString(grid.Columns["UndertimePM"].Value));
+                                    UT2 -= ecExtender.ecToNumber<decimal>(ecExtender.ecToString(grid.Columns["UndertimePM"].Value));
                                     grid.Columns["UndertimePM"].Value = 0;
                                 }
                             }
-                            if (UT2 > 0) grid.Columns["OT"].Value = (decimal)ecExtender.ecToNumber<decimal>(ecExtender.ecToString(grid.Columns["OT"].Value)) + UT2;
+                            if (UT2 > 0) grid.Columns["OT"].Value = ecExtender.ecToNumber<decimal>(ecExtender.ecToString(grid.Columns["OT"].Value)) + UT2;
 
                             // The filter is put back on the effective-time-out rule row, so the ND
                             // step below reads that row again.
                             dv1.RowFilter = filterString;
-                            LeadDay = (bool)ecExtender.ecToBool(dv1[0]["LeadDay"].ToString());
+                            LeadDay = ecExtender.ecToBool(dv1[0]["LeadDay"].ToString());
 
                         }
 
@@ -810,9 +810,9 @@ namespace GarreNia
 
                         // Without AutoOT or ApprovedOT, all overtime, including what was over the
                         // cap, moves to XOT, and every paid OT column is zeroed.
-                        if (!(bool)ecExtender.ecToBool(ecExtender.ecToString(grid.Columns["AutoOT"].Value)) && !(bool)ecExtender.ecToBool(ecExtender.ecToString(grid.Columns["ApprovedOT"].Value)))
+                        if (!ecExtender.ecToBool(ecExtender.ecToString(grid.Columns["AutoOT"].Value)) && !ecExtender.ecToBool(ecExtender.ecToString(grid.Columns["ApprovedOT"].Value)))
                         {
-                            grid.Columns["XOT"].Value = ExcessOT + (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) + (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString());
+                            grid.Columns["XOT"].Value = ExcessOT + ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) + ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString());
                             grid.Columns["OT"].Value = 0;
                             grid.Columns["OTND"].Value = 0;
                             grid.Columns["L_OT"].Value = 0;
@@ -826,14 +826,14 @@ namespace GarreNia
                     // only added to the lead-day ND.
                     if (EffectiveTimeOutLength > 0 && dv1.Count > 0)
                     {
-                        decimal ND = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["ND"].ToString());
-                        decimal L_ND = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["L_ND"].ToString());
-                        bool ExcessToND = (bool)ecExtender.ecToBool(dv1[0]["ExcessToND"].ToString());
+                        decimal ND = ecExtender.ecToNumber<decimal>(dv1[0]["ND"].ToString());
+                        decimal L_ND = ecExtender.ecToNumber<decimal>(dv1[0]["L_ND"].ToString());
+                        bool ExcessToND = ecExtender.ecToBool(dv1[0]["ExcessToND"].ToString());
                         if (NoBreak)
                         {
-                            ND = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["ND_NB"].ToString());
-                            L_ND = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["L_ND_NB"].ToString());
-                            ExcessToND = (bool)ecExtender.ecToBool(dv1[0]["ExcessToND_NB"].ToString());
+                            ND = ecExtender.ecToNumber<decimal>(dv1[0]["ND_NB"].ToString());
+                            L_ND = ecExtender.ecToNumber<decimal>(dv1[0]["L_ND_NB"].ToString());
+                            ExcessToND = ecExtender.ecToBool(dv1[0]["ExcessToND_NB"].ToString());
                         }
 
                         if (ExcessToND)
@@ -854,13 +854,13 @@ namespace GarreNia
                     // With no absence, leave or official business, a missing TimeIn or TimeOut is
                     // charged the shift's NoTimeIN or NoTimeOut and flagged. The afternoon or
                     // morning punch excuses it.
-                    if ((decimal)ecExtender.ecToNumber<decimal>(grid.Columns["Absences"].Value.ToString()) == 0 && (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["LeaveWithPay"].Value.ToString()) == 0 && (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["LeaveWithoutPay"].Value.ToString()) == 0 && !(bool)ecExtender.ecToBool(grid.Columns["OB"].Value.ToString()))
+                    if (ecExtender.ecToNumber<decimal>(grid.Columns["Absences"].Value.ToString()) == 0 && ecExtender.ecToNumber<decimal>(grid.Columns["LeaveWithPay"].Value.ToString()) == 0 && ecExtender.ecToNumber<decimal>(grid.Columns["LeaveWithoutPay"].Value.ToString()) == 0 && !ecExtender.ecToBool(grid.Columns["OB"].Value.ToString()))
                     {
                         if (TimeInLength == 0 || TimeOutLength == 0)
                         {
                             dv1 = ds.Tables["HoursWorkedComputation"].DefaultView;
                             dv1.RowFilter = "TimeShiftID = '" + TimeShiftID + "'";
-                            if (TimeInLength == 0 && TimeOutLength == 0) grid.Columns["Absences"].Value = (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["NoTimeIN"].ToString()) + (decimal)ecExtender.ecToNumber<decimal>(dv1[0]["NoTimeOut"].ToString());
+                            if (TimeInLength == 0 && TimeOutLength == 0) grid.Columns["Absences"].Value = ecExtender.ecToNumber<decimal>(dv1[0]["NoTimeIN"].ToString()) + ecExtender.ecToNumber<decimal>(dv1[0]["NoTimeOut"].ToString());
                             else
                             if (TimeInLength == 0 && TimeInPMLength == 0)
                             {
@@ -880,16 +880,16 @@ namespace GarreNia
                     // The OTND before offsetting, and its rounded value, are kept. OTND hours
                     // removed by offsetting flow back into ND below, and the rounding difference
                     // goes to OT.
-                    decimal RNONDTemp = (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString());
-                    decimal RNONDTemp2 = ecFunction.CustomRoundOff(ds, (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()), c1TrueGridExtender.ecGetHashTableObjectValueFromColumnTag<string>(grid,"OTND" , "RoundOff"));
+                    decimal RNONDTemp = ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString());
+                    decimal RNONDTemp2 = ecFunction.CustomRoundOff(ds, ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()), c1TrueGridExtender.ecGetHashTableObjectValueFromColumnTag<string>(grid,"OTND" , "RoundOff"));
 
                     // Night lates and undertime are read before offsetting so they can be taken
                     // off ND afterwards.
-                    decimal NDLA = (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["LatesAMND"].Value.ToString());
-                    decimal NDUA = (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["UndertimeAMND"].Value.ToString());
+                    decimal NDLA = ecExtender.ecToNumber<decimal>(grid.Columns["LatesAMND"].Value.ToString());
+                    decimal NDUA = ecExtender.ecToNumber<decimal>(grid.Columns["UndertimeAMND"].Value.ToString());
 
-                    decimal NDLP = (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["LatesPMND"].Value.ToString());
-                    decimal NDUP = (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["UndertimePMND"].Value.ToString());
+                    decimal NDLP = ecExtender.ecToNumber<decimal>(grid.Columns["LatesPMND"].Value.ToString());
+                    decimal NDUP = ecExtender.ecToNumber<decimal>(grid.Columns["UndertimePMND"].Value.ToString());
 
                     OffsetAbsences(grid, LateAbsences);
 
@@ -910,59 +910,59 @@ namespace GarreNia
                             OffsetLatesAndUndertime(grid, true, true, true, true, true, true, IsFixedTime, true, true, EffectiveTI);
                         else
                                 if (IsFixedTime)
-                            OffsetLatesAndUndertime(grid, (bool)ecExtender.ecToBool(grid.Columns["OffsetLatesToRT"].Value.ToString()), true, true, (bool)ecExtender.ecToBool(grid.Columns["OffsetUndertimeToRT"].Value.ToString()), true, true, IsFixedTime, (bool)ecExtender.ecToBool(grid.Columns["NetRT"].Value.ToString()), (bool)ecExtender.ecToBool(grid.Columns["NetOT"].Value.ToString()), TI);
+                            OffsetLatesAndUndertime(grid, ecExtender.ecToBool(grid.Columns["OffsetLatesToRT"].Value.ToString()), true, true, ecExtender.ecToBool(grid.Columns["OffsetUndertimeToRT"].Value.ToString()), true, true, IsFixedTime, ecExtender.ecToBool(grid.Columns["NetRT"].Value.ToString()), ecExtender.ecToBool(grid.Columns["NetOT"].Value.ToString()), TI);
                         else
-                        OffsetLatesAndUndertime(grid, (bool)ecExtender.ecToBool(grid.Columns["OffsetLatesToRT"].Value.ToString()), (bool)ecExtender.ecToBool(grid.Columns["OffsetLatesToOT"].Value.ToString()), (bool)ecExtender.ecToBool(grid.Columns["OffsetLatesToXOT"].Value.ToString()), (bool)ecExtender.ecToBool(grid.Columns["OffsetUndertimeToRT"].Value.ToString()), (bool)ecExtender.ecToBool(grid.Columns["OffsetUndertimeToOT"].Value.ToString()), (bool)ecExtender.ecToBool(grid.Columns["OffsetUndertimeToXOT"].Value.ToString()),  (bool)ecExtender.ecToBool(grid.Columns["OffsetUndertimeToXTI"].Value.ToString()),(bool)ecExtender.ecToBool(grid.Columns["NetRT"].Value.ToString()), (bool)ecExtender.ecToBool(grid.Columns["NetOT"].Value.ToString()), TI);
+                        OffsetLatesAndUndertime(grid, ecExtender.ecToBool(grid.Columns["OffsetLatesToRT"].Value.ToString()), ecExtender.ecToBool(grid.Columns["OffsetLatesToOT"].Value.ToString()), ecExtender.ecToBool(grid.Columns["OffsetLatesToXOT"].Value.ToString()), ecExtender.ecToBool(grid.Columns["OffsetUndertimeToRT"].Value.ToString()), ecExtender.ecToBool(grid.Columns["OffsetUndertimeToOT"].Value.ToString()), ecExtender.ecToBool(grid.Columns["OffsetUndertimeToXOT"].Value.ToString()),  ecExtender.ecToBool(grid.Columns["OffsetUndertimeToXTI"].Value.ToString()),ecExtender.ecToBool(grid.Columns["NetRT"].Value.ToString()), ecExtender.ecToBool(grid.Columns["NetOT"].Value.ToString()), TI);
                     }
 
                     // OTND hours that offsetting removed are moved into ND. For example, OTND
                     // going from 2 to 1.5 adds 0.5 to ND.
-                    if (RNONDTemp > (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()))
+                    if (RNONDTemp > ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()))
                     {
-                        grid.Columns["ND"].Value = (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) + RNONDTemp - (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString());
+                        grid.Columns["ND"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) + RNONDTemp - ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString());
                     }
-                    if (NDLA > 0) grid.Columns["ND"].Value = (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) - NDLA;
-                    if (NDLP > 0) grid.Columns["ND"].Value = (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) - NDLP;
-                    if (NDUA > 0) grid.Columns["ND"].Value = (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) - NDUA;
-                    if (NDUP > 0) grid.Columns["ND"].Value = (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) - NDUP;
+                    if (NDLA > 0) grid.Columns["ND"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) - NDLA;
+                    if (NDLP > 0) grid.Columns["ND"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) - NDLP;
+                    if (NDUA > 0) grid.Columns["ND"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) - NDUA;
+                    if (NDUP > 0) grid.Columns["ND"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) - NDUP;
 
                     // In a fixed-time schedule with OT allowed, early arrival (XTI) turns into
                     // overtime within the cap left after OT and rounded OTND. It first fills any
                     // gap where ND is greater than OTND.
                     if (IsFixedTime && grid.Columns["XTI"].Value != null)
                     {
-                        grid.Columns["OTND"].Value = ecFunction.CustomRoundOff(ds, (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()), c1TrueGridExtender.ecGetHashTableObjectValueFromColumnTag<string>(grid, "OTND", "RoundOff"));
+                        grid.Columns["OTND"].Value = ecFunction.CustomRoundOff(ds, ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()), c1TrueGridExtender.ecGetHashTableObjectValueFromColumnTag<string>(grid, "OTND", "RoundOff"));
 
-                        if ((bool)ecExtender.ecToBool(grid.Columns["AutoOT"].Value.ToString()) || (bool)ecExtender.ecToBool(grid.Columns["ApprovedOT"].Value.ToString()))
+                        if (ecExtender.ecToBool(grid.Columns["AutoOT"].Value.ToString()) || ecExtender.ecToBool(grid.Columns["ApprovedOT"].Value.ToString()))
                         {
-                            decimal MaxOT = (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["MaxOTApproved"].Value.ToString());
-                            decimal RZOT = (decimal)ecExtender.ecToNumber<decimal>(ecExtender.ecToString(grid.Columns["OT"].Value)) + RNONDTemp2;
+                            decimal MaxOT = ecExtender.ecToNumber<decimal>(grid.Columns["MaxOTApproved"].Value.ToString());
+                            decimal RZOT = ecExtender.ecToNumber<decimal>(ecExtender.ecToString(grid.Columns["OT"].Value)) + RNONDTemp2;
                             if (MaxOT == 0 || MaxOT > RZOT)
                             {
-                                XTI = (decimal)ecExtender.ecToNumber<decimal>(grid.Columns["XTI"].Value.ToString());
+                                XTI = ecExtender.ecToNumber<decimal>(grid.Columns["XTI"].Value.ToString());
 
                                 decimal fatin = XTI;
 
                                 if (MaxOT > 0 && XTI > MaxOT - RZOT) fatin = MaxOT - RZOT;
 
-                                decimal NDData = (decimal)ecExtender.ecToNumber<decimal>(ecExtender.ecToString(grid.Columns["ND"].Value));
-                                decimal OTNDData = (decimal)ecExtender.ecToNumber<decimal>(ecExtender.ecToString(grid.Columns["OTND"].Value));
+                                decimal NDData = ecExtender.ecToNumber<decimal>(ecExtender.ecToString(grid.Columns["ND"].Value));
+                                decimal OTNDData = ecExtender.ecToNumber<decimal>(ecExtender.ecToString(grid.Columns["OTND"].Value));
 
                                 if (NDData > OTNDData)
                                 {
                                     if (NDData - OTNDData > fatin)
                                     {
-                                        grid.Columns["OTND"].Value = (decimal)ecExtender.ecToNumber<decimal>(ecExtender.ecToString(grid.Columns["OTND"].Value)) + fatin;
+                                        grid.Columns["OTND"].Value = ecExtender.ecToNumber<decimal>(ecExtender.ecToString(grid.Columns["OTND"].Value)) + fatin;
                                         fatin = 0;
                                     }
                                     else
                                     {
-                                        grid.Columns["OTND"].Value = (decimal)ecExtender.ecToNumber<decimal>(ecExtender.ecToString(grid.Columns["OTND"].Value)) + (NDData - OTNDData);
+                                        grid.Columns["OTND"].Value = ecExtender.ecToNumber<decimal>(ecExtender.ecToString(grid.Columns["OTND"].Value)) + (NDData - OTNDData);
                                         fatin = fatin - (NDData - OTNDData);
                                     }
                                 }
 
-                                grid.Columns["OT"].Value = (decimal)ecExtender.ecToNumber<decimal>(ecExtender.ecToString(grid.Columns["OT"].Value)) + fatin + (RNONDTemp - RNONDTemp2);
+                                grid.Columns["OT"].Value = ecExtender.ecToNumber<decimal>(ecExtender.ecToString(grid.Columns["OT"].Value)) + fatin + (RNONDTemp - RNONDTemp2);
                                 grid.Columns["XTI"].Value = 0;
 
                             }
