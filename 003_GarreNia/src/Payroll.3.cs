@@ -35,12 +35,12 @@ namespace GarreNia
         private static void OffsetLatesAndUndertime(C1.Win.C1TrueDBGrid.C1TrueDBGrid grid, bool offsetLateToRT, bool offsetLateToOT, bool offsetLateToXOT, bool offsetUndertimeToRT, bool offsetUndertimeToOT, bool offsetUndertimeToXOT, bool offsetUndertimeToXTI, bool netRT, bool netOT, decimal timeInValue = 0)
         {
             // This ND total is computed but not read later in the method.
-            decimal ND = ((object)grid.Columns["LatesAMND"].Value).ToString().ecToNumber<decimal>() + ((object)grid.Columns["LatesPMND"].Value).ToString().ecToNumber<decimal>() + ((object)grid.Columns["UndertimeAMND"].Value).ToString().ecToNumber<decimal>() + ((object)grid.Columns["UndertimePMND"].Value).ToString().ecToNumber<decimal>();
-            bool isFt = ((object)grid.Columns["FT"].Value).ToString().ecToBool();
+            decimal ND = grid.Columns["LatesAMND"].Value.ToString().ecToNumber<decimal>() + grid.Columns["LatesPMND"].Value.ToString().ecToNumber<decimal>() + grid.Columns["UndertimeAMND"].Value.ToString().ecToNumber<decimal>() + grid.Columns["UndertimePMND"].Value.ToString().ecToNumber<decimal>();
+            bool isFt = grid.Columns["FT"].Value.ToString().ecToBool();
             // Threshold compared with timeInValue below. With the NoBreak column true it rises
             // from 13 to 14, so the OTND-first path needs a later time-in.
             decimal minimumBreakEightHours = 13;
-            if (((object)grid.Columns["NoBreak"].Value).ToString().ecToBool()) minimumBreakEightHours = 14;
+            if (grid.Columns["NoBreak"].Value.ToString().ecToBool()) minimumBreakEightHours = 14;
 
             // Undertime on the night-differential side (the ND columns) is offset before plain
             // undertime, so ND-paired columns are consumed first.

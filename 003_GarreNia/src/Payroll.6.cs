@@ -43,8 +43,8 @@ namespace GarreNia
 			grid.Columns["NoOut"].Value = 0;
 			// HolidayPay is kept on holidays and special days so leaves already applied to it
 			// survive the reset.
-			if ((grid.Columns["IsHoliday"].Value != null && ((string)grid.Columns["IsHoliday"].Value.ToString()).ecToBool())||
-				(grid.Columns["IsSpecialDay"].Value != null && ((string)grid.Columns["IsSpecialDay"].Value.ToString()).ecToBool()))
+			if ((grid.Columns["IsHoliday"].Value != null && grid.Columns["IsHoliday"].Value.ToString().ecToBool())||
+				(grid.Columns["IsSpecialDay"].Value != null && grid.Columns["IsSpecialDay"].Value.ToString().ecToBool()))
 			{
 				//This is to preserve appliable leaves for holidays 01/05/2018
 			}
