@@ -227,7 +227,7 @@ namespace GarreNia
         /// routes share the same storage.
         /// </summary>
         public static int m_CopyPasteNoOfColumnsToCopy = 0;
-        public static int m_CopyPasteNoOfColumnsToPase = 0;
+        public static int m_CopyPasteNoOfColumnsToPaste = 0;
         public static string m_CopyPasteColumnDirection = string.Empty;
         public static bool m_CopyPasteWithColumnHeader = false;
         public static int m_RowCount = 0;
@@ -248,16 +248,16 @@ namespace GarreNia
         /// </summary>
         public static string GetConnString(string connStr, string loginId, string loginPassword)
         {
-            string j = string.Empty;
-            if (connStr.ecRight(1) == ";") j = connStr; else j = connStr + ";";
+            string connStrWithSemicolon = string.Empty;
+            if (connStr.ecRight(1) == ";") connStrWithSemicolon = connStr; else connStrWithSemicolon = connStr + ";";
 
             // When the given connection string already names a user id, the string is returned with
             // only the trailing semicolon added and no credentials are appended.
-            if (connStr.ToLower().IndexOf("user id") >= 0) return j;
+            if (connStr.ToLower().IndexOf("user id") >= 0) return connStrWithSemicolon;
 
             // Example: "Server=S;Database=D" with login "u" and password "p" becomes
             // "Server=S;Database=D;User id=u; Password=p; ".
-            return j + "User id=" + loginId + "; Password=" + loginPassword + "; ";
+            return connStrWithSemicolon + "User id=" + loginId + "; Password=" + loginPassword + "; ";
         }
 
         public static string AppConnString
@@ -508,11 +508,11 @@ namespace GarreNia
 
                 // Only the first one or two ';' parts of the connection string are shown, so the
                 // credentials that DataConnString appends at the end are left out.
-                string[] c = DataConnString.ecToStringArray(';', true, true);
-                if (c != null) if (c.Length >= 1)
+                string[] connStrParts = DataConnString.ecToStringArray(';', true, true);
+                if (connStrParts != null) if (connStrParts.Length >= 1)
                     {
-                        if (c[0].ToLower().IndexOf("www.") > 0) variables = variables + "ConnString: " + c[1] + "\n\r";
-                        else variables = variables + "ConnString: " + c[0] + "; " + c[1] + "\n\r";
+                        if (connStrParts[0].ToLower().IndexOf("www.") > 0) variables = variables + "ConnString: " + connStrParts[1] + "\n\r";
+                        else variables = variables + "ConnString: " + connStrParts[0] + "; " + connStrParts[1] + "\n\r";
                     }
 
                 variables = variables + "ActiveSystemGroupID: " + m_ActiveSystemGroupID + "\n\r";
@@ -1263,10 +1263,8 @@ namespace GarreNia
 
         public static int CopyPasteNoOfColumnsToPaste
         {
-            // The backing field's spelling differs from the property name, so keep both in step
-            // when renaming.
-            get { return m_CopyPasteNoOfColumnsToPase; }
-            set { m_CopyPasteNoOfColumnsToPase = value; }
+            get { return m_CopyPasteNoOfColumnsToPaste; }
+            set { m_CopyPasteNoOfColumnsToPaste = value; }
         }
 
         public static string CopyPasteColumnDirection
