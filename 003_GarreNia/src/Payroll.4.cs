@@ -7,7 +7,6 @@ using Microsoft.VisualBasic;
 
 namespace GarreNia
 {
-    using Evaluant = GarreNia;
     internal partial class Payroll
     {
         /// <summary>
@@ -23,36 +22,36 @@ namespace GarreNia
             // XTI is held in HND, a local, for the whole method and written back only at the end.
             // Every FT offset below draws from this one running balance, so a change to the order
             // of the blocks changes which shortage gets the credit.
-            decimal HND = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XTI"].Value.ToString());
-            bool FT = Evaluant.ecExtender.ecToBool(grid.Columns["FT"].Value.ToString());
+            decimal HND = ecExtender.ecToNumber<decimal>(grid.Columns["XTI"].Value.ToString());
+            bool FT = ecExtender.ecToBool(grid.Columns["FT"].Value.ToString());
             decimal HundertimeAM = 0;
             // When NoLateAndUndertime is set, all eight shortages stay zero and no offset block
             // runs. Only the XTI write-back, the ND checks and the lead-day call still happen.
-            if (!Evaluant.ecExtender.ecToBool(grid.Columns["NoLateAndUndertime"].Value.ToString()) && grid.Columns["UndertimeAM"].Value != null)
-                HundertimeAM = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["UndertimeAM"].Value.ToString());
+            if (!ecExtender.ecToBool(grid.Columns["NoLateAndUndertime"].Value.ToString()) && grid.Columns["UndertimeAM"].Value != null)
+                HundertimeAM = ecExtender.ecToNumber<decimal>(grid.Columns["UndertimeAM"].Value.ToString());
             decimal HundertimePM = 0;
-            if (!Evaluant.ecExtender.ecToBool(grid.Columns["NoLateAndUndertime"].Value.ToString()) && grid.Columns["UndertimePM"].Value != null)
-                HundertimePM = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["UndertimePM"].Value.ToString());
+            if (!ecExtender.ecToBool(grid.Columns["NoLateAndUndertime"].Value.ToString()) && grid.Columns["UndertimePM"].Value != null)
+                HundertimePM = ecExtender.ecToNumber<decimal>(grid.Columns["UndertimePM"].Value.ToString());
             decimal HundertimeAMND = 0;
-            if (!Evaluant.ecExtender.ecToBool(grid.Columns["NoLateAndUndertime"].Value.ToString()) && grid.Columns["UndertimeAMND"].Value != null)
-                HundertimeAMND = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["UndertimeAMND"].Value.ToString());
+            if (!ecExtender.ecToBool(grid.Columns["NoLateAndUndertime"].Value.ToString()) && grid.Columns["UndertimeAMND"].Value != null)
+                HundertimeAMND = ecExtender.ecToNumber<decimal>(grid.Columns["UndertimeAMND"].Value.ToString());
             decimal HundertimePMND = 0;
-            if (!Evaluant.ecExtender.ecToBool(grid.Columns["NoLateAndUndertime"].Value.ToString()) && grid.Columns["UndertimePMND"].Value != null)
-                HundertimePMND = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["UndertimePMND"].Value.ToString());
+            if (!ecExtender.ecToBool(grid.Columns["NoLateAndUndertime"].Value.ToString()) && grid.Columns["UndertimePMND"].Value != null)
+                HundertimePMND = ecExtender.ecToNumber<decimal>(grid.Columns["UndertimePMND"].Value.ToString());
             decimal HlatesAMND = 0;
-            if (!Evaluant.ecExtender.ecToBool(grid.Columns["NoLateAndUndertime"].Value.ToString()) && grid.Columns["LatesAMND"].Value != null)
-                HlatesAMND = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["LatesAMND"].Value.ToString());
+            if (!ecExtender.ecToBool(grid.Columns["NoLateAndUndertime"].Value.ToString()) && grid.Columns["LatesAMND"].Value != null)
+                HlatesAMND = ecExtender.ecToNumber<decimal>(grid.Columns["LatesAMND"].Value.ToString());
             decimal HlatesPMND = 0;
-            if (!Evaluant.ecExtender.ecToBool(grid.Columns["NoLateAndUndertime"].Value.ToString()) && grid.Columns["LatesPMND"].Value != null)
-                HlatesPMND = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["LatesPMND"].Value.ToString());
+            if (!ecExtender.ecToBool(grid.Columns["NoLateAndUndertime"].Value.ToString()) && grid.Columns["LatesPMND"].Value != null)
+                HlatesPMND = ecExtender.ecToNumber<decimal>(grid.Columns["LatesPMND"].Value.ToString());
             decimal HlatesAM = 0;
-            if (!Evaluant.ecExtender.ecToBool(grid.Columns["NoLateAndUndertime"].Value.ToString()) && grid.Columns["LatesAM"].Value != null)
-                HlatesAM = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["LatesAM"].Value.ToString());
+            if (!ecExtender.ecToBool(grid.Columns["NoLateAndUndertime"].Value.ToString()) && grid.Columns["LatesAM"].Value != null)
+                HlatesAM = ecExtender.ecToNumber<decimal>(grid.Columns["LatesAM"].Value.ToString());
             // Hlates2AM holds the LatesPM column and is written back to latesPM. Its name does not
             // match the column it reads.
             decimal Hlates2AM = 0;
-            if (!Evaluant.ecExtender.ecToBool(grid.Columns["NoLateAndUndertime"].Value.ToString()) && grid.Columns["LatesPM"].Value != null)
-                Hlates2AM = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["LatesPM"].Value.ToString());
+            if (!ecExtender.ecToBool(grid.Columns["NoLateAndUndertime"].Value.ToString()) && grid.Columns["LatesPM"].Value != null)
+                Hlates2AM = ecExtender.ecToNumber<decimal>(grid.Columns["LatesPM"].Value.ToString());
             // Night-shift PM undertime is counted inside UndertimePM. Each hour it offsets is also
             // taken off HundertimePM, floored at zero, so the same hour is not offset twice when
             // the PM pass runs later.
@@ -70,13 +69,13 @@ namespace GarreNia
                 // The "> 0" check means an XOT of zero is skipped. The nested checks against
                 // HundertimePMND still let a zero shortage through, since XOT >= 0 always holds
                 // there.
-                if (offsetUndertimeToXOT && grid.Columns["XOT"].Value != null && Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) > 0)
+                if (offsetUndertimeToXOT && grid.Columns["XOT"].Value != null && ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) > 0)
                 {
-                    if (Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) >= HundertimePMND)
+                    if (ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) >= HundertimePMND)
                     {
                         // Full cover: for example XOT 3 and a shortage of 2 leave XOT at 1, and
                         // the whole shortage is cleared.
-                        grid.Columns["XOT"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) - HundertimePMND;
+                        grid.Columns["XOT"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) - HundertimePMND;
                         if (HundertimePM > HundertimePMND)
                             HundertimePM = HundertimePM - HundertimePMND;
                         else
@@ -86,14 +85,14 @@ namespace GarreNia
                     }
                     else
                     {
-                        if (HundertimePM > Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()))
-                            HundertimePM = HundertimePM - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString());
+                        if (HundertimePM > ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()))
+                            HundertimePM = HundertimePM - ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString());
                         else
                             HundertimePM = 0;
                         // Partial cover: for example XOT 1 and a shortage of 2 leave 1 hour, and
                         // XOT is zeroed after the subtraction, never before it.
-                        HundertimePMND = HundertimePMND - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString());
-                        HundertimePMND1 = HundertimePMND1 - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString());
+                        HundertimePMND = HundertimePMND - ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString());
+                        HundertimePMND1 = HundertimePMND1 - ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString());
                         grid.Columns["XOT"].Value = 0;
                     }
                 }
@@ -102,11 +101,11 @@ namespace GarreNia
                 // plain PM shortage.
                 if (offsetUndertimeToOT)
                 {
-                    if (grid.Columns["OTND"].Value != null && Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) > 0)
+                    if (grid.Columns["OTND"].Value != null && ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) > 0)
                     {
-                        if (Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) >= HundertimePMND)
+                        if (ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) >= HundertimePMND)
                         {
-                            grid.Columns["OTND"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) - HundertimePMND;
+                            grid.Columns["OTND"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) - HundertimePMND;
                             if (HundertimePM > HundertimePMND)
                                 HundertimePM = HundertimePM - HundertimePMND;
                             else
@@ -115,11 +114,11 @@ namespace GarreNia
                         }
                         else
                         {
-                            if (HundertimePM > Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()))
-                                HundertimePM = HundertimePM - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString());
+                            if (HundertimePM > ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()))
+                                HundertimePM = HundertimePM - ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString());
                             else
                                 HundertimePM = 0;
-                            HundertimePMND = HundertimePMND - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString());
+                            HundertimePMND = HundertimePMND - ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString());
                             grid.Columns["OTND"].Value = 0;
                         }
                     }
@@ -129,26 +128,26 @@ namespace GarreNia
                     // ND is reduced here, but HundertimePMND is not. The OT and RT steps below
                     // therefore still see the full remaining shortage, and the final clamp settles
                     // the result.
-                    if (HundertimePMND > 0 && grid.Columns["ND"].Value != null && Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) > 0)
+                    if (HundertimePMND > 0 && grid.Columns["ND"].Value != null && ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) > 0)
                     {
-                        if (Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) >= HundertimePMND)
+                        if (ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) >= HundertimePMND)
                         {
-                            grid.Columns["ND"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) - HundertimePMND;
+                            grid.Columns["ND"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) - HundertimePMND;
                             HundertimePMND1 = 0;
                         }
                         else
                         {
                             // Example: shortage 3 and ND 1 give a tracker of 2, and ND becomes
                             // zero.
-                            HundertimePMND1 = HundertimePMND - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString());
+                            HundertimePMND1 = HundertimePMND - ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString());
                             grid.Columns["ND"].Value = 0;
                         }
                     }
-                    if (HundertimePMND > 0 && grid.Columns["OT"].Value != null && Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) > 0)
+                    if (HundertimePMND > 0 && grid.Columns["OT"].Value != null && ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) > 0)
                     {
-                        if (Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) >= HundertimePMND)
+                        if (ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) >= HundertimePMND)
                         {
-                            grid.Columns["OT"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) - HundertimePMND;
+                            grid.Columns["OT"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) - HundertimePMND;
                             if (HundertimePM > HundertimePMND)
                                 HundertimePM = HundertimePM - HundertimePMND;
                             else
@@ -158,23 +157,23 @@ namespace GarreNia
                         }
                         else
                         {
-                            if (HundertimePM > Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()))
-                                HundertimePM = HundertimePM - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString());
+                            if (HundertimePM > ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()))
+                                HundertimePM = HundertimePM - ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString());
                             else
                                 HundertimePM = 0;
-                            HundertimePMND = HundertimePMND - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString());
-                            HundertimePMND1 = HundertimePMND1 - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString());
+                            HundertimePMND = HundertimePMND - ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString());
+                            HundertimePMND1 = HundertimePMND1 - ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString());
                             grid.Columns["OT"].Value = 0;
                         }
                     }
                 }
                 // RT is used last, and only when the RT option is set and some night shortage is
                 // still left.
-                if (offsetUndertimeToRT && HundertimePMND > 0 && grid.Columns["RT"].Value != null && Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) > 0)
+                if (offsetUndertimeToRT && HundertimePMND > 0 && grid.Columns["RT"].Value != null && ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) > 0)
                 {
-                    if (Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) >= HundertimePMND)
+                    if (ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) >= HundertimePMND)
                     {
-                        grid.Columns["RT"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) - HundertimePMND;
+                        grid.Columns["RT"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) - HundertimePMND;
                         if (HundertimePM > HundertimePMND)
                             HundertimePM = HundertimePM - HundertimePMND;
                         else
@@ -184,12 +183,12 @@ namespace GarreNia
                     }
                     else
                     {
-                        if (HundertimePM > Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()))
-                            HundertimePM = HundertimePM - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString());
+                        if (HundertimePM > ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()))
+                            HundertimePM = HundertimePM - ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString());
                         else
                             HundertimePM = 0;
-                        HundertimePMND = HundertimePMND - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString());
-                        HundertimePMND1 = HundertimePMND1 - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString());
+                        HundertimePMND = HundertimePMND - ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString());
+                        HundertimePMND1 = HundertimePMND1 - ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString());
                         grid.Columns["RT"].Value = 0;
                     }
                 }
@@ -228,20 +227,20 @@ namespace GarreNia
                         HND = 0;
                     }
                 }
-                if (offsetUndertimeToXOT && grid.Columns["XOT"].Value != null && Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) > 0)
+                if (offsetUndertimeToXOT && grid.Columns["XOT"].Value != null && ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) > 0)
                 {
-                    if (Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) >= HundertimeAMND)
+                    if (ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) >= HundertimeAMND)
                     {
-                        grid.Columns["XOT"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) - HundertimeAMND;
+                        grid.Columns["XOT"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) - HundertimeAMND;
                         if (HundertimeAM > HundertimeAMND) HundertimeAM = HundertimeAM - HundertimeAMND; else HundertimeAM = 0;
                         HundertimeAMND = 0;
                         HundertimeAMND1 = 0;
                     }
                     else
                     {
-                        if (HundertimeAM > Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString())) HundertimeAM = HundertimeAM - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()); else HundertimeAM = 0;
-                        HundertimeAMND = HundertimeAMND - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString());
-                        HundertimeAMND1 = HundertimeAMND1 - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString());
+                        if (HundertimeAM > ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString())) HundertimeAM = HundertimeAM - ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()); else HundertimeAM = 0;
+                        HundertimeAMND = HundertimeAMND - ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString());
+                        HundertimeAMND1 = HundertimeAMND1 - ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString());
                         grid.Columns["XOT"].Value = 0;
                     }
                 }
@@ -252,11 +251,11 @@ namespace GarreNia
                 {
                     // An OTND of zero with a positive shortage takes the partial branch. It
                     // subtracts zero and writes zero back, so nothing changes.
-                    if (grid.Columns["OTND"].Value != null && Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) >= 0)
+                    if (grid.Columns["OTND"].Value != null && ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) >= 0)
                     {
-                        if (Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) >= HundertimeAMND)
+                        if (ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) >= HundertimeAMND)
                         {
-                            grid.Columns["OTND"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) - HundertimeAMND;
+                            grid.Columns["OTND"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) - HundertimeAMND;
                             if (HundertimeAM > HundertimeAMND)
                                 HundertimeAM = HundertimeAM - HundertimeAMND;
                             else
@@ -265,35 +264,35 @@ namespace GarreNia
                         }
                         else
                         {
-                            if (HundertimeAM > Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()))
-                                HundertimeAM = HundertimeAM - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString());
+                            if (HundertimeAM > ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()))
+                                HundertimeAM = HundertimeAM - ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString());
                             else
                                 HundertimeAM = 0;
-                            HundertimeAMND = HundertimeAMND - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString());
+                            HundertimeAMND = HundertimeAMND - ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString());
                             grid.Columns["OTND"].Value = 0;
                         }
                     }
                     // Any tracker value set during the FT or XOT steps is replaced here by the
                     // amount left after OTND.
                     HundertimeAMND1 = HundertimeAMND;
-                    if (HundertimeAMND > 0 && grid.Columns["ND"].Value != null && Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) >= 0)
+                    if (HundertimeAMND > 0 && grid.Columns["ND"].Value != null && ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) >= 0)
                     {
-                        if (Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) >= HundertimeAMND)
+                        if (ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) >= HundertimeAMND)
                         {
-                            grid.Columns["ND"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) - HundertimeAMND;
+                            grid.Columns["ND"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) - HundertimeAMND;
                             HundertimeAMND1 = 0;
                         }
                         else
                         {
-                            HundertimeAMND1 = HundertimeAMND - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString());
+                            HundertimeAMND1 = HundertimeAMND - ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString());
                             grid.Columns["ND"].Value = 0;
                         }
                     }
-                    if (HundertimeAMND > 0 && grid.Columns["OT"].Value != null && Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) >= 0)
+                    if (HundertimeAMND > 0 && grid.Columns["OT"].Value != null && ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) >= 0)
                     {
-                        if (Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) >= HundertimeAMND)
+                        if (ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) >= HundertimeAMND)
                         {
-                            grid.Columns["OT"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) - HundertimeAMND;
+                            grid.Columns["OT"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) - HundertimeAMND;
                             if (HundertimeAM > HundertimeAMND)
                                 HundertimeAM = HundertimeAM - HundertimeAMND;
                             else
@@ -303,21 +302,21 @@ namespace GarreNia
                         }
                         else
                         {
-                            if (HundertimeAM > Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()))
-                                HundertimeAM = HundertimeAM - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString());
+                            if (HundertimeAM > ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()))
+                                HundertimeAM = HundertimeAM - ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString());
                             else
                                 HundertimeAM = 0;
-                            HundertimeAMND = HundertimeAMND - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString());
-                            HundertimeAMND1 = HundertimeAMND1 - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString());
+                            HundertimeAMND = HundertimeAMND - ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString());
+                            HundertimeAMND1 = HundertimeAMND1 - ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString());
                             grid.Columns["OT"].Value = 0;
                         }
                     }
                 }
-                if (offsetUndertimeToRT && HundertimeAMND > 0 && grid.Columns["RT"].Value != null && Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) >= 0)
+                if (offsetUndertimeToRT && HundertimeAMND > 0 && grid.Columns["RT"].Value != null && ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) >= 0)
                 {
-                    if (Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) >= HundertimeAMND)
+                    if (ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) >= HundertimeAMND)
                     {
-                        grid.Columns["RT"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) - HundertimeAMND;
+                        grid.Columns["RT"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) - HundertimeAMND;
                         if (HundertimeAM > HundertimeAMND)
                             HundertimeAM = HundertimeAM - HundertimeAMND;
                         else
@@ -327,12 +326,12 @@ namespace GarreNia
                     }
                     else
                     {
-                        if (HundertimeAM > Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()))
-                            HundertimeAM = HundertimeAM - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString());
+                        if (HundertimeAM > ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()))
+                            HundertimeAM = HundertimeAM - ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString());
                         else
                             HundertimeAM = 0;
-                        HundertimeAMND = HundertimeAMND - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString());
-                        HundertimeAMND1 = HundertimeAMND1 - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString());
+                        HundertimeAMND = HundertimeAMND - ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString());
+                        HundertimeAMND1 = HundertimeAMND1 - ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString());
                         grid.Columns["RT"].Value = 0;
                     }
                 }
@@ -361,66 +360,66 @@ namespace GarreNia
                         HND = 0;
                     }
                 }
-                if (offsetUndertimeToXOT && grid.Columns["XOT"].Value != null && Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) > 0)
+                if (offsetUndertimeToXOT && grid.Columns["XOT"].Value != null && ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) > 0)
                 {
-                    if (Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) >= HundertimePM)
+                    if (ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) >= HundertimePM)
                     {
-                        grid.Columns["XOT"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) - HundertimePM;
+                        grid.Columns["XOT"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) - HundertimePM;
                         HundertimePM = 0;
                     }
                     else
                     {
-                        HundertimePM -= Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString());
+                        HundertimePM -= ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString());
                         grid.Columns["XOT"].Value = 0;
                     }
                 }
                 if (offsetUndertimeToOT)
                 {
-                    if (HundertimePM > 0 && grid.Columns["OT"].Value != null && Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) >= 0)
+                    if (HundertimePM > 0 && grid.Columns["OT"].Value != null && ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) >= 0)
                     {
-                        if (Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) >= HundertimePM)
+                        if (ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) >= HundertimePM)
                         {
-                            grid.Columns["OT"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) - HundertimePM;
+                            grid.Columns["OT"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) - HundertimePM;
                             HundertimePM = 0;
                         }
                         else
                         {
-                            HundertimePM -= Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString());
+                            HundertimePM -= ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString());
                             grid.Columns["OT"].Value = 0;
                         }
                     }
                     // Hours taken from OTND here are added to ND. The shortage is charged at the
                     // overtime part only, and those hours stay credited as night differential.
-                    if (HundertimePM > 0 && grid.Columns["OTND"].Value != null && Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) >= 0)
+                    if (HundertimePM > 0 && grid.Columns["OTND"].Value != null && ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) >= 0)
                     {
-                        if (Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) >= HundertimePM)
+                        if (ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) >= HundertimePM)
                         {
-                            grid.Columns["OTND"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) - HundertimePM;
+                            grid.Columns["OTND"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) - HundertimePM;
                             // This reads ND without a null check. ND must hold a value whenever
                             // OTND does, or the ToString call fails.
-                            grid.Columns["ND"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) + HundertimePM;
+                            grid.Columns["ND"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) + HundertimePM;
                             HundertimePM = 0;
                         }
                         else
                         {
-                            HundertimePM -= Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString());
+                            HundertimePM -= ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString());
                             // ND gains the whole OTND before OTND is zeroed. For example, OTND 1
                             // and a shortage of 3 give ND +1 and leave 2 hours of shortage.
-                            grid.Columns["ND"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) + Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString());
+                            grid.Columns["ND"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) + ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString());
                             grid.Columns["OTND"].Value = 0;
                         }
                     }
                 }
-                if (offsetUndertimeToRT && HundertimePM > 0 && grid.Columns["RT"].Value != null && Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) >= 0)
+                if (offsetUndertimeToRT && HundertimePM > 0 && grid.Columns["RT"].Value != null && ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) >= 0)
                 {
-                    if (Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) >= HundertimePM)
+                    if (ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) >= HundertimePM)
                     {
-                        grid.Columns["RT"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) - HundertimePM;
+                        grid.Columns["RT"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) - HundertimePM;
                         HundertimePM = 0;
                     }
                     else
                     {
-                        HundertimePM -= Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString());
+                        HundertimePM -= ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString());
                         grid.Columns["RT"].Value = 0;
                     }
                 }
@@ -444,16 +443,16 @@ namespace GarreNia
                         HND = 0;
                     }
                 }
-                if (offsetUndertimeToXOT && grid.Columns["XOT"].Value != null && Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) > 0)
+                if (offsetUndertimeToXOT && grid.Columns["XOT"].Value != null && ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) > 0)
                 {
-                    if (Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) >= HundertimeAM)
+                    if (ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) >= HundertimeAM)
                     {
-                        grid.Columns["XOT"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) - HundertimeAM;
+                        grid.Columns["XOT"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) - HundertimeAM;
                         HundertimeAM = 0;
                     }
                     else
                     {
-                        HundertimeAM -= Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString());
+                        HundertimeAM -= ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString());
                         grid.Columns["XOT"].Value = 0;
                     }
                 }
@@ -461,48 +460,48 @@ namespace GarreNia
                 {
                     // The outer check repeats the inner one without HundertimeAM > 0. The inner
                     // check is the one that decides.
-                    if (grid.Columns["OT"].Value != null && Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) >= 0)
+                    if (grid.Columns["OT"].Value != null && ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) >= 0)
                     {
-                        if (HundertimeAM > 0 && grid.Columns["OT"].Value != null && Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) >= 0)
+                        if (HundertimeAM > 0 && grid.Columns["OT"].Value != null && ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) >= 0)
                         {
-                            if (Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) >= HundertimeAM)
+                            if (ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) >= HundertimeAM)
                             {
-                                grid.Columns["OT"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) - HundertimeAM;
+                                grid.Columns["OT"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) - HundertimeAM;
                                 HundertimeAM = 0;
                             }
                             else
                             {
-                                HundertimeAM -= Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString());
+                                HundertimeAM -= ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString());
                                 grid.Columns["OT"].Value = 0;
                             }
                         }
                     }
-                    if (HundertimeAM > 0 && grid.Columns["OTND"].Value != null && Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) >= 0)
+                    if (HundertimeAM > 0 && grid.Columns["OTND"].Value != null && ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) >= 0)
                     {
-                        if (Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) >= HundertimeAM)
+                        if (ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) >= HundertimeAM)
                         {
-                            grid.Columns["OTND"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) - HundertimeAM;
-                            grid.Columns["ND"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) + HundertimeAM;
+                            grid.Columns["OTND"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) - HundertimeAM;
+                            grid.Columns["ND"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) + HundertimeAM;
                             HundertimeAM = 0;
                         }
                         else
                         {
-                            HundertimeAM -= Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString());
-                            grid.Columns["ND"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) + Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString());
+                            HundertimeAM -= ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString());
+                            grid.Columns["ND"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) + ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString());
                             grid.Columns["OTND"].Value = 0;
                         }
                     }
                 }
-                if (offsetUndertimeToRT && HundertimeAM > 0 && grid.Columns["RT"].Value != null && Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) >= 0)
+                if (offsetUndertimeToRT && HundertimeAM > 0 && grid.Columns["RT"].Value != null && ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) >= 0)
                 {
-                    if (Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) >= HundertimeAM)
+                    if (ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) >= HundertimeAM)
                     {
-                        grid.Columns["RT"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) - HundertimeAM;
+                        grid.Columns["RT"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) - HundertimeAM;
                         HundertimeAM = 0;
                     }
                     else
                     {
-                        HundertimeAM -= Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString());
+                        HundertimeAM -= ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString());
                         grid.Columns["RT"].Value = 0;
                     }
                 }
@@ -536,11 +535,11 @@ namespace GarreNia
                         HND = 0;
                     }
                 }
-                if (offsetLateToXOT && grid.Columns["XOT"].Value != null && Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) > 0)
+                if (offsetLateToXOT && grid.Columns["XOT"].Value != null && ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) > 0)
                 {
-                    if (Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) >= HlatesAMND)
+                    if (ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) >= HlatesAMND)
                     {
-                        grid.Columns["XOT"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) - HlatesAMND;
+                        grid.Columns["XOT"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) - HlatesAMND;
                         if (HlatesAM > HlatesAMND)
                             HlatesAM = HlatesAM - HlatesAMND;
                         else
@@ -550,12 +549,12 @@ namespace GarreNia
                     }
                     else
                     {
-                        if (HlatesAM > Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()))
-                            HlatesAM = HlatesAM - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString());
+                        if (HlatesAM > ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()))
+                            HlatesAM = HlatesAM - ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString());
                         else
                             HlatesAM = 0;
-                        HlatesAMND = HlatesAMND - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString());
-                        HlatesAMND1 = HlatesAMND1 - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString());
+                        HlatesAMND = HlatesAMND - ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString());
+                        HlatesAMND1 = HlatesAMND1 - ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString());
                         grid.Columns["XOT"].Value = 0;
                     }
                 }
@@ -563,11 +562,11 @@ namespace GarreNia
                 // undertime pattern, not the AM undertime pattern.
                 if (offsetLateToOT)
                 {
-                    if (grid.Columns["OTND"].Value != null && Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) >= 0)
+                    if (grid.Columns["OTND"].Value != null && ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) >= 0)
                     {
-                        if (Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) >= HlatesAMND)
+                        if (ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) >= HlatesAMND)
                         {
-                            grid.Columns["OTND"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) - HlatesAMND;
+                            grid.Columns["OTND"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) - HlatesAMND;
                             if (HlatesAM > HlatesAMND)
                                 HlatesAM = HlatesAM - HlatesAMND;
                             else
@@ -576,33 +575,33 @@ namespace GarreNia
                         }
                         else
                         {
-                            if (HlatesAM > Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()))
-                                HlatesAM = HlatesAM - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString());
+                            if (HlatesAM > ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()))
+                                HlatesAM = HlatesAM - ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString());
                             else
                                 HlatesAM = 0;
-                            HlatesAMND = HlatesAMND - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString());
+                            HlatesAMND = HlatesAMND - ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString());
                             grid.Columns["OTND"].Value = 0;
                         }
                     }
                     HlatesAMND1 = HlatesAMND;
-                    if (HlatesAMND > 0 && grid.Columns["ND"].Value != null && Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) >= 0)
+                    if (HlatesAMND > 0 && grid.Columns["ND"].Value != null && ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) >= 0)
                     {
-                        if (Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) >= HlatesAMND)
+                        if (ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) >= HlatesAMND)
                         {
-                            grid.Columns["ND"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) - HlatesAMND;
+                            grid.Columns["ND"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) - HlatesAMND;
                             HlatesAMND1 = 0;
                         }
                         else
                         {
-                            HlatesAMND1 = HlatesAMND - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString());
+                            HlatesAMND1 = HlatesAMND - ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString());
                             grid.Columns["ND"].Value = 0;
                         }
                     }
-                    if (HlatesAMND > 0 && grid.Columns["OT"].Value != null && Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) >= 0)
+                    if (HlatesAMND > 0 && grid.Columns["OT"].Value != null && ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) >= 0)
                     {
-                        if (Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) >= HlatesAMND)
+                        if (ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) >= HlatesAMND)
                         {
-                            grid.Columns["OT"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) - HlatesAMND;
+                            grid.Columns["OT"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) - HlatesAMND;
                             if (HlatesAM > HlatesAMND)
                                 HlatesAM -= HlatesAMND;
                             else
@@ -612,21 +611,21 @@ namespace GarreNia
                         }
                         else
                         {
-                            if (HlatesAM > Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()))
-                                HlatesAM = HlatesAM - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString());
+                            if (HlatesAM > ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()))
+                                HlatesAM = HlatesAM - ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString());
                             else
                                 HlatesAM = 0;
-                            HlatesAMND = HlatesAMND - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString());
-                            HlatesAMND1 = HlatesAMND1 - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString());
+                            HlatesAMND = HlatesAMND - ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString());
+                            HlatesAMND1 = HlatesAMND1 - ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString());
                             grid.Columns["OT"].Value = 0;
                         }
                     }
                 }
-                if (offsetLateToRT && HlatesAMND > 0 && grid.Columns["RT"].Value != null && Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) >= 0)
+                if (offsetLateToRT && HlatesAMND > 0 && grid.Columns["RT"].Value != null && ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) >= 0)
                 {
-                    if (Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) >= HlatesAMND)
+                    if (ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) >= HlatesAMND)
                     {
-                        grid.Columns["RT"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) - HlatesAMND;
+                        grid.Columns["RT"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) - HlatesAMND;
                         if (HlatesAM > HlatesAMND)
                             HlatesAM = HlatesAM - HlatesAMND;
                         else
@@ -636,12 +635,12 @@ namespace GarreNia
                     }
                     else
                     {
-                        if (HlatesAM > Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()))
-                            HlatesAM = HlatesAM - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString());
+                        if (HlatesAM > ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()))
+                            HlatesAM = HlatesAM - ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString());
                         else
                             HlatesAM = 0;
-                        HlatesAMND = HlatesAMND - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString());
-                        HlatesAMND1 = HlatesAMND1 - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString());
+                        HlatesAMND = HlatesAMND - ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString());
+                        HlatesAMND1 = HlatesAMND1 - ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString());
                         grid.Columns["RT"].Value = 0;
                     }
                 }
@@ -678,11 +677,11 @@ namespace GarreNia
                         HND = 0;
                     }
                 }
-                if (offsetLateToXOT && grid.Columns["XOT"].Value != null && Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) > 0)
+                if (offsetLateToXOT && grid.Columns["XOT"].Value != null && ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) > 0)
                 {
-                    if (Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) >= HlatesPMND)
+                    if (ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) >= HlatesPMND)
                     {
-                        grid.Columns["XOT"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) - HlatesPMND;
+                        grid.Columns["XOT"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) - HlatesPMND;
                         if (Hlates2AM > HlatesPMND)
                             Hlates2AM = Hlates2AM - HlatesPMND;
                         else
@@ -692,12 +691,12 @@ namespace GarreNia
                     }
                     else
                     {
-                        if (Hlates2AM > Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()))
-                            Hlates2AM = Hlates2AM - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString());
+                        if (Hlates2AM > ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()))
+                            Hlates2AM = Hlates2AM - ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString());
                         else
                             Hlates2AM = 0;
-                        HlatesPMND -= Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString());
-                        HlatesPMND1 -= Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString());
+                        HlatesPMND -= ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString());
+                        HlatesPMND1 -= ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString());
                         grid.Columns["XOT"].Value = 0;
                     }
                 }
@@ -705,11 +704,11 @@ namespace GarreNia
                 // reaches zero.
                 if (offsetLateToOT && HlatesPMND > 0)
                 {
-                    if (grid.Columns["OTND"].Value != null && Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) >= 0)
+                    if (grid.Columns["OTND"].Value != null && ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) >= 0)
                     {
-                        if (Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) >= HlatesPMND)
+                        if (ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) >= HlatesPMND)
                         {
-                            grid.Columns["OTND"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) - HlatesPMND;
+                            grid.Columns["OTND"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) - HlatesPMND;
                             if (Hlates2AM > HlatesPMND)
                                 Hlates2AM = Hlates2AM - HlatesPMND;
                             else
@@ -718,33 +717,33 @@ namespace GarreNia
                         }
                         else
                         {
-                            if (Hlates2AM > Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()))
-                                Hlates2AM = Hlates2AM - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString());
+                            if (Hlates2AM > ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()))
+                                Hlates2AM = Hlates2AM - ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString());
                             else
                                 Hlates2AM = 0;
-                            HlatesPMND = HlatesPMND - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString());
+                            HlatesPMND = HlatesPMND - ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString());
                             grid.Columns["OTND"].Value = 0;
                         }
                     }
                     HlatesPMND1 = HlatesPMND;
-                    if (HlatesPMND > 0 && grid.Columns["ND"].Value != null && Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) >= 0)
+                    if (HlatesPMND > 0 && grid.Columns["ND"].Value != null && ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) >= 0)
                     {
-                        if (Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) >= HlatesPMND)
+                        if (ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) >= HlatesPMND)
                         {
-                            grid.Columns["ND"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) - HlatesPMND;
+                            grid.Columns["ND"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) - HlatesPMND;
                             HlatesPMND1 = 0;
                         }
                         else
                         {
-                            HlatesPMND1 = HlatesPMND - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString());
+                            HlatesPMND1 = HlatesPMND - ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString());
                             grid.Columns["ND"].Value = 0;
                         }
                     }
-                    if (HlatesPMND > 0 && grid.Columns["OT"].Value != null && Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) >= 0)
+                    if (HlatesPMND > 0 && grid.Columns["OT"].Value != null && ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) >= 0)
                     {
-                        if (Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) >= HlatesPMND)
+                        if (ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) >= HlatesPMND)
                         {
-                            grid.Columns["OT"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) - HlatesPMND;
+                            grid.Columns["OT"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) - HlatesPMND;
                             if (Hlates2AM > HlatesPMND)
                                 Hlates2AM = Hlates2AM - HlatesPMND;
                             else
@@ -754,21 +753,21 @@ namespace GarreNia
                         }
                         else
                         {
-                            if (Hlates2AM > Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()))
-                                Hlates2AM = Hlates2AM - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString());
+                            if (Hlates2AM > ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()))
+                                Hlates2AM = Hlates2AM - ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString());
                             else
                                 Hlates2AM = 0;
-                            HlatesPMND = HlatesPMND - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString());
-                            HlatesPMND1 = HlatesPMND1 - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString());
+                            HlatesPMND = HlatesPMND - ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString());
+                            HlatesPMND1 = HlatesPMND1 - ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString());
                             grid.Columns["OT"].Value = 0;
                         }
                     }
                 }
-                if (offsetLateToRT && HlatesPMND > 0 && grid.Columns["RT"].Value != null && Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) >= 0)
+                if (offsetLateToRT && HlatesPMND > 0 && grid.Columns["RT"].Value != null && ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) >= 0)
                 {
-                    if (Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) >= HlatesPMND)
+                    if (ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) >= HlatesPMND)
                     {
-                        grid.Columns["RT"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) - HlatesPMND;
+                        grid.Columns["RT"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) - HlatesPMND;
                         if (Hlates2AM > HlatesPMND)
                             Hlates2AM = Hlates2AM - HlatesPMND;
                         else
@@ -778,12 +777,12 @@ namespace GarreNia
                     }
                     else
                     {
-                        if (Hlates2AM > Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()))
-                            Hlates2AM = Hlates2AM - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString());
+                        if (Hlates2AM > ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()))
+                            Hlates2AM = Hlates2AM - ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString());
                         else
                             Hlates2AM = 0;
-                        HlatesPMND = HlatesPMND - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString());
-                        HlatesPMND1 = HlatesPMND1 - Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString());
+                        HlatesPMND = HlatesPMND - ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString());
+                        HlatesPMND1 = HlatesPMND1 - ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString());
                         grid.Columns["RT"].Value = 0;
                     }
                 }
@@ -812,40 +811,40 @@ namespace GarreNia
                         HND = 0;
                     }
                 }
-                if (offsetLateToXOT && grid.Columns["XOT"].Value != null && Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) > 0)
+                if (offsetLateToXOT && grid.Columns["XOT"].Value != null && ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) > 0)
                 {
-                    if (Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) >= HlatesAM)
+                    if (ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) >= HlatesAM)
                     {
-                        grid.Columns["XOT"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) - HlatesAM;
+                        grid.Columns["XOT"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) - HlatesAM;
                         HlatesAM = 0;
                     }
                     else
                     {
-                        HlatesAM -= Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString());
+                        HlatesAM -= ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString());
                         grid.Columns["XOT"].Value = 0;
                     }
                 }
                 if (offsetLateToOT)
                 {
-                    if (HlatesAM > 0 && grid.Columns["OT"].Value != null && Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) >= 0)
+                    if (HlatesAM > 0 && grid.Columns["OT"].Value != null && ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) >= 0)
                     {
-                        if (Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) >= HlatesAM)
+                        if (ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) >= HlatesAM)
                         {
-                            grid.Columns["OT"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) - HlatesAM;
+                            grid.Columns["OT"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) - HlatesAM;
                             HlatesAM = 0;
                         }
                         else
                         {
-                            HlatesAM -= Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString());
+                            HlatesAM -= ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString());
                             grid.Columns["OT"].Value = 0;
                         }
                     }
-                    if (HlatesAM > 0 && grid.Columns["OTND"].Value != null && Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) >= 0)
+                    if (HlatesAM > 0 && grid.Columns["OTND"].Value != null && ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) >= 0)
                     {
-                        if (Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) >= HlatesAM)
+                        if (ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) >= HlatesAM)
                         {
-                            grid.Columns["OTND"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) - HlatesAM;
-                            grid.Columns["ND"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) + HlatesAM;
+                            grid.Columns["OTND"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) - HlatesAM;
+                            grid.Columns["ND"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) + HlatesAM;
                             HlatesAM = 0;
                         }
                         else
@@ -853,22 +852,22 @@ namespace GarreNia
                             // ND is credited with the full OTND before the shortage is reduced.
                             // The order of these two lines does not matter because both read OTND
                             // before it is zeroed.
-                            grid.Columns["ND"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) + Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString());
-                            HlatesAM -= Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString());
+                            grid.Columns["ND"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) + ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString());
+                            HlatesAM -= ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString());
                             grid.Columns["OTND"].Value = 0;
                         }
                     }
                 }
-                if (offsetLateToRT && HlatesAM > 0 && grid.Columns["RT"].Value != null && Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) >= 0)
+                if (offsetLateToRT && HlatesAM > 0 && grid.Columns["RT"].Value != null && ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) >= 0)
                 {
-                    if (Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) >= HlatesAM)
+                    if (ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) >= HlatesAM)
                     {
-                        grid.Columns["RT"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) - HlatesAM;
+                        grid.Columns["RT"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) - HlatesAM;
                         HlatesAM = 0;
                     }
                     else
                     {
-                        HlatesAM -= Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString());
+                        HlatesAM -= ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString());
                         grid.Columns["RT"].Value = 0;
                     }
                 }
@@ -892,16 +891,16 @@ namespace GarreNia
                         HND = 0;
                     }
                 }
-                if (offsetLateToXOT && grid.Columns["XOT"].Value != null && Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) > 0)
+                if (offsetLateToXOT && grid.Columns["XOT"].Value != null && ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) > 0)
                 {
-                    if (Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) >= Hlates2AM)
+                    if (ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) >= Hlates2AM)
                     {
-                        grid.Columns["XOT"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) - Hlates2AM;
+                        grid.Columns["XOT"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString()) - Hlates2AM;
                         Hlates2AM = 0;
                     }
                     else
                     {
-                        Hlates2AM -= Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString());
+                        Hlates2AM -= ecExtender.ecToNumber<decimal>(grid.Columns["XOT"].Value.ToString());
                         grid.Columns["XOT"].Value = 0;
                     }
                 }
@@ -910,45 +909,45 @@ namespace GarreNia
                     // This check does not test Hlates2AM > 0. That has no effect here, because the
                     // enclosing block already requires Hlates2AM > 0 and nothing before this point
                     // can reach zero without leaving the branches neutral.
-                    if (grid.Columns["OT"].Value != null && Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) >= 0)
+                    if (grid.Columns["OT"].Value != null && ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) >= 0)
                     {
-                        if (Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) >= Hlates2AM)
+                        if (ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) >= Hlates2AM)
                         {
-                            grid.Columns["OT"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) - Hlates2AM;
+                            grid.Columns["OT"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString()) - Hlates2AM;
                             Hlates2AM = 0;
                         }
                         else
                         {
-                            Hlates2AM -= Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString());
+                            Hlates2AM -= ecExtender.ecToNumber<decimal>(grid.Columns["OT"].Value.ToString());
                             grid.Columns["OT"].Value = 0;
                         }
                     }
-                    if (Hlates2AM > 0 && grid.Columns["OTND"].Value != null && Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) >= 0)
+                    if (Hlates2AM > 0 && grid.Columns["OTND"].Value != null && ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) >= 0)
                     {
-                        if (Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) >= Hlates2AM)
+                        if (ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) >= Hlates2AM)
                         {
-                            grid.Columns["OTND"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) - Hlates2AM;
-                            grid.Columns["ND"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) + Hlates2AM;
+                            grid.Columns["OTND"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString()) - Hlates2AM;
+                            grid.Columns["ND"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) + Hlates2AM;
                             Hlates2AM = 0;
                         }
                         else
                         {
-                            Hlates2AM -= Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString());
-                            grid.Columns["ND"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) + Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString());
+                            Hlates2AM -= ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString());
+                            grid.Columns["ND"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) + ecExtender.ecToNumber<decimal>(grid.Columns["OTND"].Value.ToString());
                             grid.Columns["OTND"].Value = 0;
                         }
                     }
                 }
-                if (offsetLateToRT && Hlates2AM > 0 && grid.Columns["RT"].Value != null && Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) >= 0)
+                if (offsetLateToRT && Hlates2AM > 0 && grid.Columns["RT"].Value != null && ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) >= 0)
                 {
-                    if (Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) >= Hlates2AM)
+                    if (ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) >= Hlates2AM)
                     {
-                        grid.Columns["RT"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) - Hlates2AM;
+                        grid.Columns["RT"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString()) - Hlates2AM;
                         Hlates2AM = 0;
                     }
                     else
                     {
-                        Hlates2AM -= Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString());
+                        Hlates2AM -= ecExtender.ecToNumber<decimal>(grid.Columns["RT"].Value.ToString());
                         grid.Columns["RT"].Value = 0;
                     }
                 }
@@ -958,22 +957,22 @@ namespace GarreNia
             // When either the OT or the RT option is off, each remaining night-shift shortage is
             // also taken off ND, floored at zero. This uses the remainders left after the passes
             // above, so it adds to any ND already consumed inside them.
-            if ((offsetUndertimeToOT == false || offsetUndertimeToRT == false) && (HundertimePMND > 0 && grid.Columns["ND"].Value != null && Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) >= 0))
+            if ((offsetUndertimeToOT == false || offsetUndertimeToRT == false) && (HundertimePMND > 0 && grid.Columns["ND"].Value != null && ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) >= 0))
             {
                 // Example: ND 2 and a remaining PM night undertime of 3 set ND to 0, not to -1.
-                if (Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) >= HundertimePMND) grid.Columns["ND"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) - HundertimePMND; else grid.Columns["ND"].Value = 0;
+                if (ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) >= HundertimePMND) grid.Columns["ND"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) - HundertimePMND; else grid.Columns["ND"].Value = 0;
             }
-            if ((offsetUndertimeToOT == false || offsetUndertimeToRT == false) && (HundertimeAMND > 0 && grid.Columns["ND"].Value != null && Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) >= 0))
+            if ((offsetUndertimeToOT == false || offsetUndertimeToRT == false) && (HundertimeAMND > 0 && grid.Columns["ND"].Value != null && ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) >= 0))
             {
-                if (Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) >= HundertimeAMND) grid.Columns["ND"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) - HundertimeAMND; else grid.Columns["ND"].Value = 0;
+                if (ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) >= HundertimeAMND) grid.Columns["ND"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) - HundertimeAMND; else grid.Columns["ND"].Value = 0;
             }
-            if ((offsetLateToOT == false || offsetLateToRT == false) && (HlatesAMND > 0 && grid.Columns["ND"].Value != null && Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) >= 0))
+            if ((offsetLateToOT == false || offsetLateToRT == false) && (HlatesAMND > 0 && grid.Columns["ND"].Value != null && ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) >= 0))
             {
-                if (Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) >= HlatesAMND) grid.Columns["ND"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) - HlatesAMND; else grid.Columns["ND"].Value = 0;
+                if (ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) >= HlatesAMND) grid.Columns["ND"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) - HlatesAMND; else grid.Columns["ND"].Value = 0;
             }
-            if ((offsetLateToOT == false || offsetLateToRT == false) && (HlatesPMND > 0 && grid.Columns["ND"].Value != null && Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) >= 0))
+            if ((offsetLateToOT == false || offsetLateToRT == false) && (HlatesPMND > 0 && grid.Columns["ND"].Value != null && ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) >= 0))
             {
-                if (Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) >= HlatesPMND) grid.Columns["ND"].Value = Evaluant.ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) - HlatesPMND; else grid.Columns["ND"].Value = 0;
+                if (ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) >= HlatesPMND) grid.Columns["ND"].Value = ecExtender.ecToNumber<decimal>(grid.Columns["ND"].Value.ToString()) - HlatesPMND; else grid.Columns["ND"].Value = 0;
             }
             // Unused FT credit is written back only here. Every offset above therefore works on
             // one running balance, and an exception before this line leaves XTI unchanged while
