@@ -104,13 +104,13 @@ namespace GarreNia
         private void btnBrowse_Click(object sender, System.EventArgs e)
         {
             OpenFileDialog ofd = new OpenFileDialog();
-            ofd.InitialDirectory = Application.ExecutablePath.ToString();
+            ofd.InitialDirectory = Application.ExecutablePath;
             ofd.Filter = "T10 supported files|*.txt;*.dat;*.csv;*.xml;*.xlsx|CSV files(*.txt,*.dat,*.csv)|*.txt;*.dat;*.csv|XML files (*.xml)|*.xml|Excel files (*.xlsx)|*.xlsx|All files (*.*)|*.*";
             ofd.FilterIndex = 1;
             ofd.RestoreDirectory = true;
             if (ofd.ShowDialog() == DialogResult.OK)
             {
-                txtFileToImport.Text = ofd.FileName.ToString();
+                txtFileToImport.Text = ofd.FileName;
                 comboBoxFileType.Text=ecExtender.ecGetFileExtension(txtFileToImport.Text);
             }
         }
@@ -222,7 +222,7 @@ namespace GarreNia
                 // The text driver infers each column's type from the first 25 rows only.
                 string line4 = "MaxScanRows=25";
                 string line5 = "CharacterSet=" + strEncoding;
-                objSW.WriteLine(line1.ToString() + "\r\n" + line2.ToString() + "\r\n" + line3.ToString() + "\r\n" + line4.ToString() + "\r\n" + line5.ToString());
+                objSW.WriteLine(line1 + "\r\n" + line2 + "\r\n" + line3 + "\r\n" + line4 + "\r\n" + line5);
                 objSW.Close();
                 fileChema.Close();
             }
@@ -804,7 +804,7 @@ namespace GarreNia
         		buttonLookupViewer.Enabled=true;
         		FileInfo  fileinfo= new FileInfo(fileCSV);
                 dirCSV = fileinfo.DirectoryName;
-                FileNevCSV = fileinfo.Name.ToString();
+                FileNevCSV = fileinfo.Name;
                 // The default SQL table name is the file name without its extension, with spaces
                 // changed to underscores: "My Data.csv" gives "My_Data".
                 this.txtTableName.Text = fileinfo.Name.Substring(0, fileinfo.Name.Length - fileinfo.Extension.Length).Replace(@" ", "_");
