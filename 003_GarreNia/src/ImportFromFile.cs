@@ -147,33 +147,33 @@ namespace GarreNia
         }
         private char GetDelimeterUsingLumen()
         {
-            char mychar = ',';  
+            char delimiter = ',';  
             try
             {
-                if (this.rdbComma.Checked == true) mychar = ',';
+                if (this.rdbComma.Checked == true) delimiter = ',';
                 else if (this.rdbSemicolon.Checked == true)
                 {
-                    mychar = ';';
+                    delimiter = ';';
                 }
                 else if (rdbTab.Checked == true)
                 {
-                    mychar = '\t';
+                    delimiter = '\t';
                 }
                 else if (rdbSeparatorOther.Checked == true)
                 {
                     // txtSeparatorOtherChar allows one character at most.
-                    mychar = ecExtender.ecToChr(txtSeparatorOtherChar.Text.Trim());
+                    delimiter = ecExtender.ecToChr(txtSeparatorOtherChar.Text.Trim());
                 }
                 else
                 {
-                    mychar = ',';
+                    delimiter = ',';
                 }
             }
             catch (System.Exception ex)
             {
                 System.Windows.Forms.MessageBox.Show(ex.Message, MethodBase.GetCurrentMethod().Name, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, (MessageBoxOptions)0x40000);
             }
-            return mychar;
+            return delimiter;
         }
         private void Encoding()
         {
@@ -212,8 +212,8 @@ namespace GarreNia
                 // driver reads the section named after the file, so FileNevCSV must already be
                 // set, and Format() and Encoding() must run first so strFormat and strEncoding are
                 // filled.
-                FileStream fileChema = new FileStream(dirCSV + "\\schema.ini", FileMode.Create, FileAccess.Write);
-                StreamWriter objSW = new StreamWriter(fileChema);
+                FileStream fileSchema = new FileStream(dirCSV + "\\schema.ini", FileMode.Create, FileAccess.Write);
+                StreamWriter objSW = new StreamWriter(fileSchema);
                 string line1 = "[" + this.FileNevCSV + "]";
                 // bool.ToString() gives "True" or "False", which is what goes into the
                 // ColNameHeader line.
@@ -224,7 +224,7 @@ namespace GarreNia
                 string line5 = "CharacterSet=" + strEncoding;
                 objSW.WriteLine(line1 + "\r\n" + line2 + "\r\n" + line3 + "\r\n" + line4 + "\r\n" + line5);
                 objSW.Close();
-                fileChema.Close();
+                fileSchema.Close();
             }
             catch (System.Exception ex)
             {
@@ -279,7 +279,7 @@ namespace GarreNia
 		
 		public DataSet LoadCSV(decimal numberOfRows)
         {
-            DataSet resulttDataSet = new DataSet();
+            DataSet resultDataSet = new DataSet();
             string pathname = fileNevCSV.Trim();
             string tablename = pathname;
             string strConnCsv = "Driver={Microsoft Access Text Driver (*.txt, *.csv)};Extensions=asc,csv,tab,txt;Persist Security Info=False;Dbq=" + dirCSV.Trim() + "";
@@ -299,9 +299,9 @@ namespace GarreNia
             }
             OdbcDataAdapter adapter = new OdbcDataAdapter(sqlcsv, sysConCsv);
             // The filled table takes the destination table's name, not the file's name.
-            adapter.Fill(resulttDataSet, comboBoxTargetTable.Text);
+            adapter.Fill(resultDataSet, comboBoxTargetTable.Text);
             sysConCsv.Close();
-            return resulttDataSet;
+            return resultDataSet;
         }
         public DataSet LoadCSV2(decimal numberOfRows)
         {
@@ -309,7 +309,7 @@ namespace GarreNia
         	string tablename=string.Empty;
         	string strConnCsv=string.Empty;
         	string sqlcsv=string.Empty;
-            DataSet resulttDataSet = new DataSet();
+            DataSet resultDataSet = new DataSet();
             try
             {
                  pathname = fileNevCSV.Trim();
@@ -326,7 +326,7 @@ namespace GarreNia
                     sqlcsv = "select top " + numberOfRows + " * from [" + tablename + "]";
                 }
                 OleDbDataAdapter adapter = new OleDbDataAdapter(sqlcsv, sysConCsv);
-                adapter.Fill(resulttDataSet, comboBoxTargetTable.Text);
+                adapter.Fill(resultDataSet, comboBoxTargetTable.Text);
                 sysConCsv.Close();
             }
             catch (System.Exception ex)
@@ -337,7 +337,7 @@ namespace GarreNia
 		                                             (MessageBoxOptions)0x40000);
             }
 
-            return resulttDataSet;
+            return resultDataSet;
         }
         private bool fileCheck()
         {
@@ -977,11 +977,11 @@ namespace GarreNia
               	lookupViewer1 = new LookupViewer("Import01");
               	// Presets come from ec_ImportColumnMapping rows whose Status is null or 'A'. The
               	// viewer is built once and reused on later clicks, so the list is not re-queried.
-              	string  strZSQL="SELECT SeqNo, ImportDesc, DestinationTable, Separator, HasColumnHeader, HasColumnFooter, WorksheetName, ExcelTableName, MappedColumnName, RowFilter, PrimaryKey, AddNotFoundRecord, ExactMatch FROM ec_ImportColumnMapping WHERE ISNULL(Status,'A')='A'"; 
+              	string  strSQL="SELECT SeqNo, ImportDesc, DestinationTable, Separator, HasColumnHeader, HasColumnFooter, WorksheetName, ExcelTableName, MappedColumnName, RowFilter, PrimaryKey, AddNotFoundRecord, ExactMatch FROM ec_ImportColumnMapping WHERE ISNULL(Status,'A')='A'"; 
               	DataTable dt ;
                 
-                dt = DataSetFactory.ExecuteQuery<DataTable>(strZSQL);
-                dt.ExtendedProperties.Add("SelectText", strZSQL);               
+                dt = DataSetFactory.ExecuteQuery<DataTable>(strSQL);
+                dt.ExtendedProperties.Add("SelectText", strSQL);               
                 lookupViewer1.DataSource = dt;
                }
               
