@@ -1067,7 +1067,7 @@ namespace GarreNia
 
         private void button2_Click(object sender, EventArgs e)
         {
-            ecExtender.ecViewFile(txtFileToImport.Text, (Control)null, "Unknown", null);
+            ecExtender.ecViewFile(txtFileToImport.Text, null, "Unknown", null);
         }
         private void RecomputeGridFormula()
         {
