@@ -104,13 +104,13 @@ namespace GarreNia
         private void btnBrowse_Click(object sender, System.EventArgs e)
         {
             OpenFileDialog ofd = new OpenFileDialog();
-            ofd.InitialDirectory = Application.ExecutablePath.ToString();
+            ofd.InitialDirectory = Application.ExecutablePath;
             ofd.Filter = "T10 supported files|*.txt;*.dat;*.csv;*.xml;*.xlsx|CSV files(*.txt,*.dat,*.csv)|*.txt;*.dat;*.csv|XML files (*.xml)|*.xml|Excel files (*.xlsx)|*.xlsx|All files (*.*)|*.*";
             ofd.FilterIndex = 1;
             ofd.RestoreDirectory = true;
             if (ofd.ShowDialog() == DialogResult.OK)
             {
-                txtFileToImport.Text = ofd.FileName.ToString();
+                txtFileToImport.Text = ofd.FileName;
                 comboBoxFileType.Text=ecExtender.ecGetFileExtension(txtFileToImport.Text);
             }
         }
@@ -147,33 +147,33 @@ namespace GarreNia
         }
         private char GetDelimeterUsingLumen()
         {
-            char mychar = ',';  
+            char delimiter = ',';  
             try
             {
-                if (this.rdbComma.Checked == true) mychar = ',';
+                if (this.rdbComma.Checked == true) delimiter = ',';
                 else if (this.rdbSemicolon.Checked == true)
                 {
-                    mychar = ';';
+                    delimiter = ';';
                 }
                 else if (rdbTab.Checked == true)
                 {
-                    mychar = '\t';
+                    delimiter = '\t';
                 }
                 else if (rdbSeparatorOther.Checked == true)
                 {
                     // txtSeparatorOtherChar allows one character at most.
-                    mychar = ecExtender.ecToChr(txtSeparatorOtherChar.Text.Trim());
+                    delimiter = ecExtender.ecToChr(txtSeparatorOtherChar.Text.Trim());
                 }
                 else
                 {
-                    mychar = ',';
+                    delimiter = ',';
                 }
             }
             catch (System.Exception ex)
             {
                 System.Windows.Forms.MessageBox.Show(ex.Message, MethodBase.GetCurrentMethod().Name, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, (MessageBoxOptions)0x40000);
             }
-            return mychar;
+            return delimiter;
         }
         private void Encoding()
         {
@@ -212,8 +212,8 @@ namespace GarreNia
                 // driver reads the section named after the file, so FileNevCSV must already be
                 // set, and Format() and Encoding() must run first so strFormat and strEncoding are
                 // filled.
-                FileStream fileChema = new FileStream(dirCSV + "\\schema.ini", FileMode.Create, FileAccess.Write);
-                StreamWriter objSW = new StreamWriter(fileChema);
+                FileStream fileSchema = new FileStream(dirCSV + "\\schema.ini", FileMode.Create, FileAccess.Write);
+                StreamWriter objSW = new StreamWriter(fileSchema);
                 string line1 = "[" + this.FileNevCSV + "]";
                 // bool.ToString() gives "True" or "False", which is what goes into the
                 // ColNameHeader line.
@@ -222,9 +222,9 @@ namespace GarreNia
                 // The text driver infers each column's type from the first 25 rows only.
                 string line4 = "MaxScanRows=25";
                 string line5 = "CharacterSet=" + strEncoding;
-                objSW.WriteLine(line1.ToString() + "\r\n" + line2.ToString() + "\r\n" + line3.ToString() + "\r\n" + line4.ToString() + "\r\n" + line5.ToString());
+                objSW.WriteLine(line1 + "\r\n" + line2 + "\r\n" + line3 + "\r\n" + line4 + "\r\n" + line5);
                 objSW.Close();
-                fileChema.Close();
+                fileSchema.Close();
             }
             catch (System.Exception ex)
             {
@@ -279,7 +279,7 @@ namespace GarreNia
 		
 		public DataSet LoadCSV(decimal numberOfRows)
         {
-            DataSet resulttDataSet = new DataSet();
+            DataSet resultDataSet = new DataSet();
             string pathname = fileNevCSV.Trim();
             string tablename = pathname;
             string strConnCsv = "Driver={Microsoft Access Text Driver (*.txt, *.csv)};Extensions=asc,csv,tab,txt;Persist Security Info=False;Dbq=" + dirCSV.Trim() + "";
@@ -299,9 +299,9 @@ namespace GarreNia
             }
             OdbcDataAdapter adapter = new OdbcDataAdapter(sqlcsv, sysConCsv);
             // The filled table takes the destination table's name, not the file's name.
-            adapter.Fill(resulttDataSet, comboBoxTargetTable.Text);
+            adapter.Fill(resultDataSet, comboBoxTargetTable.Text);
             sysConCsv.Close();
-            return resulttDataSet;
+            return resultDataSet;
         }
         public DataSet LoadCSV2(decimal numberOfRows)
         {
@@ -309,7 +309,7 @@ namespace GarreNia
         	string tablename=string.Empty;
         	string strConnCsv=string.Empty;
         	string sqlcsv=string.Empty;
-            DataSet resulttDataSet = new DataSet();
+            DataSet resultDataSet = new DataSet();
             try
             {
                  pathname = fileNevCSV.Trim();
@@ -326,7 +326,7 @@ namespace GarreNia
                     sqlcsv = "select top " + numberOfRows + " * from [" + tablename + "]";
                 }
                 OleDbDataAdapter adapter = new OleDbDataAdapter(sqlcsv, sysConCsv);
-                adapter.Fill(resulttDataSet, comboBoxTargetTable.Text);
+                adapter.Fill(resultDataSet, comboBoxTargetTable.Text);
                 sysConCsv.Close();
             }
             catch (System.Exception ex)
@@ -337,7 +337,7 @@ namespace GarreNia
 		                                             (MessageBoxOptions)0x40000);
             }
 
-            return resulttDataSet;
+            return resultDataSet;
         }
         private bool fileCheck()
         {
@@ -804,7 +804,7 @@ namespace GarreNia
         		buttonLookupViewer.Enabled=true;
         		FileInfo  fileinfo= new FileInfo(fileCSV);
                 dirCSV = fileinfo.DirectoryName;
-                FileNevCSV = fileinfo.Name.ToString();
+                FileNevCSV = fileinfo.Name;
                 // The default SQL table name is the file name without its extension, with spaces
                 // changed to underscores: "My Data.csv" gives "My_Data".
                 this.txtTableName.Text = fileinfo.Name.Substring(0, fileinfo.Name.Length - fileinfo.Extension.Length).Replace(@" ", "_");
@@ -977,11 +977,11 @@ namespace GarreNia
               	lookupViewer1 = new LookupViewer("Import01");
               	// Presets come from ec_ImportColumnMapping rows whose Status is null or 'A'. The
               	// viewer is built once and reused on later clicks, so the list is not re-queried.
-              	string  strZSQL="SELECT SeqNo, ImportDesc, DestinationTable, Separator, HasColumnHeader, HasColumnFooter, WorksheetName, ExcelTableName, MappedColumnName, RowFilter, PrimaryKey, AddNotFoundRecord, ExactMatch FROM ec_ImportColumnMapping WHERE ISNULL(Status,'A')='A'"; 
+              	string  strSQL="SELECT SeqNo, ImportDesc, DestinationTable, Separator, HasColumnHeader, HasColumnFooter, WorksheetName, ExcelTableName, MappedColumnName, RowFilter, PrimaryKey, AddNotFoundRecord, ExactMatch FROM ec_ImportColumnMapping WHERE ISNULL(Status,'A')='A'"; 
               	DataTable dt ;
                 
-                dt = DataSetFactory.ExecuteQuery<DataTable>(strZSQL);
-                dt.ExtendedProperties.Add("SelectText", strZSQL);               
+                dt = DataSetFactory.ExecuteQuery<DataTable>(strSQL);
+                dt.ExtendedProperties.Add("SelectText", strSQL);               
                 lookupViewer1.DataSource = dt;
                }
               
@@ -1067,7 +1067,7 @@ namespace GarreNia
 
         private void button2_Click(object sender, EventArgs e)
         {
-            ecExtender.ecViewFile(txtFileToImport.Text, (Control)null, "Unknown", null);
+            ecExtender.ecViewFile(txtFileToImport.Text, null, "Unknown", null);
         }
         private void RecomputeGridFormula()
         {
