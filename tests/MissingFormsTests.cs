@@ -11,7 +11,7 @@ using Xunit;
 
 namespace GarreNia.Tests
 {
-    // The forms and helpers part 003 lacked (issue 8), driven the way the program drives them.
+    // The forms and helpers part 003 lacked, driven the way the program drives them.
     public class MissingFormsTests
     {
         static DataTable Customers()

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace GarreNia.Tests
 {
-    // The joins part 003 lacked (issue 7) as the program uses them: the settings saved and read back, and a grid
+    // The joins part 003 lacked as the program uses them: the settings saved and read back, and a grid
     // layout saved to and loaded from the SQL Server stand-in (started through SchemaTests).
     public class OwnGapsTests
     {

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace GarreNia.Tests
 {
-    // Slips mended in a screen's own jobs (issue 15), through part 003's code: the saved command default, the
+    // Slips mended in a screen's own jobs, through part 003's code: the saved command default, the
     // pivot's catalog row, a photo kept as a file, and the folder of a path.
     public class ScreenSlipsTests
     {
