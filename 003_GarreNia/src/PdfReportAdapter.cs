@@ -55,9 +55,6 @@ namespace GarreNia
                 return;
             }
 
-            string fileName = outputFile;
-            Encoding encoding = Encoding.ASCII;
-
             iTextSharp.text.pdf.PdfReader reader;
             if (ownerPassword != null && ownerPassword.Length > 0)
             {
@@ -70,7 +67,7 @@ namespace GarreNia
             {
                 reader = new iTextSharp.text.pdf.PdfReader(pdfTemplate);
             }
-            PdfStamper stamper = new iTextSharp.text.pdf.PdfStamper(reader, new FileStream(fileName, FileMode.Create));
+            PdfStamper stamper = new iTextSharp.text.pdf.PdfStamper(reader, new FileStream(outputFile, FileMode.Create));
 
             if (gs != null && gs.ReportCatalogID == reportCatalogID)
             {
@@ -134,7 +131,6 @@ namespace GarreNia
         public static DataTable GetPDFSchema(string pdfTemplateFile, string ownerPassword, out string tempPDFFile, bool pdfFormFlattening, bool EmptyValues)
         {
             DataTable dtPdfSchema = new DataTable();
-            string formFile = pdfTemplateFile;
             dtPdfSchema.ecAddDataColumn(
                 new string[] { "FieldName", "PageNo", "NewValue", "FieldSize" },
                 new string[] { "String", "String", "String", "String" });
@@ -143,22 +139,21 @@ namespace GarreNia
             // running index, or left empty, so a field can be matched to its position on the page.
             // The NewValue column records that index.
             tempPDFFile = ecFunction.GetTempFileName(".pdf");
-            PdfReader reader = OpenPdfReader(formFile, ownerPassword);
+            PdfReader reader = OpenPdfReader(pdfTemplateFile, ownerPassword);
             PdfStamper stamper = new PdfStamper(reader, new FileStream(tempPDFFile, FileMode.Create));
             AcroFields fields = stamper.AcroFields;
-            string output = string.Empty;
             int counter = 0;
             foreach (KeyValuePair<string, AcroFields.Item> kvp in reader.AcroFields.Fields)
             {
 
                 DataRow newRow = dtPdfSchema.NewRow();
-                newRow["FieldName"] = kvp.Key.ToString();
+                newRow["FieldName"] = kvp.Key;
                 newRow["PageNo"] = kvp.Value.GetPage(0);
                 counter += 1;
                 if (EmptyValues)
-                    fields.SetField(kvp.Key.ToString(), string.Empty);
+                    fields.SetField(kvp.Key, string.Empty);
                 else
-                    fields.SetField(kvp.Key.ToString(), counter.ToString());
+                    fields.SetField(kvp.Key, counter.ToString());
                 newRow["NewValue"] = counter.ToString();
                 // FieldSize holds the first widget's MaxLen entry, or null when the field has no
                 // length limit.
@@ -280,7 +275,7 @@ namespace GarreNia
                 try
                 {
                     output = string.Empty;
-                    pdfFieldName = kvp.Key.ToString();
+                    pdfFieldName = kvp.Key;
 
                     bool foundIt = false;
                     //if mapping exist we replace the PdfFieldName with RelativeFieldName
@@ -299,13 +294,13 @@ namespace GarreNia
                     if (!foundIt
                         && dr.Table.ecContainsColumnName(pdfFieldName.ecGetRelativeColumnName()))
                         if (dr.Table.ecIsDataTypeByte(pdfFieldName.ecGetRelativeColumnName()))
-                            AddImage(pdfStamper, kvp.Value.GetPage(0), kvp.Key.ToString(), (byte[])dr[pdfFieldName.ecGetRelativeColumnName()]);
+                            AddImage(pdfStamper, kvp.Value.GetPage(0), kvp.Key, (byte[])dr[pdfFieldName.ecGetRelativeColumnName()]);
                         else
                         {
                             output = dr[pdfFieldName.ecGetRelativeColumnName()].ToString();
                             if (GlobalVariable.NegativeNumbersInParenthesis == "Y")
                                 output = ecFunction.ConvertNegativeToParenthesis(output);
-                            fields.SetField(kvp.Key.ToString(), output);
+                            fields.SetField(kvp.Key, output);
                         }
                 }
                 catch (Exception ex)
@@ -338,15 +333,9 @@ namespace GarreNia
             {
 
                 PdfDictionary pdfDictionary = kvp.Value.GetWidget(0);
-                if (pdfDictionary != null)
-                {
-                    PdfObject pdfObject = pdfDictionary.Get(PdfName.Aa);
-                    PdfObject pdfObject2 = pdfDictionary.Get(PdfName.Js);
-                    PdfObject pdfObject3 = pdfDictionary.Get(PdfName.Javascript);
-                }
 
                 output = string.Empty;
-                pdfFieldName = kvp.Key.ToString();
+                pdfFieldName = kvp.Key;
 
                 try
                 {
@@ -406,7 +395,7 @@ namespace GarreNia
                             && ds.Tables[pdfFieldName.ecGetRelativeTableName()].ecGetColumnIndex(pdfFieldName.ecGetRelativeColumnName()) >= 0
                             )
                             if (ds.Tables[pdfFieldName.ecGetRelativeTableName()].ecIsDataTypeImage(pdfFieldName.ecGetRelativeColumnName()))
-                                AddImage(pdfStamper, kvp.Value.GetPage(0), kvp.Key.ToString(), (byte[])ds.Tables[pdfFieldName.ecGetRelativeTableName()].Rows[pdfFieldName.ecGetRelativeRowIndex()][pdfFieldName.ecGetRelativeColumnName()]);
+                                AddImage(pdfStamper, kvp.Value.GetPage(0), kvp.Key, (byte[])ds.Tables[pdfFieldName.ecGetRelativeTableName()].Rows[pdfFieldName.ecGetRelativeRowIndex()][pdfFieldName.ecGetRelativeColumnName()]);
                             else
                             {
                                 if (formatedOutput.Length == 0)
@@ -417,18 +406,18 @@ namespace GarreNia
                                     // the same way unless no export value is found.
                                     if (output != null && (output.ToLower() == "true" || output.ToLower() == "y" || output.ToLower() == "1" || output.ToLower() == "on"))
                                     {
-                                        string checkBoxExportValue = PdfHelper.GetExportValue(pdfReader, kvp.Key.ToString());
+                                        string checkBoxExportValue = PdfHelper.GetExportValue(pdfReader, kvp.Key);
                                         if (checkBoxExportValue != null)
                                             output = checkBoxExportValue;
                                     }
-                                    fields.SetField(kvp.Key.ToString(), output);
+                                    fields.SetField(kvp.Key, output);
                                 }
                                 else if (output == "0" && SuppressZero)
-                                    fields.SetField(kvp.Key.ToString(), output, string.Empty);
+                                    fields.SetField(kvp.Key, output, string.Empty);
                                 else if (output == "0")
-                                    fields.SetField(kvp.Key.ToString(), output, GlobalVariable.ZeroDisplayValue);
+                                    fields.SetField(kvp.Key, output, GlobalVariable.ZeroDisplayValue);
                                 else
-                                    fields.SetField(kvp.Key.ToString(), output, formatedOutput);
+                                    fields.SetField(kvp.Key, output, formatedOutput);
                             }
                         else
                         {
@@ -436,33 +425,33 @@ namespace GarreNia
                             {
                                 if (output != null && (output.ToLower() == "true" || output.ToLower() == "y" || output.ToLower() == "1" || output.ToLower() == "on"))
                                 {
-                                    string checkBoxExportValue = PdfHelper.GetExportValue(pdfReader, kvp.Key.ToString());
+                                    string checkBoxExportValue = PdfHelper.GetExportValue(pdfReader, kvp.Key);
                                     if (checkBoxExportValue != null)
                                         output = checkBoxExportValue;
                                 }
-                                fields.SetField(kvp.Key.ToString(), output);
+                                fields.SetField(kvp.Key, output);
                             }
                             else
-                                fields.SetField(kvp.Key.ToString(), output, formatedOutput);
+                                fields.SetField(kvp.Key, output, formatedOutput);
                         }
                     }
 
                     //double value holder
                     if (foundIt == false && pdfFieldName.Length > 6 && pdfFieldName.Substring(0, 6).ToLower() == "table.")
                     {
-                        fields.SetField(kvp.Key.ToString(), string.Empty, string.Empty);
+                        fields.SetField(kvp.Key, string.Empty, string.Empty);
                     }
 
                     //set the default value back
                     if (pdfDictionary.Get(PdfName.Dv) != null && (pdfDictionary.Get(PdfName.Dv).ToString() == "-0" || pdfDictionary.Get(PdfName.Dv).ToString() == "-0.00"))
                     {
                         if (output.ecToNumber<double>() == 0)
-                            fields.SetField(kvp.Key.ToString(), string.Empty, string.Empty);
+                            fields.SetField(kvp.Key, string.Empty, string.Empty);
                     }
                     else if (output == null || output.Trim().Length == 0)
                     {
                         if (pdfDictionary.Get(PdfName.Dv) != null)
-                            fields.SetField(kvp.Key.ToString(), pdfDictionary.Get(PdfName.Dv).ToString() );
+                            fields.SetField(kvp.Key, pdfDictionary.Get(PdfName.Dv).ToString() );
                     }
                 }
                 catch (Exception ex)
@@ -628,15 +617,9 @@ namespace GarreNia
             {
 
                 PdfDictionary pdfDictionary = kvp.Value.GetWidget(0);
-                if (pdfDictionary != null)
-                {
-                    PdfObject pdfObject = pdfDictionary.Get(PdfName.Aa);
-                    PdfObject pdfObject2 = pdfDictionary.Get(PdfName.Js);
-                    PdfObject pdfObject3 = pdfDictionary.Get(PdfName.Javascript);
-                }
 
                 output = string.Empty;
-                pdfFieldName = kvp.Key.ToString();
+                pdfFieldName = kvp.Key;
                 // A field counts as a placeholder when its name contains "{". If it does not, its
                 // tooltip is checked instead, so placeholders can be stored in the tooltip.
                 if (pdfFieldName.IndexOf("{") < 0)
@@ -677,9 +660,9 @@ namespace GarreNia
                         }
 
                         if (formatedOutput.Length == 0)
-                            fields.SetField(kvp.Key.ToString(), output);
+                            fields.SetField(kvp.Key, output);
                         else
-                            fields.SetField(kvp.Key.ToString(), output, formatedOutput);
+                            fields.SetField(kvp.Key, output, formatedOutput);
 
 
                     }
