@@ -267,7 +267,7 @@ namespace GarreNia
             AcroFields fields = pdfStamper.AcroFields;
             string output;
             string pdfFieldName;
-            DataRow dtFluxMapping;
+            DataRow fieldMappingRow;
             //1. First we fill up using values from the DataSet
             int counter = 0;
             foreach (KeyValuePair<string, AcroFields.Item> kvp in pdfReader.AcroFields.Fields)
@@ -279,11 +279,11 @@ namespace GarreNia
 
                     bool foundIt = false;
                     //if mapping exist we replace the PdfFieldName with RelativeFieldName
-                    dtFluxMapping = null;
+                    fieldMappingRow = null;
                     if (dtFieldMapping != null && dtFieldMapping.Rows.Count > 0)
-                        dtFluxMapping = dtFieldMapping.ecFindDataRowMannually(dtFieldMapping.Columns[0].ColumnName, pdfFieldName);
-                    if (dtFluxMapping != null)
-                        pdfFieldName = dtFluxMapping["RelativeFieldName"].ToString();
+                        fieldMappingRow = dtFieldMapping.ecFindDataRowMannually(dtFieldMapping.Columns[0].ColumnName, pdfFieldName);
+                    if (fieldMappingRow != null)
+                        pdfFieldName = fieldMappingRow["RelativeFieldName"].ToString();
 
                     foundIt = false;
                     if (dvDataDefinition != null)
@@ -326,7 +326,7 @@ namespace GarreNia
             bool SuppressZero = GlobalVariable.SuppressZero;
             string output;
             string pdfFieldName;
-            DataRow dtFluxMapping;
+            DataRow fieldMappingRow;
             //1. First we fill up using values from the DataSet
             int counter = 0;
             foreach (KeyValuePair<string, AcroFields.Item> kvp in pdfReader.AcroFields.Fields)
@@ -341,11 +341,11 @@ namespace GarreNia
                 {
                     bool foundIt;
                     //if mapping exist we replace the PdfFieldName with RelativeFieldName
-                    dtFluxMapping = null;
+                    fieldMappingRow = null;
                     if (dtFieldMapping != null && dtFieldMapping.Rows.Count > 0)
-                        dtFluxMapping = dtFieldMapping.ecFindDataRowMannually(dtFieldMapping.Columns[0].ColumnName, pdfFieldName);
-                    if (dtFluxMapping != null)
-                        pdfFieldName = dtFluxMapping["RelativeFieldName"].ToString();
+                        fieldMappingRow = dtFieldMapping.ecFindDataRowMannually(dtFieldMapping.Columns[0].ColumnName, pdfFieldName);
+                    if (fieldMappingRow != null)
+                        pdfFieldName = fieldMappingRow["RelativeFieldName"].ToString();
 
                     //1. Lookup by data definition first
 
@@ -570,7 +570,7 @@ namespace GarreNia
             MDIParent1 parent = MDIParent1.Instance();
             int rowIndex = 0;
             int totalRows = ds.Tables[parentTableName].Rows.Count;
-            DataSet dsAccountStatement = new DataSet();
+            DataSet dsRecord = new DataSet();
             foreach (DataRow dr in ds.Tables[parentTableName].Rows)
             {
                 rowIndex++;
@@ -585,9 +585,9 @@ namespace GarreNia
                 // Each parent row gets a DataSet filtered to that row's primary key value across
                 // the parent and child tables. Field lookups therefore see only this record's
                 // data.
-                dsAccountStatement = ds.ecFilterTablesToNewDS(primaryKeyField, dr[primaryKeyField].ToString(), childTableNames);
-                FillPdfTemplate(partnerPdfReader, partnerPdfStamper, dsAccountStatement, dtFieldMapping, dvDataDefinition);
-                ReplacePdfPlaceHolder(partnerPdfReader, partnerPdfStamper, dsAccountStatement, dtFieldMapping, dvDataDefinition);
+                dsRecord = ds.ecFilterTablesToNewDS(primaryKeyField, dr[primaryKeyField].ToString(), childTableNames);
+                FillPdfTemplate(partnerPdfReader, partnerPdfStamper, dsRecord, dtFieldMapping, dvDataDefinition);
+                ReplacePdfPlaceHolder(partnerPdfReader, partnerPdfStamper, dsRecord, dtFieldMapping, dvDataDefinition);
             
 
                 partnerPdfStamper.FormFlattening = true;
