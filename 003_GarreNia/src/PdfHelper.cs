@@ -517,22 +517,21 @@ namespace GarreNia
         //-------------------------------
         public static string GetExportValue(PdfReader pdfReader, string fieldName)
         {
-            int p=0;
             try
             {
                 AcroFields.Item item = pdfReader.AcroFields.GetFieldItem(fieldName);
-                PdfDictionary widget = item.GetWidget(p);
+                PdfDictionary widget = item.GetWidget(0);
                 // Only the first widget is checked; its normal appearance keys are "Off" plus the
                 // on state name.
                 if (widget == null) return null; PdfDictionary ap = widget.GetAsDict(PdfName.Ap);
                 if (ap == null) return null;
 
                 PdfDictionary n = ap.GetAsDict(PdfName.N);
-                if (n == null) return null; PdfName normalOff = n.Keys.FirstOrDefault(k => !k.Equals(PdfName.OFF));
-                if (normalOff == null) return null;
+                if (n == null) return null; PdfName normalOn = n.Keys.FirstOrDefault(k => !k.Equals(PdfName.OFF));
+                if (normalOn == null) return null;
                 // The export value is the first non-Off appearance name without its leading slash,
                 // e.g. "/Yes" gives "Yes".
-                return normalOff.ToString().Substring(1);
+                return normalOn.ToString().Substring(1);
             }
             catch (Exception ex)
             {
