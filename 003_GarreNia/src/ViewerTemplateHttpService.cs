@@ -55,8 +55,8 @@ namespace GarreNia
 			c1TrueDBGrid1.MoveFirst();
 			for (int i = 0; i < c1TrueDBGrid1.RowCount; i++)
             {
-				if (((object)c1TrueDBGrid1.Columns["Download"].Value).ToString().ecToBool())
-					this.DownloadFile(((object)c1TrueDBGrid1.Columns["SourceFile"].Value).ToString().ecReplaceGlobalVariables(), ((object)c1TrueDBGrid1.Columns["DestinationFile"].Value).ToString().ecReplaceGlobalVariables());
+				if (c1TrueDBGrid1.Columns["Download"].Value.ToString().ecToBool())
+					this.DownloadFile(c1TrueDBGrid1.Columns["SourceFile"].Value.ToString().ecReplaceGlobalVariables(), c1TrueDBGrid1.Columns["DestinationFile"].Value.ToString().ecReplaceGlobalVariables());
 				c1TrueDBGrid1.MoveNext();
 
 			}
@@ -87,7 +87,7 @@ namespace GarreNia
 			// Integer division truncates, so 2 of 3 files gives 66, and the result stays within 0
 			// to 100 when filesRead never exceeds totalFiles. A totalFiles of zero throws
 			// DivideByZeroException.
-			percentProgress = System.Convert.ToInt32((filesRead * 100) / totalFiles);
+			percentProgress = (filesRead * 100) / totalFiles;
 			this.progressDownload.Value = percentProgress;
 			UpdateStatusBox("Downloaded " + filesRead + " out of " + totalFiles + " (" + percentProgress + "%)");
 		}
@@ -140,8 +140,8 @@ namespace GarreNia
 				// with i.
 				if(c1TrueDBGrid1[i, "Download"].ToString().ecToBool())
                 {
-					src.Add(((object)c1TrueDBGrid1.Columns["SourceFile"].Value).ToString().ecReplaceGlobalVariables());
-					des.Add(((object)c1TrueDBGrid1.Columns["DestinationFile"].Value).ToString().ecReplaceGlobalVariables());
+					src.Add(c1TrueDBGrid1.Columns["SourceFile"].Value.ToString().ecReplaceGlobalVariables());
+					des.Add(c1TrueDBGrid1.Columns["DestinationFile"].Value.ToString().ecReplaceGlobalVariables());
 					// The row number is stored as text and parsed back with ecToNumber before the
 					// grid is moved to it.
 					row.Add(c1TrueDBGrid1.Row.ToString());
@@ -159,8 +159,8 @@ namespace GarreNia
 
 				try
 				{
-					c1TrueDBGrid1.Row = row[i].ToString().ecToNumber<int>();
-					this.DownloadFile(src[i].ToString(), des[i].ToString());
+					c1TrueDBGrid1.Row = row[i].ecToNumber<int>();
+					this.DownloadFile(src[i], des[i]);
 
 				}
 
