@@ -250,14 +250,14 @@ namespace GarreNia
 
 						targetStream = new FileStream(localFileName, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.None);
 						int bytesSize = 0;
-						int sizement = 0;
+						int totalBytes = 0;
 						byte[] fileBuffer = new byte[2048];
 						while ((bytesSize = sourceStream.Read(fileBuffer, 0, fileBuffer.Length)) > 0)
 						{
 							targetStream.Write(fileBuffer, 0, bytesSize);
-							sizement = sizement + bytesSize;
+							totalBytes = totalBytes + bytesSize;
 							// Reports the running byte count after every 2048-byte chunk at most.
-							UpdateStatusBox(string.Format("In progress {0} Size={1}", downloadFileName, sizement));
+							UpdateStatusBox(string.Format("In progress {0} Size={1}", downloadFileName, totalBytes));
 						}
 						UpdateStatusBox("Done downloading " + downloadFileName + "...");
 
