@@ -237,7 +237,7 @@ namespace GarreNia
 			c1TrueDBGrid1.Size = new System.Drawing.Size(732, 116);
 			c1TrueDBGrid1.TabIndex = 0;
 			c1TrueDBGrid1.Text = "c1TrueDBGrid1";
-			c1TrueDBGrid1.PropBag = (string)resources.GetString("c1TrueDBGrid1.PropBag");
+			c1TrueDBGrid1.PropBag = resources.GetString("c1TrueDBGrid1.PropBag");
 			c1DockingTab1.AllowDrop = true;
 			c1DockingTab1.AutoHiding = true;
 			c1DockingTab1.CanAutoHide = true;
@@ -292,7 +292,7 @@ namespace GarreNia
 			c1TrueDBGrid2.Size = new System.Drawing.Size(730, 172);
 			c1TrueDBGrid2.TabIndex = 1;
 			c1TrueDBGrid2.Text = "c1TrueDBGrid2";
-			c1TrueDBGrid2.PropBag = (string)resources.GetString("c1TrueDBGrid2.PropBag");
+			c1TrueDBGrid2.PropBag = resources.GetString("c1TrueDBGrid2.PropBag");
 			c1DockingTabPage2.Controls.Add(c1TrueDBGrid3);
 			c1DockingTabPage2.Location = new System.Drawing.Point(1, 66);
 			c1DockingTabPage2.Name = "c1DockingTabPage2";
@@ -310,7 +310,7 @@ namespace GarreNia
 			c1TrueDBGrid3.Size = new System.Drawing.Size(730, 172);
 			c1TrueDBGrid3.TabIndex = 1;
 			c1TrueDBGrid3.Text = "c1TrueDBGrid3";
-			c1TrueDBGrid3.PropBag = (string)resources.GetString("c1TrueDBGrid3.PropBag");
+			c1TrueDBGrid3.PropBag = resources.GetString("c1TrueDBGrid3.PropBag");
 			c1DockingTabPage20.Controls.Add(c1TrueDBGrid4);
 			c1DockingTabPage20.Location = new System.Drawing.Point(1, 66);
 			c1DockingTabPage20.Name = "c1DockingTabPage20";
@@ -328,7 +328,7 @@ namespace GarreNia
 			c1TrueDBGrid4.Size = new System.Drawing.Size(730, 172);
 			c1TrueDBGrid4.TabIndex = 1;
 			c1TrueDBGrid4.Text = "c1TrueDBGrid4";
-			c1TrueDBGrid4.PropBag = (string)resources.GetString("c1TrueDBGrid4.PropBag");
+			c1TrueDBGrid4.PropBag = resources.GetString("c1TrueDBGrid4.PropBag");
 			c1DockingTabPage3.Controls.Add(c1TrueDBGrid5);
 			c1DockingTabPage3.Location = new System.Drawing.Point(1, 66);
 			c1DockingTabPage3.Name = "c1DockingTabPage3";
@@ -346,7 +346,7 @@ namespace GarreNia
 			c1TrueDBGrid5.Size = new System.Drawing.Size(730, 172);
 			c1TrueDBGrid5.TabIndex = 1;
 			c1TrueDBGrid5.Text = "c1TrueDBGrid5";
-			c1TrueDBGrid5.PropBag = (string)resources.GetString("c1TrueDBGrid5.PropBag");
+			c1TrueDBGrid5.PropBag = resources.GetString("c1TrueDBGrid5.PropBag");
 			c1DockingTabPage21.Controls.Add(c1TrueDBGrid6);
 			c1DockingTabPage21.Location = new System.Drawing.Point(1, 66);
 			c1DockingTabPage21.Name = "c1DockingTabPage21";
@@ -364,7 +364,7 @@ namespace GarreNia
 			c1TrueDBGrid6.Size = new System.Drawing.Size(730, 172);
 			c1TrueDBGrid6.TabIndex = 1;
 			c1TrueDBGrid6.Text = "c1TrueDBGrid6";
-			c1TrueDBGrid6.PropBag = (string)resources.GetString("c1TrueDBGrid6.PropBag");
+			c1TrueDBGrid6.PropBag = resources.GetString("c1TrueDBGrid6.PropBag");
 			c1DockingTabPage7.Controls.Add(c1TrueDBGrid7);
 			c1DockingTabPage7.Location = new System.Drawing.Point(1, 66);
 			c1DockingTabPage7.Name = "c1DockingTabPage7";
@@ -382,7 +382,7 @@ namespace GarreNia
 			c1TrueDBGrid7.Size = new System.Drawing.Size(730, 172);
 			c1TrueDBGrid7.TabIndex = 1;
 			c1TrueDBGrid7.Text = "c1TrueDBGrid7";
-			c1TrueDBGrid7.PropBag = (string)resources.GetString("c1TrueDBGrid7.PropBag");
+			c1TrueDBGrid7.PropBag = resources.GetString("c1TrueDBGrid7.PropBag");
 			c1DockingTabPage4.Controls.Add(c1TrueDBGrid8);
 			c1DockingTabPage4.Location = new System.Drawing.Point(1, 66);
 			c1DockingTabPage4.Name = "c1DockingTabPage4";
@@ -400,7 +400,7 @@ namespace GarreNia
 			c1TrueDBGrid8.Size = new System.Drawing.Size(730, 172);
 			c1TrueDBGrid8.TabIndex = 1;
 			c1TrueDBGrid8.Text = "c1TrueDBGrid8";
-			c1TrueDBGrid8.PropBag = (string)resources.GetString("c1TrueDBGrid8.PropBag");
+			c1TrueDBGrid8.PropBag = resources.GetString("c1TrueDBGrid8.PropBag");
 			c1DockingTabPage6.Controls.Add(c1TrueDBGrid9);
 			c1DockingTabPage6.Location = new System.Drawing.Point(1, 66);
 			c1DockingTabPage6.Name = "c1DockingTabPage6";
@@ -418,7 +418,7 @@ namespace GarreNia
 			c1TrueDBGrid9.Size = new System.Drawing.Size(730, 172);
 			c1TrueDBGrid9.TabIndex = 1;
 			c1TrueDBGrid9.Text = "c1TrueDBGrid9";
-			c1TrueDBGrid9.PropBag = (string)resources.GetString("c1TrueDBGrid9.PropBag");
+			c1TrueDBGrid9.PropBag = resources.GetString("c1TrueDBGrid9.PropBag");
 			c1DockingTabPage12.Controls.Add(c1TrueDBGrid21);
 			c1DockingTabPage12.Location = new System.Drawing.Point(1, 66);
 			c1DockingTabPage12.Name = "c1DockingTabPage12";
@@ -436,7 +436,7 @@ namespace GarreNia
 			c1TrueDBGrid21.Size = new System.Drawing.Size(730, 172);
 			c1TrueDBGrid21.TabIndex = 4;
 			c1TrueDBGrid21.Text = "c1TrueDBGrid21";
-			c1TrueDBGrid21.PropBag = (string)resources.GetString("c1TrueDBGrid21.PropBag");
+			c1TrueDBGrid21.PropBag = resources.GetString("c1TrueDBGrid21.PropBag");
 			c1DockingTabPage5.Controls.Add(c1TrueDBGrid10);
 			c1DockingTabPage5.Location = new System.Drawing.Point(1, 66);
 			c1DockingTabPage5.Name = "c1DockingTabPage5";
@@ -454,7 +454,7 @@ namespace GarreNia
 			c1TrueDBGrid10.Size = new System.Drawing.Size(730, 172);
 			c1TrueDBGrid10.TabIndex = 1;
 			c1TrueDBGrid10.Text = "c1TrueDBGrid10";
-			c1TrueDBGrid10.PropBag = (string)resources.GetString("c1TrueDBGrid10.PropBag");
+			c1TrueDBGrid10.PropBag = resources.GetString("c1TrueDBGrid10.PropBag");
 			c1DockingTabPage18.Controls.Add(c1TrueDBGrid11);
 			c1DockingTabPage18.Location = new System.Drawing.Point(1, 66);
 			c1DockingTabPage18.Name = "c1DockingTabPage18";
@@ -472,7 +472,7 @@ namespace GarreNia
 			c1TrueDBGrid11.Size = new System.Drawing.Size(730, 172);
 			c1TrueDBGrid11.TabIndex = 1;
 			c1TrueDBGrid11.Text = "c1TrueDBGrid11";
-			c1TrueDBGrid11.PropBag = (string)resources.GetString("c1TrueDBGrid11.PropBag");
+			c1TrueDBGrid11.PropBag = resources.GetString("c1TrueDBGrid11.PropBag");
 			c1DockingTabPage17.Controls.Add(c1TrueDBGrid12);
 			c1DockingTabPage17.Location = new System.Drawing.Point(1, 66);
 			c1DockingTabPage17.Name = "c1DockingTabPage17";
@@ -490,7 +490,7 @@ namespace GarreNia
 			c1TrueDBGrid12.Size = new System.Drawing.Size(730, 172);
 			c1TrueDBGrid12.TabIndex = 1;
 			c1TrueDBGrid12.Text = "c1TrueDBGrid12";
-			c1TrueDBGrid12.PropBag = (string)resources.GetString("c1TrueDBGrid12.PropBag");
+			c1TrueDBGrid12.PropBag = resources.GetString("c1TrueDBGrid12.PropBag");
 			c1DockingTabPage8.Controls.Add(c1TrueDBGrid13);
 			c1DockingTabPage8.Location = new System.Drawing.Point(1, 66);
 			c1DockingTabPage8.Name = "c1DockingTabPage8";
@@ -508,7 +508,7 @@ namespace GarreNia
 			c1TrueDBGrid13.Size = new System.Drawing.Size(730, 172);
 			c1TrueDBGrid13.TabIndex = 1;
 			c1TrueDBGrid13.Text = "c1TrueDBGrid13";
-			c1TrueDBGrid13.PropBag = (string)resources.GetString("c1TrueDBGrid13.PropBag");
+			c1TrueDBGrid13.PropBag = resources.GetString("c1TrueDBGrid13.PropBag");
 			c1DockingTabPage15.Controls.Add(c1TrueDBGrid14);
 			c1DockingTabPage15.Location = new System.Drawing.Point(1, 66);
 			c1DockingTabPage15.Name = "c1DockingTabPage15";
@@ -526,7 +526,7 @@ namespace GarreNia
 			c1TrueDBGrid14.Size = new System.Drawing.Size(730, 172);
 			c1TrueDBGrid14.TabIndex = 1;
 			c1TrueDBGrid14.Text = "c1TrueDBGrid14";
-			c1TrueDBGrid14.PropBag = (string)resources.GetString("c1TrueDBGrid14.PropBag");
+			c1TrueDBGrid14.PropBag = resources.GetString("c1TrueDBGrid14.PropBag");
 			c1DockingTabPage16.Controls.Add(c1TrueDBGrid15);
 			c1DockingTabPage16.Location = new System.Drawing.Point(1, 66);
 			c1DockingTabPage16.Name = "c1DockingTabPage16";
@@ -544,7 +544,7 @@ namespace GarreNia
 			c1TrueDBGrid15.Size = new System.Drawing.Size(730, 172);
 			c1TrueDBGrid15.TabIndex = 1;
 			c1TrueDBGrid15.Text = "c1TrueDBGrid15";
-			c1TrueDBGrid15.PropBag = (string)resources.GetString("c1TrueDBGrid15.PropBag");
+			c1TrueDBGrid15.PropBag = resources.GetString("c1TrueDBGrid15.PropBag");
 			c1DockingTabPage11.Controls.Add(c1TrueDBGrid16);
 			c1DockingTabPage11.Location = new System.Drawing.Point(1, 66);
 			c1DockingTabPage11.Name = "c1DockingTabPage11";
@@ -562,7 +562,7 @@ namespace GarreNia
 			c1TrueDBGrid16.Size = new System.Drawing.Size(730, 172);
 			c1TrueDBGrid16.TabIndex = 2;
 			c1TrueDBGrid16.Text = "c1TrueDBGrid16";
-			c1TrueDBGrid16.PropBag = (string)resources.GetString("c1TrueDBGrid16.PropBag");
+			c1TrueDBGrid16.PropBag = resources.GetString("c1TrueDBGrid16.PropBag");
 			c1DockingTabPage10.Controls.Add(c1TrueDBGrid17);
 			c1DockingTabPage10.Location = new System.Drawing.Point(1, 66);
 			c1DockingTabPage10.Name = "c1DockingTabPage10";
@@ -580,7 +580,7 @@ namespace GarreNia
 			c1TrueDBGrid17.Size = new System.Drawing.Size(730, 172);
 			c1TrueDBGrid17.TabIndex = 3;
 			c1TrueDBGrid17.Text = "c1TrueDBGrid17";
-			c1TrueDBGrid17.PropBag = (string)resources.GetString("c1TrueDBGrid17.PropBag");
+			c1TrueDBGrid17.PropBag = resources.GetString("c1TrueDBGrid17.PropBag");
 			c1DockingTabPage13.Controls.Add(c1TrueDBGrid18);
 			c1DockingTabPage13.Location = new System.Drawing.Point(1, 66);
 			c1DockingTabPage13.Name = "c1DockingTabPage13";
@@ -598,7 +598,7 @@ namespace GarreNia
 			c1TrueDBGrid18.Size = new System.Drawing.Size(730, 172);
 			c1TrueDBGrid18.TabIndex = 3;
 			c1TrueDBGrid18.Text = "c1TrueDBGrid18";
-			c1TrueDBGrid18.PropBag = (string)resources.GetString("c1TrueDBGrid18.PropBag");
+			c1TrueDBGrid18.PropBag = resources.GetString("c1TrueDBGrid18.PropBag");
 			c1DockingTabPage9.Controls.Add(c1TrueDBGrid19);
 			c1DockingTabPage9.Location = new System.Drawing.Point(1, 66);
 			c1DockingTabPage9.Name = "c1DockingTabPage9";
@@ -616,7 +616,7 @@ namespace GarreNia
 			c1TrueDBGrid19.Size = new System.Drawing.Size(730, 172);
 			c1TrueDBGrid19.TabIndex = 3;
 			c1TrueDBGrid19.Text = "c1TrueDBGrid19";
-			c1TrueDBGrid19.PropBag = (string)resources.GetString("c1TrueDBGrid19.PropBag");
+			c1TrueDBGrid19.PropBag = resources.GetString("c1TrueDBGrid19.PropBag");
 			c1DockingTabPage14.Controls.Add(c1TrueDBGrid20);
 			c1DockingTabPage14.Location = new System.Drawing.Point(1, 66);
 			c1DockingTabPage14.Name = "c1DockingTabPage14";
@@ -634,7 +634,7 @@ namespace GarreNia
 			c1TrueDBGrid20.Size = new System.Drawing.Size(730, 172);
 			c1TrueDBGrid20.TabIndex = 3;
 			c1TrueDBGrid20.Text = "c1TrueDBGrid20";
-			c1TrueDBGrid20.PropBag = (string)resources.GetString("c1TrueDBGrid20.PropBag");
+			c1TrueDBGrid20.PropBag = resources.GetString("c1TrueDBGrid20.PropBag");
 			AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
 			AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			ClientSize = new System.Drawing.Size(732, 359);
