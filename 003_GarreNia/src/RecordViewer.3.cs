@@ -37,7 +37,7 @@ namespace GarreNia
         private void TogglePanelOrientation()
         {
             //get the control of the current focused grid.
-            System.Windows.Forms.Control control = (Control) c1Arr[GetGridArrayIndex(lastActiveGridName)].Parent;
+            System.Windows.Forms.Control control = c1Arr[GetGridArrayIndex(lastActiveGridName)].Parent;
 
             // This walks up at most five parents looking for a splitter panel. If none is found
             // within five levels, control is left at the fifth ancestor or at the topmost control.
@@ -299,7 +299,7 @@ namespace GarreNia
                     // AllowAddNew is taken from the grid's Tag table only when the key is present.
                     // Otherwise the designer value stays.
                     if (c1Arr[i].ecHasControlTagHashTableContains("AllowAddNew"))
-                        c1Arr[i].AllowAddNew = (bool) c1Arr[i].ecGetHashTableValueFromControlTag<bool>
+                        c1Arr[i].AllowAddNew = c1Arr[i].ecGetHashTableValueFromControlTag<bool>
                             ("AllowAddNew");
 
                     if (c1Arr[i].Parent is C1DockingTabPage)

@@ -28,7 +28,7 @@ namespace GarreNia
                 {
                     // The index comes from the grid's name. It assumes the focused control is one
                     // of the grids held in c1Arr.
-                    int currentGridIndex = c1TrueGridExtender.ecGetIndex(c1Arr, (string)currentActiveGridName);
+                    int currentGridIndex = c1TrueGridExtender.ecGetIndex(c1Arr, currentActiveGridName);
                     string columnName;
                     // Locking works on the data field name, not the display position. Col is
                     // turned into the DataField of the focused split's column, and every later
@@ -73,7 +73,7 @@ namespace GarreNia
                         {
                             ConstraintOverruled frmConstraintOverrule = ConstraintOverruled.Instance();
                             frmConstraintOverrule.GridArray = c1Arr;
-                            frmConstraintOverrule.SetCurrentGridName = (string)currentActiveGridName;
+                            frmConstraintOverrule.SetCurrentGridName = currentActiveGridName;
                             frmConstraintOverrule.Show();
                         }
                     }
@@ -263,7 +263,7 @@ namespace GarreNia
                 if (currentActiveGridName == null || currentActiveGridName.Length == 0)
                     frmConstraintOverrule.SetCurrentGridName = c1Arr[0].Name; //just set to the first grid if previous active grid unknown
                 else
-                    frmConstraintOverrule.SetCurrentGridName = (string)currentActiveGridName;
+                    frmConstraintOverrule.SetCurrentGridName = currentActiveGridName;
 
                 frmConstraintOverrule.Show();
             }
