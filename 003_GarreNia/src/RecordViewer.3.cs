@@ -137,13 +137,13 @@ namespace GarreNia
         private void button4_Click(object sender, EventArgs e)
         {
             saveFileDialog1.InitialDirectory =
-              Application.ExecutablePath.ToString();
+              Application.ExecutablePath;
             saveFileDialog1.Filter = "XML files (*.xml)|*.xml|All files (*.*)|*.*";
             saveFileDialog1.FilterIndex = 1;
             saveFileDialog1.RestoreDirectory = true;
             if (saveFileDialog1.ShowDialog() == DialogResult.OK)
             {
-                m_DataSet.WriteXml(saveFileDialog1.FileName.ToString());
+                m_DataSet.WriteXml(saveFileDialog1.FileName);
             }
         }
 
@@ -155,7 +155,7 @@ namespace GarreNia
         private void button5_Click(object sender, EventArgs e)
         {
             openFileDialog1.InitialDirectory =
-              Application.ExecutablePath.ToString();
+              Application.ExecutablePath;
             openFileDialog1.Filter = "XML files (*.xml)|*.xml|All files (*.*)|*.*";
             openFileDialog1.FilterIndex = 1;
             openFileDialog1.RestoreDirectory = true;
@@ -164,7 +164,7 @@ namespace GarreNia
                 // The dataset is cleared before reading, so the XML replaces the rows instead of
                 // merging with them.
                 m_DataSet.Clear();
-                m_DataSet.ReadXml(openFileDialog1.FileName.ToString());
+                m_DataSet.ReadXml(openFileDialog1.FileName);
             }
         }
 
@@ -174,7 +174,7 @@ namespace GarreNia
             // (index 3) is exported, with a header row and comma separators.
             if (saveFileDialog1.ShowDialog() == DialogResult.OK)
             {
-                string fileName = saveFileDialog1.FileName.ToString();
+                string fileName = saveFileDialog1.FileName;
                 StreamWriter textWriter = new StreamWriter(fileName);
                 CsvHelper.WriteToStream(textWriter, m_DataSet.Tables[3], true, false, ',');
                 textWriter.Close();
