@@ -339,7 +339,7 @@ namespace GarreNia
         private void buttonFileOpen_Click(object sender, EventArgs e)
         {
             OpenFileDialog openFileDialog1 = new OpenFileDialog();
-            openFileDialog1.InitialDirectory = Application.ExecutablePath.ToString();
+            openFileDialog1.InitialDirectory = Application.ExecutablePath;
             openFileDialog1.Filter = "SQL files(*.sql)|*.sql|All files (*.*)|*.*";
             openFileDialog1.FilterIndex = 1;
             openFileDialog1.RestoreDirectory = true;
