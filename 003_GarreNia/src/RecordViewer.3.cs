@@ -127,7 +127,7 @@ namespace GarreNia
                     MessageBoxButtons.OK,
                     MessageBoxIcon.None,
                     MessageBoxDefaultButton.Button1,
-                    (MessageBoxOptions)0x40000);
+                    MessageBoxTopMost);
 
 
             // The read-only flag is stored whether or not a viewer was raised.
@@ -720,7 +720,7 @@ namespace GarreNia
                             MessageBoxButtons.YesNo,
                             MessageBoxIcon.None,
                             MessageBoxDefaultButton.Button1,
-                            (MessageBoxOptions)0x40000) == DialogResult.Yes)
+                            MessageBoxTopMost) == DialogResult.Yes)
                     {
                         CancelUpdates();
                     }
@@ -1059,7 +1059,7 @@ namespace GarreNia
                         MessageBoxButtons.OK,
                         MessageBoxIcon.None,
                         MessageBoxDefaultButton.Button1,
-                        (MessageBoxOptions)0x40000);
+                        MessageBoxTopMost);
                 }
                 finally
                 {

@@ -412,7 +412,7 @@ namespace GarreNia
             {
                 // The 0x40000 option value is passed so the message box shows with the method name
                 // as its caption.
-                MessageBox.Show(e.Message, System.Reflection.MethodBase.GetCurrentMethod().Name, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, (MessageBoxOptions)0x40000);
+                MessageBox.Show(e.Message, System.Reflection.MethodBase.GetCurrentMethod().Name, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxTopMost);
             }
 
             finally

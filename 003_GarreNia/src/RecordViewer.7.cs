@@ -137,7 +137,7 @@ namespace GarreNia
             if (m_ReadOnly)
             {
                 if (!m_SaveSilently)
-                    MessageBox.Show("This screen is read-only.", "Save", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, (MessageBoxOptions)0x40000);
+                    MessageBox.Show("This screen is read-only.", "Save", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxTopMost);
                 return;
             }
 
@@ -148,7 +148,7 @@ namespace GarreNia
             if (!m_DataSet.HasChanges())
             {
                 if (!m_SaveSilently)
-                    MessageBox.Show("There are no changes to save.", "Save", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, (MessageBoxOptions)0x40000);
+                    MessageBox.Show("There are no changes to save.", "Save", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxTopMost);
                 return;
             }
 
@@ -163,7 +163,7 @@ namespace GarreNia
             {
                 if (m_SaveSilently)
                     throw;
-                MessageBox.Show(ex.Message, "Save", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, (MessageBoxOptions)0x40000);
+                MessageBox.Show(ex.Message, "Save", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxTopMost);
             }
         }
 
@@ -184,14 +184,14 @@ namespace GarreNia
                     c1Arr[i].ecSetHashTableValueToControlTag("hasChanges", false);
 
             if (!m_SaveSilently)
-                MessageBox.Show("The changes were saved." + (anyMessage != null && anyMessage.Length > 0 ? "\r\n" + anyMessage : ""), "Save", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, (MessageBoxOptions)0x40000);
+                MessageBox.Show("The changes were saved." + (anyMessage != null && anyMessage.Length > 0 ? "\r\n" + anyMessage : ""), "Save", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxTopMost);
         }
 
         public void SavingDatasetErrorOccured(string errorMessage)
         {
             if (m_SaveSilently)
                 throw new InvalidOperationException("The changes were not saved. " + errorMessage);
-            MessageBox.Show("The changes were not saved." + (errorMessage != null && errorMessage.Length > 0 ? "\r\n" + errorMessage : ""), "Save", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, (MessageBoxOptions)0x40000);
+            MessageBox.Show("The changes were not saved." + (errorMessage != null && errorMessage.Length > 0 ? "\r\n" + errorMessage : ""), "Save", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxTopMost);
         }
         #endregion
 

@@ -31,7 +31,7 @@ namespace GarreNia
             {
                 if (ecExtender.ecGetHashTableValueFromControlTag(c1Arr[i], "hasChanges"))
                 {
-                    ReturnValue = MessageBox.Show("Do you want to save the changes you made?", "Form Closing Notification", MessageBoxButtons.YesNoCancel, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, (MessageBoxOptions)0x40000);
+                    ReturnValue = MessageBox.Show("Do you want to save the changes you made?", "Form Closing Notification", MessageBoxButtons.YesNoCancel, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxTopMost);
                     if (ReturnValue == DialogResult.Yes)
                         Save();
                     else if (ReturnValue == DialogResult.Cancel)
@@ -65,7 +65,7 @@ namespace GarreNia
             else if (m_PaginationInstruction != null && m_PaginationInstruction.Length > 0)
             {
                 // Only Yes goes on. No and Cancel both leave the grids as they were.
-                if (MessageBox.Show(m_PaginationInstruction, "Instructions", MessageBoxButtons.YesNoCancel, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, (MessageBoxOptions)0x40000) != DialogResult.Yes)
+                if (MessageBox.Show(m_PaginationInstruction, "Instructions", MessageBoxButtons.YesNoCancel, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxTopMost) != DialogResult.Yes)
                     return;
             }
 
@@ -83,7 +83,7 @@ namespace GarreNia
             for (int i = 0; i < c1Arr.Length; i++)
                 c1TrueGridExtender.ecRestoreBookMarkAndRowPosition(c1Arr[i]);
 
-            MessageBox.Show("Datasource was successfully refreshed.", "Refresh Datasource", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, (MessageBoxOptions)0x40000);
+            MessageBox.Show("Datasource was successfully refreshed.", "Refresh Datasource", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxTopMost);
         }
         public event FetchSelectedTablesHandler FetchDataButtonClick;
         public event FetchSelectedTablesHandler FetchSelectedTablesClick;
@@ -101,7 +101,7 @@ namespace GarreNia
             {
                 if (ecExtender.ecGetHashTableValueFromControlTag(c1Arr[i], "hasChanges"))
                 {
-                    ReturnValue = MessageBox.Show("Do you want to save the changes you made?", "Form Closing Notification", MessageBoxButtons.YesNoCancel, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, (MessageBoxOptions)0x40000);
+                    ReturnValue = MessageBox.Show("Do you want to save the changes you made?", "Form Closing Notification", MessageBoxButtons.YesNoCancel, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxTopMost);
                     if (ReturnValue == DialogResult.Yes)
                         Save();
                     else if (ReturnValue == DialogResult.Cancel)
@@ -286,7 +286,7 @@ namespace GarreNia
                         if (c1TrueGridExtender.ecGetDatasource<System.Data.DataTable>(c1Arr[i]).ExtendedProperties.Contains("CommandText"))
                             if (c1TrueGridExtender.ecGetDatasource<System.Data.DataTable>(c1Arr[i]).ExtendedProperties["CommandText"].ToString().Length > 0)
                             {
-                                ReturnValue = MessageBox.Show("Do you want to save the changes you made in the form named " + this.Text.Trim() + "? ", "Form closing notification", MessageBoxButtons.YesNoCancel, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, (MessageBoxOptions)0x40000);
+                                ReturnValue = MessageBox.Show("Do you want to save the changes you made in the form named " + this.Text.Trim() + "? ", "Form closing notification", MessageBoxButtons.YesNoCancel, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxTopMost);
                                 if (ReturnValue == DialogResult.Yes)
                                     Save();
                                 else if (ReturnValue == DialogResult.Cancel)
@@ -334,7 +334,7 @@ namespace GarreNia
             {
                 if (checkingChanges)
                 {
-                    MessageBox.Show(ex.Message, "Form closing notification", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, (MessageBoxOptions)0x40000);
+                    MessageBox.Show(ex.Message, "Form closing notification", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxTopMost);
                     e.Cancel = true;
                 }
             }
@@ -429,7 +429,7 @@ namespace GarreNia
                     // AllowDTSBeforeSaving is true for the row.
                     if (dr["DtsTypeID"].ToString() == "I" && m_DataSet.HasChanges() && !ecExtender.ecToBool(dr["AllowDTSBeforeSaving"].ToString()))
                     {
-                        MessageBox.Show("Save your current changes first and try again.", "Show DTS Explorer", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, (MessageBoxOptions)0x40000);
+                        MessageBox.Show("Save your current changes first and try again.", "Show DTS Explorer", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxTopMost);
                         return;
                     }
 
@@ -443,7 +443,7 @@ namespace GarreNia
                 if (constraint.Trim().Length > 0)
                 {
                     if(constraint != "NoAlert")
-                        MessageBox.Show(constraint, "Show DTS Explorer", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, (MessageBoxOptions)0x40000);
+                        MessageBox.Show(constraint, "Show DTS Explorer", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxTopMost);
                 }
                 else
                 { 
@@ -469,7 +469,7 @@ namespace GarreNia
                         // An empty instruction runs the job directly.
                         if (instruction.Length > 0)
                         {
-                            if (MessageBox.Show(instruction, "DTS Confirmation", MessageBoxButtons.YesNoCancel, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, (MessageBoxOptions)0x40000) != DialogResult.Yes)
+                            if (MessageBox.Show(instruction, "DTS Confirmation", MessageBoxButtons.YesNoCancel, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxTopMost) != DialogResult.Yes)
                                 return;
 
                             DTSButtonClick(comboBoxDTS, selectedValue);
@@ -484,7 +484,7 @@ namespace GarreNia
                     // against the form like the instructions are.
                     if (GlobalVariable.DTSCompletedSuccessfully)
                         if (dr["PostMessage"] != null && dr["PostMessage"].ToString().Length > 0)
-                            MessageBox.Show(ecParser1.EvaluateExpression(this, dr["PostMessage"].ToString()), "DTS Completed", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, (MessageBoxOptions)0x40000);
+                            MessageBox.Show(ecParser1.EvaluateExpression(this, dr["PostMessage"].ToString()), "DTS Completed", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxTopMost);
 
                     if (dr["SetFocusTo"] != null)
                     {
@@ -513,7 +513,7 @@ namespace GarreNia
             }
             else
             {
-                MessageBox.Show("No currently selected item in the DTS ComboBox. Please refresh the ComboBox.", "Show DTS Explorer", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, (MessageBoxOptions)0x40000);
+                MessageBox.Show("No currently selected item in the DTS ComboBox. Please refresh the ComboBox.", "Show DTS Explorer", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxTopMost);
             }
 
             // Runs after every path except the early returns, moving grids left past their last
