@@ -298,7 +298,7 @@ namespace GarreNia
                         // Panel names join the literal "panel", the pass index, the digit "1" and
                         // the grid name. For example, pass 0 with grid name "c1FlexGrid2" gives
                         // "panel01c1FlexGrid2".
-                        cname = "panel" + g + (1).ToString().Trim() + gridName[g];
+                        cname = "panel" + g + "1" + gridName[g];
                         // The panel size is 50 / NoOfGrid with integer division. Two grids get 25
                         // each, and three get 16 each.
                         ecExtender.ecAddControl(ctrl, row["ContainerPanelID"].ToString(),
