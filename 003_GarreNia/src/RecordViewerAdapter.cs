@@ -259,17 +259,17 @@ namespace GarreNia
                 else if (row["NoOfGrid"] != null && ecExtender.ecToNumber<int>(row["NoOfGrid"].ToString()) > 1)
                 {
                     //Inner Loop
-                    int no = ecExtender.ecToNumber<int>(row["NoOfGrid"].ToString());
+                    int noOfGrids = ecExtender.ecToNumber<int>(row["NoOfGrid"].ToString());
                     // GridName is a comma-separated list, and entry 0 names the split container
                     // ("split" + first name). The code indexes up to NoOfGrid - 1 into this list,
                     // so the list needs at least NoOfGrid entries.
                     string[] gridName = ecExtender.ecToStringArray(row["GridName"].ToString(), ',', true, true);
-                    string Jcname = "split" + gridName[0];
+                    string splitName = "split" + gridName[0];
                     //Required because the new control is added to the same container cname and hence causing incorrect naming
                     ctrl = ecFunction.FindControlRecursively(IGridViewer1.MainContainer, cname);
                     // From here on, cname names the split container, so each panel lookup inside
                     // the loop starts from it.
-                    cname = Jcname;
+                    cname = splitName;
                     ecExtender.ecAddControl(ctrl, row["ContainerPanelID"].ToString(),
                                     cname,
                                     "c1splitcontainer",
@@ -290,7 +290,7 @@ namespace GarreNia
                                     row["TabImageFileStream"]);
 
                     //Required because the new control is added to the same container cname and hence causing incorrect naming
-                    for (int g = 0; g < no; g++)
+                    for (int g = 0; g < noOfGrids; g++)
                     {
                         // Each pass adds one splitter panel under the split container and then one
                         // control inside that panel.
@@ -306,7 +306,7 @@ namespace GarreNia
                                     "c1splitterpanel",
                                     row["Orientation"].ToString(),
                                     row["GridSplitOrientation"].ToString(),
-                                    50 / no,
+                                    50 / noOfGrids,
                                     ecExtender.ecToNumber<int>(row["Height"].ToString()),
                                     ecExtender.ecToNumber<int>(row["Width"].ToString()),
                                     row["TabAlignment"].ToString(),
@@ -612,14 +612,14 @@ namespace GarreNia
                 //Assign Extended Property for DataMemberBinding and GridType
                 for (int x = 0; x < ds.Tables.Count; x++)
                 {
-                    DataRow drx = DatasetExtender.ecFindDataRowMannually(dtGridProperties, "DatasetTableName", ds.Tables[x].TableName);
-                    if (drx != null && drx["DataMemberBindingName"] != null && drx["DataMemberBindingName"].ToString().Length > 0)
-                        ds.Tables[x].ExtendedProperties.Add("DataMemberBindingName", drx["DataMemberBindingName"].ToString());
+                    DataRow gridPropertiesRow = DatasetExtender.ecFindDataRowMannually(dtGridProperties, "DatasetTableName", ds.Tables[x].TableName);
+                    if (gridPropertiesRow != null && gridPropertiesRow["DataMemberBindingName"] != null && gridPropertiesRow["DataMemberBindingName"].ToString().Length > 0)
+                        ds.Tables[x].ExtendedProperties.Add("DataMemberBindingName", gridPropertiesRow["DataMemberBindingName"].ToString());
                     else
-                        ds.Tables[x].ExtendedProperties.Add("DataMemberBindingName", drx["DatasetTableName"].ToString());
+                        ds.Tables[x].ExtendedProperties.Add("DataMemberBindingName", gridPropertiesRow["DatasetTableName"].ToString());
 
-                    if (drx != null && drx["GridType"] != null && drx["GridType"].ToString().Length > 0)
-                        if (drx["GridType"].ToString() == "F")
+                    if (gridPropertiesRow != null && gridPropertiesRow["GridType"] != null && gridPropertiesRow["GridType"].ToString().Length > 0)
+                        if (gridPropertiesRow["GridType"].ToString() == "F")
                             ds.Tables[x].ExtendedProperties.Add("GridType", "FlexGrid");
                         else
                             ds.Tables[x].ExtendedProperties.Add("GridType", "TrueDBGrid");
