@@ -237,13 +237,11 @@ namespace GarreNia
             {
                 relations = (Hashtable)m_DataSet.ExtendedProperties["Relations"];
                 
-                int temp = 0;
                 for (int i = 0; i < arrayLength; i++)
                 {
-                    temp = i;
                     if (relations.Contains(c1Arr[i].Name))
                     {
-                        (c1Arr[i]).SetDataBinding(m_DataSet, relations[c1Arr[temp].Name].ToString(), true);
+                        (c1Arr[i]).SetDataBinding(m_DataSet, relations[c1Arr[i].Name].ToString(), true);
                     }
                 }
 
