@@ -88,9 +88,9 @@ namespace GarreNia
                 // The global DBLinkKey is set to this viewer's key for OpenDBLink, then put back.
                 // Other windows read the same global, so it must hold the saved value again after
                 // the call.
-                string temp = GlobalVariable.DBLinkKey;
+                string savedDBLinkKey = GlobalVariable.DBLinkKey;
                 ecFunction.OpenDBLink(this, GarreNia.Properties.Settings.Default.CommandLineMenu, true, false);
-                GlobalVariable.DBLinkKey = temp;
+                GlobalVariable.DBLinkKey = savedDBLinkKey;
             }
 		}
 		private void buttonFavMenu_Click(object sender, System.EventArgs e)
@@ -102,9 +102,9 @@ namespace GarreNia
         {
 
             if (GarreNia.Properties.Settings.Default.FavouriteMenu != null) {
-                string temp = GlobalVariable.DBLinkKey;
+                string savedDBLinkKey = GlobalVariable.DBLinkKey;
                 ecFunction.OpenDBLink(this, GarreNia.Properties.Settings.Default.FavouriteMenu, true, false);
-                GlobalVariable.DBLinkKey = temp;
+                GlobalVariable.DBLinkKey = savedDBLinkKey;
             }
 
         }
@@ -114,9 +114,9 @@ namespace GarreNia
             // Unlike the command-line and favourite buttons, this one does not first copy
             // m_DBLinkKey into the global. It only saves and restores whatever key is already
             // there.
-            string temp = GlobalVariable.DBLinkKey;
+            string savedDBLinkKey = GlobalVariable.DBLinkKey;
             ecFunction.OpenDBLink(this, GarreNia.Properties.Settings.Default.DBLinkMenu, true, false);
-            GlobalVariable.DBLinkKey = temp;
+            GlobalVariable.DBLinkKey = savedDBLinkKey;
 
 		}
         private void buttonLocalSave_Click(object sender, System.EventArgs e)
