@@ -439,21 +439,21 @@ namespace GarreNia
             c1DockingTab1 = (C1.Win.C1Command.C1DockingTab)sender;
             try
             {
-                // flag is set by ControlAdded. The next selection change then moves the newly
+                // tabPageAdded is set by ControlAdded. The next selection change then moves the newly
                 // selected page to the previously remembered index instead of tracking the active
                 // grid.
-                if (flag == false)
+                if (tabPageAdded == false)
                 {
                     indexDockingTab = c1DockingTab1.SelectedIndex;
                     // The active grid becomes the first TrueDBGrid on the selected page.
                     currentActiveGridName = c1DockingTab1.Controls[indexDockingTab]
                         .GetFirstControlNameOfTypeT<C1.Win.C1TrueDBGrid.C1TrueDBGrid>();
                 }
-                else if (flag == true)
+                else if (tabPageAdded == true)
                 {
                     c1DockingTab1.TabPages.Insert(indexDockingTab, c1DockingTab1.TabPages[c1DockingTab1.SelectedIndex]);
                     c1DockingTab1.TabPages[indexDockingTab].Show();
-                    flag = false;
+                    tabPageAdded = false;
                 }
             }
             catch (Exception ex)
@@ -468,7 +468,7 @@ namespace GarreNia
         /// <param name="e"></param>
         private void c1DockingTab_ControlAdded(object sender, ControlEventArgs e)
         {
-            flag = true;
+            tabPageAdded = true;
         }
 
         #endregion

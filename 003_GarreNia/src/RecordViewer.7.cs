@@ -46,7 +46,7 @@ namespace GarreNia
         private T10ReportViewer t10ReportViewer1 = null;
         private C1.Win.C1Command.C1DockingTab c1DockingTab1 = null;
 
-        private bool flag = false;
+        private bool tabPageAdded = false;
         private int indexDockingTab = 0;
         private int helpIndex = 0;
         private bool expandAllPanels = false;
