@@ -37,7 +37,7 @@ namespace GarreNia
         private void TogglePanelOrientation()
         {
             //get the control of the current focused grid.
-            System.Windows.Forms.Control control = (Control) c1Arr[GetGridArrayIndex(lastActiveGridName)].Parent;
+            System.Windows.Forms.Control control = c1Arr[GetGridArrayIndex(lastActiveGridName)].Parent;
 
             // This walks up at most five parents looking for a splitter panel. If none is found
             // within five levels, control is left at the fifth ancestor or at the topmost control.
@@ -127,7 +127,7 @@ namespace GarreNia
                     MessageBoxButtons.OK,
                     MessageBoxIcon.None,
                     MessageBoxDefaultButton.Button1,
-                    (MessageBoxOptions)0x40000);
+                    MessageBoxTopMost);
 
 
             // The read-only flag is stored whether or not a viewer was raised.
@@ -137,13 +137,13 @@ namespace GarreNia
         private void button4_Click(object sender, EventArgs e)
         {
             saveFileDialog1.InitialDirectory =
-              Application.ExecutablePath.ToString();
+              Application.ExecutablePath;
             saveFileDialog1.Filter = "XML files (*.xml)|*.xml|All files (*.*)|*.*";
             saveFileDialog1.FilterIndex = 1;
             saveFileDialog1.RestoreDirectory = true;
             if (saveFileDialog1.ShowDialog() == DialogResult.OK)
             {
-                m_DataSet.WriteXml(saveFileDialog1.FileName.ToString());
+                m_DataSet.WriteXml(saveFileDialog1.FileName);
             }
         }
 
@@ -155,7 +155,7 @@ namespace GarreNia
         private void button5_Click(object sender, EventArgs e)
         {
             openFileDialog1.InitialDirectory =
-              Application.ExecutablePath.ToString();
+              Application.ExecutablePath;
             openFileDialog1.Filter = "XML files (*.xml)|*.xml|All files (*.*)|*.*";
             openFileDialog1.FilterIndex = 1;
             openFileDialog1.RestoreDirectory = true;
@@ -164,7 +164,7 @@ namespace GarreNia
                 // The dataset is cleared before reading, so the XML replaces the rows instead of
                 // merging with them.
                 m_DataSet.Clear();
-                m_DataSet.ReadXml(openFileDialog1.FileName.ToString());
+                m_DataSet.ReadXml(openFileDialog1.FileName);
             }
         }
 
@@ -174,7 +174,7 @@ namespace GarreNia
             // (index 3) is exported, with a header row and comma separators.
             if (saveFileDialog1.ShowDialog() == DialogResult.OK)
             {
-                string fileName = saveFileDialog1.FileName.ToString();
+                string fileName = saveFileDialog1.FileName;
                 StreamWriter textWriter = new StreamWriter(fileName);
                 CsvHelper.WriteToStream(textWriter, m_DataSet.Tables[3], true, false, ',');
                 textWriter.Close();
@@ -299,7 +299,7 @@ namespace GarreNia
                     // AllowAddNew is taken from the grid's Tag table only when the key is present.
                     // Otherwise the designer value stays.
                     if (c1Arr[i].ecHasControlTagHashTableContains("AllowAddNew"))
-                        c1Arr[i].AllowAddNew = (bool) c1Arr[i].ecGetHashTableValueFromControlTag<bool>
+                        c1Arr[i].AllowAddNew = c1Arr[i].ecGetHashTableValueFromControlTag<bool>
                             ("AllowAddNew");
 
                     if (c1Arr[i].Parent is C1DockingTabPage)
@@ -439,21 +439,21 @@ namespace GarreNia
             c1DockingTab1 = (C1.Win.C1Command.C1DockingTab)sender;
             try
             {
-                // flag is set by ControlAdded. The next selection change then moves the newly
+                // tabPageAdded is set by ControlAdded. The next selection change then moves the newly
                 // selected page to the previously remembered index instead of tracking the active
                 // grid.
-                if (flag == false)
+                if (tabPageAdded == false)
                 {
                     indexDockingTab = c1DockingTab1.SelectedIndex;
                     // The active grid becomes the first TrueDBGrid on the selected page.
                     currentActiveGridName = c1DockingTab1.Controls[indexDockingTab]
                         .GetFirstControlNameOfTypeT<C1.Win.C1TrueDBGrid.C1TrueDBGrid>();
                 }
-                else if (flag == true)
+                else if (tabPageAdded == true)
                 {
                     c1DockingTab1.TabPages.Insert(indexDockingTab, c1DockingTab1.TabPages[c1DockingTab1.SelectedIndex]);
                     c1DockingTab1.TabPages[indexDockingTab].Show();
-                    flag = false;
+                    tabPageAdded = false;
                 }
             }
             catch (Exception ex)
@@ -468,7 +468,7 @@ namespace GarreNia
         /// <param name="e"></param>
         private void c1DockingTab_ControlAdded(object sender, ControlEventArgs e)
         {
-            flag = true;
+            tabPageAdded = true;
         }
 
         #endregion
@@ -720,7 +720,7 @@ namespace GarreNia
                             MessageBoxButtons.YesNo,
                             MessageBoxIcon.None,
                             MessageBoxDefaultButton.Button1,
-                            (MessageBoxOptions)0x40000) == DialogResult.Yes)
+                            MessageBoxTopMost) == DialogResult.Yes)
                     {
                         CancelUpdates();
                     }
@@ -1059,7 +1059,7 @@ namespace GarreNia
                         MessageBoxButtons.OK,
                         MessageBoxIcon.None,
                         MessageBoxDefaultButton.Button1,
-                        (MessageBoxOptions)0x40000);
+                        MessageBoxTopMost);
                 }
                 finally
                 {

@@ -28,7 +28,7 @@ namespace GarreNia
                 {
                     // The index comes from the grid's name. It assumes the focused control is one
                     // of the grids held in c1Arr.
-                    int currentGridIndex = c1TrueGridExtender.ecGetIndex(c1Arr, (string)currentActiveGridName);
+                    int currentGridIndex = c1TrueGridExtender.ecGetIndex(c1Arr, currentActiveGridName);
                     string columnName;
                     // Locking works on the data field name, not the display position. Col is
                     // turned into the DataField of the focused split's column, and every later
@@ -73,7 +73,7 @@ namespace GarreNia
                         {
                             ConstraintOverruled frmConstraintOverrule = ConstraintOverruled.Instance();
                             frmConstraintOverrule.GridArray = c1Arr;
-                            frmConstraintOverrule.SetCurrentGridName = (string)currentActiveGridName;
+                            frmConstraintOverrule.SetCurrentGridName = currentActiveGridName;
                             frmConstraintOverrule.Show();
                         }
                     }
@@ -88,9 +88,9 @@ namespace GarreNia
                 // The global DBLinkKey is set to this viewer's key for OpenDBLink, then put back.
                 // Other windows read the same global, so it must hold the saved value again after
                 // the call.
-                string temp = GlobalVariable.DBLinkKey;
+                string savedDBLinkKey = GlobalVariable.DBLinkKey;
                 ecFunction.OpenDBLink(this, GarreNia.Properties.Settings.Default.CommandLineMenu, true, false);
-                GlobalVariable.DBLinkKey = temp;
+                GlobalVariable.DBLinkKey = savedDBLinkKey;
             }
 		}
 		private void buttonFavMenu_Click(object sender, System.EventArgs e)
@@ -102,9 +102,9 @@ namespace GarreNia
         {
 
             if (GarreNia.Properties.Settings.Default.FavouriteMenu != null) {
-                string temp = GlobalVariable.DBLinkKey;
+                string savedDBLinkKey = GlobalVariable.DBLinkKey;
                 ecFunction.OpenDBLink(this, GarreNia.Properties.Settings.Default.FavouriteMenu, true, false);
-                GlobalVariable.DBLinkKey = temp;
+                GlobalVariable.DBLinkKey = savedDBLinkKey;
             }
 
         }
@@ -114,9 +114,9 @@ namespace GarreNia
             // Unlike the command-line and favourite buttons, this one does not first copy
             // m_DBLinkKey into the global. It only saves and restores whatever key is already
             // there.
-            string temp = GlobalVariable.DBLinkKey;
+            string savedDBLinkKey = GlobalVariable.DBLinkKey;
             ecFunction.OpenDBLink(this, GarreNia.Properties.Settings.Default.DBLinkMenu, true, false);
-            GlobalVariable.DBLinkKey = temp;
+            GlobalVariable.DBLinkKey = savedDBLinkKey;
 
 		}
         private void buttonLocalSave_Click(object sender, System.EventArgs e)
@@ -263,7 +263,7 @@ namespace GarreNia
                 if (currentActiveGridName == null || currentActiveGridName.Length == 0)
                     frmConstraintOverrule.SetCurrentGridName = c1Arr[0].Name; //just set to the first grid if previous active grid unknown
                 else
-                    frmConstraintOverrule.SetCurrentGridName = (string)currentActiveGridName;
+                    frmConstraintOverrule.SetCurrentGridName = currentActiveGridName;
 
                 frmConstraintOverrule.Show();
             }
