@@ -92,9 +92,6 @@ namespace GarreNia {
         /// <param name="formula"></param>
         /// <returns></returns>
         private string ParseExpression(string formula) {
-            string result = string.Empty;
-            string[] strArray = new string[0];
-            string str = string.Empty, tmpStr2, tmpStr3, tmpStr4, fieldText, fieldFormat;
             try {
                 formula = formula.Replace(" OR ", " or "); // BETWEEN{date0, date1} 中的OR在MASD-SQL中需要Error，在Calculator中亦需要error
                 formula = formula.Replace(" Or ", " or "); // BETWEEN{date0, date1} 中的OR在MASD-SQL中需要Error，在Calculator中亦需要error
@@ -120,8 +117,7 @@ namespace GarreNia {
                     else {
                         try {
                             if (formula.IndexOf("{") >= 0 || formula.ecIsParsable()) {
-                                string sResult = new Expression(formula).Evaluate().ToString();
-                                formula = sResult;
+                                formula = new Expression(formula).Evaluate().ToString();
                             }
                         }catch { }
                     }
@@ -227,7 +223,7 @@ namespace GarreNia {
                     case "paginationinputpanel":
                         PaginationViewer current = PaginationViewer.Instance();
                         if (current != null) {
-                            if (oldPart[2].Length == 0 || oldPart[2].ToString()== "GetPaginationClause()") // {Pagination.GetPaginationClause()}
+                            if (oldPart[2].Length == 0 || oldPart[2]== "GetPaginationClause()") // {Pagination.GetPaginationClause()}
                                 result = current.PaginationClause;
                             else {
                                 Control control1;
@@ -296,7 +292,7 @@ namespace GarreNia {
 
                 if (oldPart[5] != null && oldPart[5].Length > 0)
 
-                    result = result.ecToParserEvaluatedFormatEnum(oldPart[5].ToString()); //<--- Old critical bug, need to care that only printReport can carry String : m_dataSet.Tables[0].Rows.Count.ToString()
+                    result = result.ecToParserEvaluatedFormatEnum(oldPart[5]); //<--- Old critical bug, need to care that only printReport can carry String : m_dataSet.Tables[0].Rows.Count.ToString()
 
                 if (result == null)
                     result = string.Empty;
