@@ -26,7 +26,7 @@ namespace GarreNia {
         private DataSet m_MasterDataset;
         private DataRowView m_DataRowView;
 
-        private IRecordViewer iRecordVewer1;
+        private IRecordViewer m_RecordViewer;
 
         public Control ActiveControl {
             set { m_ActiveControl = value; }
@@ -194,13 +194,13 @@ namespace GarreNia {
                     // {DataSet./TableName/ColumnName/PrimaryKeyExp/FormatType}
                     case "dataset":
                     case "hiddendataset":
-                        if (iRecordVewer1 == null && m_ActiveControl != null)
-                            iRecordVewer1 = (IRecordViewer)m_ActiveControl.FindForm();
+                        if (m_RecordViewer == null && m_ActiveControl != null)
+                            m_RecordViewer = (IRecordViewer)m_ActiveControl.FindForm();
 
-                        if(iRecordVewer1 != null && oldPart[0].ToLower()=="dataset")
-                            m_DataSet = iRecordVewer1.Datasource; // DataSet is binding dataset, HiddenDataset is Transaction master, this is used for the data structure of binding object is complex. Ex:C1InputPanel
-                        else if (iRecordVewer1 != null)
-                            m_DataSet = iRecordVewer1.HiddenDataset; // DataSet is binding dataset, HiddenDataset is Transaction master, this is used for the data structure of binding object is complex. Ex:C1InputPanel
+                        if(m_RecordViewer != null && oldPart[0].ToLower()=="dataset")
+                            m_DataSet = m_RecordViewer.Datasource; // DataSet is binding dataset, HiddenDataset is Transaction master, this is used for the data structure of binding object is complex. Ex:C1InputPanel
+                        else if (m_RecordViewer != null)
+                            m_DataSet = m_RecordViewer.HiddenDataset; // DataSet is binding dataset, HiddenDataset is Transaction master, this is used for the data structure of binding object is complex. Ex:C1InputPanel
                         
                         // Master data set is used when very complex expression is defined.                         
                         if (m_MasterDataset != null)
@@ -243,14 +243,14 @@ namespace GarreNia {
                     //Case SQL
                     case "sql":
                         if (oldPart[1] == "Scalar" && oldPart[2].Length > 0) {
-                            string sql = null;
+                            string scalar = null;
                             if (oldPart[3] != null && oldPart[3].Length > 0)
-                                sql = DataSetFactory.ExecuteScalar<string>(oldPart[2] + "." + oldPart[3]);
+                                scalar = DataSetFactory.ExecuteScalar<string>(oldPart[2] + "." + oldPart[3]);
                             else
-                                sql = DataSetFactory.ExecuteScalar<string>(oldPart[2]);
+                                scalar = DataSetFactory.ExecuteScalar<string>(oldPart[2]);
 
-                            if (sql == null) result = "";
-                            else result = sql;
+                            if (scalar == null) result = "";
+                            else result = scalar;
                         }                        
                         break;
                     case "propertysettings":
