@@ -367,33 +367,33 @@ namespace GarreNia
                 case "DataView":
                     if (grid.DataSource is DataView)
                     {
-                        return (T)(object)(DataView)((object)grid.DataSource);
+                        return (T)grid.DataSource;
                     }
                     else if (grid.DataSource is DataTable)
                     {
-                        dataTable = (DataTable)((object)grid.DataSource);
+                        dataTable = (DataTable)grid.DataSource;
                         return (T)(object)dataTable.DefaultView;
                     }
                     else if (grid.DataSource is DataSet)
                     {
-                        dataset = (DataSet)((object)grid.DataSource);
+                        dataset = (DataSet)grid.DataSource;
                         return (T)(object)dataset.Tables[grid.Name].DefaultView;
                     }
                     break;
                 case "DataTable":
                     if (grid.DataSource is DataView)
                     {
-                        dataView = (DataView)((object)grid.DataSource);
+                        dataView = (DataView)grid.DataSource;
                         return (T)(object)dataView.Table;
                     }
                     else if (grid.DataSource is DataTable)
                     {
-                        dataTable = (DataTable)((object)grid.DataSource);
+                        dataTable = (DataTable)grid.DataSource;
                         return (T)(object)dataTable;
                     }
                     else if (grid.DataSource is DataSet)
                     {
-                        dataset = (DataSet)((object)grid.DataSource);
+                        dataset = (DataSet)grid.DataSource;
 
                         // A DataSet with one table returns that table. Otherwise the table must
                         // have the same name as the grid.
@@ -406,17 +406,17 @@ namespace GarreNia
                 case "DataSet":
                     if (grid.DataSource is DataView)
                     {
-                        dataView = (DataView)((object)grid.DataSource);
+                        dataView = (DataView)grid.DataSource;
                         return (T)(object)dataView.Table.DataSet;
                     }
                     else if (grid.DataSource is DataTable)
                     {
-                        dataTable = (DataTable)((object)grid.DataSource);
+                        dataTable = (DataTable)grid.DataSource;
                         return (T)(object)dataTable.DataSet;
                     }
                     else if (grid.DataSource is DataSet)
                     {
-                        dataset = (DataSet)((object)grid.DataSource);
+                        dataset = (DataSet)grid.DataSource;
                         return (T)(object)dataset;
                     }
                     break;
