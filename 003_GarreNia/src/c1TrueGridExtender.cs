@@ -647,18 +647,18 @@ namespace GarreNia
         {
             // The column Tag is used as a Hashtable. A Tag that holds any other type makes the
             // cast throw.
-            Hashtable gridTag = new Hashtable();
+            Hashtable columnTag = new Hashtable();
             if (grid.Columns[columnName].Tag != null)
-                gridTag = (Hashtable)grid.Columns[columnName].Tag;
+                columnTag = (Hashtable)grid.Columns[columnName].Tag;
 
             // Replaces the value for a key already present; Add alone would throw on a duplicate
             // key.
-            if (gridTag.Contains(hashKey))
-                gridTag[hashKey] = hashValue;
+            if (columnTag.Contains(hashKey))
+                columnTag[hashKey] = hashValue;
             else
-                gridTag.Add(hashKey, hashValue);
+                columnTag.Add(hashKey, hashValue);
 
-            grid.Columns[columnName].Tag = gridTag;
+            grid.Columns[columnName].Tag = columnTag;
 
         }
 
@@ -668,20 +668,20 @@ namespace GarreNia
         /// </summary>
         public static void ecAppendStringValueToArrayListOfColumnTagHashTable(this C1TrueDBGrid grid, string columnName, string hashKey, string stringValue)
         {
-            Hashtable gridTag = new Hashtable();
+            Hashtable columnTag = new Hashtable();
             ArrayList hashValue = new ArrayList();
             if (grid.Columns[columnName].Tag != null)
-                gridTag = (Hashtable)grid.Columns[columnName].Tag;
+                columnTag = (Hashtable)grid.Columns[columnName].Tag;
 
             // The stored value must be an ArrayList, or the cast throws.
-            if (gridTag.Contains(hashKey))
-                hashValue = (ArrayList)gridTag[hashKey];
+            if (columnTag.Contains(hashKey))
+                hashValue = (ArrayList)columnTag[hashKey];
 
             hashValue.Add(stringValue);
-            gridTag[hashKey] = hashValue;
+            columnTag[hashKey] = hashValue;
 
 
-            grid.Columns[columnName].Tag = gridTag;
+            grid.Columns[columnName].Tag = columnTag;
         }
 
         public static void ecAppendStringValueToArrayListOfGridHashTable(this C1TrueDBGrid grid, string hashKey, string stringValue)
@@ -704,13 +704,13 @@ namespace GarreNia
         public static void ecAppendStringArrayValueToArrayListOnGridHashTable(this C1TrueDBGrid grid, string hashKey, params string[] hashValue)
         {
             Hashtable gridTag = new Hashtable();
-            ArrayList dashTagValue = new ArrayList();
+            ArrayList hashValueList = new ArrayList();
 
             if (grid.Tag != null)
                 gridTag = (Hashtable)grid.Tag;
 
             if (gridTag.Contains(hashKey))
-                dashTagValue = (ArrayList)gridTag[hashKey];
+                hashValueList = (ArrayList)gridTag[hashKey];
 
             // The strings are copied into a new array, so a later change to the caller's array
             // does not reach the stored entry.
@@ -718,22 +718,22 @@ namespace GarreNia
             for (int i = 0; i < valueCopy.Length; ++i)
                 valueCopy[i] = hashValue[i];
 
-            dashTagValue.Add(valueCopy);
-            gridTag[hashKey] = dashTagValue;
+            hashValueList.Add(valueCopy);
+            gridTag[hashKey] = hashValueList;
 
             grid.Tag = gridTag;
         }
 
         public static void ecAppendStringArrayValueToArrayListOnGridColumnHashTable(this C1TrueDBGrid grid, string columnName, string hashKey, params string[] hashValue)
         {
-            Hashtable gridTag = new Hashtable();
+            Hashtable columnTag = new Hashtable();
             ArrayList hashValueList = new ArrayList();
 
             if (grid.Columns[columnName].Tag != null)
-                gridTag = (Hashtable)grid.Columns[columnName].Tag;
+                columnTag = (Hashtable)grid.Columns[columnName].Tag;
 
-            if (gridTag.Contains(hashKey))
-                hashValueList = (ArrayList)gridTag[hashKey];
+            if (columnTag.Contains(hashKey))
+                hashValueList = (ArrayList)columnTag[hashKey];
 
             // Copies the array for the same reason as the grid-level method, but stores it under
             // the column Tag.
@@ -742,9 +742,9 @@ namespace GarreNia
                 valueCopy[i] = hashValue[i];
 
             hashValueList.Add(valueCopy);
-            gridTag[hashKey] = hashValueList;
+            columnTag[hashKey] = hashValueList;
 
-            grid.Columns[columnName].Tag = gridTag;
+            grid.Columns[columnName].Tag = columnTag;
         }
 
         public static void ecSearchRow(this C1TrueDBGrid grid, string _searchString)
