@@ -1746,23 +1746,23 @@ namespace GarreNia
             return strSqlStatement;
         }
 
-        public static void ecAddStringArrayValuesToArrayListOnControlTagHashTable(this Control grid, string hashKey, params string[] hashValue)
+        public static void ecAddStringArrayValuesToArrayListOnControlTagHashTable(this Control control, string hashKey, params string[] hashValue)
         {
-            Hashtable hashTbl = new Hashtable();
-            ArrayList as1=new ArrayList();
+            Hashtable controlTag = new Hashtable();
+            ArrayList hashValueList=new ArrayList();
 
-            if (grid.Tag != null)
-                hashTbl = (Hashtable)grid.Tag;
+            if (control.Tag != null)
+                controlTag = (Hashtable)control.Tag;
 
-            if (hashTbl.Contains(hashKey))
-                as1 = (ArrayList)hashTbl[hashKey];
+            if (controlTag.Contains(hashKey))
+                hashValueList = (ArrayList)controlTag[hashKey];
 
             string[] temp = new string[hashValue.Length];  
             for (int i = 0; i < temp.Length; i++)
                 temp[i] = hashValue[i];            
-            as1.Add(temp);
-            hashTbl[hashKey] = as1;
-            grid.Tag = hashTbl;     
+            hashValueList.Add(temp);
+            controlTag[hashKey] = hashValueList;
+            control.Tag = controlTag;     
         }
 
         public static string ecGetArrayListValue(this ArrayList aList, int rowIdx, int colIdx)
@@ -4475,11 +4475,11 @@ namespace GarreNia
             if(numAsterisk == 1)
             //  If there is exactly one asterisk at the beginning or the end, use EndsWith or StartsWith
             {
-                string novar = wildcardPattern.Replace("*", "");
+                string literal = wildcardPattern.Replace("*", "");
                 if (wildcardPattern.StartsWith("*"))
-                    return subject.EndsWith(novar, StringComparison.CurrentCultureIgnoreCase);
+                    return subject.EndsWith(literal, StringComparison.CurrentCultureIgnoreCase);
                 else if (wildcardPattern.EndsWith("*"))
-                    return subject.StartsWith(novar, StringComparison.CurrentCultureIgnoreCase);
+                    return subject.StartsWith(literal, StringComparison.CurrentCultureIgnoreCase);
                 else
                 {
                     try
