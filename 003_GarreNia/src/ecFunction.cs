@@ -177,25 +177,25 @@ namespace GarreNia
         public static string ConvertStrToWhereClause(string TableAlias, params string[] NVT)
         {
             //Pair as column, value and datatype
-            string tmp = "";
+            string whereClause = "";
             for (int i = 0; i < NVT.Length; i++)
             {
-                if (tmp.Length > 0)
-                    tmp += " and ";
+                if (whereClause.Length > 0)
+                    whereClause += " and ";
 
-                tmp = tmp + TableAlias.Trim() + "."; //always added the table alias
+                whereClause = whereClause + TableAlias.Trim() + "."; //always added the table alias
 
                 if (NVT[i + 2].ToLower().Substring(0, 3) == "num")
                 {
-                    tmp = tmp + NVT[i] + "=" + NVT[i + 1]; //numeric datatype don't use single quote
+                    whereClause = whereClause + NVT[i] + "=" + NVT[i + 1]; //numeric datatype don't use single quote
                 }
                 else
                 {
-                    tmp = tmp + NVT[i] + "='" + (NVT[i + 1] ?? "").Replace("'", "''") + "'";    // string/varchat/char use single quote
+                    whereClause = whereClause + NVT[i] + "='" + (NVT[i + 1] ?? "").Replace("'", "''") + "'";    // string/varchat/char use single quote
                 }
                 i = i + 2;
             }
-            return tmp;
+            return whereClause;
         }
 
         public static string PasswordEncryption(string parPassword)
@@ -2730,14 +2730,14 @@ namespace GarreNia
 				string foldername = excel2003.DirectoryName.ToString();
 				string xlfilename = excel2003.Name.ToString();
 				string excelFileName = xlfilename.Trim();
-				string filenamex = excelFileName;
+				string tableFileName = excelFileName;
 
 				if (filePath.Trim().ecGetFileExtension().ToLower() == "dat")
                 {
-					filenamex = xlfilename.Trim().ecReplaceFileExtension("txt");
-					System.IO.File.Copy(foldername.Trim() + "\\" + excelFileName, foldername.Trim() + "\\" + filenamex, overwrite: true);
+					tableFileName = xlfilename.Trim().ecReplaceFileExtension("txt");
+					System.IO.File.Copy(foldername.Trim() + "\\" + excelFileName, foldername.Trim() + "\\" + tableFileName, overwrite: true);
 					System.Diagnostics.Process FileNotepad = new System.Diagnostics.Process();
-					FileNotepad.StartInfo.FileName = foldername.Trim() + "\\" + filenamex;
+					FileNotepad.StartInfo.FileName = foldername.Trim() + "\\" + tableFileName;
 					FileNotepad.Start();
 					FileNotepad.WaitForExit();
 				}
@@ -2748,11 +2748,11 @@ namespace GarreNia
                 string sql_select;
                 if(numberOfRows <= 0)
                 {
-                    sql_select = "select * from [" + filenamex + "]";
+                    sql_select = "select * from [" + tableFileName + "]";
                 }
                 else
                 {
-                    sql_select = "select top " + numberOfRows + " * from [" + filenamex + "]";
+                    sql_select = "select top " + numberOfRows + " * from [" + tableFileName + "]";
                 }
                 System.Data.Odbc.OdbcDataAdapter obj = new System.Data.Odbc.OdbcDataAdapter(sql_select, conn);
                 obj.Fill(dt);
@@ -2871,7 +2871,7 @@ namespace GarreNia
             string newLine = "";
             string fieldValue = "";
 
-            bool _txtMonthName = true;
+            bool addMonthNameRow = true;
 
             if (Lines != null)
             {
@@ -2897,14 +2897,14 @@ namespace GarreNia
                         dr["FieldType"] = "String";
                         TableReturn.Rows.Add(dr);
 
-                        if (_txtMonthName && fieldName.ToLower().IndexOf("month") > 1)
+                        if (addMonthNameRow && fieldName.ToLower().IndexOf("month") > 1)
                         {
                             dr = TableReturn.NewRow();
                             dr["FieldName"] = "txtMonthName";
                             dr["FieldValue"] = fieldValue + "-" + fieldValue.ecGetMonthName();
                             dr["FieldType"] = "String";
                             TableReturn.Rows.Add(dr);
-                            _txtMonthName = false;
+                            addMonthNameRow = false;
                         }
 
                     }
