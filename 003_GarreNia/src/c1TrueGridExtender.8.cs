@@ -225,7 +225,7 @@ namespace GarreNia
             catch (Exception err)
             {
                 MessageBox.Show(err.Message, System.Reflection.MethodBase.GetCurrentMethod().Name, MessageBoxButtons.OK, MessageBoxIcon.None,
-                            MessageBoxDefaultButton.Button1, (MessageBoxOptions)262144);
+                            MessageBoxDefaultButton.Button1, TopMostOption);
             }
             finally
             {
@@ -295,7 +295,7 @@ namespace GarreNia
             catch (Exception err)
             {
                 MessageBox.Show(err.Message, System.Reflection.MethodBase.GetCurrentMethod().Name, MessageBoxButtons.OK, MessageBoxIcon.None,
-                            MessageBoxDefaultButton.Button1, (MessageBoxOptions)262144);
+                            MessageBoxDefaultButton.Button1, TopMostOption);
             }
             finally
             {
@@ -394,7 +394,7 @@ namespace GarreNia
             catch(Exception err)
             {
                 MessageBox.Show("Exception caught on column " + colName + " upon evaluating custom column expression. \n" + err.Message, System.Reflection.MethodBase.GetCurrentMethod().Name, MessageBoxButtons.OK, MessageBoxIcon.None,
-                            MessageBoxDefaultButton.Button1, (MessageBoxOptions)262144);
+                            MessageBoxDefaultButton.Button1, TopMostOption);
             } 
             finally
             {
@@ -472,7 +472,7 @@ namespace GarreNia
             catch (Exception err)
             {
                 MessageBox.Show("Exception caught on column " + colName + " upon evaluating custom column expression. \n" + err.Message, System.Reflection.MethodBase.GetCurrentMethod().Name, MessageBoxButtons.OK, MessageBoxIcon.None,
-                            MessageBoxDefaultButton.Button1, (MessageBoxOptions)262144);
+                            MessageBoxDefaultButton.Button1, TopMostOption);
             }
             finally
             {
@@ -727,7 +727,7 @@ namespace GarreNia
                                     if (rowNo == 0)
                                     {
                                         MessageBox.Show("TargetColumn '" + targetColumn.Trim() + "' for custom formula expression was not found", System.Reflection.MethodBase.GetCurrentMethod().Name, MessageBoxButtons.OK, MessageBoxIcon.None,
-                                                MessageBoxDefaultButton.Button1, (MessageBoxOptions)262144);
+                                                MessageBoxDefaultButton.Button1, TopMostOption);
                                     }
                                 }
                                     
@@ -742,7 +742,7 @@ namespace GarreNia
                             if (rowNo == 0)
                             {
                                 MessageBox.Show(err.Message, System.Reflection.MethodBase.GetCurrentMethod().Name, MessageBoxButtons.OK, MessageBoxIcon.None,
-                                MessageBoxDefaultButton.Button1, (MessageBoxOptions)262144);
+                                MessageBoxDefaultButton.Button1, TopMostOption);
                             }
                     }
                 }                
