@@ -236,8 +236,8 @@ namespace GarreNia
                     if (pRow != null)
                     {
                         // The text after the last dot is used as the relation name.
-                        DataRow parentRow = pRow.GetParentRow(grid.DataMember.ToString().Substring(grid.DataMember.LastIndexOf('.') + 1));
-                        DataRow[] drChildRows = parentRow.GetChildRows(grid.DataMember.ToString().Substring(grid.DataMember.LastIndexOf('.') + 1));
+                        DataRow parentRow = pRow.GetParentRow(grid.DataMember.Substring(grid.DataMember.LastIndexOf('.') + 1));
+                        DataRow[] drChildRows = parentRow.GetChildRows(grid.DataMember.Substring(grid.DataMember.LastIndexOf('.') + 1));
                         if (drChildRows.Length == 0)
                             dataTable = pRow.Table.Clone();
                         else
@@ -275,7 +275,7 @@ namespace GarreNia
                 {
                     for (int i = 0; i < grid.Columns.Count; i++)
                     {
-                        if (grid.Columns[i].DataField.ToString().Length > 0)
+                        if (grid.Columns[i].DataField.Length > 0)
                             newDataRow[grid.Columns[i].DataField] = grid.Columns[i].Value;
                     }
                     dataTable.Rows.Add(newDataRow);
@@ -339,8 +339,8 @@ namespace GarreNia
                     else
                     {
                         DataRow _pRow = grid.ecGetUderlyingDataRow<DataRow>(grid.Row);
-                        DataRow parentRow = _pRow.GetParentRow(grid.DataMember.ToString().Substring(grid.DataMember.LastIndexOf('.') + 1));
-                        dataRowViewArray = (DataRowView[])Convert.ChangeType(parentRow.GetChildRows(grid.DataMember.ToString().Substring(grid.DataMember.LastIndexOf('.') + 1)).CopyToDataTable().DefaultView, typeof(T));
+                        DataRow parentRow = _pRow.GetParentRow(grid.DataMember.Substring(grid.DataMember.LastIndexOf('.') + 1));
+                        dataRowViewArray = (DataRowView[])Convert.ChangeType(parentRow.GetChildRows(grid.DataMember.Substring(grid.DataMember.LastIndexOf('.') + 1)).CopyToDataTable().DefaultView, typeof(T));
 
                     }
                     return (T)Convert.ChangeType(dataRowViewArray, typeof(T));
@@ -360,8 +360,8 @@ namespace GarreNia
                     else
                     {
                         DataRow _pRow = grid.ecGetUderlyingDataRow<DataRow>(grid.Row);
-                        DataRow parentRow = _pRow.GetParentRow(grid.DataMember.ToString().Substring(grid.DataMember.LastIndexOf('.') + 1));
-                        dataRowArray = parentRow.GetChildRows(grid.DataMember.ToString().Substring(grid.DataMember.LastIndexOf('.') + 1));
+                        DataRow parentRow = _pRow.GetParentRow(grid.DataMember.Substring(grid.DataMember.LastIndexOf('.') + 1));
+                        dataRowArray = parentRow.GetChildRows(grid.DataMember.Substring(grid.DataMember.LastIndexOf('.') + 1));
                     }
                     return (T)Convert.ChangeType(dataRowArray, typeof(T));
                 case "DataView":

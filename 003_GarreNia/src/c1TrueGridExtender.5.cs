@@ -52,13 +52,13 @@ namespace GarreNia
         public static int ecGetParentIndex(this C1.Win.C1TrueDBGrid.C1TrueDBGrid[] gridArray, string childGridName)
         {
             string gridDataMemberParent = string.Empty;
-            string gridDataMemberChild = gridArray[ecGetIndex(gridArray, childGridName)].DataMember.ToString().Trim();
+            string gridDataMemberChild = gridArray[ecGetIndex(gridArray, childGridName)].DataMember.Trim();
             if (gridDataMemberChild.LastIndexOf('.') > 0) gridDataMemberParent = gridDataMemberChild.Substring(0, gridDataMemberChild.LastIndexOf('.')).Trim();
             if (gridDataMemberParent.Length > 0)
             {
                 for (int i = 0; i < gridArray.Length; i++)
                 {
-                    if (gridArray[i].DataMember.ToString().Trim().ToLower() == gridDataMemberParent.ToLower()) return i;
+                    if (gridArray[i].DataMember.Trim().ToLower() == gridDataMemberParent.ToLower()) return i;
                 }
             }
             return -1;
@@ -89,13 +89,13 @@ namespace GarreNia
         public static C1.Win.C1TrueDBGrid.C1TrueDBGrid ecGetParentGrid(this C1.Win.C1TrueDBGrid.C1TrueDBGrid[] gridArray, string childGridName)
         {
             string gridDataMemberParent = string.Empty;
-            string gridDataMemberChild = gridArray[ecGetIndex(gridArray, childGridName)].DataMember.ToString().Trim();
+            string gridDataMemberChild = gridArray[ecGetIndex(gridArray, childGridName)].DataMember.Trim();
             if (gridDataMemberChild.LastIndexOf('.') > 0) gridDataMemberParent = gridDataMemberChild.Substring(0, gridDataMemberChild.LastIndexOf('.')).Trim();
             if (gridDataMemberParent.Length > 0)
             {
                 for (int i = 0; i < gridArray.Length; i++)
                 {
-                    if (gridArray[i].DataMember.ToString().Trim().ToLower() == gridDataMemberParent.ToLower()) return gridArray[i];
+                    if (gridArray[i].DataMember.Trim().ToLower() == gridDataMemberParent.ToLower()) return gridArray[i];
                 }
             }
             return null;
