@@ -419,8 +419,8 @@ namespace GarreNia
             for (int i = 0; i < dataTable.Columns.Count; i++)
             {
                 dr = dtColumnSchema.NewRow();
-                dr["ColumnName"] = dataTable.Columns[i].ColumnName.ToString();
-                dr["ColumnType"] = dataTable.Columns[i].DataType.UnderlyingSystemType.Name.ToString();
+                dr["ColumnName"] = dataTable.Columns[i].ColumnName;
+                dr["ColumnType"] = dataTable.Columns[i].DataType.UnderlyingSystemType.Name;
                 dtColumnSchema.Rows.Add(dr);
             }
             return dtColumnSchema;
@@ -579,8 +579,8 @@ namespace GarreNia
                     if (dataSet.Tables[i].Columns[j].Expression != null && dataSet.Tables[i].Columns[j].Expression.Trim().Length > 0)
                     {
                         tableColumnExpression = new string[3];
-                        tableColumnExpression[0] = dataSet.Tables[i].TableName.ToString();
-                        tableColumnExpression[1] = dataSet.Tables[i].Columns[j].ColumnName.ToString();
+                        tableColumnExpression[0] = dataSet.Tables[i].TableName;
+                        tableColumnExpression[1] = dataSet.Tables[i].Columns[j].ColumnName;
                         tableColumnExpression[2] = dataSet.Tables[i].Columns[j].Expression.ToString();
                         dataSet.Tables[i].Columns[j].Expression = null;
                         list.Add(tableColumnExpression);
@@ -592,7 +592,7 @@ namespace GarreNia
 
         public static Control FindControlRecursively(this Control container, string name)
         {
-            if (container.Name.ToString().ToLower().Trim() == name.ToLower().Trim())
+            if (container.Name.ToLower().Trim() == name.ToLower().Trim())
                 return container;
 
             foreach (Control ctrl in container.Controls)
@@ -669,7 +669,7 @@ namespace GarreNia
                 comboBoxOject.Items.Clear();
 
             foreach (DataRow dr in dataTableObject.Rows)
-                comboBoxOject.Items.Add((string)dr[0].ToString().Trim());
+                comboBoxOject.Items.Add(dr[0].ToString().Trim());
         }
 
         public static ArrayList ConvertDataRowToArrayList(DataView dvData, params string[] colNames )
@@ -2728,7 +2728,7 @@ namespace GarreNia
 			{
 				FileInfo excel2003 = new FileInfo(filePath);
 				string foldername = excel2003.DirectoryName.ToString();
-				string xlfilename = excel2003.Name.ToString();
+				string xlfilename = excel2003.Name;
 				string excelFileName = xlfilename.Trim();
 				string tableFileName = excelFileName;
 
