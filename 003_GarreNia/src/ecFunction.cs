@@ -663,13 +663,13 @@ namespace GarreNia
             return dataRelations;
         }
 
-        public static void PopulateComboBox(ref ComboBox comboBoxOject, DataTable dataTableObject, bool clearItems)
+        public static void PopulateComboBox(ref ComboBox comboBoxObject, DataTable dataTableObject, bool clearItems)
         {
             if (clearItems == true)
-                comboBoxOject.Items.Clear();
+                comboBoxObject.Items.Clear();
 
             foreach (DataRow dr in dataTableObject.Rows)
-                comboBoxOject.Items.Add(dr[0].ToString().Trim());
+                comboBoxObject.Items.Add(dr[0].ToString().Trim());
         }
 
         public static ArrayList ConvertDataRowToArrayList(DataView dvData, params string[] colNames )
