@@ -2490,8 +2490,7 @@ namespace GarreNia
             try
             {
                 filePath = filePath.ecToNewFilePath(filePath);
-                FileStream fs = new FileStream(filePath, FileMode.Open, FileAccess.Read);
-                return fs;
+                return new FileStream(filePath, FileMode.Open, FileAccess.Read);
             }
             catch
             {
@@ -2539,8 +2538,7 @@ namespace GarreNia
 
         public static Stream ecToStream(this byte[] bytes)
         {
-            Stream stream = new MemoryStream(bytes);
-            return stream;
+            return new MemoryStream(bytes);
         }
 
         public static bool ecIsMultipleSelectionMaskedValue(this string strValue)
@@ -3222,8 +3220,7 @@ namespace GarreNia
 
         public static int ecCountStringOccurrence(this string fullStringText, string stringToSearch)
         {
-            int count = fullStringText.Split(new string[] { stringToSearch }, StringSplitOptions.None).Length - 1;
-            return count;
+            return fullStringText.Split(new string[] { stringToSearch }, StringSplitOptions.None).Length - 1;
         }
 
         public static void ecViewBinaryFile(this byte[] objFile)
@@ -4791,8 +4788,7 @@ namespace GarreNia
 
                 //  example pattern: (?<=\bAddress="").*(?="",)
                 Regex regexPattern = new Regex(regEx, RegexOptions.IgnoreCase);
-                string strValue = regexPattern.Match(input).ToString();
-                return strValue;
+                return regexPattern.Match(input).ToString();
             }
             catch
             {
