@@ -162,8 +162,7 @@ namespace GarreNia
             {
                 if (NumValue.Trim().Length > 0)
                 {
-                    double NV = Convert.ToDouble(NumValue);
-                    return ecFunction.ConvertNumToStr(NV);
+                    return ecFunction.ConvertNumToStr(Convert.ToDouble(NumValue));
                 }
                 else
                     return "";
@@ -1879,8 +1878,7 @@ namespace GarreNia
                 var binForm = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
                 memStream.Write(byteArray, 0, byteArray.Length);
                 memStream.Seek(0, SeekOrigin.Begin);
-                var obj = (T)binForm.Deserialize(memStream);
-                return obj;
+                return (T)binForm.Deserialize(memStream);
             }
         }
 
@@ -2437,8 +2435,7 @@ namespace GarreNia
 		/// <returns></returns>
 		public static string GetServerNameConn(string connStr)
         {
-            string serverNameConn = connStr.Substring(0, connStr.IndexOf("Initial Catalog")).Replace("Server", "").Replace("=", "").Replace(";", "");
-            return serverNameConn;
+            return connStr.Substring(0, connStr.IndexOf("Initial Catalog")).Replace("Server", "").Replace("=", "").Replace(";", "");
         }
 
         /// <summary>
