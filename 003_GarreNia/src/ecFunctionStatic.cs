@@ -110,8 +110,7 @@ namespace GarreNia
                 var binForm = new BinaryFormatter();
                 memStream.Write(byteArray, 0, byteArray.Length);
                 memStream.Seek(0, SeekOrigin.Begin);
-                var obj = (T)binForm.Deserialize(memStream);
-                return obj;
+                return (T)binForm.Deserialize(memStream);
             }
         }
 
