@@ -1746,23 +1746,23 @@ namespace GarreNia
             return strSqlStatement;
         }
 
-        public static void ecAddStringArrayValuesToArrayListOnControlTagHashTable(this Control grid, string hashKey, params string[] hashValue)
+        public static void ecAddStringArrayValuesToArrayListOnControlTagHashTable(this Control control, string hashKey, params string[] hashValue)
         {
-            Hashtable hashTbl = new Hashtable();
-            ArrayList as1=new ArrayList();
+            Hashtable controlTag = new Hashtable();
+            ArrayList hashValueList=new ArrayList();
 
-            if (grid.Tag != null)
-                hashTbl = (Hashtable)grid.Tag;
+            if (control.Tag != null)
+                controlTag = (Hashtable)control.Tag;
 
-            if (hashTbl.Contains(hashKey))
-                as1 = (ArrayList)hashTbl[hashKey];
+            if (controlTag.Contains(hashKey))
+                hashValueList = (ArrayList)controlTag[hashKey];
 
             string[] temp = new string[hashValue.Length];  
             for (int i = 0; i < temp.Length; i++)
                 temp[i] = hashValue[i];            
-            as1.Add(temp);
-            hashTbl[hashKey] = as1;
-            grid.Tag = hashTbl;     
+            hashValueList.Add(temp);
+            controlTag[hashKey] = hashValueList;
+            control.Tag = controlTag;     
         }
 
         public static string ecGetArrayListValue(this ArrayList aList, int rowIdx, int colIdx)
@@ -2490,8 +2490,7 @@ namespace GarreNia
             try
             {
                 filePath = filePath.ecToNewFilePath(filePath);
-                FileStream fs = new FileStream(filePath, FileMode.Open, FileAccess.Read);
-                return fs;
+                return new FileStream(filePath, FileMode.Open, FileAccess.Read);
             }
             catch
             {
@@ -2539,8 +2538,7 @@ namespace GarreNia
 
         public static Stream ecToStream(this byte[] bytes)
         {
-            Stream stream = new MemoryStream(bytes);
-            return stream;
+            return new MemoryStream(bytes);
         }
 
         public static bool ecIsMultipleSelectionMaskedValue(this string strValue)
@@ -3222,8 +3220,7 @@ namespace GarreNia
 
         public static int ecCountStringOccurrence(this string fullStringText, string stringToSearch)
         {
-            int count = fullStringText.Split(new string[] { stringToSearch }, StringSplitOptions.None).Length - 1;
-            return count;
+            return fullStringText.Split(new string[] { stringToSearch }, StringSplitOptions.None).Length - 1;
         }
 
         public static void ecViewBinaryFile(this byte[] objFile)
@@ -4475,11 +4472,11 @@ namespace GarreNia
             if(numAsterisk == 1)
             //  If there is exactly one asterisk at the beginning or the end, use EndsWith or StartsWith
             {
-                string novar = wildcardPattern.Replace("*", "");
+                string literal = wildcardPattern.Replace("*", "");
                 if (wildcardPattern.StartsWith("*"))
-                    return subject.EndsWith(novar, StringComparison.CurrentCultureIgnoreCase);
+                    return subject.EndsWith(literal, StringComparison.CurrentCultureIgnoreCase);
                 else if (wildcardPattern.EndsWith("*"))
-                    return subject.StartsWith(novar, StringComparison.CurrentCultureIgnoreCase);
+                    return subject.StartsWith(literal, StringComparison.CurrentCultureIgnoreCase);
                 else
                 {
                     try
@@ -4791,8 +4788,7 @@ namespace GarreNia
 
                 //  example pattern: (?<=\bAddress="").*(?="",)
                 Regex regexPattern = new Regex(regEx, RegexOptions.IgnoreCase);
-                string strValue = regexPattern.Match(input).ToString();
-                return strValue;
+                return regexPattern.Match(input).ToString();
             }
             catch
             {

@@ -162,8 +162,7 @@ namespace GarreNia
             {
                 if (NumValue.Trim().Length > 0)
                 {
-                    double NV = Convert.ToDouble(NumValue);
-                    return ecFunction.ConvertNumToStr(NV);
+                    return ecFunction.ConvertNumToStr(Convert.ToDouble(NumValue));
                 }
                 else
                     return "";
@@ -177,25 +176,25 @@ namespace GarreNia
         public static string ConvertStrToWhereClause(string TableAlias, params string[] NVT)
         {
             //Pair as column, value and datatype
-            string tmp = "";
+            string whereClause = "";
             for (int i = 0; i < NVT.Length; i++)
             {
-                if (tmp.Length > 0)
-                    tmp += " and ";
+                if (whereClause.Length > 0)
+                    whereClause += " and ";
 
-                tmp = tmp + TableAlias.Trim() + "."; //always added the table alias
+                whereClause = whereClause + TableAlias.Trim() + "."; //always added the table alias
 
                 if (NVT[i + 2].ToLower().Substring(0, 3) == "num")
                 {
-                    tmp = tmp + NVT[i] + "=" + NVT[i + 1]; //numeric datatype don't use single quote
+                    whereClause = whereClause + NVT[i] + "=" + NVT[i + 1]; //numeric datatype don't use single quote
                 }
                 else
                 {
-                    tmp = tmp + NVT[i] + "='" + (NVT[i + 1] ?? "").Replace("'", "''") + "'";    // string/varchat/char use single quote
+                    whereClause = whereClause + NVT[i] + "='" + (NVT[i + 1] ?? "").Replace("'", "''") + "'";    // string/varchat/char use single quote
                 }
                 i = i + 2;
             }
-            return tmp;
+            return whereClause;
         }
 
         public static string PasswordEncryption(string parPassword)
@@ -419,8 +418,8 @@ namespace GarreNia
             for (int i = 0; i < dataTable.Columns.Count; i++)
             {
                 dr = dtColumnSchema.NewRow();
-                dr["ColumnName"] = dataTable.Columns[i].ColumnName.ToString();
-                dr["ColumnType"] = dataTable.Columns[i].DataType.UnderlyingSystemType.Name.ToString();
+                dr["ColumnName"] = dataTable.Columns[i].ColumnName;
+                dr["ColumnType"] = dataTable.Columns[i].DataType.UnderlyingSystemType.Name;
                 dtColumnSchema.Rows.Add(dr);
             }
             return dtColumnSchema;
@@ -579,8 +578,8 @@ namespace GarreNia
                     if (dataSet.Tables[i].Columns[j].Expression != null && dataSet.Tables[i].Columns[j].Expression.Trim().Length > 0)
                     {
                         tableColumnExpression = new string[3];
-                        tableColumnExpression[0] = dataSet.Tables[i].TableName.ToString();
-                        tableColumnExpression[1] = dataSet.Tables[i].Columns[j].ColumnName.ToString();
+                        tableColumnExpression[0] = dataSet.Tables[i].TableName;
+                        tableColumnExpression[1] = dataSet.Tables[i].Columns[j].ColumnName;
                         tableColumnExpression[2] = dataSet.Tables[i].Columns[j].Expression.ToString();
                         dataSet.Tables[i].Columns[j].Expression = null;
                         list.Add(tableColumnExpression);
@@ -592,7 +591,7 @@ namespace GarreNia
 
         public static Control FindControlRecursively(this Control container, string name)
         {
-            if (container.Name.ToString().ToLower().Trim() == name.ToLower().Trim())
+            if (container.Name.ToLower().Trim() == name.ToLower().Trim())
                 return container;
 
             foreach (Control ctrl in container.Controls)
@@ -663,13 +662,13 @@ namespace GarreNia
             return dataRelations;
         }
 
-        public static void PopulateComboBox(ref ComboBox comboBoxOject, DataTable dataTableObject, bool clearItems)
+        public static void PopulateComboBox(ref ComboBox comboBoxObject, DataTable dataTableObject, bool clearItems)
         {
             if (clearItems == true)
-                comboBoxOject.Items.Clear();
+                comboBoxObject.Items.Clear();
 
             foreach (DataRow dr in dataTableObject.Rows)
-                comboBoxOject.Items.Add((string)dr[0].ToString().Trim());
+                comboBoxObject.Items.Add(dr[0].ToString().Trim());
         }
 
         public static ArrayList ConvertDataRowToArrayList(DataView dvData, params string[] colNames )
@@ -1879,8 +1878,7 @@ namespace GarreNia
                 var binForm = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
                 memStream.Write(byteArray, 0, byteArray.Length);
                 memStream.Seek(0, SeekOrigin.Begin);
-                var obj = (T)binForm.Deserialize(memStream);
-                return obj;
+                return (T)binForm.Deserialize(memStream);
             }
         }
 
@@ -2437,8 +2435,7 @@ namespace GarreNia
 		/// <returns></returns>
 		public static string GetServerNameConn(string connStr)
         {
-            string serverNameConn = connStr.Substring(0, connStr.IndexOf("Initial Catalog")).Replace("Server", "").Replace("=", "").Replace(";", "");
-            return serverNameConn;
+            return connStr.Substring(0, connStr.IndexOf("Initial Catalog")).Replace("Server", "").Replace("=", "").Replace(";", "");
         }
 
         /// <summary>
@@ -2728,16 +2725,16 @@ namespace GarreNia
 			{
 				FileInfo excel2003 = new FileInfo(filePath);
 				string foldername = excel2003.DirectoryName.ToString();
-				string xlfilename = excel2003.Name.ToString();
+				string xlfilename = excel2003.Name;
 				string excelFileName = xlfilename.Trim();
-				string filenamex = excelFileName;
+				string tableFileName = excelFileName;
 
 				if (filePath.Trim().ecGetFileExtension().ToLower() == "dat")
                 {
-					filenamex = xlfilename.Trim().ecReplaceFileExtension("txt");
-					System.IO.File.Copy(foldername.Trim() + "\\" + excelFileName, foldername.Trim() + "\\" + filenamex, overwrite: true);
+					tableFileName = xlfilename.Trim().ecReplaceFileExtension("txt");
+					System.IO.File.Copy(foldername.Trim() + "\\" + excelFileName, foldername.Trim() + "\\" + tableFileName, overwrite: true);
 					System.Diagnostics.Process FileNotepad = new System.Diagnostics.Process();
-					FileNotepad.StartInfo.FileName = foldername.Trim() + "\\" + filenamex;
+					FileNotepad.StartInfo.FileName = foldername.Trim() + "\\" + tableFileName;
 					FileNotepad.Start();
 					FileNotepad.WaitForExit();
 				}
@@ -2748,11 +2745,11 @@ namespace GarreNia
                 string sql_select;
                 if(numberOfRows <= 0)
                 {
-                    sql_select = "select * from [" + filenamex + "]";
+                    sql_select = "select * from [" + tableFileName + "]";
                 }
                 else
                 {
-                    sql_select = "select top " + numberOfRows + " * from [" + filenamex + "]";
+                    sql_select = "select top " + numberOfRows + " * from [" + tableFileName + "]";
                 }
                 System.Data.Odbc.OdbcDataAdapter obj = new System.Data.Odbc.OdbcDataAdapter(sql_select, conn);
                 obj.Fill(dt);
@@ -2871,7 +2868,7 @@ namespace GarreNia
             string newLine = "";
             string fieldValue = "";
 
-            bool _txtMonthName = true;
+            bool addMonthNameRow = true;
 
             if (Lines != null)
             {
@@ -2897,14 +2894,14 @@ namespace GarreNia
                         dr["FieldType"] = "String";
                         TableReturn.Rows.Add(dr);
 
-                        if (_txtMonthName && fieldName.ToLower().IndexOf("month") > 1)
+                        if (addMonthNameRow && fieldName.ToLower().IndexOf("month") > 1)
                         {
                             dr = TableReturn.NewRow();
                             dr["FieldName"] = "txtMonthName";
                             dr["FieldValue"] = fieldValue + "-" + fieldValue.ecGetMonthName();
                             dr["FieldType"] = "String";
                             TableReturn.Rows.Add(dr);
-                            _txtMonthName = false;
+                            addMonthNameRow = false;
                         }
 
                     }

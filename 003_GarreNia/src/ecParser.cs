@@ -26,7 +26,7 @@ namespace GarreNia {
         private DataSet m_MasterDataset;
         private DataRowView m_DataRowView;
 
-        private IRecordViewer iRecordVewer1;
+        private IRecordViewer m_RecordViewer;
 
         public Control ActiveControl {
             set { m_ActiveControl = value; }
@@ -92,9 +92,6 @@ namespace GarreNia {
         /// <param name="formula"></param>
         /// <returns></returns>
         private string ParseExpression(string formula) {
-            string result = string.Empty;
-            string[] strArray = new string[0];
-            string str = string.Empty, tmpStr2, tmpStr3, tmpStr4, fieldText, fieldFormat;
             try {
                 formula = formula.Replace(" OR ", " or "); // BETWEEN{date0, date1} 中的OR在MASD-SQL中需要Error，在Calculator中亦需要error
                 formula = formula.Replace(" Or ", " or "); // BETWEEN{date0, date1} 中的OR在MASD-SQL中需要Error，在Calculator中亦需要error
@@ -120,8 +117,7 @@ namespace GarreNia {
                     else {
                         try {
                             if (formula.IndexOf("{") >= 0 || formula.ecIsParsable()) {
-                                string sResult = new Expression(formula).Evaluate().ToString();
-                                formula = sResult;
+                                formula = new Expression(formula).Evaluate().ToString();
                             }
                         }catch { }
                     }
@@ -198,13 +194,13 @@ namespace GarreNia {
                     // {DataSet./TableName/ColumnName/PrimaryKeyExp/FormatType}
                     case "dataset":
                     case "hiddendataset":
-                        if (iRecordVewer1 == null && m_ActiveControl != null)
-                            iRecordVewer1 = (IRecordViewer)m_ActiveControl.FindForm();
+                        if (m_RecordViewer == null && m_ActiveControl != null)
+                            m_RecordViewer = (IRecordViewer)m_ActiveControl.FindForm();
 
-                        if(iRecordVewer1 != null && oldPart[0].ToLower()=="dataset")
-                            m_DataSet = iRecordVewer1.Datasource; // DataSet is binding dataset, HiddenDataset is Transaction master, this is used for the data structure of binding object is complex. Ex:C1InputPanel
-                        else if (iRecordVewer1 != null)
-                            m_DataSet = iRecordVewer1.HiddenDataset; // DataSet is binding dataset, HiddenDataset is Transaction master, this is used for the data structure of binding object is complex. Ex:C1InputPanel
+                        if(m_RecordViewer != null && oldPart[0].ToLower()=="dataset")
+                            m_DataSet = m_RecordViewer.Datasource; // DataSet is binding dataset, HiddenDataset is Transaction master, this is used for the data structure of binding object is complex. Ex:C1InputPanel
+                        else if (m_RecordViewer != null)
+                            m_DataSet = m_RecordViewer.HiddenDataset; // DataSet is binding dataset, HiddenDataset is Transaction master, this is used for the data structure of binding object is complex. Ex:C1InputPanel
                         
                         // Master data set is used when very complex expression is defined.                         
                         if (m_MasterDataset != null)
@@ -227,7 +223,7 @@ namespace GarreNia {
                     case "paginationinputpanel":
                         PaginationViewer current = PaginationViewer.Instance();
                         if (current != null) {
-                            if (oldPart[2].Length == 0 || oldPart[2].ToString()== "GetPaginationClause()") // {Pagination.GetPaginationClause()}
+                            if (oldPart[2].Length == 0 || oldPart[2]== "GetPaginationClause()") // {Pagination.GetPaginationClause()}
                                 result = current.PaginationClause;
                             else {
                                 Control control1;
@@ -247,14 +243,14 @@ namespace GarreNia {
                     //Case SQL
                     case "sql":
                         if (oldPart[1] == "Scalar" && oldPart[2].Length > 0) {
-                            string sql = null;
+                            string scalar = null;
                             if (oldPart[3] != null && oldPart[3].Length > 0)
-                                sql = DataSetFactory.ExecuteScalar<string>(oldPart[2] + "." + oldPart[3]);
+                                scalar = DataSetFactory.ExecuteScalar<string>(oldPart[2] + "." + oldPart[3]);
                             else
-                                sql = DataSetFactory.ExecuteScalar<string>(oldPart[2]);
+                                scalar = DataSetFactory.ExecuteScalar<string>(oldPart[2]);
 
-                            if (sql == null) result = "";
-                            else result = sql;
+                            if (scalar == null) result = "";
+                            else result = scalar;
                         }                        
                         break;
                     case "propertysettings":
@@ -296,7 +292,7 @@ namespace GarreNia {
 
                 if (oldPart[5] != null && oldPart[5].Length > 0)
 
-                    result = result.ecToParserEvaluatedFormatEnum(oldPart[5].ToString()); //<--- Old critical bug, need to care that only printReport can carry String : m_dataSet.Tables[0].Rows.Count.ToString()
+                    result = result.ecToParserEvaluatedFormatEnum(oldPart[5]); //<--- Old critical bug, need to care that only printReport can carry String : m_dataSet.Tables[0].Rows.Count.ToString()
 
                 if (result == null)
                     result = string.Empty;
