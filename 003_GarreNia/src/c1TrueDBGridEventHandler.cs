@@ -1298,23 +1298,23 @@ namespace GarreNia
             {
                 string columnFormulagrid;
                 int i;
-                string columnformula;
-                string columnamesup;
+                string targetColumn;
+                string rowMode;
                 string pvSummary;
                 // The suffix, prefix and alignment are declared outside the loop and reset per entry,
                 // so a later footer formula without them does not keep the earlier entry's values.
-                string summaryassuffix = string.Empty;
+                string summarySuffix = string.Empty;
                 bool showasFooter = false;
                 bool showasnumber = false;
-                string summaryastoprefixalignment = string.Empty;
-                string alignmentstyle;
-                string summaryassuffixalignment = string.Empty;
+                string summaryPrefix = string.Empty;
+                string expression;
+                string footerAlignment = string.Empty;
                 string[] formulaDONE = null;
                 for (int z = 0; z < columnFormula.Count; z++)
                 {
                     showasFooter = false;
                     showasnumber = false;
-                    summaryassuffix = string.Empty; summaryastoprefixalignment = string.Empty; summaryassuffixalignment = string.Empty;
+                    summarySuffix = string.Empty; summaryPrefix = string.Empty; footerAlignment = string.Empty;
                     i = -1;
                     // Each entry is [target grid, row mode, target column with options,
                     // expression]. An empty or "this" target means the grid being evaluated.
@@ -1323,140 +1323,140 @@ namespace GarreNia
                         i = GetGridIndex(columnFormulagrid);
                     else
                         i = GetGridIndex(grid.Name);
-                    columnamesup = ((string[])columnFormula[z])[1]; //modes
+                    rowMode = ((string[])columnFormula[z])[1]; //modes
                     // A missing row mode means -1, which writes to the current row.
-                    if ((object)columnamesup == null) //==default
-                        columnamesup = "-1";//default  
-                    columnformula = ((string[])columnFormula[z])[2]; //formula
-                    alignmentstyle = ((string[])columnFormula[z])[3];
+                    if ((object)rowMode == null) //==default
+                        rowMode = "-1";//default  
+                    targetColumn = ((string[])columnFormula[z])[2]; //target column
+                    expression = ((string[])columnFormula[z])[3];
 
-                    if (columnformula.ToLower() == "@computepayrollmanhourdetail")
+                    if (targetColumn.ToLower() == "@computepayrollmanhourdetail")
                     {
                         Payroll.ComputeManHour(null, grid, m_IRecordViewer.HiddenDataset, false);
                     }
-                    else if (columnformula.ToLower() == "@computepayrollmanhoursummary")
+                    else if (targetColumn.ToLower() == "@computepayrollmanhoursummary")
                     {
                         Payroll.ComputeHoursWorkedSummary(grid);
                     }
-                    else if (columnformula.ToLower() == "@computepayrollmanhour")
+                    else if (targetColumn.ToLower() == "@computepayrollmanhour")
                     {
                         //if grid`s name is chlid , the first argnment is the parent
-                        if (c1TrueGridExtender.ecGetIndex(m_IRecordViewer.GetC1TrueDBGridArray(), alignmentstyle) > 0)
-                            Payroll.ComputeManHour(grid, m_IRecordViewer.GetC1TrueDBGrid(alignmentstyle), m_IRecordViewer.HiddenDataset, false);
+                        if (c1TrueGridExtender.ecGetIndex(m_IRecordViewer.GetC1TrueDBGridArray(), expression) > 0)
+                            Payroll.ComputeManHour(grid, m_IRecordViewer.GetC1TrueDBGrid(expression), m_IRecordViewer.HiddenDataset, false);
                         else
                             Payroll.ComputeManHour(m_IRecordViewer.GetC1TrueDBGrid(grid.ecGetParentControlName()), grid, m_IRecordViewer.HiddenDataset, false);
                     }
-                    else if (columnformula.Trim().Length > 0)
+                    else if (targetColumn.Trim().Length > 0)
                     {
                         // Option suffixes are stripped from the target name before use. For
                         // example, "Total.ToFooter.ToRight" targets the footer of column Total,
                         // aligned right.
-                        if (columnformula.IndexOf(".ToFooter") > 0)
+                        if (targetColumn.IndexOf(".ToFooter") > 0)
                         {
                             showasFooter = true;
-                            columnformula = columnformula.Replace(".ToFooter", "");
+                            targetColumn = targetColumn.Replace(".ToFooter", "");
                         }
 
-                        if (columnformula.IndexOf(".ToLeft") > 0)
+                        if (targetColumn.IndexOf(".ToLeft") > 0)
                         {
-                            summaryassuffixalignment = "ToLeft";
-                            columnformula = columnformula.Replace(".ToLeft", "");
+                            footerAlignment = "ToLeft";
+                            targetColumn = targetColumn.Replace(".ToLeft", "");
                         }
 
-                        if (columnformula.IndexOf(".ToCenter") > 0)
+                        if (targetColumn.IndexOf(".ToCenter") > 0)
                         {
-                            summaryassuffixalignment = "ToCenter";
-                            columnformula = columnformula.Replace(".ToCenter", "");
+                            footerAlignment = "ToCenter";
+                            targetColumn = targetColumn.Replace(".ToCenter", "");
                         }
-                        if (columnformula.IndexOf(".ToRight") > 0)
+                        if (targetColumn.IndexOf(".ToRight") > 0)
                         {
-                            summaryassuffixalignment = "ToRight";
-                            columnformula = columnformula.Replace(".ToRight", "");
+                            footerAlignment = "ToRight";
+                            targetColumn = targetColumn.Replace(".ToRight", "");
                         }
-                        if (columnformula.IndexOf(".ToNumberFormat") > 0)
+                        if (targetColumn.IndexOf(".ToNumberFormat") > 0)
                         {
                             showasnumber = true;
-                            columnformula = columnformula.Replace(".ToNumberFormat", "");
+                            targetColumn = targetColumn.Replace(".ToNumberFormat", "");
                         }
                         // ".ToNumberFormat" is checked before ".ToNumber", because the shorter
                         // name would otherwise leave "Format" behind.
-                        if (columnformula.IndexOf(".ToNumber") > 0)
+                        if (targetColumn.IndexOf(".ToNumber") > 0)
                         {
                             showasnumber = true;
-                            columnformula = columnformula.Replace(".ToNumber", "");
+                            targetColumn = targetColumn.Replace(".ToNumber", "");
                         }
-                        if (columnformula.IndexOf(".Prefix") > 0)
+                        if (targetColumn.IndexOf(".Prefix") > 0)
                         {
                             // Prefix and Suffix take everything after ".Prefix." / ".Suffix."
                             // (eight characters). For example, "Total.Suffix. pcs" gives the
                             // suffix " pcs". Prefix is read first, so a suffix after a prefix
                             // stays inside the prefix text.
-                            summaryastoprefixalignment = columnformula.Substring(columnformula.IndexOf(".Prefix.") + 8, columnformula.Length - columnformula.IndexOf(".Prefix.") - 8);
-                            columnformula = columnformula.Replace(".Prefix." + summaryastoprefixalignment, "");
+                            summaryPrefix = targetColumn.Substring(targetColumn.IndexOf(".Prefix.") + 8, targetColumn.Length - targetColumn.IndexOf(".Prefix.") - 8);
+                            targetColumn = targetColumn.Replace(".Prefix." + summaryPrefix, "");
                         }
-                        if (columnformula.IndexOf(".Suffix") > 0)
+                        if (targetColumn.IndexOf(".Suffix") > 0)
                         {
-                            summaryassuffix = columnformula.Substring(columnformula.IndexOf(".Suffix.") + 8, columnformula.Length - columnformula.IndexOf(".Suffix.") - 8);
-                            columnformula = columnformula.Replace(".Suffix." + summaryassuffix, "");
+                            summarySuffix = targetColumn.Substring(targetColumn.IndexOf(".Suffix.") + 8, targetColumn.Length - targetColumn.IndexOf(".Suffix.") - 8);
+                            targetColumn = targetColumn.Replace(".Suffix." + summarySuffix, "");
                         }
 
-                        alignmentstyle = ((string[])columnFormula[z])[3];
-                        pvSummary = EvaluateExpression(grid, alignmentstyle);
+                        expression = ((string[])columnFormula[z])[3];
+                        pvSummary = EvaluateExpression(grid, expression);
                         if (showasnumber)
                             pvSummary = pvSummary.ecToNumberFormat();
 
 
-                        if (!(c1Arr[i].ecGetColumnIndex(columnformula) < 0))
+                        if (!(c1Arr[i].ecGetColumnIndex(targetColumn) < 0))
                         {
                             if (showasFooter == false)
                             {
-                                SetColumnMinMaxValue(grid, columnformula, ref pvSummary);
-                                if (ecExtender.ecHasControlColumnTagHashTableContains((Control)c1Arr[i], columnformula, "RoundOff"))
-                                    if (formulaDONE == null || formulaDONE.ecSearchString(columnformula) < 0)
+                                SetColumnMinMaxValue(grid, targetColumn, ref pvSummary);
+                                if (ecExtender.ecHasControlColumnTagHashTableContains((Control)c1Arr[i], targetColumn, "RoundOff"))
+                                    if (formulaDONE == null || formulaDONE.ecSearchString(targetColumn) < 0)
                                     {
-                                        formulaDONE = formulaDONE.ecAppendStringArray(columnformula);
-                                        pvSummary = ecFunction.CustomRoundOff(m_IRecordViewer.HiddenDataset, pvSummary.ecToNumber<decimal>(), c1Arr[i].ecGetHashTableObjectValueFromColumnTag<string>(columnformula, "RoundOff")).ecToStrNoFormat();
+                                        formulaDONE = formulaDONE.ecAppendStringArray(targetColumn);
+                                        pvSummary = ecFunction.CustomRoundOff(m_IRecordViewer.HiddenDataset, pvSummary.ecToNumber<decimal>(), c1Arr[i].ecGetHashTableObjectValueFromColumnTag<string>(targetColumn, "RoundOff")).ecToStrNoFormat();
                                     }
-                                if (ecExtender.ecHasControlColumnTagHashTableContains((Control)c1Arr[i], columnformula, "RemoveSpecialChar"))
-                                    pvSummary = pvSummary.ecRemoveSpecialChar(c1Arr[i].ecGetHashTableObjectValueFromColumnTag<string>(columnformula, "RemoveSpecialChar").ToCharArray());
+                                if (ecExtender.ecHasControlColumnTagHashTableContains((Control)c1Arr[i], targetColumn, "RemoveSpecialChar"))
+                                    pvSummary = pvSummary.ecRemoveSpecialChar(c1Arr[i].ecGetHashTableObjectValueFromColumnTag<string>(targetColumn, "RemoveSpecialChar").ToCharArray());
 
 
                                 // "currentrow" or a negative number writes to the current row. A
                                 // mode containing "=" picks the data row by that condition. A
                                 // non-negative number writes that row index.
-                                if (columnamesup.ToLower() == "currentrow" || columnamesup.ecToNumber<int>() < 0)
+                                if (rowMode.ToLower() == "currentrow" || rowMode.ecToNumber<int>() < 0)
                                 {
                                     // The value is written only when it changed, so a pass that
                                     // finds nothing new does not mark the row as edited.
-                                    if ((c1Arr[i].Columns[columnformula].Value).ToString() != pvSummary)
-                                        if (c1Arr[i].ecGetColumnDataType(columnformula).ecIsDataTypeDateType() && pvSummary.ecIsConvertibleToDateType() == false)
-                                            c1Arr[i].Columns[columnformula].Value = pvSummary.ecToDate<string>("{0:d}");
+                                    if ((c1Arr[i].Columns[targetColumn].Value).ToString() != pvSummary)
+                                        if (c1Arr[i].ecGetColumnDataType(targetColumn).ecIsDataTypeDateType() && pvSummary.ecIsConvertibleToDateType() == false)
+                                            c1Arr[i].Columns[targetColumn].Value = pvSummary.ecToDate<string>("{0:d}");
                                         else
                                         {
-                                            c1Arr[i].Columns[columnformula].Value = pvSummary;
+                                            c1Arr[i].Columns[targetColumn].Value = pvSummary;
                                         }
                                 }
-                                else if (columnamesup.IndexOf("=") > 0)
+                                else if (rowMode.IndexOf("=") > 0)
                                 {
-                                    DataRow dr = c1TrueGridExtender.ecGetUderlyingDataRow(c1Arr[i], columnamesup);
+                                    DataRow dr = c1TrueGridExtender.ecGetUderlyingDataRow(c1Arr[i], rowMode);
                                     if (dr != null)
-                                        if (dr[columnformula].ToString() != pvSummary)
-                                            DatasetExtender.ecSetRowColumnValueManually(dr, columnformula.ecToStringArray(',', true, true), pvSummary.ecToStringArray(',', true, true));
+                                        if (dr[targetColumn].ToString() != pvSummary)
+                                            DatasetExtender.ecSetRowColumnValueManually(dr, targetColumn.ecToStringArray(',', true, true), pvSummary.ecToStringArray(',', true, true));
                                 }
-                                else if(!(columnamesup.ecToNumber<int>() < 0)) //represents a specific column to format
-                                    if (((object)c1Arr[i][columnamesup.ecToNumber<int>(), columnformula]).ToString() != pvSummary)
-                                        c1Arr[i][columnamesup.ecToNumber<int>(), columnformula] = pvSummary;
+                                else if(!(rowMode.ecToNumber<int>() < 0)) //represents a specific column to format
+                                    if (((object)c1Arr[i][rowMode.ecToNumber<int>(), targetColumn]).ToString() != pvSummary)
+                                        c1Arr[i][rowMode.ecToNumber<int>(), targetColumn] = pvSummary;
 
                             }
                             else
                             {
-                                c1Arr[i].Columns[columnformula].FooterText = summaryastoprefixalignment + pvSummary + summaryassuffix;
-                                if (summaryassuffixalignment == "ToLeft")
-                                    c1Arr[i].FocusedSplit.DisplayColumns[columnformula].FooterStyle.HorizontalAlignment = C1.Win.C1TrueDBGrid.AlignHorzEnum.Near;
-                                if (summaryassuffixalignment == "ToCenter")
-                                    c1Arr[i].FocusedSplit.DisplayColumns[columnformula].FooterStyle.HorizontalAlignment = C1.Win.C1TrueDBGrid.AlignHorzEnum.Center;
-                                if (summaryassuffixalignment == "ToRight")
-                                    c1Arr[i].FocusedSplit.DisplayColumns[columnformula].FooterStyle.HorizontalAlignment = C1.Win.C1TrueDBGrid.AlignHorzEnum.Far;
+                                c1Arr[i].Columns[targetColumn].FooterText = summaryPrefix + pvSummary + summarySuffix;
+                                if (footerAlignment == "ToLeft")
+                                    c1Arr[i].FocusedSplit.DisplayColumns[targetColumn].FooterStyle.HorizontalAlignment = C1.Win.C1TrueDBGrid.AlignHorzEnum.Near;
+                                if (footerAlignment == "ToCenter")
+                                    c1Arr[i].FocusedSplit.DisplayColumns[targetColumn].FooterStyle.HorizontalAlignment = C1.Win.C1TrueDBGrid.AlignHorzEnum.Center;
+                                if (footerAlignment == "ToRight")
+                                    c1Arr[i].FocusedSplit.DisplayColumns[targetColumn].FooterStyle.HorizontalAlignment = C1.Win.C1TrueDBGrid.AlignHorzEnum.Far;
                             }
 
 
@@ -1465,11 +1465,11 @@ namespace GarreNia
                         {
                             // A target that is not a column of the grid is looked up as a control
                             // on the screen, and the result goes into its Text.
-                            Control targetCtrl = ecFunction.FindControlRecursively(m_Container, columnformula);
+                            Control targetCtrl = ecFunction.FindControlRecursively(m_Container, targetColumn);
                             if (targetCtrl != null)
                                 targetCtrl.Text = pvSummary;
                             else
-                                MessageBox.Show("TargetColumn '" + columnformula.Trim() + "' for custom formula expression was not found", "Column Custom Expression Validation", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxTopMost);
+                                MessageBox.Show("TargetColumn '" + targetColumn.Trim() + "' for custom formula expression was not found", "Column Custom Expression Validation", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxTopMost);
                         }
 
                     }
