@@ -174,7 +174,7 @@ namespace GarreNia
                 if (grid.SelectedRows.Count > 0)
                     urls = grid.ecGetColumnValues(dc.Name, grid.ecGetSelectedRowIndeces());
                 else
-                    urls = ((object)grid[grid.Row, dc.Name]).ToString().ecToStringArray(',', true, true);
+                    urls = grid[grid.Row, dc.Name].ToString().ecToStringArray(',', true, true);
 
                 if (urls != null && urls.Length > 0)
                 {
@@ -337,7 +337,7 @@ namespace GarreNia
                                 if (grid.SelectedRows.Count > 0)
                                     urls = grid.ecGetColumnValues(dc.Name, grid.ecGetSelectedRowIndeces());
                                 else
-                                    urls = ((object)grid[mRow, dc.Name]).ToString().ecToStringArray(',', true, true);
+                                    urls = grid[mRow, dc.Name].ToString().ecToStringArray(',', true, true);
 
                                 if (urls != null && urls.Length > 0)
                                 {
@@ -382,7 +382,7 @@ namespace GarreNia
             {
                 // Dataset links are refused when the row's _hasUserAccess column is false.
                 if (grid.ecGetColumnIndex("_hasUserAccess") >= 0)
-                    if (!((object)grid.Columns["_hasUserAccess"].Value).ToString().ecToBool())
+                    if (!grid.Columns["_hasUserAccess"].Value.ToString().ecToBool())
                     {
                         MessageBox.Show(GlobalVariable.ErrorMessageOnAccessPermission, "Access Permission", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxTopMost);
                         return;
@@ -391,7 +391,7 @@ namespace GarreNia
                 {
                     // The global ReadOnly flag is set from the row only while the link opens and
                     // is cleared afterwards.
-                    GlobalVariable.ReadOnly = ((object)grid.Columns["_ReadOnly"].Value).ToString().ecToBool();
+                    GlobalVariable.ReadOnly = grid.Columns["_ReadOnly"].Value.ToString().ecToBool();
 
                     grid.ecOpenColumnDBLink(IRecordviewer1, columnName);
                 }
@@ -404,7 +404,7 @@ namespace GarreNia
             }
 
             else if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, columnName, "HyperlinkCommandLine"))
-                IRecordviewer1.RunCommandLine((string)grid.Columns[columnName].CellText(grid.Row)); //Run Command Line
+                IRecordviewer1.RunCommandLine(grid.Columns[columnName].CellText(grid.Row)); //Run Command Line
             else if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, columnName, "HyperlinkFileStream"))
             {
                 grid.ecViewFilePath(columnName);
@@ -915,7 +915,7 @@ namespace GarreNia
                             openFileDialog1.ShowDialog();
                             if (openFileDialog1.FileName.Length > 0)
                                 if (grid.Columns[e.Column.Name] == null ||
-                                    openFileDialog1.FileName != ((object)grid.Columns[e.Column.Name].Value).ToString())
+                                    openFileDialog1.FileName != grid.Columns[e.Column.Name].Value.ToString())
                                     grid.Columns[e.Column.Name].Value = openFileDialog1.FileName;
                         }
                         if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, e.Column.Name, "FolderBrowserDialog") && grid.ecGetHashTableObjectValueFromColumnTag<string>(e.Column.Name, "FolderBrowserDialog") == "Open")
@@ -930,7 +930,7 @@ namespace GarreNia
                             if (folderBrowserDialog1.ShowDialog() == DialogResult.OK)
                             {
                                 if (grid.Columns[e.Column.Name] == null ||
-                                    folderBrowserDialog1.SelectedPath != ((object)grid.Columns[e.Column.Name].Value).ToString())
+                                    folderBrowserDialog1.SelectedPath != grid.Columns[e.Column.Name].Value.ToString())
                                     grid.Columns[e.Column.Name].Value = folderBrowserDialog1.SelectedPath;
                                 GlobalVariable.Folder = folderBrowserDialog1.SelectedPath;
                             }
@@ -1234,7 +1234,7 @@ namespace GarreNia
                     // A lookup column that already has a value is skipped by the
                     // ColumnErrorProvider rules. Its value is validated through the lookup
                     // instead. An empty lookup column still gets the rules.
-                    if (!ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, columnName[i], "LookupViewer") || ((object)grid.Columns[columnName[i]].Value).ToString().Trim().Length == 0)
+                    if (!ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, columnName[i], "LookupViewer") || grid.Columns[columnName[i]].Value.ToString().Trim().Length == 0)
                     {
                         formDataMember = grid.Columns[columnName[i]].DataField;
 
@@ -1262,7 +1262,7 @@ namespace GarreNia
                     // required
 
                     if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, columnName[i], "Required"))
-                        if (((object)grid.Columns[columnName[i]].Value).ToString().Trim().Length == 0)
+                        if (grid.Columns[columnName[i]].Value.ToString().Trim().Length == 0)
                         {
                             object oldColVal = grid.Columns[grid.ecGetCurrentColumnFieldName()].CellValue(grid.Row);
                             grid.ecSetColumnError(grid.Columns[columnName[i]].DataField, "Should not be left blank");
@@ -1319,13 +1319,13 @@ namespace GarreNia
                     // Each entry is [target grid, row mode, target column with options,
                     // expression]. An empty or "this" target means the grid being evaluated.
                     columnFormulagrid = ((string[])columnFormula[z])[0]; //grids
-                    if ((object)columnFormulagrid != null && columnFormulagrid.Trim().Length > 0 && columnFormulagrid.Trim().ToLower() != "this")
+                    if (columnFormulagrid != null && columnFormulagrid.Trim().Length > 0 && columnFormulagrid.Trim().ToLower() != "this")
                         i = GetGridIndex(columnFormulagrid);
                     else
                         i = GetGridIndex(grid.Name);
                     rowMode = ((string[])columnFormula[z])[1]; //modes
                     // A missing row mode means -1, which writes to the current row.
-                    if ((object)rowMode == null) //==default
+                    if (rowMode == null) //==default
                         rowMode = "-1";//default  
                     targetColumn = ((string[])columnFormula[z])[2]; //target column
                     expression = ((string[])columnFormula[z])[3];
@@ -1444,7 +1444,7 @@ namespace GarreNia
                                             DatasetExtender.ecSetRowColumnValueManually(dr, targetColumn.ecToStringArray(',', true, true), pvSummary.ecToStringArray(',', true, true));
                                 }
                                 else if(!(rowMode.ecToNumber<int>() < 0)) //represents a specific column to format
-                                    if (((object)c1Arr[i][rowMode.ecToNumber<int>(), targetColumn]).ToString() != pvSummary)
+                                    if (c1Arr[i][rowMode.ecToNumber<int>(), targetColumn].ToString() != pvSummary)
                                         c1Arr[i][rowMode.ecToNumber<int>(), targetColumn] = pvSummary;
 
                             }
@@ -1508,7 +1508,7 @@ namespace GarreNia
                             // A column is filled only while it is null or blank. Running this
                             // repeatedly from BeforeColEdit, BeforeUpdate and ButtonClick
                             // therefore never overwrites a number that was already assigned.
-                            if (grid.Columns[aicc[i].ToString()].Value == null || ((object)grid.Columns[aicc[i].ToString()].Value).ToString().Trim().Length == 0)
+                            if (grid.Columns[aicc[i].ToString()].Value == null || grid.Columns[aicc[i].ToString()].Value.ToString().Trim().Length == 0)
                             {
                                 primaryKey = grid.ecGetHashTableValueFromControlTag<string>("PrimaryKey"); //get primary key 
 
@@ -1555,7 +1555,7 @@ namespace GarreNia
                     // Any value that does not convert to a positive number counts as unset. For
                     // example, "0", "abc" and blank all get max + 1.
                     if (grid.Columns[aic.ToString()].Value == null ||
-                       !(((object)grid.Columns[aic.ToString()].Value).ToString().ecToNumber<int>() > 0))
+                       !(grid.Columns[aic.ToString()].Value.ToString().ecToNumber<int>() > 0))
                     {
                         int max = grid.ecGetHighestColumnValueFromUnderlyingDatasource(aic, false);
                         grid.Columns[aic].Value = max + 1;
@@ -2071,7 +2071,7 @@ namespace GarreNia
         {
             if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, columnName, "RoundOff"))
             {
-                grid.Columns[columnName].Value = RoundOff(((object)grid.Columns[columnName].Value).ToString().ecToNumber<decimal>(), grid.ecGetHashTableObjectValueFromColumnTag<string>(columnName, "RoundOff"));
+                grid.Columns[columnName].Value = RoundOff(grid.Columns[columnName].Value.ToString().ecToNumber<decimal>(), grid.ecGetHashTableObjectValueFromColumnTag<string>(columnName, "RoundOff"));
             }
         }
 
@@ -2089,7 +2089,7 @@ namespace GarreNia
             if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, columnName, "RemoveSpecialChar"))
             {
                 char[] c = grid.ecGetHashTableObjectValueFromColumnTag<string>(columnName, "RemoveSpecialChar").ToCharArray();
-                grid.Columns[columnName].Value = ((object)grid.Columns[columnName].Value).ToString().ecRemoveSpecialChar(c);
+                grid.Columns[columnName].Value = grid.Columns[columnName].Value.ToString().ecRemoveSpecialChar(c);
             }
         }
 
@@ -2099,23 +2099,23 @@ namespace GarreNia
             if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, columnName, "PrePadChr"))
             {
                 ArrayList padArg = grid.ecGetHashTableObjectValueFromColumnTag<ArrayList>(columnName, "PrePadChr");
-                char padChr = ((string)padArg.ecGetArrayListValue(0, 0)).ecToChr();
+                char padChr = padArg.ecGetArrayListValue(0, 0).ecToChr();
                 string padLen = padArg.ecGetArrayListValue(0, 1).ToString();
                 padLen = ecParser1.EvaluateExpression(grid, padLen);
                 // Padding applies only when the trimmed text is shorter than the target length.
                 // For example, "7" padded left with '0' to 4 gives "0007". Longer text is kept as
                 // is.
-                if (((object)grid.Columns[columnName].Value).ToString().Trim().Length < padLen.ecToNumber<int>())
-                    grid.Columns[columnName].Value = ((object)grid.Columns[columnName].Value).ToString().PadLeft(padLen.ecToNumber<int>(), padChr);
+                if (grid.Columns[columnName].Value.ToString().Trim().Length < padLen.ecToNumber<int>())
+                    grid.Columns[columnName].Value = grid.Columns[columnName].Value.ToString().PadLeft(padLen.ecToNumber<int>(), padChr);
             }
             if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, columnName, "PostPadChr"))
             {
                 ArrayList padArg = grid.ecGetHashTableObjectValueFromColumnTag<ArrayList>(columnName, "PostPadChr");
-                char padChr = ((string)padArg.ecGetArrayListValue(0, 0)).ecToChr();
+                char padChr = padArg.ecGetArrayListValue(0, 0).ecToChr();
                 string padLen = padArg.ecGetArrayListValue(0, 1).ToString();
                 padLen = ecParser1.EvaluateExpression(grid, padLen);
-                if (((object)grid.Columns[columnName].Value).ToString().Trim().Length < padLen.ecToNumber<int>())
-                    grid.Columns[columnName].Value = ((object)grid.Columns[columnName].Value).ToString().PadRight(padLen.ecToNumber<int>(), padChr);
+                if (grid.Columns[columnName].Value.ToString().Trim().Length < padLen.ecToNumber<int>())
+                    grid.Columns[columnName].Value = grid.Columns[columnName].Value.ToString().PadRight(padLen.ecToNumber<int>(), padChr);
             }
             if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, columnName, "Prefix"))
             {
@@ -2123,14 +2123,14 @@ namespace GarreNia
                 // The prefix is added only when its text is not already present anywhere in the
                 // value, so repeated calls do not stack it. For example, "0007" with prefix "MG-"
                 // becomes "MG-0007" once.
-                if (((object)grid.Columns[columnName].Value).ToString().IndexOf(prefixstring) == -1)
-                    grid.Columns[columnName].Value = prefixstring + ((object)grid.Columns[columnName].Value).ToString().TrimEnd(); //MG-0001 formats
+                if (grid.Columns[columnName].Value.ToString().IndexOf(prefixstring) == -1)
+                    grid.Columns[columnName].Value = prefixstring + grid.Columns[columnName].Value.ToString().TrimEnd(); //MG-0001 formats
             }
             if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, columnName, "Suffix"))
             {
                 string suffixstring = ecParser1.EvaluateExpression(grid.ecGetHashTableObjectValueFromColumnTag<string>(columnName, "Suffix").ecReplaceGlobalVariables());
-                if (((object)grid.Columns[columnName].Value).ToString().IndexOf(suffixstring) == -1)
-                    grid.Columns[columnName].Value = ((object)grid.Columns[columnName].Value).ToString().TrimEnd() + suffixstring;
+                if (grid.Columns[columnName].Value.ToString().IndexOf(suffixstring) == -1)
+                    grid.Columns[columnName].Value = grid.Columns[columnName].Value.ToString().TrimEnd() + suffixstring;
             }
         }
 
@@ -2246,7 +2246,7 @@ namespace GarreNia
             if (colName != null && colName.Length > 0)
             {
                 int lval = 0;
-                if (grid.Columns[colName].Value == null || ((object)grid.Columns[colName].Value).ToString().Trim().Length == 0)
+                if (grid.Columns[colName].Value == null || grid.Columns[colName].Value.ToString().Trim().Length == 0)
                 {
                     // A non-zero tag value wins over the column contents, so any rows added since
                     // then are not rescanned.
@@ -2256,8 +2256,8 @@ namespace GarreNia
                         //find lowest existing value && set next value of
                         for (int i = 0; i < grid.RowCount; i++)
                         {
-                            if (lval > ((object)grid[i, colName]).ToString().ecToNumber<int>())
-                                lval = ((object)grid[i, colName]).ToString().ecToNumber<int>();
+                            if (lval > grid[i, colName].ToString().ecToNumber<int>())
+                                lval = grid[i, colName].ToString().ecToNumber<int>();
                         }
                     }
                     grid.Columns[colName].Value = lval - 1;
@@ -2274,7 +2274,7 @@ namespace GarreNia
             // The Hyperlink tag names the source column, and the unbound cell shows that column's
             // trimmed value.
             if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, e.Column.Caption, "Hyperlink"))
-                e.Value = ((object)grid[e.Row, grid.ecGetHashTableObjectValueFromColumnTag<string>(e.Column.Caption, "Hyperlink")]).ToString().Trim().ecReplaceGlobalVariables();
+                e.Value = grid[e.Row, grid.ecGetHashTableObjectValueFromColumnTag<string>(e.Column.Caption, "Hyperlink")].ToString().Trim().ecReplaceGlobalVariables();
         }
 
         private void gridHyperlink_FetchCellStyle(object sender, C1.Win.C1TrueDBGrid.FetchCellStyleEventArgs e)
@@ -2327,7 +2327,7 @@ namespace GarreNia
                                     // The hand cursor shows only while the pointer is over the
                                     // measured width of the cell's text, not over the empty part
                                     // of the cell.
-                                    int textWidth = (int)g.MeasureString(((object)grid.Columns[dc.Name].Value).ToString().Trim(), grid.Font).Width;
+                                    int textWidth = (int)g.MeasureString(grid.Columns[dc.Name].Value.ToString().Trim(), grid.Font).Width;
                                     if ((e.X - bounds.Left <= textWidth) && textWidth > 0)
                                         c = Cursors.Hand;
                                 }
@@ -2495,13 +2495,13 @@ namespace GarreNia
                     // The next key is the parent row's _LastPrimaryKeyNo plus one. An empty or
                     // non-numeric value converts through ecToNumber, and any exception leaves the
                     // result at 0.
-                    returnval = (((object)c1TrueGridExtender.ecGetParentGrid(c1Arr, grid.Name).Columns["_LastPrimaryKeyNo"].Value)).ToString().ecToNumber<int>() + 1;
+                    returnval = c1TrueGridExtender.ecGetParentGrid(c1Arr, grid.Name).Columns["_LastPrimaryKeyNo"].Value.ToString().ecToNumber<int>() + 1;
                     // The row at RowCount - 2 is read because the row being added is taken to be
                     // the last one. If the row before it already holds a higher number, numbering
                     // continues from that row instead. For example, if _LastPrimaryKeyNo is 10 and
                     // the previous row has 14, the result is 15, not 11.
-                    if (GlobalVariable.PrimaryKeyAutoNumbering && ((object)grid[grid.RowCount - 2, primaryKey]).ToString().ecToNumber<int>() > returnval)
-                        returnval = ((object)grid[grid.RowCount - 2, primaryKeyColNam]).ToString().ecToNumber<int>() + 1;
+                    if (GlobalVariable.PrimaryKeyAutoNumbering && grid[grid.RowCount - 2, primaryKey].ToString().ecToNumber<int>() > returnval)
+                        returnval = grid[grid.RowCount - 2, primaryKeyColNam].ToString().ecToNumber<int>() + 1;
                 }
             }
             catch
