@@ -98,7 +98,7 @@ namespace GarreNia
                 {
                     // Hyperlink handlers are attached once per grid, at the first column with a
                     // hyperlink tag. The handlers then check each column themselves.
-                    if (ecExtender.ecHasControlColumnTagHashTableContains((Control)c1Arr[i], c1Arr[i].Columns[j].DataField, "Hyperlink"))
+                    if (ecExtender.ecHasControlColumnTagHashTableContains(c1Arr[i], c1Arr[i].Columns[j].DataField, "Hyperlink"))
                     {
                         #region This codes will make hyperlink unbounded text visible when Formatting Render Grid
                         c1Arr[i].FetchCellStyle += new C1.Win.C1TrueDBGrid.FetchCellStyleEventHandler(gridHyperlink_FetchCellStyle);
@@ -403,9 +403,9 @@ namespace GarreNia
                 GlobalVariable.ReadOnly = false;
             }
 
-            else if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, columnName, "HyperlinkCommandLine"))
+            else if (ecExtender.ecHasControlColumnTagHashTableContains(grid, columnName, "HyperlinkCommandLine"))
                 IRecordviewer1.RunCommandLine(grid.Columns[columnName].CellText(grid.Row)); //Run Command Line
-            else if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, columnName, "HyperlinkFileStream"))
+            else if (ecExtender.ecHasControlColumnTagHashTableContains(grid, columnName, "HyperlinkFileStream"))
             {
                 grid.ecViewFilePath(columnName);
 
@@ -579,7 +579,7 @@ namespace GarreNia
 
                     // Encryption is applied on every column update that reaches this point.
                     // Editing a cell that already holds encrypted text encrypts it again.
-                    if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, e.Column.Name, "Encrypted"))
+                    if (ecExtender.ecHasControlColumnTagHashTableContains(grid, e.Column.Name, "Encrypted"))
                         if (grid.ecGetHashTableObjectValueFromColumnTag<bool>(e.Column.Name, "Encrypted") == true)
                             grid.Columns[e.Column.Name].Value = EncryptionHelper.Encrypt(grid.Columns[e.Column.Name].Value.ToString());
                 }
@@ -633,11 +633,11 @@ namespace GarreNia
             // hasmax turns false once the minimum has raised the value, so the maximum is not
             // tested against the old value as well.
             bool hasmax=true;
-            if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, targetColumn, "MinValue"))
+            if (ecExtender.ecHasControlColumnTagHashTableContains(grid, targetColumn, "MinValue"))
             {
                 if (ecParser1 == null)
                     ecParser1 = new GarreNia.ecParser();
-                returnValue2 = ecParser1.EvaluateExpression((Control)grid, grid.ecGetHashTableObjectValueFromColumnTag<string>(targetColumn, "MinValue"));
+                returnValue2 = ecParser1.EvaluateExpression(grid, grid.ecGetHashTableObjectValueFromColumnTag<string>(targetColumn, "MinValue"));
                 if (grid.ecGetColumnDataType(targetColumn).ecIsDataTypeDateType())
                 {
                     // Dates are compared after formatting as MM/dd/yyyy, so only the day counts,
@@ -660,12 +660,12 @@ namespace GarreNia
             }
 
             // The single "&" evaluates both sides. The tag lookup always runs, and hasmax decides.
-            if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, targetColumn, "MaxValue") & hasmax)
+            if (ecExtender.ecHasControlColumnTagHashTableContains(grid, targetColumn, "MaxValue") & hasmax)
             {
                 if (ecParser1 == null)
                     ecParser1 = new GarreNia.ecParser();
 
-                returnValue2 = ecParser1.EvaluateExpression((Control)grid, grid.ecGetHashTableObjectValueFromColumnTag<string>(targetColumn, "MaxValue"));
+                returnValue2 = ecParser1.EvaluateExpression(grid, grid.ecGetHashTableObjectValueFromColumnTag<string>(targetColumn, "MaxValue"));
                 if (grid.ecGetColumnDataType(targetColumn).ecIsDataTypeDateType())
                 {
                     if (returnValue.ecToDate<DateTime>("{0:MM/dd/yyyy}") > returnValue2.ecToDate<DateTime>("{0:MM/dd/yyyy}"))
@@ -907,7 +907,7 @@ namespace GarreNia
                         }
                         // Each picker runs only for columns whose tag is set to "Open". The chosen
                         // value is written only when it differs from the current value.
-                        if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, e.Column.Name, "FileDialog") && grid.ecGetHashTableObjectValueFromColumnTag<string>(e.Column.Name, "FileDialog") == "Open")
+                        if (ecExtender.ecHasControlColumnTagHashTableContains(grid, e.Column.Name, "FileDialog") && grid.ecGetHashTableObjectValueFromColumnTag<string>(e.Column.Name, "FileDialog") == "Open")
                         {
                             if (openFileDialog1 == null)
                                 openFileDialog1 = new OpenFileDialog();
@@ -918,7 +918,7 @@ namespace GarreNia
                                     openFileDialog1.FileName != grid.Columns[e.Column.Name].Value.ToString())
                                     grid.Columns[e.Column.Name].Value = openFileDialog1.FileName;
                         }
-                        if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, e.Column.Name, "FolderBrowserDialog") && grid.ecGetHashTableObjectValueFromColumnTag<string>(e.Column.Name, "FolderBrowserDialog") == "Open")
+                        if (ecExtender.ecHasControlColumnTagHashTableContains(grid, e.Column.Name, "FolderBrowserDialog") && grid.ecGetHashTableObjectValueFromColumnTag<string>(e.Column.Name, "FolderBrowserDialog") == "Open")
                         {
                             if (folderBrowserDialog1 == null)
                                 folderBrowserDialog1 = new FolderBrowserDialog();
@@ -935,7 +935,7 @@ namespace GarreNia
                                 GlobalVariable.Folder = folderBrowserDialog1.SelectedPath;
                             }
                         }
-                        else if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, e.Column.Name, "FontDialog") && grid.ecGetHashTableObjectValueFromColumnTag<string>(e.Column.Name, "FontDialog") == "Open")
+                        else if (ecExtender.ecHasControlColumnTagHashTableContains(grid, e.Column.Name, "FontDialog") && grid.ecGetHashTableObjectValueFromColumnTag<string>(e.Column.Name, "FontDialog") == "Open")
                         {
                             if (fontDialog1 == null)
                                 fontDialog1 = new FontDialog();
@@ -951,7 +951,7 @@ namespace GarreNia
                                 }
                             }
                         }
-                        else if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, e.Column.Name, "ColorDialog") && grid.ecGetHashTableObjectValueFromColumnTag<string>(e.Column.Name, "ColorDialog") == "Open")
+                        else if (ecExtender.ecHasControlColumnTagHashTableContains(grid, e.Column.Name, "ColorDialog") && grid.ecGetHashTableObjectValueFromColumnTag<string>(e.Column.Name, "ColorDialog") == "Open")
                         {
                             if (colorDialog1 == null)
                                 colorDialog1 = new ColorDialog();
@@ -964,7 +964,7 @@ namespace GarreNia
                                 }
                             }
                         }
-                        else if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, e.Column.Name, "LookupViewer"))
+                        else if (ecExtender.ecHasControlColumnTagHashTableContains(grid, e.Column.Name, "LookupViewer"))
                         {
                             Cursor.Current = Cursors.WaitCursor;
                             LookupViewer LookupViewer1 = grid.ecGetHashTableObjectValueFromColumnTag<LookupViewer>(e.Column.Name, "LookupViewer");
@@ -1234,7 +1234,7 @@ namespace GarreNia
                     // A lookup column that already has a value is skipped by the
                     // ColumnErrorProvider rules. Its value is validated through the lookup
                     // instead. An empty lookup column still gets the rules.
-                    if (!ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, columnName[i], "LookupViewer") || grid.Columns[columnName[i]].Value.ToString().Trim().Length == 0)
+                    if (!ecExtender.ecHasControlColumnTagHashTableContains(grid, columnName[i], "LookupViewer") || grid.Columns[columnName[i]].Value.ToString().Trim().Length == 0)
                     {
                         formDataMember = grid.Columns[columnName[i]].DataField;
 
@@ -1261,7 +1261,7 @@ namespace GarreNia
 
                     // required
 
-                    if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, columnName[i], "Required"))
+                    if (ecExtender.ecHasControlColumnTagHashTableContains(grid, columnName[i], "Required"))
                         if (grid.Columns[columnName[i]].Value.ToString().Trim().Length == 0)
                         {
                             object oldColVal = grid.Columns[grid.ecGetCurrentColumnFieldName()].CellValue(grid.Row);
@@ -1411,13 +1411,13 @@ namespace GarreNia
                             if (showasFooter == false)
                             {
                                 SetColumnMinMaxValue(grid, targetColumn, ref pvSummary);
-                                if (ecExtender.ecHasControlColumnTagHashTableContains((Control)c1Arr[i], targetColumn, "RoundOff"))
+                                if (ecExtender.ecHasControlColumnTagHashTableContains(c1Arr[i], targetColumn, "RoundOff"))
                                     if (formulaDONE == null || formulaDONE.ecSearchString(targetColumn) < 0)
                                     {
                                         formulaDONE = formulaDONE.ecAppendStringArray(targetColumn);
                                         pvSummary = ecFunction.CustomRoundOff(m_IRecordViewer.HiddenDataset, pvSummary.ecToNumber<decimal>(), c1Arr[i].ecGetHashTableObjectValueFromColumnTag<string>(targetColumn, "RoundOff")).ecToStrNoFormat();
                                     }
-                                if (ecExtender.ecHasControlColumnTagHashTableContains((Control)c1Arr[i], targetColumn, "RemoveSpecialChar"))
+                                if (ecExtender.ecHasControlColumnTagHashTableContains(c1Arr[i], targetColumn, "RemoveSpecialChar"))
                                     pvSummary = pvSummary.ecRemoveSpecialChar(c1Arr[i].ecGetHashTableObjectValueFromColumnTag<string>(targetColumn, "RemoveSpecialChar").ToCharArray());
 
 
@@ -1523,8 +1523,8 @@ namespace GarreNia
                                 }
 
                                 string prefix = string.Empty;
-                                if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, aicc[i].ToString(), "Prefix"))
-                                    prefix = ecParser1.EvaluateExpression((Control)grid, grid.ecGetHashTableObjectValueFromColumnTag<string>(aicc[i].ToString(), "Prefix").ecReplaceGlobalVariables());
+                                if (ecExtender.ecHasControlColumnTagHashTableContains(grid, aicc[i].ToString(), "Prefix"))
+                                    prefix = ecParser1.EvaluateExpression(grid, grid.ecGetHashTableObjectValueFromColumnTag<string>(aicc[i].ToString(), "Prefix").ecReplaceGlobalVariables());
 
                                 // Without a primary key name or a counter, the next value is the
                                 // highest existing value (prefix-aware) plus one. For example,
@@ -1720,7 +1720,7 @@ namespace GarreNia
 
         private bool hasGridColumnConstraintsViolated(C1.Win.C1TrueDBGrid.C1TrueDBGrid sender, string columnName)
         {
-            if (ecExtender.ecHasControlColumnTagHashTableContains((Control)sender, columnName, "ColumnConstraints"))
+            if (ecExtender.ecHasControlColumnTagHashTableContains(sender, columnName, "ColumnConstraints"))
             {
                 ArrayList dataGridConstraints = sender.ecGetHashTableObjectValueFromColumnTag<ArrayList>(columnName, "ColumnConstraints");
                 int constraintlen = dataGridConstraints.Count;
@@ -2069,7 +2069,7 @@ namespace GarreNia
 
         private void SetColumnRoundOff(C1.Win.C1TrueDBGrid.C1TrueDBGrid grid, string columnName)
         {
-            if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, columnName, "RoundOff"))
+            if (ecExtender.ecHasControlColumnTagHashTableContains(grid, columnName, "RoundOff"))
             {
                 grid.Columns[columnName].Value = RoundOff(grid.Columns[columnName].Value.ToString().ecToNumber<decimal>(), grid.ecGetHashTableObjectValueFromColumnTag<string>(columnName, "RoundOff"));
             }
@@ -2086,7 +2086,7 @@ namespace GarreNia
 
         private void RemoveSpecialChar(C1.Win.C1TrueDBGrid.C1TrueDBGrid grid, string columnName)
         {
-            if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, columnName, "RemoveSpecialChar"))
+            if (ecExtender.ecHasControlColumnTagHashTableContains(grid, columnName, "RemoveSpecialChar"))
             {
                 char[] c = grid.ecGetHashTableObjectValueFromColumnTag<string>(columnName, "RemoveSpecialChar").ToCharArray();
                 grid.Columns[columnName].Value = grid.Columns[columnName].Value.ToString().ecRemoveSpecialChar(c);
@@ -2096,7 +2096,7 @@ namespace GarreNia
         private void SetColumnPadChr(C1.Win.C1TrueDBGrid.C1TrueDBGrid grid, string columnName)
         {
             //set pre and post pad spaces to strings
-            if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, columnName, "PrePadChr"))
+            if (ecExtender.ecHasControlColumnTagHashTableContains(grid, columnName, "PrePadChr"))
             {
                 ArrayList padArg = grid.ecGetHashTableObjectValueFromColumnTag<ArrayList>(columnName, "PrePadChr");
                 char padChr = padArg.ecGetArrayListValue(0, 0).ecToChr();
@@ -2108,7 +2108,7 @@ namespace GarreNia
                 if (grid.Columns[columnName].Value.ToString().Trim().Length < padLen.ecToNumber<int>())
                     grid.Columns[columnName].Value = grid.Columns[columnName].Value.ToString().PadLeft(padLen.ecToNumber<int>(), padChr);
             }
-            if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, columnName, "PostPadChr"))
+            if (ecExtender.ecHasControlColumnTagHashTableContains(grid, columnName, "PostPadChr"))
             {
                 ArrayList padArg = grid.ecGetHashTableObjectValueFromColumnTag<ArrayList>(columnName, "PostPadChr");
                 char padChr = padArg.ecGetArrayListValue(0, 0).ecToChr();
@@ -2117,7 +2117,7 @@ namespace GarreNia
                 if (grid.Columns[columnName].Value.ToString().Trim().Length < padLen.ecToNumber<int>())
                     grid.Columns[columnName].Value = grid.Columns[columnName].Value.ToString().PadRight(padLen.ecToNumber<int>(), padChr);
             }
-            if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, columnName, "Prefix"))
+            if (ecExtender.ecHasControlColumnTagHashTableContains(grid, columnName, "Prefix"))
             {
                 string prefixstring = ecParser1.EvaluateExpression(grid.ecGetHashTableObjectValueFromColumnTag<string>(columnName, "Prefix").ecReplaceGlobalVariables());
                 // The prefix is added only when its text is not already present anywhere in the
@@ -2126,7 +2126,7 @@ namespace GarreNia
                 if (grid.Columns[columnName].Value.ToString().IndexOf(prefixstring) == -1)
                     grid.Columns[columnName].Value = prefixstring + grid.Columns[columnName].Value.ToString().TrimEnd(); //MG-0001 formats
             }
-            if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, columnName, "Suffix"))
+            if (ecExtender.ecHasControlColumnTagHashTableContains(grid, columnName, "Suffix"))
             {
                 string suffixstring = ecParser1.EvaluateExpression(grid.ecGetHashTableObjectValueFromColumnTag<string>(columnName, "Suffix").ecReplaceGlobalVariables());
                 if (grid.Columns[columnName].Value.ToString().IndexOf(suffixstring) == -1)
@@ -2273,7 +2273,7 @@ namespace GarreNia
             C1.Win.C1TrueDBGrid.C1TrueDBGrid grid = (C1.Win.C1TrueDBGrid.C1TrueDBGrid)sender;
             // The Hyperlink tag names the source column, and the unbound cell shows that column's
             // trimmed value.
-            if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, e.Column.Caption, "Hyperlink"))
+            if (ecExtender.ecHasControlColumnTagHashTableContains(grid, e.Column.Caption, "Hyperlink"))
                 e.Value = grid[e.Row, grid.ecGetHashTableObjectValueFromColumnTag<string>(e.Column.Caption, "Hyperlink")].ToString().Trim().ecReplaceGlobalVariables();
         }
 
@@ -2293,7 +2293,7 @@ namespace GarreNia
                     {
                         if (grid.Columns[hasColumnHyperlink] != null)
                         {
-                            if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, e.Column.Name, "FetchControlStyle") == false)
+                            if (ecExtender.ecHasControlColumnTagHashTableContains(grid, e.Column.Name, "FetchControlStyle") == false)
                             {
                                 // A hyperlink column whose target column exists is drawn
                                 // underlined in blue, unless FetchControlStyle styles it
