@@ -951,7 +951,7 @@ namespace GarreNia
                             if (filterExpression.Trim().Length > 0)
                                 grid.ecAddHashTableObjectValueToColumnTag(columnNameStr, "LookupFilter", filterExpression);
 
-                            grid.ecAddHashTableObjectValueToColumnTag(columnNameStr, "LookupViewer", (object)lkvwr);
+                            grid.ecAddHashTableObjectValueToColumnTag(columnNameStr, "LookupViewer", lkvwr);
                             grid.ecAddHashTableObjectValueToColumnTag(columnNameStr, "LookupViewerValidateEntry", r["ValidateEntry"].ToString().ecToBool());                            
                                                         
                             // Setting MaxComboItems to 0 keeps the column from showing its own
@@ -1266,7 +1266,7 @@ namespace GarreNia
 
                             case "CheckBoxColumnHeader":
                                 grid.ecSetCheckBoxColumnHeader(new string[] { columnNameStr });
-                                grid.ecAddHashTableObjectValueToColumnTag(columnNameStr, "CheckBoxColumnHeader", (object)true);
+                                grid.ecAddHashTableObjectValueToColumnTag(columnNameStr, "CheckBoxColumnHeader", true);
                                 break; 
                         }
 
