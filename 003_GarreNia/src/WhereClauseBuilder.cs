@@ -99,29 +99,29 @@ namespace GarreNia
             else
             {
                 string column = string.Empty;
-                string currConj = string.Empty;
-                string currValue = string.Empty;
+                string columnType = string.Empty;
+                string currOperator = string.Empty;
                 string currConjuction = string.Empty;
-                string currCompType = string.Empty;
+                string currValue = string.Empty;
                 foreach (DataGridViewRow row in dataGridView1.Rows)
                 {
                     column = string.Empty;
+                    currOperator = string.Empty;
                     currValue = string.Empty;
-                    currCompType = string.Empty;
-                    currConj = string.Empty;
+                    columnType = string.Empty;
                     if (row.Cells["ColumnName"].Value != null)
                         column = row.Cells["ColumnName"].Value.ToString().Trim();
 
                     if (row.Cells["Operator"].Value != null)
-                        currValue = row.Cells["Operator"].Value.ToString().Trim();
+                        currOperator = row.Cells["Operator"].Value.ToString().Trim();
 
                     if (row.Cells["Value"].Value != null)
-                        currCompType = row.Cells["Value"].Value.ToString().Trim();
+                        currValue = row.Cells["Value"].Value.ToString().Trim();
 
-                    if (column.Length > 0 && currValue.Length > 0 && currCompType.Length > 0)
+                    if (column.Length > 0 && currOperator.Length > 0 && currValue.Length > 0)
                     {
-                        currConj = hashtableColumnType[column].ToString();
-                        sql = ecExtender.ecAddNewSQLWhereClause(sql, column, currConj, currValue, currCompType, currConjuction);
+                        columnType = hashtableColumnType[column].ToString();
+                        sql = ecExtender.ecAddNewSQLWhereClause(sql, column, columnType, currOperator, currValue, currConjuction);
                     }
                     if (row.Cells["Conjunction"].Value != null)
                         currConjuction = row.Cells["Conjunction"].Value.ToString().Trim();
@@ -190,8 +190,8 @@ namespace GarreNia
         {
             if (tabControl1.SelectedTab.Text.ToLower() == "lookup")
             {
-                DataTable grid = c1TrueGridExtender.ecGetDatasource<DataTable>(c1TrueDBGrid1);
-                grid.Clear();
+                DataTable datasource = c1TrueGridExtender.ecGetDatasource<DataTable>(c1TrueDBGrid1);
+                datasource.Clear();
                 c1TrueDBGrid1.AllowAddNew = true;
             }
             else
@@ -222,29 +222,29 @@ namespace GarreNia
             else
             {
                 string column = string.Empty;
-                string currConj = string.Empty;
-                string currValue = string.Empty;
+                string columnType = string.Empty;
+                string currOperator = string.Empty;
                 string currConjuction = string.Empty;
-                string currCompType = string.Empty;
+                string currValue = string.Empty;
                 foreach (DataGridViewRow row in dataGridView1.Rows)
                 {
                     column = string.Empty;
+                    currOperator = string.Empty;
                     currValue = string.Empty;
-                    currCompType = string.Empty;
-                    currConj = string.Empty;
+                    columnType = string.Empty;
                     if (row.Cells["ColumnName"].Value != null)
                         column = row.Cells["ColumnName"].Value.ToString().Trim();
 
                     if (row.Cells["Operator"].Value != null)
-                        currValue = row.Cells["Operator"].Value.ToString().Trim();
+                        currOperator = row.Cells["Operator"].Value.ToString().Trim();
 
                     if (row.Cells["Value"].Value != null)
-                        currCompType = row.Cells["Value"].Value.ToString().Trim();
+                        currValue = row.Cells["Value"].Value.ToString().Trim();
 
-                    if (column.Length > 0 && currValue.Length > 0 && currCompType.Length > 0)
+                    if (column.Length > 0 && currOperator.Length > 0 && currValue.Length > 0)
                     {
-                        currConj = hashtableColumnType[column].ToString();
-                        sql = ecExtender.ecAddNewSQLWhereClause(sql, column, currConj, currValue, currCompType, currConjuction);
+                        columnType = hashtableColumnType[column].ToString();
+                        sql = ecExtender.ecAddNewSQLWhereClause(sql, column, columnType, currOperator, currValue, currConjuction);
                     }
                     if (row.Cells["Conjunction"].Value != null)
                         currConjuction = row.Cells["Conjunction"].Value.ToString().Trim();
