@@ -47,7 +47,7 @@ namespace GarreNia
         private void FillWordTables(DocX document, DataSet ds)
         {
             // Counts cell failures across all tables so that only the first one raises an alert.
-            int e = 0;
+            int failedCells = 0;
             DataTable dt = null;
 
             MDIParent1 frm = MDIParent1.Instance();
@@ -272,11 +272,11 @@ namespace GarreNia
                                     }
                                     catch (System.Exception es)
                                     {
-                                        e++;
+                                        failedCells++;
                                         // Only the first failed cell alerts, and only at "High"
                                         // alert level. Later failures are counted and skipped so
                                         // the rest of the table still fills.
-                                        if (e == 1 && GlobalVariable.ErrorLevelAlert == "High")
+                                        if (failedCells == 1 && GlobalVariable.ErrorLevelAlert == "High")
                                         {
                                             MessageBox.Show("Table name: " + dt.TableName + "\n" + es.Message, "Fill Word Tables Alert");
                                         }
@@ -564,7 +564,7 @@ namespace GarreNia
         /// </summary>
         private void FillWordTables2xx(DocX document, DataSet ds)
         {
-            int e = 0;
+            int failedCells = 0;
 
             foreach (DataTable dt in ds.Tables)
             {
@@ -724,10 +724,10 @@ namespace GarreNia
                                             }
                                             catch (System.Exception es)
                                             {
-                                                e++;
+                                                failedCells++;
                                                 // Only the first cell failure is shown. The rest are
                                                 // skipped so filling continues.
-                                                if (e == 1)
+                                                if (failedCells == 1)
                                                 {
                                                     MessageBox.Show(es.Message);
                                                 }
