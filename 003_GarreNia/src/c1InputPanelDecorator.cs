@@ -59,10 +59,10 @@ namespace GarreNia
                 }
                 else if (m_InputComponent is C1.Win.C1InputPanel.InputButton)
                 {
-                    C1.Win.C1InputPanel.InputButton combo = (C1.Win.C1InputPanel.InputButton)m_InputComponent;
-                    combo.Click += new EventHandler(OpenFileDialog_DoubleClick);
-                    c1InputPanelExtender.ecSetHashTableValueToTagProperty(combo, "TargetObject", inputComponentNames);
-                    c1InputPanelExtender.ecSetHashTableValueToTagProperty(combo, "Filter", dataFilter);
+                    C1.Win.C1InputPanel.InputButton button = (C1.Win.C1InputPanel.InputButton)m_InputComponent;
+                    button.Click += new EventHandler(OpenFileDialog_DoubleClick);
+                    c1InputPanelExtender.ecSetHashTableValueToTagProperty(button, "TargetObject", inputComponentNames);
+                    c1InputPanelExtender.ecSetHashTableValueToTagProperty(button, "Filter", dataFilter);
 
                 }
             }
@@ -77,11 +77,11 @@ namespace GarreNia
                 }
                 else if (m_InputComponent is C1.Win.C1InputPanel.InputButton)
                 {
-                    C1.Win.C1InputPanel.InputButton combo = (C1.Win.C1InputPanel.InputButton)m_InputComponent;
-                    combo.Click += new EventHandler(FolderBrowseDialog_DoubleClick);
+                    C1.Win.C1InputPanel.InputButton button = (C1.Win.C1InputPanel.InputButton)m_InputComponent;
+                    button.Click += new EventHandler(FolderBrowseDialog_DoubleClick);
                     // Only the first target name is stored as a single string, which
                     // FolderBrowseDialog_DoubleClick reads back as a string.
-                    c1InputPanelExtender.ecSetHashTableValueToTagProperty(combo, "TargetObject", inputComponentNames[0]);
+                    c1InputPanelExtender.ecSetHashTableValueToTagProperty(button, "TargetObject", inputComponentNames[0]);
                 }
             }
             else
