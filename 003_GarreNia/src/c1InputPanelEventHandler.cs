@@ -43,11 +43,11 @@ namespace GarreNia
         private void c1InputPanelEventHandler_GotFocus2(object sender, EventArgs e)
         {
             string ActiveControlName = string.Empty;
-            string dt = sender.GetType().UnderlyingSystemType.Name;
+            string typeName = sender.GetType().UnderlyingSystemType.Name;
 
             // The type name is matched exactly, so a subclass of one of these types falls through
             // to the empty name.
-            switch (dt.Trim())
+            switch (typeName.Trim())
             {
                 case "InputCheckBox":
                     C1.Win.C1InputPanel.InputCheckBox checkBox = (C1.Win.C1InputPanel.InputCheckBox)sender;
