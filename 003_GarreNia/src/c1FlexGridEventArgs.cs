@@ -282,7 +282,6 @@ namespace GarreNia
         private void SetValueItem(C1FlexGrid grid, DataView dv)
         {
             string columnName;
-            bool retctulVal = false;
 
             foreach (DataRowView row in dv)
             {
@@ -398,9 +397,9 @@ namespace GarreNia
 
         private void SetColumnFormat(C1FlexGrid grid, DataView dv)
         {
-            string[] colI = null;
+            string[] autoIncrementColumns = null;
             string colName = null;
-            int cntCall = 0;
+            int failureCount = 0;
 
             foreach (DataRowView row in dv)
             {
@@ -470,7 +469,7 @@ namespace GarreNia
                             // AutoIncrement columns are gathered here and written once after the
                             // loop. That write replaces any AutoIncrementedColumn list set from
                             // general settings.
-                            colI = ecExtender.ecAppendStringArray(colI, new string[] { colName });
+                            autoIncrementColumns = ecExtender.ecAppendStringArray(autoIncrementColumns, new string[] { colName });
                             break;
                         case "PasswordChr":
                             grid.ecAddHashTableObjectValueToColumnTag(colName, "PasswordChr", "*");
@@ -482,15 +481,15 @@ namespace GarreNia
                     // Only the first two failures are shown, so a badly set up grid does not flood
                     // the user with dialogs. Later failures are counted and skipped. A failure
                     // skips the rest of that row only.
-                    if (cntCall <= 1)
+                    if (failureCount <= 1)
                         MessageBox.Show(colName + " " + ex.Message, MethodBase.GetCurrentMethod().Name, MessageBoxButtons.OK,
                                                            MessageBoxIcon.None, MessageBoxDefaultButton.Button1, TopMostOption);
-                    cntCall++;
+                    failureCount++;
                 }
             }
-            if (colI != null && colI.Length > 0)
+            if (autoIncrementColumns != null && autoIncrementColumns.Length > 0)
             {
-                ecExtender.ecSetHashTableValueToControlTag(grid, "AutoIncrementedColumn", colI);
+                ecExtender.ecSetHashTableValueToControlTag(grid, "AutoIncrementedColumn", autoIncrementColumns);
             }
         }
         
