@@ -1541,18 +1541,18 @@ namespace GarreNia
                 if (ecExtender.ecHasControlColumnTagHashTableContains(grid, e.Column.Name, "WithFooterText") == false)
                     SumColumnValueToFooter(e.Column.Name);
 
-                string[] sa2 = { e.Column.Name };
+                string[] autoSumColumns = { e.Column.Name };
 
                 if (ecExtender.ecHasControlTagHashTableContains(grid, "AutoSumColumns"))
                 {
-                    sa2 = ecExtender.ecGetHashTableValueFromControlTag<string[]>(grid, "AutoSumColumns");
+                    autoSumColumns = ecExtender.ecGetHashTableValueFromControlTag<string[]>(grid, "AutoSumColumns");
                     // The clicked column joins the grid's "AutoSumColumns" list once. A column
                     // already in the list is not added again, so later format changes refresh its
                     // footer exactly once.
-                    if (ecExtender.ecSearchString(sa2, e.Column.Name) == -1)
-                        sa2 = ecExtender.ecAppendStringArray(sa2, new string[1] { e.Column.Name });
+                    if (ecExtender.ecSearchString(autoSumColumns, e.Column.Name) == -1)
+                        autoSumColumns = ecExtender.ecAppendStringArray(autoSumColumns, new string[1] { e.Column.Name });
                 }
-                ecExtender.ecSetHashTableValueToControlTag(grid, "AutoSumColumns", sa2);
+                ecExtender.ecSetHashTableValueToControlTag(grid, "AutoSumColumns", autoSumColumns);
                 // The footer total goes to the clipboard without thousands separators, so it
                 // pastes as a number. Example: "1,234.50" is copied as "1234.50". The "-" shown
                 // for a zero total is copied as is.
@@ -2021,52 +2021,52 @@ namespace GarreNia
                         #region "format enum"
 
                         case "AutoSumToFooter":
-                            string[] sa1 = null;
-                            string[] sa2 = { };
+                            string[] columnsToSum = null;
+                            string[] autoSumColumns = { };
                             if (grid.SelectedCols.Count == 0)
-                                sa1 = ecExtender.ecToStringArray(colName);
+                                columnsToSum = ecExtender.ecToStringArray(colName);
                             else
-                                sa1 = c1TrueGridExtender.ecGetSelectedColumns(grid);
+                                columnsToSum = c1TrueGridExtender.ecGetSelectedColumns(grid);
 
-                            sa2 = sa1;
+                            autoSumColumns = columnsToSum;
                             if (ecExtender.ecHasControlTagHashTableContains(grid, "AutoSumColumns"))
                             {
                                 // Selected columns are appended to the stored AutoSumColumns list,
                                 // and the combined list is summed and saved back.
-                                sa2 = ecExtender.ecGetHashTableValueFromControlTag<string[]>(grid, "AutoSumColumns");
-                                sa2 = ecExtender.ecAppendStringArray(sa2, sa1);
+                                autoSumColumns = ecExtender.ecGetHashTableValueFromControlTag<string[]>(grid, "AutoSumColumns");
+                                autoSumColumns = ecExtender.ecAppendStringArray(autoSumColumns, columnsToSum);
                             }
                             grid.ColumnFooters = true;
-                            c1TrueGridExtender.ecSumColumnValueToFooter(grid, sa2);
+                            c1TrueGridExtender.ecSumColumnValueToFooter(grid, autoSumColumns);
 
-                            ecExtender.ecSetHashTableValueToControlTag(grid, "AutoSumColumns", sa2);
+                            ecExtender.ecSetHashTableValueToControlTag(grid, "AutoSumColumns", autoSumColumns);
                             break;
 
                         case "AutoIncrement":
-                            string[] sa4 = ecExtender.ecToStringArray(colName);
+                            string[] autoIncrementColumns = ecExtender.ecToStringArray(colName);
                             if (ecExtender.ecHasControlTagHashTableContains(grid, "AutoIncrementedColumn"))
                             {
-                                sa4 = ecExtender.ecGetHashTableValueFromControlTag<string[]>(grid, "AutoIncrementedColumn");
-                                sa4 = ecExtender.ecAppendStringArray(sa4, new string[] { colName });
+                                autoIncrementColumns = ecExtender.ecGetHashTableValueFromControlTag<string[]>(grid, "AutoIncrementedColumn");
+                                autoIncrementColumns = ecExtender.ecAppendStringArray(autoIncrementColumns, new string[] { colName });
                             }
-                            ecExtender.ecSetHashTableValueToControlTag(grid, "AutoIncrementedColumn", sa4);
+                            ecExtender.ecSetHashTableValueToControlTag(grid, "AutoIncrementedColumn", autoIncrementColumns);
                             break;
 
                         default:
                             // The stored auto-sum list is read so that a column whose format
                             // changes also gets its footer re-rendered in the new format.
-                            string[] sa3 = ecExtender.ecGetHashTableValueFromControlTag<string[]>(grid, "AutoSumColumns"); // revert footer
+                            string[] storedAutoSumColumns = ecExtender.ecGetHashTableValueFromControlTag<string[]>(grid, "AutoSumColumns"); // revert footer
                             if (grid.SelectedCols.Count == 0)
                             {
                                 c1TrueGridExtender.ecNumberColumnFormat(grid, colName, e.ClickedItem.Text);
-                                if (ecExtender.ecSearchString(sa3, colName) >= 0)
+                                if (ecExtender.ecSearchString(storedAutoSumColumns, colName) >= 0)
                                     SumColumnValueToFooter(colName);
                             }
                             else
                                 foreach (C1DataColumn col in grid.SelectedCols)
                                 {
                                     c1TrueGridExtender.ecNumberColumnFormat(grid, col.DataField, e.ClickedItem.Text);
-                                    if (ecExtender.ecSearchString(sa3, col.DataField) >= 0)
+                                    if (ecExtender.ecSearchString(storedAutoSumColumns, col.DataField) >= 0)
                                         SumColumnValueToFooter(col.DataField);
                                 }
                             break;
