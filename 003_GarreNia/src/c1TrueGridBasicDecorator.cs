@@ -3271,23 +3271,23 @@ namespace GarreNia
                                         // two parts optional. Example: "OrdersGrid.3.Amount"
                                         // focuses OrdersGrid, moves to row index 2, and selects
                                         // the Amount column. Row numbers are one-based.
-                                        string[] ai = ecExtender.ecToStringArray(grid.Columns[controlAction].CellText(grid.Row), '.', true, true);
-                                        string cname = ai[0];
-                                        Control f = ecFunction.FindControlRecursively(m_Container, cname);
-                                        f.Parent.Show();
-                                        f.Focus();
-                                        if (f != null && f is C1TrueDBGrid)
+                                        string[] actionParts = ecExtender.ecToStringArray(grid.Columns[controlAction].CellText(grid.Row), '.', true, true);
+                                        string cname = actionParts[0];
+                                        Control targetControl = ecFunction.FindControlRecursively(m_Container, cname);
+                                        targetControl.Parent.Show();
+                                        targetControl.Focus();
+                                        if (targetControl != null && targetControl is C1TrueDBGrid)
                                         {
-                                            C1TrueDBGrid dgrid = (C1TrueDBGrid)f;
-                                            if (ai.Length > 1 && ai[1] != null && ai[1].ToString().Length > 0)
-                                                if (dgrid.RowCount < ecExtender.ecToNumber<int>(ai[1].ToString()))
+                                            C1TrueDBGrid dgrid = (C1TrueDBGrid)targetControl;
+                                            if (actionParts.Length > 1 && actionParts[1] != null && actionParts[1].ToString().Length > 0)
+                                                if (dgrid.RowCount < ecExtender.ecToNumber<int>(actionParts[1].ToString()))
                                                     dgrid.Row = dgrid.RowCount;
                                                 else
-                                                if (ecExtender.ecToNumber<int>(ai[1].ToString()) > 0)
-                                                    dgrid.Row = ecExtender.ecToNumber<int>(ai[1].ToString()) - 1;
+                                                if (ecExtender.ecToNumber<int>(actionParts[1].ToString()) > 0)
+                                                    dgrid.Row = ecExtender.ecToNumber<int>(actionParts[1].ToString()) - 1;
 
-                                            if (ai.Length > 2 && ai[2] != null && ai[2].ToString().Length > 0)
-                                                dgrid.Col = c1TrueGridExtender.ecGetColumnIndex(dgrid, ai[2].ToString());
+                                            if (actionParts.Length > 2 && actionParts[2] != null && actionParts[2].ToString().Length > 0)
+                                                dgrid.Col = c1TrueGridExtender.ecGetColumnIndex(dgrid, actionParts[2].ToString());
                                         }
                                     }
                                 }
