@@ -98,7 +98,7 @@ namespace GarreNia
                 {
                     // Hyperlink handlers are attached once per grid, at the first column with a
                     // hyperlink tag. The handlers then check each column themselves.
-                    if (ecExtender.ecHasControlColumnTagHashTableContains((Control)c1Arr[i], c1Arr[i].Columns[j].DataField, "Hyperlink"))
+                    if (ecExtender.ecHasControlColumnTagHashTableContains(c1Arr[i], c1Arr[i].Columns[j].DataField, "Hyperlink"))
                     {
                         #region This codes will make hyperlink unbounded text visible when Formatting Render Grid
                         c1Arr[i].FetchCellStyle += new C1.Win.C1TrueDBGrid.FetchCellStyleEventHandler(gridHyperlink_FetchCellStyle);
@@ -174,7 +174,7 @@ namespace GarreNia
                 if (grid.SelectedRows.Count > 0)
                     urls = grid.ecGetColumnValues(dc.Name, grid.ecGetSelectedRowIndeces());
                 else
-                    urls = ((object)grid[grid.Row, dc.Name]).ToString().ecToStringArray(',', true, true);
+                    urls = grid[grid.Row, dc.Name].ToString().ecToStringArray(',', true, true);
 
                 if (urls != null && urls.Length > 0)
                 {
@@ -337,7 +337,7 @@ namespace GarreNia
                                 if (grid.SelectedRows.Count > 0)
                                     urls = grid.ecGetColumnValues(dc.Name, grid.ecGetSelectedRowIndeces());
                                 else
-                                    urls = ((object)grid[mRow, dc.Name]).ToString().ecToStringArray(',', true, true);
+                                    urls = grid[mRow, dc.Name].ToString().ecToStringArray(',', true, true);
 
                                 if (urls != null && urls.Length > 0)
                                 {
@@ -382,7 +382,7 @@ namespace GarreNia
             {
                 // Dataset links are refused when the row's _hasUserAccess column is false.
                 if (grid.ecGetColumnIndex("_hasUserAccess") >= 0)
-                    if (!((object)grid.Columns["_hasUserAccess"].Value).ToString().ecToBool())
+                    if (!grid.Columns["_hasUserAccess"].Value.ToString().ecToBool())
                     {
                         MessageBox.Show(GlobalVariable.ErrorMessageOnAccessPermission, "Access Permission", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxTopMost);
                         return;
@@ -391,7 +391,7 @@ namespace GarreNia
                 {
                     // The global ReadOnly flag is set from the row only while the link opens and
                     // is cleared afterwards.
-                    GlobalVariable.ReadOnly = ((object)grid.Columns["_ReadOnly"].Value).ToString().ecToBool();
+                    GlobalVariable.ReadOnly = grid.Columns["_ReadOnly"].Value.ToString().ecToBool();
 
                     grid.ecOpenColumnDBLink(IRecordviewer1, columnName);
                 }
@@ -403,9 +403,9 @@ namespace GarreNia
                 GlobalVariable.ReadOnly = false;
             }
 
-            else if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, columnName, "HyperlinkCommandLine"))
-                IRecordviewer1.RunCommandLine((string)grid.Columns[columnName].CellText(grid.Row)); //Run Command Line
-            else if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, columnName, "HyperlinkFileStream"))
+            else if (ecExtender.ecHasControlColumnTagHashTableContains(grid, columnName, "HyperlinkCommandLine"))
+                IRecordviewer1.RunCommandLine(grid.Columns[columnName].CellText(grid.Row)); //Run Command Line
+            else if (ecExtender.ecHasControlColumnTagHashTableContains(grid, columnName, "HyperlinkFileStream"))
             {
                 grid.ecViewFilePath(columnName);
 
@@ -579,7 +579,7 @@ namespace GarreNia
 
                     // Encryption is applied on every column update that reaches this point.
                     // Editing a cell that already holds encrypted text encrypts it again.
-                    if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, e.Column.Name, "Encrypted"))
+                    if (ecExtender.ecHasControlColumnTagHashTableContains(grid, e.Column.Name, "Encrypted"))
                         if (grid.ecGetHashTableObjectValueFromColumnTag<bool>(e.Column.Name, "Encrypted") == true)
                             grid.Columns[e.Column.Name].Value = EncryptionHelper.Encrypt(grid.Columns[e.Column.Name].Value.ToString());
                 }
@@ -633,11 +633,11 @@ namespace GarreNia
             // hasmax turns false once the minimum has raised the value, so the maximum is not
             // tested against the old value as well.
             bool hasmax=true;
-            if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, targetColumn, "MinValue"))
+            if (ecExtender.ecHasControlColumnTagHashTableContains(grid, targetColumn, "MinValue"))
             {
                 if (ecParser1 == null)
                     ecParser1 = new GarreNia.ecParser();
-                returnValue2 = ecParser1.EvaluateExpression((Control)grid, grid.ecGetHashTableObjectValueFromColumnTag<string>(targetColumn, "MinValue"));
+                returnValue2 = ecParser1.EvaluateExpression(grid, grid.ecGetHashTableObjectValueFromColumnTag<string>(targetColumn, "MinValue"));
                 if (grid.ecGetColumnDataType(targetColumn).ecIsDataTypeDateType())
                 {
                     // Dates are compared after formatting as MM/dd/yyyy, so only the day counts,
@@ -660,12 +660,12 @@ namespace GarreNia
             }
 
             // The single "&" evaluates both sides. The tag lookup always runs, and hasmax decides.
-            if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, targetColumn, "MaxValue") & hasmax)
+            if (ecExtender.ecHasControlColumnTagHashTableContains(grid, targetColumn, "MaxValue") & hasmax)
             {
                 if (ecParser1 == null)
                     ecParser1 = new GarreNia.ecParser();
 
-                returnValue2 = ecParser1.EvaluateExpression((Control)grid, grid.ecGetHashTableObjectValueFromColumnTag<string>(targetColumn, "MaxValue"));
+                returnValue2 = ecParser1.EvaluateExpression(grid, grid.ecGetHashTableObjectValueFromColumnTag<string>(targetColumn, "MaxValue"));
                 if (grid.ecGetColumnDataType(targetColumn).ecIsDataTypeDateType())
                 {
                     if (returnValue.ecToDate<DateTime>("{0:MM/dd/yyyy}") > returnValue2.ecToDate<DateTime>("{0:MM/dd/yyyy}"))
@@ -907,7 +907,7 @@ namespace GarreNia
                         }
                         // Each picker runs only for columns whose tag is set to "Open". The chosen
                         // value is written only when it differs from the current value.
-                        if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, e.Column.Name, "FileDialog") && grid.ecGetHashTableObjectValueFromColumnTag<string>(e.Column.Name, "FileDialog") == "Open")
+                        if (ecExtender.ecHasControlColumnTagHashTableContains(grid, e.Column.Name, "FileDialog") && grid.ecGetHashTableObjectValueFromColumnTag<string>(e.Column.Name, "FileDialog") == "Open")
                         {
                             if (openFileDialog1 == null)
                                 openFileDialog1 = new OpenFileDialog();
@@ -915,10 +915,10 @@ namespace GarreNia
                             openFileDialog1.ShowDialog();
                             if (openFileDialog1.FileName.Length > 0)
                                 if (grid.Columns[e.Column.Name] == null ||
-                                    openFileDialog1.FileName != ((object)grid.Columns[e.Column.Name].Value).ToString())
+                                    openFileDialog1.FileName != grid.Columns[e.Column.Name].Value.ToString())
                                     grid.Columns[e.Column.Name].Value = openFileDialog1.FileName;
                         }
-                        if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, e.Column.Name, "FolderBrowserDialog") && grid.ecGetHashTableObjectValueFromColumnTag<string>(e.Column.Name, "FolderBrowserDialog") == "Open")
+                        if (ecExtender.ecHasControlColumnTagHashTableContains(grid, e.Column.Name, "FolderBrowserDialog") && grid.ecGetHashTableObjectValueFromColumnTag<string>(e.Column.Name, "FolderBrowserDialog") == "Open")
                         {
                             if (folderBrowserDialog1 == null)
                                 folderBrowserDialog1 = new FolderBrowserDialog();
@@ -930,12 +930,12 @@ namespace GarreNia
                             if (folderBrowserDialog1.ShowDialog() == DialogResult.OK)
                             {
                                 if (grid.Columns[e.Column.Name] == null ||
-                                    folderBrowserDialog1.SelectedPath != ((object)grid.Columns[e.Column.Name].Value).ToString())
+                                    folderBrowserDialog1.SelectedPath != grid.Columns[e.Column.Name].Value.ToString())
                                     grid.Columns[e.Column.Name].Value = folderBrowserDialog1.SelectedPath;
                                 GlobalVariable.Folder = folderBrowserDialog1.SelectedPath;
                             }
                         }
-                        else if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, e.Column.Name, "FontDialog") && grid.ecGetHashTableObjectValueFromColumnTag<string>(e.Column.Name, "FontDialog") == "Open")
+                        else if (ecExtender.ecHasControlColumnTagHashTableContains(grid, e.Column.Name, "FontDialog") && grid.ecGetHashTableObjectValueFromColumnTag<string>(e.Column.Name, "FontDialog") == "Open")
                         {
                             if (fontDialog1 == null)
                                 fontDialog1 = new FontDialog();
@@ -951,7 +951,7 @@ namespace GarreNia
                                 }
                             }
                         }
-                        else if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, e.Column.Name, "ColorDialog") && grid.ecGetHashTableObjectValueFromColumnTag<string>(e.Column.Name, "ColorDialog") == "Open")
+                        else if (ecExtender.ecHasControlColumnTagHashTableContains(grid, e.Column.Name, "ColorDialog") && grid.ecGetHashTableObjectValueFromColumnTag<string>(e.Column.Name, "ColorDialog") == "Open")
                         {
                             if (colorDialog1 == null)
                                 colorDialog1 = new ColorDialog();
@@ -964,7 +964,7 @@ namespace GarreNia
                                 }
                             }
                         }
-                        else if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, e.Column.Name, "LookupViewer"))
+                        else if (ecExtender.ecHasControlColumnTagHashTableContains(grid, e.Column.Name, "LookupViewer"))
                         {
                             Cursor.Current = Cursors.WaitCursor;
                             LookupViewer LookupViewer1 = grid.ecGetHashTableObjectValueFromColumnTag<LookupViewer>(e.Column.Name, "LookupViewer");
@@ -1234,7 +1234,7 @@ namespace GarreNia
                     // A lookup column that already has a value is skipped by the
                     // ColumnErrorProvider rules. Its value is validated through the lookup
                     // instead. An empty lookup column still gets the rules.
-                    if (!ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, columnName[i], "LookupViewer") || ((object)grid.Columns[columnName[i]].Value).ToString().Trim().Length == 0)
+                    if (!ecExtender.ecHasControlColumnTagHashTableContains(grid, columnName[i], "LookupViewer") || grid.Columns[columnName[i]].Value.ToString().Trim().Length == 0)
                     {
                         formDataMember = grid.Columns[columnName[i]].DataField;
 
@@ -1261,8 +1261,8 @@ namespace GarreNia
 
                     // required
 
-                    if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, columnName[i], "Required"))
-                        if (((object)grid.Columns[columnName[i]].Value).ToString().Trim().Length == 0)
+                    if (ecExtender.ecHasControlColumnTagHashTableContains(grid, columnName[i], "Required"))
+                        if (grid.Columns[columnName[i]].Value.ToString().Trim().Length == 0)
                         {
                             object oldColVal = grid.Columns[grid.ecGetCurrentColumnFieldName()].CellValue(grid.Row);
                             grid.ecSetColumnError(grid.Columns[columnName[i]].DataField, "Should not be left blank");
@@ -1298,165 +1298,165 @@ namespace GarreNia
             {
                 string columnFormulagrid;
                 int i;
-                string columnformula;
-                string columnamesup;
+                string targetColumn;
+                string rowMode;
                 string pvSummary;
                 // The suffix, prefix and alignment are declared outside the loop and reset per entry,
                 // so a later footer formula without them does not keep the earlier entry's values.
-                string summaryassuffix = string.Empty;
+                string summarySuffix = string.Empty;
                 bool showasFooter = false;
                 bool showasnumber = false;
-                string summaryastoprefixalignment = string.Empty;
-                string alignmentstyle;
-                string summaryassuffixalignment = string.Empty;
+                string summaryPrefix = string.Empty;
+                string expression;
+                string footerAlignment = string.Empty;
                 string[] formulaDONE = null;
                 for (int z = 0; z < columnFormula.Count; z++)
                 {
                     showasFooter = false;
                     showasnumber = false;
-                    summaryassuffix = string.Empty; summaryastoprefixalignment = string.Empty; summaryassuffixalignment = string.Empty;
+                    summarySuffix = string.Empty; summaryPrefix = string.Empty; footerAlignment = string.Empty;
                     i = -1;
                     // Each entry is [target grid, row mode, target column with options,
                     // expression]. An empty or "this" target means the grid being evaluated.
                     columnFormulagrid = ((string[])columnFormula[z])[0]; //grids
-                    if ((object)columnFormulagrid != null && columnFormulagrid.Trim().Length > 0 && columnFormulagrid.Trim().ToLower() != "this")
+                    if (columnFormulagrid != null && columnFormulagrid.Trim().Length > 0 && columnFormulagrid.Trim().ToLower() != "this")
                         i = GetGridIndex(columnFormulagrid);
                     else
                         i = GetGridIndex(grid.Name);
-                    columnamesup = ((string[])columnFormula[z])[1]; //modes
+                    rowMode = ((string[])columnFormula[z])[1]; //modes
                     // A missing row mode means -1, which writes to the current row.
-                    if ((object)columnamesup == null) //==default
-                        columnamesup = "-1";//default  
-                    columnformula = ((string[])columnFormula[z])[2]; //formula
-                    alignmentstyle = ((string[])columnFormula[z])[3];
+                    if (rowMode == null) //==default
+                        rowMode = "-1";//default  
+                    targetColumn = ((string[])columnFormula[z])[2]; //target column
+                    expression = ((string[])columnFormula[z])[3];
 
-                    if (columnformula.ToLower() == "@computepayrollmanhourdetail")
+                    if (targetColumn.ToLower() == "@computepayrollmanhourdetail")
                     {
                         Payroll.ComputeManHour(null, grid, m_IRecordViewer.HiddenDataset, false);
                     }
-                    else if (columnformula.ToLower() == "@computepayrollmanhoursummary")
+                    else if (targetColumn.ToLower() == "@computepayrollmanhoursummary")
                     {
                         Payroll.ComputeHoursWorkedSummary(grid);
                     }
-                    else if (columnformula.ToLower() == "@computepayrollmanhour")
+                    else if (targetColumn.ToLower() == "@computepayrollmanhour")
                     {
                         //if grid`s name is chlid , the first argnment is the parent
-                        if (c1TrueGridExtender.ecGetIndex(m_IRecordViewer.GetC1TrueDBGridArray(), alignmentstyle) > 0)
-                            Payroll.ComputeManHour(grid, m_IRecordViewer.GetC1TrueDBGrid(alignmentstyle), m_IRecordViewer.HiddenDataset, false);
+                        if (c1TrueGridExtender.ecGetIndex(m_IRecordViewer.GetC1TrueDBGridArray(), expression) > 0)
+                            Payroll.ComputeManHour(grid, m_IRecordViewer.GetC1TrueDBGrid(expression), m_IRecordViewer.HiddenDataset, false);
                         else
                             Payroll.ComputeManHour(m_IRecordViewer.GetC1TrueDBGrid(grid.ecGetParentControlName()), grid, m_IRecordViewer.HiddenDataset, false);
                     }
-                    else if (columnformula.Trim().Length > 0)
+                    else if (targetColumn.Trim().Length > 0)
                     {
                         // Option suffixes are stripped from the target name before use. For
                         // example, "Total.ToFooter.ToRight" targets the footer of column Total,
                         // aligned right.
-                        if (columnformula.IndexOf(".ToFooter") > 0)
+                        if (targetColumn.IndexOf(".ToFooter") > 0)
                         {
                             showasFooter = true;
-                            columnformula = columnformula.Replace(".ToFooter", "");
+                            targetColumn = targetColumn.Replace(".ToFooter", "");
                         }
 
-                        if (columnformula.IndexOf(".ToLeft") > 0)
+                        if (targetColumn.IndexOf(".ToLeft") > 0)
                         {
-                            summaryassuffixalignment = "ToLeft";
-                            columnformula = columnformula.Replace(".ToLeft", "");
+                            footerAlignment = "ToLeft";
+                            targetColumn = targetColumn.Replace(".ToLeft", "");
                         }
 
-                        if (columnformula.IndexOf(".ToCenter") > 0)
+                        if (targetColumn.IndexOf(".ToCenter") > 0)
                         {
-                            summaryassuffixalignment = "ToCenter";
-                            columnformula = columnformula.Replace(".ToCenter", "");
+                            footerAlignment = "ToCenter";
+                            targetColumn = targetColumn.Replace(".ToCenter", "");
                         }
-                        if (columnformula.IndexOf(".ToRight") > 0)
+                        if (targetColumn.IndexOf(".ToRight") > 0)
                         {
-                            summaryassuffixalignment = "ToRight";
-                            columnformula = columnformula.Replace(".ToRight", "");
+                            footerAlignment = "ToRight";
+                            targetColumn = targetColumn.Replace(".ToRight", "");
                         }
-                        if (columnformula.IndexOf(".ToNumberFormat") > 0)
+                        if (targetColumn.IndexOf(".ToNumberFormat") > 0)
                         {
                             showasnumber = true;
-                            columnformula = columnformula.Replace(".ToNumberFormat", "");
+                            targetColumn = targetColumn.Replace(".ToNumberFormat", "");
                         }
                         // ".ToNumberFormat" is checked before ".ToNumber", because the shorter
                         // name would otherwise leave "Format" behind.
-                        if (columnformula.IndexOf(".ToNumber") > 0)
+                        if (targetColumn.IndexOf(".ToNumber") > 0)
                         {
                             showasnumber = true;
-                            columnformula = columnformula.Replace(".ToNumber", "");
+                            targetColumn = targetColumn.Replace(".ToNumber", "");
                         }
-                        if (columnformula.IndexOf(".Prefix") > 0)
+                        if (targetColumn.IndexOf(".Prefix") > 0)
                         {
                             // Prefix and Suffix take everything after ".Prefix." / ".Suffix."
                             // (eight characters). For example, "Total.Suffix. pcs" gives the
                             // suffix " pcs". Prefix is read first, so a suffix after a prefix
                             // stays inside the prefix text.
-                            summaryastoprefixalignment = columnformula.Substring(columnformula.IndexOf(".Prefix.") + 8, columnformula.Length - columnformula.IndexOf(".Prefix.") - 8);
-                            columnformula = columnformula.Replace(".Prefix." + summaryastoprefixalignment, "");
+                            summaryPrefix = targetColumn.Substring(targetColumn.IndexOf(".Prefix.") + 8, targetColumn.Length - targetColumn.IndexOf(".Prefix.") - 8);
+                            targetColumn = targetColumn.Replace(".Prefix." + summaryPrefix, "");
                         }
-                        if (columnformula.IndexOf(".Suffix") > 0)
+                        if (targetColumn.IndexOf(".Suffix") > 0)
                         {
-                            summaryassuffix = columnformula.Substring(columnformula.IndexOf(".Suffix.") + 8, columnformula.Length - columnformula.IndexOf(".Suffix.") - 8);
-                            columnformula = columnformula.Replace(".Suffix." + summaryassuffix, "");
+                            summarySuffix = targetColumn.Substring(targetColumn.IndexOf(".Suffix.") + 8, targetColumn.Length - targetColumn.IndexOf(".Suffix.") - 8);
+                            targetColumn = targetColumn.Replace(".Suffix." + summarySuffix, "");
                         }
 
-                        alignmentstyle = ((string[])columnFormula[z])[3];
-                        pvSummary = EvaluateExpression(grid, alignmentstyle);
+                        expression = ((string[])columnFormula[z])[3];
+                        pvSummary = EvaluateExpression(grid, expression);
                         if (showasnumber)
                             pvSummary = pvSummary.ecToNumberFormat();
 
 
-                        if (!(c1Arr[i].ecGetColumnIndex(columnformula) < 0))
+                        if (!(c1Arr[i].ecGetColumnIndex(targetColumn) < 0))
                         {
                             if (showasFooter == false)
                             {
-                                SetColumnMinMaxValue(grid, columnformula, ref pvSummary);
-                                if (ecExtender.ecHasControlColumnTagHashTableContains((Control)c1Arr[i], columnformula, "RoundOff"))
-                                    if (formulaDONE == null || formulaDONE.ecSearchString(columnformula) < 0)
+                                SetColumnMinMaxValue(grid, targetColumn, ref pvSummary);
+                                if (ecExtender.ecHasControlColumnTagHashTableContains(c1Arr[i], targetColumn, "RoundOff"))
+                                    if (formulaDONE == null || formulaDONE.ecSearchString(targetColumn) < 0)
                                     {
-                                        formulaDONE = formulaDONE.ecAppendStringArray(columnformula);
-                                        pvSummary = ecFunction.CustomRoundOff(m_IRecordViewer.HiddenDataset, pvSummary.ecToNumber<decimal>(), c1Arr[i].ecGetHashTableObjectValueFromColumnTag<string>(columnformula, "RoundOff")).ecToStrNoFormat();
+                                        formulaDONE = formulaDONE.ecAppendStringArray(targetColumn);
+                                        pvSummary = ecFunction.CustomRoundOff(m_IRecordViewer.HiddenDataset, pvSummary.ecToNumber<decimal>(), c1Arr[i].ecGetHashTableObjectValueFromColumnTag<string>(targetColumn, "RoundOff")).ecToStrNoFormat();
                                     }
-                                if (ecExtender.ecHasControlColumnTagHashTableContains((Control)c1Arr[i], columnformula, "RemoveSpecialChar"))
-                                    pvSummary = pvSummary.ecRemoveSpecialChar(c1Arr[i].ecGetHashTableObjectValueFromColumnTag<string>(columnformula, "RemoveSpecialChar").ToCharArray());
+                                if (ecExtender.ecHasControlColumnTagHashTableContains(c1Arr[i], targetColumn, "RemoveSpecialChar"))
+                                    pvSummary = pvSummary.ecRemoveSpecialChar(c1Arr[i].ecGetHashTableObjectValueFromColumnTag<string>(targetColumn, "RemoveSpecialChar").ToCharArray());
 
 
                                 // "currentrow" or a negative number writes to the current row. A
                                 // mode containing "=" picks the data row by that condition. A
                                 // non-negative number writes that row index.
-                                if (columnamesup.ToLower() == "currentrow" || columnamesup.ecToNumber<int>() < 0)
+                                if (rowMode.ToLower() == "currentrow" || rowMode.ecToNumber<int>() < 0)
                                 {
                                     // The value is written only when it changed, so a pass that
                                     // finds nothing new does not mark the row as edited.
-                                    if ((c1Arr[i].Columns[columnformula].Value).ToString() != pvSummary)
-                                        if (c1Arr[i].ecGetColumnDataType(columnformula).ecIsDataTypeDateType() && pvSummary.ecIsConvertibleToDateType() == false)
-                                            c1Arr[i].Columns[columnformula].Value = pvSummary.ecToDate<string>("{0:d}");
+                                    if ((c1Arr[i].Columns[targetColumn].Value).ToString() != pvSummary)
+                                        if (c1Arr[i].ecGetColumnDataType(targetColumn).ecIsDataTypeDateType() && pvSummary.ecIsConvertibleToDateType() == false)
+                                            c1Arr[i].Columns[targetColumn].Value = pvSummary.ecToDate<string>("{0:d}");
                                         else
                                         {
-                                            c1Arr[i].Columns[columnformula].Value = pvSummary;
+                                            c1Arr[i].Columns[targetColumn].Value = pvSummary;
                                         }
                                 }
-                                else if (columnamesup.IndexOf("=") > 0)
+                                else if (rowMode.IndexOf("=") > 0)
                                 {
-                                    DataRow dr = c1TrueGridExtender.ecGetUderlyingDataRow(c1Arr[i], columnamesup);
+                                    DataRow dr = c1TrueGridExtender.ecGetUderlyingDataRow(c1Arr[i], rowMode);
                                     if (dr != null)
-                                        if (dr[columnformula].ToString() != pvSummary)
-                                            DatasetExtender.ecSetRowColumnValueManually(dr, columnformula.ecToStringArray(',', true, true), pvSummary.ecToStringArray(',', true, true));
+                                        if (dr[targetColumn].ToString() != pvSummary)
+                                            DatasetExtender.ecSetRowColumnValueManually(dr, targetColumn.ecToStringArray(',', true, true), pvSummary.ecToStringArray(',', true, true));
                                 }
-                                else if(!(columnamesup.ecToNumber<int>() < 0)) //represents a specific column to format
-                                    if (((object)c1Arr[i][columnamesup.ecToNumber<int>(), columnformula]).ToString() != pvSummary)
-                                        c1Arr[i][columnamesup.ecToNumber<int>(), columnformula] = pvSummary;
+                                else if(!(rowMode.ecToNumber<int>() < 0)) //represents a specific column to format
+                                    if (c1Arr[i][rowMode.ecToNumber<int>(), targetColumn].ToString() != pvSummary)
+                                        c1Arr[i][rowMode.ecToNumber<int>(), targetColumn] = pvSummary;
 
                             }
                             else
                             {
-                                c1Arr[i].Columns[columnformula].FooterText = summaryastoprefixalignment + pvSummary + summaryassuffix;
-                                if (summaryassuffixalignment == "ToLeft")
-                                    c1Arr[i].FocusedSplit.DisplayColumns[columnformula].FooterStyle.HorizontalAlignment = C1.Win.C1TrueDBGrid.AlignHorzEnum.Near;
-                                if (summaryassuffixalignment == "ToCenter")
-                                    c1Arr[i].FocusedSplit.DisplayColumns[columnformula].FooterStyle.HorizontalAlignment = C1.Win.C1TrueDBGrid.AlignHorzEnum.Center;
-                                if (summaryassuffixalignment == "ToRight")
-                                    c1Arr[i].FocusedSplit.DisplayColumns[columnformula].FooterStyle.HorizontalAlignment = C1.Win.C1TrueDBGrid.AlignHorzEnum.Far;
+                                c1Arr[i].Columns[targetColumn].FooterText = summaryPrefix + pvSummary + summarySuffix;
+                                if (footerAlignment == "ToLeft")
+                                    c1Arr[i].FocusedSplit.DisplayColumns[targetColumn].FooterStyle.HorizontalAlignment = C1.Win.C1TrueDBGrid.AlignHorzEnum.Near;
+                                if (footerAlignment == "ToCenter")
+                                    c1Arr[i].FocusedSplit.DisplayColumns[targetColumn].FooterStyle.HorizontalAlignment = C1.Win.C1TrueDBGrid.AlignHorzEnum.Center;
+                                if (footerAlignment == "ToRight")
+                                    c1Arr[i].FocusedSplit.DisplayColumns[targetColumn].FooterStyle.HorizontalAlignment = C1.Win.C1TrueDBGrid.AlignHorzEnum.Far;
                             }
 
 
@@ -1465,11 +1465,11 @@ namespace GarreNia
                         {
                             // A target that is not a column of the grid is looked up as a control
                             // on the screen, and the result goes into its Text.
-                            Control targetCtrl = ecFunction.FindControlRecursively(m_Container, columnformula);
+                            Control targetCtrl = ecFunction.FindControlRecursively(m_Container, targetColumn);
                             if (targetCtrl != null)
                                 targetCtrl.Text = pvSummary;
                             else
-                                MessageBox.Show("TargetColumn '" + columnformula.Trim() + "' for custom formula expression was not found", "Column Custom Expression Validation", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxTopMost);
+                                MessageBox.Show("TargetColumn '" + targetColumn.Trim() + "' for custom formula expression was not found", "Column Custom Expression Validation", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxTopMost);
                         }
 
                     }
@@ -1508,7 +1508,7 @@ namespace GarreNia
                             // A column is filled only while it is null or blank. Running this
                             // repeatedly from BeforeColEdit, BeforeUpdate and ButtonClick
                             // therefore never overwrites a number that was already assigned.
-                            if (grid.Columns[aicc[i].ToString()].Value == null || ((object)grid.Columns[aicc[i].ToString()].Value).ToString().Trim().Length == 0)
+                            if (grid.Columns[aicc[i].ToString()].Value == null || grid.Columns[aicc[i].ToString()].Value.ToString().Trim().Length == 0)
                             {
                                 primaryKey = grid.ecGetHashTableValueFromControlTag<string>("PrimaryKey"); //get primary key 
 
@@ -1523,8 +1523,8 @@ namespace GarreNia
                                 }
 
                                 string prefix = string.Empty;
-                                if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, aicc[i].ToString(), "Prefix"))
-                                    prefix = ecParser1.EvaluateExpression((Control)grid, grid.ecGetHashTableObjectValueFromColumnTag<string>(aicc[i].ToString(), "Prefix").ecReplaceGlobalVariables());
+                                if (ecExtender.ecHasControlColumnTagHashTableContains(grid, aicc[i].ToString(), "Prefix"))
+                                    prefix = ecParser1.EvaluateExpression(grid, grid.ecGetHashTableObjectValueFromColumnTag<string>(aicc[i].ToString(), "Prefix").ecReplaceGlobalVariables());
 
                                 // Without a primary key name or a counter, the next value is the
                                 // highest existing value (prefix-aware) plus one. For example,
@@ -1555,7 +1555,7 @@ namespace GarreNia
                     // Any value that does not convert to a positive number counts as unset. For
                     // example, "0", "abc" and blank all get max + 1.
                     if (grid.Columns[aic.ToString()].Value == null ||
-                       !(((object)grid.Columns[aic.ToString()].Value).ToString().ecToNumber<int>() > 0))
+                       !(grid.Columns[aic.ToString()].Value.ToString().ecToNumber<int>() > 0))
                     {
                         int max = grid.ecGetHighestColumnValueFromUnderlyingDatasource(aic, false);
                         grid.Columns[aic].Value = max + 1;
@@ -1720,7 +1720,7 @@ namespace GarreNia
 
         private bool hasGridColumnConstraintsViolated(C1.Win.C1TrueDBGrid.C1TrueDBGrid sender, string columnName)
         {
-            if (ecExtender.ecHasControlColumnTagHashTableContains((Control)sender, columnName, "ColumnConstraints"))
+            if (ecExtender.ecHasControlColumnTagHashTableContains(sender, columnName, "ColumnConstraints"))
             {
                 ArrayList dataGridConstraints = sender.ecGetHashTableObjectValueFromColumnTag<ArrayList>(columnName, "ColumnConstraints");
                 int constraintlen = dataGridConstraints.Count;
@@ -2069,9 +2069,9 @@ namespace GarreNia
 
         private void SetColumnRoundOff(C1.Win.C1TrueDBGrid.C1TrueDBGrid grid, string columnName)
         {
-            if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, columnName, "RoundOff"))
+            if (ecExtender.ecHasControlColumnTagHashTableContains(grid, columnName, "RoundOff"))
             {
-                grid.Columns[columnName].Value = RoundOff(((object)grid.Columns[columnName].Value).ToString().ecToNumber<decimal>(), grid.ecGetHashTableObjectValueFromColumnTag<string>(columnName, "RoundOff"));
+                grid.Columns[columnName].Value = RoundOff(grid.Columns[columnName].Value.ToString().ecToNumber<decimal>(), grid.ecGetHashTableObjectValueFromColumnTag<string>(columnName, "RoundOff"));
             }
         }
 
@@ -2086,51 +2086,51 @@ namespace GarreNia
 
         private void RemoveSpecialChar(C1.Win.C1TrueDBGrid.C1TrueDBGrid grid, string columnName)
         {
-            if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, columnName, "RemoveSpecialChar"))
+            if (ecExtender.ecHasControlColumnTagHashTableContains(grid, columnName, "RemoveSpecialChar"))
             {
                 char[] c = grid.ecGetHashTableObjectValueFromColumnTag<string>(columnName, "RemoveSpecialChar").ToCharArray();
-                grid.Columns[columnName].Value = ((object)grid.Columns[columnName].Value).ToString().ecRemoveSpecialChar(c);
+                grid.Columns[columnName].Value = grid.Columns[columnName].Value.ToString().ecRemoveSpecialChar(c);
             }
         }
 
         private void SetColumnPadChr(C1.Win.C1TrueDBGrid.C1TrueDBGrid grid, string columnName)
         {
             //set pre and post pad spaces to strings
-            if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, columnName, "PrePadChr"))
+            if (ecExtender.ecHasControlColumnTagHashTableContains(grid, columnName, "PrePadChr"))
             {
                 ArrayList padArg = grid.ecGetHashTableObjectValueFromColumnTag<ArrayList>(columnName, "PrePadChr");
-                char padChr = ((string)padArg.ecGetArrayListValue(0, 0)).ecToChr();
+                char padChr = padArg.ecGetArrayListValue(0, 0).ecToChr();
                 string padLen = padArg.ecGetArrayListValue(0, 1).ToString();
                 padLen = ecParser1.EvaluateExpression(grid, padLen);
                 // Padding applies only when the trimmed text is shorter than the target length.
                 // For example, "7" padded left with '0' to 4 gives "0007". Longer text is kept as
                 // is.
-                if (((object)grid.Columns[columnName].Value).ToString().Trim().Length < padLen.ecToNumber<int>())
-                    grid.Columns[columnName].Value = ((object)grid.Columns[columnName].Value).ToString().PadLeft(padLen.ecToNumber<int>(), padChr);
+                if (grid.Columns[columnName].Value.ToString().Trim().Length < padLen.ecToNumber<int>())
+                    grid.Columns[columnName].Value = grid.Columns[columnName].Value.ToString().PadLeft(padLen.ecToNumber<int>(), padChr);
             }
-            if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, columnName, "PostPadChr"))
+            if (ecExtender.ecHasControlColumnTagHashTableContains(grid, columnName, "PostPadChr"))
             {
                 ArrayList padArg = grid.ecGetHashTableObjectValueFromColumnTag<ArrayList>(columnName, "PostPadChr");
-                char padChr = ((string)padArg.ecGetArrayListValue(0, 0)).ecToChr();
+                char padChr = padArg.ecGetArrayListValue(0, 0).ecToChr();
                 string padLen = padArg.ecGetArrayListValue(0, 1).ToString();
                 padLen = ecParser1.EvaluateExpression(grid, padLen);
-                if (((object)grid.Columns[columnName].Value).ToString().Trim().Length < padLen.ecToNumber<int>())
-                    grid.Columns[columnName].Value = ((object)grid.Columns[columnName].Value).ToString().PadRight(padLen.ecToNumber<int>(), padChr);
+                if (grid.Columns[columnName].Value.ToString().Trim().Length < padLen.ecToNumber<int>())
+                    grid.Columns[columnName].Value = grid.Columns[columnName].Value.ToString().PadRight(padLen.ecToNumber<int>(), padChr);
             }
-            if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, columnName, "Prefix"))
+            if (ecExtender.ecHasControlColumnTagHashTableContains(grid, columnName, "Prefix"))
             {
                 string prefixstring = ecParser1.EvaluateExpression(grid.ecGetHashTableObjectValueFromColumnTag<string>(columnName, "Prefix").ecReplaceGlobalVariables());
                 // The prefix is added only when its text is not already present anywhere in the
                 // value, so repeated calls do not stack it. For example, "0007" with prefix "MG-"
                 // becomes "MG-0007" once.
-                if (((object)grid.Columns[columnName].Value).ToString().IndexOf(prefixstring) == -1)
-                    grid.Columns[columnName].Value = prefixstring + ((object)grid.Columns[columnName].Value).ToString().TrimEnd(); //MG-0001 formats
+                if (grid.Columns[columnName].Value.ToString().IndexOf(prefixstring) == -1)
+                    grid.Columns[columnName].Value = prefixstring + grid.Columns[columnName].Value.ToString().TrimEnd(); //MG-0001 formats
             }
-            if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, columnName, "Suffix"))
+            if (ecExtender.ecHasControlColumnTagHashTableContains(grid, columnName, "Suffix"))
             {
                 string suffixstring = ecParser1.EvaluateExpression(grid.ecGetHashTableObjectValueFromColumnTag<string>(columnName, "Suffix").ecReplaceGlobalVariables());
-                if (((object)grid.Columns[columnName].Value).ToString().IndexOf(suffixstring) == -1)
-                    grid.Columns[columnName].Value = ((object)grid.Columns[columnName].Value).ToString().TrimEnd() + suffixstring;
+                if (grid.Columns[columnName].Value.ToString().IndexOf(suffixstring) == -1)
+                    grid.Columns[columnName].Value = grid.Columns[columnName].Value.ToString().TrimEnd() + suffixstring;
             }
         }
 
@@ -2246,7 +2246,7 @@ namespace GarreNia
             if (colName != null && colName.Length > 0)
             {
                 int lval = 0;
-                if (grid.Columns[colName].Value == null || ((object)grid.Columns[colName].Value).ToString().Trim().Length == 0)
+                if (grid.Columns[colName].Value == null || grid.Columns[colName].Value.ToString().Trim().Length == 0)
                 {
                     // A non-zero tag value wins over the column contents, so any rows added since
                     // then are not rescanned.
@@ -2256,8 +2256,8 @@ namespace GarreNia
                         //find lowest existing value && set next value of
                         for (int i = 0; i < grid.RowCount; i++)
                         {
-                            if (lval > ((object)grid[i, colName]).ToString().ecToNumber<int>())
-                                lval = ((object)grid[i, colName]).ToString().ecToNumber<int>();
+                            if (lval > grid[i, colName].ToString().ecToNumber<int>())
+                                lval = grid[i, colName].ToString().ecToNumber<int>();
                         }
                     }
                     grid.Columns[colName].Value = lval - 1;
@@ -2273,8 +2273,8 @@ namespace GarreNia
             C1.Win.C1TrueDBGrid.C1TrueDBGrid grid = (C1.Win.C1TrueDBGrid.C1TrueDBGrid)sender;
             // The Hyperlink tag names the source column, and the unbound cell shows that column's
             // trimmed value.
-            if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, e.Column.Caption, "Hyperlink"))
-                e.Value = ((object)grid[e.Row, grid.ecGetHashTableObjectValueFromColumnTag<string>(e.Column.Caption, "Hyperlink")]).ToString().Trim().ecReplaceGlobalVariables();
+            if (ecExtender.ecHasControlColumnTagHashTableContains(grid, e.Column.Caption, "Hyperlink"))
+                e.Value = grid[e.Row, grid.ecGetHashTableObjectValueFromColumnTag<string>(e.Column.Caption, "Hyperlink")].ToString().Trim().ecReplaceGlobalVariables();
         }
 
         private void gridHyperlink_FetchCellStyle(object sender, C1.Win.C1TrueDBGrid.FetchCellStyleEventArgs e)
@@ -2293,7 +2293,7 @@ namespace GarreNia
                     {
                         if (grid.Columns[hasColumnHyperlink] != null)
                         {
-                            if (ecExtender.ecHasControlColumnTagHashTableContains((Control)grid, e.Column.Name, "FetchControlStyle") == false)
+                            if (ecExtender.ecHasControlColumnTagHashTableContains(grid, e.Column.Name, "FetchControlStyle") == false)
                             {
                                 // A hyperlink column whose target column exists is drawn
                                 // underlined in blue, unless FetchControlStyle styles it
@@ -2327,7 +2327,7 @@ namespace GarreNia
                                     // The hand cursor shows only while the pointer is over the
                                     // measured width of the cell's text, not over the empty part
                                     // of the cell.
-                                    int textWidth = (int)g.MeasureString(((object)grid.Columns[dc.Name].Value).ToString().Trim(), grid.Font).Width;
+                                    int textWidth = (int)g.MeasureString(grid.Columns[dc.Name].Value.ToString().Trim(), grid.Font).Width;
                                     if ((e.X - bounds.Left <= textWidth) && textWidth > 0)
                                         c = Cursors.Hand;
                                 }
@@ -2495,13 +2495,13 @@ namespace GarreNia
                     // The next key is the parent row's _LastPrimaryKeyNo plus one. An empty or
                     // non-numeric value converts through ecToNumber, and any exception leaves the
                     // result at 0.
-                    returnval = (((object)c1TrueGridExtender.ecGetParentGrid(c1Arr, grid.Name).Columns["_LastPrimaryKeyNo"].Value)).ToString().ecToNumber<int>() + 1;
+                    returnval = c1TrueGridExtender.ecGetParentGrid(c1Arr, grid.Name).Columns["_LastPrimaryKeyNo"].Value.ToString().ecToNumber<int>() + 1;
                     // The row at RowCount - 2 is read because the row being added is taken to be
                     // the last one. If the row before it already holds a higher number, numbering
                     // continues from that row instead. For example, if _LastPrimaryKeyNo is 10 and
                     // the previous row has 14, the result is 15, not 11.
-                    if (GlobalVariable.PrimaryKeyAutoNumbering && ((object)grid[grid.RowCount - 2, primaryKey]).ToString().ecToNumber<int>() > returnval)
-                        returnval = ((object)grid[grid.RowCount - 2, primaryKeyColNam]).ToString().ecToNumber<int>() + 1;
+                    if (GlobalVariable.PrimaryKeyAutoNumbering && grid[grid.RowCount - 2, primaryKey].ToString().ecToNumber<int>() > returnval)
+                        returnval = grid[grid.RowCount - 2, primaryKeyColNam].ToString().ecToNumber<int>() + 1;
                 }
             }
             catch
