@@ -21,7 +21,7 @@ namespace GarreNia
         /// The screen being built. Every step reads from it or writes back to it, including the
         /// grid arrays, the hidden dataset and the pagination settings.
         /// </summary>
-        private IRecordViewer IGridViewer1;
+        private IRecordViewer IRecordViewer1;
         private string m_TableGUId = "";
         private string m_GroupId = "";
         /// <summary>
@@ -45,7 +45,7 @@ namespace GarreNia
         /// </summary>
         public RecordViewerAdapter(IRecordViewer gridViewer, string viewerTemplateID, string groupId, string tableGUId, bool RetrieveAllRecords)
         {
-            IGridViewer1 = gridViewer;
+            IRecordViewer1 = gridViewer;
             m_TableGUId = tableGUId;
             m_GroupId = groupId;
             m_ViewerTemplateID = viewerTemplateID.Trim();
@@ -73,13 +73,13 @@ namespace GarreNia
                 // The global active group is set before SetPaginationViewer, because that method
                 // builds its pagination key from it.
                 GlobalVariable.ActiveSystemGroupID = m_GroupId;
-                IGridViewer1.GroupID = m_GroupId;
+                IRecordViewer1.GroupID = m_GroupId;
                 
                 //DBLinkKey is either TGroupID or TableGUID
                 if (m_TableGUId != null && m_TableGUId.Trim().Length > 0)
-                    IGridViewer1.DBLinkKey = "T" + m_TableGUId.Trim(); //For TableGUID linkage
+                    IRecordViewer1.DBLinkKey = "T" + m_TableGUId.Trim(); //For TableGUID linkage
                 else
-                    IGridViewer1.DBLinkKey = "G" + m_GroupId.Trim(); //For GroupID linkage
+                    IRecordViewer1.DBLinkKey = "G" + m_GroupId.Trim(); //For GroupID linkage
 
                 // The dialog may set m_Continue to false. Returning at that point leaves the
                 // screen without template controls or data.
@@ -122,7 +122,7 @@ namespace GarreNia
             
             // The dataset is handed to the viewer before binding, even when it is null. Binding to
             // the individual grids is skipped when it is null.
-            IGridViewer1.Datasource = ds;
+            IRecordViewer1.Datasource = ds;
             if (ds != null) this.SetGridArrayDataSource(ref ds, dtGridProperties);
 
             this.SetRecorViewerTrueDBGrid(ds, dsGridSchema, m_GroupId, m_TableGUId, m_TableGUIDs);
@@ -133,15 +133,15 @@ namespace GarreNia
             MDIP.UpdateProgessBar(81, 100, "Setting event handler...");
             this.SetRecorViewerFlexGrid(ds, dsGridSchema, m_GroupId, m_TableGUId, m_TableGUIDs);
 
-            IGridViewer1.SetInternalGridEvents();                                                    
+            IRecordViewer1.SetInternalGridEvents();                                                    
 
             this.SetRecordViewerInputPanel();
             
             // Master-detail binding on the viewer is needed only when several tables are related.
             if (m_TableGUIDs != null && m_TableGUIDs.Length > 1)
-                IGridViewer1.SetDataBinding();
+                IRecordViewer1.SetDataBinding();
             
-            RecordViewerEventHandler rvEventHandler = new RecordViewerEventHandler(IGridViewer1, m_GroupId, m_TableGUIDs);
+            RecordViewerEventHandler rvEventHandler = new RecordViewerEventHandler(IRecordViewer1, m_GroupId, m_TableGUIDs);
             this.SetRecordViewerControlText();
             
             // Formula columns are added after every grid has been bound and its events attached.
@@ -179,9 +179,9 @@ namespace GarreNia
             foreach (DataRow row in dtViewerTemplateControl.Rows)
             {
                 if (row["ContainerName"].ToString().ToLower().Trim() == "main" || row["ContainerName"].ToString().ToLower().Trim() == "maincontainer")
-                    ctrl = IGridViewer1.MainContainer;
+                    ctrl = IRecordViewer1.MainContainer;
                 else
-                    ctrl = ecFunction.FindControlRecursively(IGridViewer1.MainContainer, row["ContainerName"].ToString().Trim());
+                    ctrl = ecFunction.FindControlRecursively(IRecordViewer1.MainContainer, row["ContainerName"].ToString().Trim());
 
                 if (ecExtender.ecIsTypeOfGrid(row["ControlTypeOf"].ToString()))
                 {
@@ -223,7 +223,7 @@ namespace GarreNia
                 if (row["NoOfGrid"] != null && ecExtender.ecToNumber<int>(row["NoOfGrid"].ToString()) == 1)
                 {
                     //Required because the new control is added to the same container cname and hence causing incorrect naming
-                    ctrl = ecFunction.FindControlRecursively(IGridViewer1.MainContainer, cname);
+                    ctrl = ecFunction.FindControlRecursively(IRecordViewer1.MainContainer, cname);
                     // With NoOfGrid = 1, GridName names one extra control placed inside the
                     // control just created. Its type comes from the name: a name containing
                     // "inputpanel" gives an input panel, one containing "c1flexgrid" gives a flex
@@ -266,7 +266,7 @@ namespace GarreNia
                     string[] gridName = ecExtender.ecToStringArray(row["GridName"].ToString(), ',', true, true);
                     string splitName = "split" + gridName[0];
                     //Required because the new control is added to the same container cname and hence causing incorrect naming
-                    ctrl = ecFunction.FindControlRecursively(IGridViewer1.MainContainer, cname);
+                    ctrl = ecFunction.FindControlRecursively(IRecordViewer1.MainContainer, cname);
                     // From here on, cname names the split container, so each panel lookup inside
                     // the loop starts from it.
                     cname = splitName;
@@ -294,7 +294,7 @@ namespace GarreNia
                     {
                         // Each pass adds one splitter panel under the split container and then one
                         // control inside that panel.
-                        ctrl = ecFunction.FindControlRecursively(IGridViewer1.MainContainer, cname);
+                        ctrl = ecFunction.FindControlRecursively(IRecordViewer1.MainContainer, cname);
                         // Panel names join the literal "panel", the pass index, the digit "1" and
                         // the grid name. For example, pass 0 with grid name "c1FlexGrid2" gives
                         // "panel01c1FlexGrid2".
@@ -322,7 +322,7 @@ namespace GarreNia
                                     row["TabImageFileStream"]);
 
                         //Required because the new control is added to the same container cname and hence causing incorrect naming
-                        ctrl = ecFunction.FindControlRecursively(IGridViewer1.MainContainer, cname);
+                        ctrl = ecFunction.FindControlRecursively(IRecordViewer1.MainContainer, cname);
                         // The inner control takes its type from its name by the same substring
                         // rules as the single-grid case.
                         cname = gridName[g];
@@ -357,7 +357,7 @@ namespace GarreNia
                         {
                             // A new TrueDBGrid gets three unbound placeholder string columns and
                             // shows empty rows, so it looks like a grid before any data is bound.
-                            C1TrueDBGrid rs_ctrl = (C1TrueDBGrid)ecFunction.FindControlRecursively(IGridViewer1.MainContainer, cname);
+                            C1TrueDBGrid rs_ctrl = (C1TrueDBGrid)ecFunction.FindControlRecursively(IRecordViewer1.MainContainer, cname);
                             rs_ctrl.Caption = cname;
                             rs_ctrl.AlternatingRows = true;
                             rs_ctrl.ExtendRightColumn = true;
@@ -368,7 +368,7 @@ namespace GarreNia
                         }
                         else if (ecExtender.ecIsTypeOfInputPanel(ControlTypeOf))
                         {
-                            C1InputPanel rs_ctrl = (C1InputPanel)ecFunction.FindControlRecursively(IGridViewer1.MainContainer, cname);
+                            C1InputPanel rs_ctrl = (C1InputPanel)ecFunction.FindControlRecursively(IRecordViewer1.MainContainer, cname);
                             rs_ctrl.BorderThickness = 1;
                             // A new input panel gets one label captioned with its own name as a
                             // placeholder.
@@ -384,7 +384,7 @@ namespace GarreNia
                 // container's name.
                 if (ecExtender.ecIsTypeOfGrid(row["ControlTypeOf"].ToString()))
                 {
-                    C1TrueDBGrid rs_ctrl = (C1TrueDBGrid)ecFunction.FindControlRecursively(IGridViewer1.MainContainer, cname);
+                    C1TrueDBGrid rs_ctrl = (C1TrueDBGrid)ecFunction.FindControlRecursively(IRecordViewer1.MainContainer, cname);
                     rs_ctrl.Caption = cname;
                     rs_ctrl.AlternatingRows = true;
                     rs_ctrl.ExtendRightColumn = true;
@@ -424,9 +424,9 @@ namespace GarreNia
                     // Select text and the group where clause are evaluated against the viewer, so
                     // they can use values from controls on the screen, including the pagination
                     // inputs.
-                    sqlCmd = parser.EvaluateExpression((Control)IGridViewer1, row["SelectText"].ToString());
+                    sqlCmd = parser.EvaluateExpression((Control)IRecordViewer1, row["SelectText"].ToString());
                     SelectTexts = ecExtender.ecAppendStringArray(SelectTexts, new string[] { sqlCmd });
-                    WhereClauses = ecExtender.ecAppendStringArray(WhereClauses, new string[] { parser.EvaluateExpression((Control)IGridViewer1, row["GroupWhereClause"].ToString()) });
+                    WhereClauses = ecExtender.ecAppendStringArray(WhereClauses, new string[] { parser.EvaluateExpression((Control)IRecordViewer1, row["GroupWhereClause"].ToString()) });
                     Visibles = ecExtender.ecAppendStringArray(Visibles, new string[] { row["Visible"].ToString() });
                     AllowUpdates = ecExtender.ecAppendStringArray(AllowUpdates, new string[] { row["AllowUpdate"].ToString() });
                     ShowFilterBars = ecExtender.ecAppendStringArray(ShowFilterBars, new string[] { row["ShowFilterBar"].ToString() });
@@ -438,19 +438,19 @@ namespace GarreNia
             {
                 // A new dataset replaces any earlier hidden dataset, but only when at least one
                 // lookup table qualified. Otherwise the old value is left as it was.
-                IGridViewer1.HiddenDataset = new DataSet();
+                IRecordViewer1.HiddenDataset = new DataSet();
                 for (int x = 0; x < TableNames.Length; x++)
                 {
-                    IGridViewer1.HiddenDataset.Tables.Add(DataSetFactory.ExecuteQueryToDataTable(GlobalVariable.AppConnString, ecExtender.ecAddWhereClause(SelectTexts[x], "", WhereClauses[x].ToString())));
+                    IRecordViewer1.HiddenDataset.Tables.Add(DataSetFactory.ExecuteQueryToDataTable(GlobalVariable.AppConnString, ecExtender.ecAddWhereClause(SelectTexts[x], "", WhereClauses[x].ToString())));
                     // Tables are added in the same order as the arrays, so Tables[x] is the one
                     // just added and can be renamed and tagged by index.
-                    IGridViewer1.HiddenDataset.Tables[x].TableName = TableNames[x];
+                    IRecordViewer1.HiddenDataset.Tables[x].TableName = TableNames[x];
                     // Visible, AllowUpdate and ShowFilterBar are stored as extended properties.
                     // Code reading the hidden dataset can then use these flags without running the
                     // settings query again.
-                    IGridViewer1.HiddenDataset.Tables[x].ExtendedProperties.Add("Visible", ecExtender.ecToBool(Visibles[x]));
-                    IGridViewer1.HiddenDataset.Tables[x].ExtendedProperties.Add("AllowUpdate", ecExtender.ecToBool(AllowUpdates[x]));
-                    IGridViewer1.HiddenDataset.Tables[x].ExtendedProperties.Add("ShowFilterBar", ecExtender.ecToBool(ShowFilterBars[x]));
+                    IRecordViewer1.HiddenDataset.Tables[x].ExtendedProperties.Add("Visible", ecExtender.ecToBool(Visibles[x]));
+                    IRecordViewer1.HiddenDataset.Tables[x].ExtendedProperties.Add("AllowUpdate", ecExtender.ecToBool(AllowUpdates[x]));
+                    IRecordViewer1.HiddenDataset.Tables[x].ExtendedProperties.Add("ShowFilterBar", ecExtender.ecToBool(ShowFilterBars[x]));
                     if (ecExtender.ecToBool(Visibles[x]) == true) AtLeastOneTable2BeVisible = true;
                 }
             }
@@ -460,11 +460,11 @@ namespace GarreNia
             if (AtLeastOneTable2BeVisible)
             {
                 DatasetViewerC1 dsViewer = new DatasetViewerC1();
-                dsViewer.Setup(IGridViewer1.HiddenDataset, false, false);
+                dsViewer.Setup(IRecordViewer1.HiddenDataset, false, false);
                 dsViewer.TopLevel = false;
                 dsViewer.Visible = true;
                 dsViewer.Dock = DockStyle.Fill;
-                IGridViewer1.AttachDatasetViewer(dsViewer);
+                IRecordViewer1.AttachDatasetViewer(dsViewer);
             }
             parser = null;
         }
@@ -756,9 +756,9 @@ namespace GarreNia
         /// </summary>
         private void SetRecorViewerFlexGrid(DataSet ds, DataSet dsGridSchema, string groupId, string tableGUId, string[] tableGUIDs)
         {
-            if (IGridViewer1.GetC1FlexGridArray() != null)
+            if (IRecordViewer1.GetC1FlexGridArray() != null)
             {
-                c1FlexGridAdapter c1FGridAdapter = new c1FlexGridAdapter(IGridViewer1, ds, dsGridSchema, groupId, tableGUId, tableGUIDs);
+                c1FlexGridAdapter c1FGridAdapter = new c1FlexGridAdapter(IRecordViewer1, ds, dsGridSchema, groupId, tableGUId, tableGUIDs);
             }
         }
         #endregion
@@ -771,14 +771,14 @@ namespace GarreNia
         /// </summary>
         private void SetRecorViewerTrueDBGrid(DataSet ds, DataSet dsGridSchema, string groupId, string tableGUId, string[] tableGUIDs)
         {
-            if (IGridViewer1.GetC1TrueDBGridArray() != null && IGridViewer1.GetC1TrueDBGridArray().Length > 0)
+            if (IRecordViewer1.GetC1TrueDBGridArray() != null && IRecordViewer1.GetC1TrueDBGridArray().Length > 0)
             {
                 //Set up TrueDBGrid GridSetting
                 c1TrueDBGridAdapter c1TrueGridAdapter;
-                c1TrueGridAdapter = new c1TrueDBGridAdapter(IGridViewer1, ds, dsGridSchema.Tables["GeneralSettings"], groupId, tableGUId, tableGUIDs);
-                c1TrueDBGridEventArgs c1TrueDBGridEventArg = new c1TrueDBGridEventArgs(IGridViewer1.GetC1TrueDBGridArray(), c1TrueGridAdapter.GetTableGUIDs(), dsGridSchema);
-                c1TrueDBGridEventHandler c1TrueDBGridEventHdler = new c1TrueDBGridEventHandler((Control)IGridViewer1, IGridViewer1.HiddenDataset, m_GroupId);
-                c1TrueGridAdapter.AttachTrueDBGridDecorators((Control)IGridViewer1);
+                c1TrueGridAdapter = new c1TrueDBGridAdapter(IRecordViewer1, ds, dsGridSchema.Tables["GeneralSettings"], groupId, tableGUId, tableGUIDs);
+                c1TrueDBGridEventArgs c1TrueDBGridEventArg = new c1TrueDBGridEventArgs(IRecordViewer1.GetC1TrueDBGridArray(), c1TrueGridAdapter.GetTableGUIDs(), dsGridSchema);
+                c1TrueDBGridEventHandler c1TrueDBGridEventHdler = new c1TrueDBGridEventHandler((Control)IRecordViewer1, IRecordViewer1.HiddenDataset, m_GroupId);
+                c1TrueGridAdapter.AttachTrueDBGridDecorators((Control)IRecordViewer1);
             }
         }
         #endregion
@@ -791,15 +791,15 @@ namespace GarreNia
         /// </summary>
         private void SetRecordViewerInputPanel()
         {
-            if (IGridViewer1.GetC1InputPanelArray() != null)
+            if (IRecordViewer1.GetC1InputPanelArray() != null)
             {
-                c1InputPanelAdapter c1InputPanel = new c1InputPanelAdapter(IGridViewer1.GetC1InputPanelArray(), m_GroupId, string.Empty);
+                c1InputPanelAdapter c1InputPanel = new c1InputPanelAdapter(IRecordViewer1.GetC1InputPanelArray(), m_GroupId, string.Empty);
                 PaginationViewer _PaginationViewer = PaginationViewer.Instance();
 
                 if (_PaginationViewer.c1InputPanel != null && _PaginationViewer.c1InputPanel.Items.Count > 0
-                    && IGridViewer1.GetC1InputPanelArray() != null && IGridViewer1.GetC1InputPanelArray()[0].Items.Count > 0 )
+                    && IRecordViewer1.GetC1InputPanelArray() != null && IRecordViewer1.GetC1InputPanelArray()[0].Items.Count > 0 )
                 {
-                    foreach (InputComponent inp in IGridViewer1.GetC1InputPanelArray()[0].Items)
+                    foreach (InputComponent inp in IRecordViewer1.GetC1InputPanelArray()[0].Items)
                     {
                         // A failure on one input is ignored so the remaining inputs are still
                         // filled.
@@ -830,7 +830,7 @@ namespace GarreNia
                                   WHERE GroupID = '" + (m_GroupId ?? "").Replace("'", "''") + "' AND " + GlobalVariable.StatusNotCancelled;
 
             DataTable dt_ctrlCol = DataSetFactory.ExecuteQuery<DataTable>(sqlCmd, GlobalVariable.AppConnString);
-            if (dt_ctrlCol.Rows.Count > 0) ecFunction.SetControlText((Control)IGridViewer1, dt_ctrlCol, IGridViewer1.HiddenDataset);
+            if (dt_ctrlCol.Rows.Count > 0) ecFunction.SetControlText((Control)IRecordViewer1, dt_ctrlCol, IRecordViewer1.HiddenDataset);
         }
 
         #endregion "Set controls text"
@@ -865,9 +865,9 @@ namespace GarreNia
                 {
                     PaginationViewer _PaginationViewer = PaginationViewer.Instance();
                     if (_PaginationViewer.PaginationKey != paginationKey) _PaginationViewer.Setup(paginationGuId, paginationSchema, paginationInstruction, paginationKey);
-                    IGridViewer1.PaginationInputPanelGuid = paginationGuId;
-                    IGridViewer1.PaginationSchema = paginationSchema;
-                    IGridViewer1.PaginationInstruction = paginationInstruction;
+                    IRecordViewer1.PaginationInputPanelGuid = paginationGuId;
+                    IRecordViewer1.PaginationSchema = paginationSchema;
+                    IRecordViewer1.PaginationInstruction = paginationInstruction;
 
                     _PaginationViewer.ShowDialog();
                     // Only a shown dialog can clear m_Continue. Without pagination settings,
@@ -890,8 +890,8 @@ namespace GarreNia
         /// </summary>
         void SetGridArrayDataSource(ref DataSet ds, DataTable dtGridProperties)
         {
-            C1TrueDBGrid[] gridArry = IGridViewer1.GetC1TrueDBGridArray();
-            C1FlexGrid[] flexGridArry = IGridViewer1.GetC1FlexGridArray();
+            C1TrueDBGrid[] gridArry = IRecordViewer1.GetC1TrueDBGridArray();
+            C1FlexGrid[] flexGridArry = IRecordViewer1.GetC1FlexGridArray();
             string DatasetTableName = string.Empty;
             int indexer = 0;
             int id = 0;
@@ -945,12 +945,12 @@ namespace GarreNia
         /// </summary>
         void SetDashboardViewer(DataSet ds, DataSet dsGridSchema, string groupId)
         {
-            if (IGridViewer1.HasChartControl())
+            if (IRecordViewer1.HasChartControl())
             {
                 try
                 {
                     DashboardAdapter dboardAdaptor = new DashboardAdapter();
-                    dboardAdaptor.SetDashboardChart(IGridViewer1, ds, groupId);
+                    dboardAdaptor.SetDashboardChart(IRecordViewer1, ds, groupId);
                 }
                 catch (Exception ex)
                 {
