@@ -221,18 +221,19 @@ namespace CanvasControl
 			if(m_isOval==false)
 			{
 				
-				if(is_selected)  graph.DrawRectangle(new Pen(Color.Cyan), (int)arr1[0].X, (int)arr1[0].Y, width1, height1);
-				else  graph.DrawRectangle(new Pen(Icolor), (int)arr1[0].X, (int)arr1[0].Y, width1, height1);
+				if(is_selected)  graph.DrawRectangle(Pens.Cyan, (int)arr1[0].X, (int)arr1[0].Y, width1, height1);
+				else  using (Pen pen = new Pen(Icolor)) graph.DrawRectangle(pen, (int)arr1[0].X, (int)arr1[0].Y, width1, height1);
 				if(m_isFilled) graph.FillRectangle(brush, (int)arr1[0].X, (int)arr1[0].Y, width1, height1);
 			}
 			else
 				if(m_isOval==true)
 			{
 				
-				if(is_selected)  graph.DrawEllipse(new Pen(Color.Cyan), (int)arr1[0].X, (int)arr1[0].Y, width1, height1);
-				else  graph.DrawEllipse(new Pen(Icolor), (int)arr1[0].X, (int)arr1[0].Y, width1, height1);
+				if(is_selected)  graph.DrawEllipse(Pens.Cyan, (int)arr1[0].X, (int)arr1[0].Y, width1, height1);
+				else  using (Pen pen = new Pen(Icolor)) graph.DrawEllipse(pen, (int)arr1[0].X, (int)arr1[0].Y, width1, height1);
 				if(m_isFilled) graph.FillEllipse(brush, (int)arr1[0].X, (int)arr1[0].Y, width1, height1);
 			}
+			brush.Dispose();
 		}
 	}
 	/// <summary>
@@ -299,8 +300,8 @@ namespace CanvasControl
 											 new PointF(x2, y2)};
 			trans.TransformPoints(arr1);
 			if(is_selected)
-				graph.DrawLine(new Pen(Color.Cyan), (int)arr1[0].X, (int)arr1[0].Y, (int)arr1[1].X, (int)arr1[1].Y);
-			else graph.DrawLine(new Pen(Icolor), (int)arr1[0].X, (int)arr1[0].Y, (int)arr1[1].X, (int)arr1[1].Y);
+				graph.DrawLine(Pens.Cyan, (int)arr1[0].X, (int)arr1[0].Y, (int)arr1[1].X, (int)arr1[1].Y);
+			else using (Pen pen = new Pen(Icolor)) graph.DrawLine(pen, (int)arr1[0].X, (int)arr1[0].Y, (int)arr1[1].X, (int)arr1[1].Y);
 		}
 	}
 	/// <summary>
@@ -425,16 +426,17 @@ namespace CanvasControl
 				for(int i=0; i<m_points.Count-1; i++)
 				{
 
-					graph.DrawLine(new Pen(Color.Cyan), (int)arr1[i].X, (int)arr1[i].Y, (int)arr1[i+1].X, (int)arr1[i+1].Y);
+					graph.DrawLine(Pens.Cyan, (int)arr1[i].X, (int)arr1[i].Y, (int)arr1[i+1].X, (int)arr1[i+1].Y);
 					if(m_isFilled == true)
 						graph.FillPolygon(brush, arr1);
 				}
 			else
 				for(int i=0; i<m_points.Count-1; i++)
 			{
-				graph.DrawLine(new Pen(Icolor), (int)arr1[i].X, (int)arr1[i].Y, (int)arr1[i+1].X, (int)arr1[i+1].Y);
+				using (Pen pen = new Pen(Icolor)) graph.DrawLine(pen, (int)arr1[i].X, (int)arr1[i].Y, (int)arr1[i+1].X, (int)arr1[i+1].Y);
 				if(m_isFilled == true) graph.FillPolygon(brush, arr1);
 			}
+			brush.Dispose();
 		}
 	}
 
@@ -515,6 +517,7 @@ namespace CanvasControl
 		  Font nFont = new Font("Arial", 10);
 		  if(m_Font != null) 
 		  {
+			  nFont.Dispose();
 			  nFont = m_Font;
 		  }
 		  // Drawing overwrites Icolor with m_Color, so a colour set through Icolor does not last
@@ -522,12 +525,18 @@ namespace CanvasControl
 		  Icolor = m_Color;
 		  SolidBrush brush=new SolidBrush(Icolor);
 		  if(is_selected)  
+		  {
+			  brush.Dispose();
 			  brush=new SolidBrush(Color.Cyan);
+		  }
 		  float x_arr = arr1[0].X;
 		  float y_arr = arr1[0].Y;
 		  StringFormat sFormat = new StringFormat();
 		  sFormat.FormatFlags = StringFormatFlags.DisplayFormatControl;
 		  graph.DrawString(text, nFont, brush, x_arr,y_arr,sFormat);
+		  brush.Dispose();
+		  sFormat.Dispose();
+		  if(nFont != m_Font) nFont.Dispose();
 	  }
    }
 }
