@@ -60,6 +60,16 @@ namespace GarreNia.Tests
             return grid;
         }
 
+        private static C1FlexGrid ShowFlex(Form form, DataTable t)
+        {
+            C1FlexGrid flex = new C1FlexGrid { Dock = DockStyle.Fill, Name = t.TableName };
+            form.Controls.Add(flex);
+            flex.DataSource = t;
+            form.Show();
+            Application.DoEvents();
+            return flex;
+        }
+
         // Types text into the current cell through the grid's editor, leaving the edit open; false when the grid refuses
         // to start the edit.
         private static bool TypeText(DataGridView view, string text)
@@ -218,11 +228,7 @@ namespace GarreNia.Tests
             t.Columns.Add("_CustomSort", typeof(string));
             using (Form form = new Form())
             {
-                C1FlexGrid flex = new C1FlexGrid { Dock = DockStyle.Fill };
-                form.Controls.Add(flex);
-                flex.DataSource = t;
-                form.Show();
-                Application.DoEvents();
+                C1FlexGrid flex = ShowFlex(form, t);
                 new c1FlexGridDecorator(form, flex, "user-flex");
 
                 ClickHeading(flex, "Amount");
@@ -244,11 +250,7 @@ namespace GarreNia.Tests
             t.AcceptChanges();
             using (Form form = new Form())
             {
-                C1FlexGrid flex = new C1FlexGrid { Dock = DockStyle.Fill };
-                form.Controls.Add(flex);
-                flex.DataSource = t;
-                form.Show();
-                Application.DoEvents();
+                C1FlexGrid flex = ShowFlex(form, t);
                 new c1FlexGridDecorator(form, flex, "user-flex");
                 flex.ecAddHashTableObjectValueToColumnTag("Customer", "Encrypted", true);
 
@@ -287,11 +289,7 @@ namespace GarreNia.Tests
             items.Rows.Add("M-01", "Status", "A,I", "Active,Inactive");
             using (Form form = new Form())
             {
-                C1FlexGrid flex = new C1FlexGrid { Dock = DockStyle.Fill, Name = "Members" };
-                form.Controls.Add(flex);
-                flex.DataSource = t;
-                form.Show();
-                Application.DoEvents();
+                C1FlexGrid flex = ShowFlex(form, t);
                 new c1FlexGridEventArgs(new[] { flex }, new[] { "M-01" }, schema);
 
                 DataGridView view = flex;
