@@ -265,8 +265,7 @@ namespace GarreNia
                 // values only: an expression column may name a relation of the table's DataSet.
                 if (ReferenceEquals(dataTable, ecGetDatasource<DataTable>(grid)))
                 {
-                    DataTable valuesOnly = new DataTable();
-                    foreach (DataColumn column in dataTable.Columns) valuesOnly.Columns.Add(column.ColumnName, column.DataType);
+                    DataTable valuesOnly = dataTable.ecCloneTable();
                     foreach (DataRow row in dataTable.Rows) valuesOnly.ImportRow(row);
                     dataTable = valuesOnly;
                 }
