@@ -820,13 +820,13 @@ namespace GarreNia
             else if(connectionString == null)
                 connectionString = GlobalVariable.DataConnString;
 
-            var queryDataAdapter = new SqlDataAdapter(selectText, connectionString);
+            System.Data.Common.DbDataAdapter queryDataAdapter = selectText.IndexOf("OLEDB") > 0 ? (System.Data.Common.DbDataAdapter)new OleDbDataAdapter(selectText, connectionString) : new SqlDataAdapter(selectText, connectionString);
 
             if (selectText.Trim().Length > 0)
             {
                 try
                 {
-                    queryDataAdapter.SelectCommand.CommandTimeout = GlobalVariable.CommandTimeout;
+                    ((IDbDataAdapter)queryDataAdapter).SelectCommand.CommandTimeout = GlobalVariable.CommandTimeout;
                     queryDataAdapter.Fill(dsqd);
 
                     if (tableName != null && tableName.Length > 0)
@@ -940,14 +940,14 @@ namespace GarreNia
                     if (tableName.IndexOf(",") > 0)
                     {
                         string[] arrTableName = tableName.ecToStringArray();
-                        DataSet dst = ExecuteStoredProcedure<DataSet>(sourceTable, arrParameterValues, arrParameterNames);
+                        DataSet dst = ExecuteStoredProcedure<DataSet>(sourceTable, arrParameterNames, arrParameterValues);
                         for (int index = 0; index < arrTableName.Length; index++)
                             dst.Tables[index].TableName = arrTableName[index];
 
                         return dst.ecToTypeOfT<T>();
                     }
                     else
-                        dsqd = ExecuteStoredProcedure<DataTable>(sourceTable, arrParameterValues, arrParameterNames);
+                        dsqd = ExecuteStoredProcedure<DataTable>(sourceTable, arrParameterNames, arrParameterValues);
                     break;
 
                 case "N":
