@@ -310,7 +310,7 @@ namespace GarreNia
                     string[] group3StatColumn = ExcelTableSchema.Group3TotalColumnName;
 
                     group1TotalColumnName = new string[group1StatColumn.Length];
-                    group2TotalColumnName = new string[group1StatColumn.Length];
+                    group2TotalColumnName = new string[group2StatColumn.Length];
 
                     // "unmatched" is only a starting value. It is replaced from the first row
                     // before any comparison is made.
@@ -380,13 +380,13 @@ namespace GarreNia
                         if (begGroup2 && group2KeyIndex >= 0)
                         {
                             group2Value = dr[group2KeyIndex].ToString();
-                            // This array is the schema's own array, so converting it in place
-                            // changes the schema texts that later groups read.
-                            string[] _groupRowG2Header = ExcelTableSchema.Group2HeaderText;
+                            // Copies of the schema's arrays are converted, so later groups read
+                            // the schema texts unchanged.
+                            string[] _groupRowG2Header = (string[])ExcelTableSchema.Group2HeaderText.Clone();
                             for (int j = 0; j < _groupRowG2Header.Length; j++)
                                 _groupRowG2Header[j] = DatasetExtender.ecGetConvertedValue(dr, _groupRowG2Header[j]);
 
-                            groupRowG2Footers = ExcelTableSchema.Group2FooterText;
+                            groupRowG2Footers = (string[])ExcelTableSchema.Group2FooterText.Clone();
                             for (int j = 0; j < groupRowG2Footers.Length; j++)
                                 groupRowG2Footers[j] = DatasetExtender.ecGetConvertedValue(dr, groupRowG2Footers[j]);
 
@@ -405,11 +405,11 @@ namespace GarreNia
                         if (begRow && group3KeyIndex >= 0)
                         {
                             rowKey = dr[group3KeyIndex].ToString();
-                            string[] _groupRowG3Header = ExcelTableSchema.Group3HeaderText;
+                            string[] _groupRowG3Header = (string[])ExcelTableSchema.Group3HeaderText.Clone();
                             for (int j = 0; j < _groupRowG3Header.Length; j++)
                                 _groupRowG3Header[j] = DatasetExtender.ecGetConvertedValue(dr, _groupRowG3Header[j]);
 
-                            groupRowG3Footers = ExcelTableSchema.Group3FooterText;
+                            groupRowG3Footers = (string[])ExcelTableSchema.Group3FooterText.Clone();
                             for (int j = 0; j < groupRowG3Footers.Length; j++)
                                 groupRowG3Footers[j] = DatasetExtender.ecGetConvertedValue(dr, groupRowG3Footers[j]);
 
@@ -474,7 +474,7 @@ namespace GarreNia
                                 group2StatColumn,
                                 group2TotalColumnName,
                                 ExcelTableSchema.Group3SpacingBeforeFooter,
-                                ExcelTableSchema.Group2SpacingAfterFooter,
+                                ExcelTableSchema.Group3SpacingAfterFooter,
                                 ExcelTableSchema.Group3FooterTextCellStyleAddress,
                                 ExcelTableSchema.Group3TotalColumnPosition,
                                 ExcelTableSchema.Group3TotalCellStyleAddress,
