@@ -777,7 +777,7 @@ namespace GarreNia
                                 {
                                     string tempFile = ecFunction.GetTempFileName("xlsx");
                                     xlPackage.SaveAs(new FileInfo(tempFile));
-                                    Convert2Pdf(excelFile, oriFileName);
+                                    Convert2Pdf(tempFile, oriFileName);
                                 }
                             }
                         }
