@@ -68,9 +68,9 @@ namespace GarreNia
                     bool borderFlag = (t.TableDescription != null && t.TableDescription.ToLower().IndexOf("_copyborder") >= 0) ? true : false;
                     bool fixedTableRowFlag = (t.TableDescription != null && t.TableDescription.ToLower().IndexOf("_fixedlength") >= 0) ? true : false;
 
-                    // The numbered header flags are tested from 5 down because "_withheader" is a
-                    // prefix of every numbered form. Testing the bare form first would read
-                    // "_withheader3" as 1.
+                    // The numbered header and footer flags are tested from 5 down because
+                    // "_withheader" and "_withfooter" are prefixes of every numbered form. Testing
+                    // the bare form first would read "_withheader3" as 1.
                     int rowExpansionHeader = 0;
                     if (t.TableDescription != null && t.TableDescription.ToLower().IndexOf("_withheader5") >= 0)
                     {
@@ -96,19 +96,19 @@ namespace GarreNia
                     {
                         rowExpansionFooter = 5;
                     }
-                    if (t.TableDescription != null && t.TableDescription.ToLower().IndexOf("_withfooter4") >= 0)
+                    else if (t.TableDescription != null && t.TableDescription.ToLower().IndexOf("_withfooter4") >= 0)
                     {
                         rowExpansionFooter = 4;
                     }
-                    if (t.TableDescription != null && t.TableDescription.ToLower().IndexOf("_withfooter3") >= 0)
+                    else if (t.TableDescription != null && t.TableDescription.ToLower().IndexOf("_withfooter3") >= 0)
                     {
                         rowExpansionFooter = 3;
                     }
-                    if (t.TableDescription != null && t.TableDescription.ToLower().IndexOf("_withfooter2") >= 0)
+                    else if (t.TableDescription != null && t.TableDescription.ToLower().IndexOf("_withfooter2") >= 0)
                     {
                         rowExpansionFooter = 2;
                     }
-                    if (t.TableDescription != null && t.TableDescription.ToLower().IndexOf("_withfooter") >= 0)
+                    else if (t.TableDescription != null && t.TableDescription.ToLower().IndexOf("_withfooter") >= 0)
                     {
                         rowExpansionFooter = 1;
                     }
@@ -133,11 +133,11 @@ namespace GarreNia
                                     {
                                         if (t.RowCount > 1)
                                         {
-                                            // Each new row is a copy of the row at RowCount - (2 +
-                                            // footer), inserted at that same index, so it inherits
-                                            // that row's formatting and placeholder text. In the
-                                            // 4-row example this is row 1.
-                                            t.InsertRow(t.Rows[t.RowCount - (2 + rowExpansionFooter)], (t.RowCount - (2 + rowExpansionFooter)));
+                                            // Each new row is a copy of the last body row, at
+                                            // RowCount - (1 + footer), inserted at that same index,
+                                            // so it inherits that row's formatting and placeholder
+                                            // text. In the 4-row example this is row 2.
+                                            t.InsertRow(t.Rows[t.RowCount - (1 + rowExpansionFooter)], (t.RowCount - (1 + rowExpansionFooter)));
                                         }
                                         else
                                         {
@@ -154,10 +154,9 @@ namespace GarreNia
                                     {
                                         if (t.RowCount > 1)
                                         {
-                                            // Surplus rows are removed from just above the last
-                                            // body row, which keeps the header and footer rows in
-                                            // place.
-                                            t.RemoveRow(t.RowCount - (2 + rowExpansionFooter));
+                                            // Surplus rows are removed from the last body row up,
+                                            // which keeps the header and footer rows in place.
+                                            t.RemoveRow(t.RowCount - (1 + rowExpansionFooter));
                                         }
                                     }
                                 }
