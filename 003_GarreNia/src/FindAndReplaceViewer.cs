@@ -104,13 +104,14 @@ namespace GarreNia
 			}
 		}
 		/// <summary>
-		/// Enter handlers are added every time this is set. Setting the same grids twice attaches
-		/// the handler twice.
+		/// The Enter handlers of the grids set before are removed, so each grid has one.
 		/// </summary>
 		public C1TrueDBGrid[] SetC1Array
 		{
 			set
 			{
+				if (m_c1Arr != null)
+					foreach (C1TrueDBGrid grid in m_c1Arr) grid.Enter -= new EventHandler(grid_Enter);
 				m_c1Arr = value;
 				for (int i = 0; i < m_c1Arr.Length; i++)
 					m_c1Arr[i].Enter += new EventHandler(grid_Enter);
@@ -134,8 +135,7 @@ namespace GarreNia
 				ecExtender.ecSetHashTableValueToControlTag(m_ActiveGrid, "CellMarquee", m_ActiveGrid.MarqueeStyle);
 			m_ActiveGrid.MarqueeStyle = MarqueeEnum.HighlightCell;
 			// Grids with AllowUpdate off get every replace control disabled and the enable box
-			// unchecked. The else branch never turns comboBoxReplaceWith or
-			// checkBoxEnableReplaceButton back on, so after a read-only grid they stay disabled.
+			// unchecked; an updatable grid turns the replace box and the enable box back on.
 			if (!m_ActiveGrid.AllowUpdate)
 			{
 				this.buttonReplace.Enabled = false;
@@ -155,6 +155,8 @@ namespace GarreNia
 				this.buttonReplaceAll.Enabled = this.checkBoxEnableReplaceButton.Checked;
 				this.buttonReplaceCase.Enabled = true;
 				this.buttonReplaceAllCases.Enabled = true;
+				this.checkBoxEnableReplaceButton.Enabled = true;
+				this.comboBoxReplaceWith.Enabled = true;
 			}
 		}
 
@@ -595,6 +597,7 @@ namespace GarreNia
 				{
 					if (ecExtender.ecHasControlTagHashTableContains(m_c1Arr[i], "CellMarquee"))
 						m_c1Arr[i].MarqueeStyle = ecExtender.ecGetHashTableValueFromControlTag<MarqueeEnum>(m_c1Arr[i], "CellMarquee");
+					m_c1Arr[i].Enter -= new EventHandler(grid_Enter);
 				}
 			}
 		}
