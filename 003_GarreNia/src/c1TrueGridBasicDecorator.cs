@@ -1631,7 +1631,7 @@ namespace GarreNia
 
             switch (tsmiName)
             {
-                case "Cut/Delete":
+                case "Cut":
                     try
                     {
                         c.Close();
