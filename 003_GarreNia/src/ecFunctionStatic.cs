@@ -702,7 +702,7 @@ namespace GarreNia
                                                       grid.Columns["OffsetUndertimeToOT"].Value.ToString().ecToBool());
                 }
             }
-            catch { }
+            catch (Exception ex) { ecFunction.MessageBoxOnTop("Unable to complete the computation: " + ex.Message, "Hours Worked Computation"); }
 
         }
 
