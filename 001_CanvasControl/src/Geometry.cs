@@ -469,6 +469,7 @@ namespace CanvasControl
 			// of the text.
 			width=10; 
 			height=10;
+			m_Color = Icolor;
 		}
 	   	public TextCanvasItem(string p_text, float px, float py, Font pFont, Color pColor): base()
 		{
