@@ -265,8 +265,8 @@ namespace GarreNia
 
         /// <summary>
         /// Lates are offset before undertime, and OT is used before RT within each. Example: OT 2
-        /// and lates 3 with both offsets on leaves OT unchanged and RT reduced by 1. Only accumRT
-        /// and accumOT are changed.
+        /// and lates 3 with both offsets on leaves OT 0 and RT reduced by 1. Only accumRT and
+        /// accumOT are changed.
         /// </summary>
         private static void GetNetHoursWorked(C1.Win.C1TrueDBGrid.C1TrueDBGrid grid, ref decimal accumRT, ref decimal accumOT,
             ref decimal accumND, ref decimal accumOTND)
@@ -282,7 +282,10 @@ namespace GarreNia
                     lateHrs = 0;
                 }
                 else
+                {
                     lateHrs = lateHrs - accumOT;
+                    accumOT = 0;
+                }
             }
 
             if (grid.Columns["OffsetLatesToRT"].Value.ToString().ecToBool())
@@ -299,7 +302,10 @@ namespace GarreNia
                     undertimeHrs = 0;
                 }
                 else
+                {
                     undertimeHrs = undertimeHrs - accumOT;
+                    accumOT = 0;
+                }
             }
 
             if (grid.Columns["offsetUndertimeToRT"].Value.ToString().ecToBool())
