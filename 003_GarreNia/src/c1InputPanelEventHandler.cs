@@ -273,6 +273,7 @@ namespace GarreNia
 
                     if (propMsg.Length > 0)
                     {
+                        Properties.Settings.Default.Save();
                         // The message says "set", "clear" or both, depending on whether the
                         // written values were non-empty, empty or mixed.
                         if (setSettingExist && clearSettingExist)
