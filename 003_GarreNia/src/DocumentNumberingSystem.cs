@@ -313,7 +313,7 @@ namespace GarreNia
             else
                 sortExpression = m_PrimaryKey;
 
-            if (m_DateGLColumn.Length > 0)
+            if (m_DateGLColumn != null && m_DateGLColumn.Length > 0)
                 sortExpression = sortExpression + "," + m_DateGLColumn + " DESC";
 
             m_AddedRowsView.Sort = sortExpression;
