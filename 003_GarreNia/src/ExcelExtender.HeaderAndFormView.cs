@@ -90,9 +90,9 @@ namespace GarreNia
                 xlTable.TableXml.InnerXml = xlTable.TableXml.InnerXml.Replace(origTableAddress.Address.ToString(), newAddress.Address.ToString());
                 // The caller's address is updated so the next insert builds from the grown range.
                 origTableAddress = newAddress;
+                // Other tables below the inserted rows are shifted by the same count.
+                ecResizeOtherTable(xlPackage, xlTable.Name, "insert", rowFrom, rowsAffected);
             };
-            // Other tables are shifted on every call, including when this table is not resized.
-            ecResizeOtherTable(xlPackage, xlTable.Name, "insert", rowFrom, rowsAffected);
         }
         static void SetGrandTotalSumFunction(string[] grandTotalColName, string[] grandTotalFormula, int startingRow, int endingRow, string funcName = "SUBTOTAL(109,")
         {
