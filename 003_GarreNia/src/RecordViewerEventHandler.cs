@@ -756,9 +756,9 @@ namespace GarreNia
 										{
 											IGridViewer1.GetC1TrueDBGrid(arrTargetTable[j]).DataSource = ds.Tables[arrTargetTable[j]].Copy();
 											// The decorator's layout key is the user id plus the
-											// table GUID at the step's index, e.g. "USER1-"
+											// table GUID at the target grid's index, e.g. "USER1-"
 											// followed by that GUID.
-											c1TrueGridBasicDecorator dec	= new c1TrueGridBasicDecorator(((Control)IGridViewer1.GetC1TrueDBGrid(arrTargetTable[j])).TopLevelControl, IGridViewer1.GetC1TrueDBGrid(arrTargetTable[j]), GlobalVariable.UserId.Trim() + "-" + m_TableGUIDs[i]);
+											c1TrueGridBasicDecorator dec	= new c1TrueGridBasicDecorator(((Control)IGridViewer1.GetC1TrueDBGrid(arrTargetTable[j])).TopLevelControl, IGridViewer1.GetC1TrueDBGrid(arrTargetTable[j]), GlobalVariable.UserId.Trim() + "-" + m_TableGUIDs[c1TrueGridExtender.ecGetIndex(IGridViewer1.GetC1TrueDBGridArray(), arrTargetTable[j])]);
 										}
 
 										// ActiveDTS is set only around the merge, so grid handlers
