@@ -69,6 +69,34 @@ namespace GarreNia.Tests
             Assert.Equal("Required", panel.Items["Code"].ErrorText);
         }
 
+        // User preferences' "Save settings" button stores the items named as property settings, so a restart (Reload)
+        // still has them; the message box that reports it is answered as it shows.
+        [Fact]
+        public void InputPanelEventHandler_SaveSettingsKeepsThemOverARestart()
+        {
+            string before = Properties.Settings.Default.Guid;
+            C1InputPanel panel = new C1InputPanel();
+            panel.ecAddInputComponent("Guid", "InputTextBox", "Guid", "None", "Y", "", 0, 0, 0, 0, "", "");
+            panel.ecAddInputComponent("savepropertysettings", "InputButton", "", "None", "Y", "Save settings", 0, 0, 0, 0, "", "");
+            new c1InputPanelEventHandler(panel).SetButtonClickEventHandler("savepropertysettings", "", "", "");
+            panel.ecSetValue("Guid", "424242424242");
+            var closer = new Timer { Interval = 200 };
+            closer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray()) f.Close(); };
+            try
+            {
+                closer.Start();
+                panel.Controls.OfType<Button>().Single().PerformClick();
+                Properties.Settings.Default.Reload();
+                Assert.Equal("424242424242", Properties.Settings.Default.Guid);
+            }
+            finally
+            {
+                closer.Dispose();
+                Properties.Settings.Default.Guid = before;
+                Properties.Settings.Default.Save();
+            }
+        }
+
         // A close mark removes its own page: an unselected one leaves the selection as it was; the selected one shows the page
         // after it, or the one before when it was the last. The click comes as the runtime delivers it, a press then a release.
         [Fact]

@@ -117,6 +117,32 @@ namespace GarreNia.Tests
             }
         }
 
+        // The decorator's grid menu: Cut puts the current cell's text on the clipboard and empties the cell.
+        [Fact]
+        public void DatasetViewer_GridMenuCutEmptiesTheCellAndCopiesItsText()
+        {
+            GlobalVariable.Theme = "(default)";
+            DataSet ds = new DataSet("Demo");
+            DataTable t = Orders();
+            ds.Tables.Add(t);
+            t.ExtendedProperties["AllowUpdate"] = "true";
+            using (DatasetViewerC1 viewer = new DatasetViewerC1())
+            {
+                viewer.Setup(ds, true);
+                viewer.Show();
+                Application.DoEvents();
+                C1TrueDBGrid grid = (C1TrueDBGrid)ecFunction.FindControlRecursively(viewer, "Orders");
+                ((DataGridView)grid).CurrentCell = ((DataGridView)grid).Rows[1].Cells["Customer"];
+
+                ToolStripItem cut = grid.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "Cut");
+                typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid.ContextMenuStrip, new object[] { new ToolStripItemClickedEventArgs(cut) });
+                grid.UpdateData();
+
+                Assert.Equal("", t.Rows[1]["Customer"]);
+                Assert.Equal("Globex", Clipboard.GetText());
+            }
+        }
+
         // ecAddValueItem turns the pairs into translated, validated value items: the grid shows the display text,
         // a typed display text stores its value, and a text outside the list is refused.
         [Fact]
@@ -559,6 +585,39 @@ namespace GarreNia.Tests
                 {
                     FindAndReplaceViewer.CloseThis();
                 }
+            }
+        }
+
+        // Journal voucher, Find and Replace open, the header grid read-only: entering it disables replacing, entering the
+        // lines grid allows it again; once the dialog is closed, entering a grid leaves its own marquee style.
+        [Fact]
+        public void JournalVoucher_FindAndReplaceFollowsTheEnteredGridUntilClosed()
+        {
+            MethodInfo enter = typeof(Control).GetMethod("OnEnter", BindingFlags.Instance | BindingFlags.NonPublic);
+            using (new SchemaTests())
+            using (var viewer = new RecordViewer())
+            {
+                C1TrueDBGrid lines = OpenScreen(viewer, "VTJV", "JV", "JVDetail", false);
+                C1TrueDBGrid header = Array.Find(viewer.GetC1TrueDBGridArray(), g => g.Name == "JVHeader");
+                header.AllowUpdate = false;
+                lines.MarqueeStyle = MarqueeEnum.HighlightRow;
+                viewer.CurrentActiveGrid = "JVDetail";
+                viewer.FindAndReplace();
+                FindAndReplaceViewer dialog = FindAndReplaceViewer.Instance();
+                ComboBox replaceWith = (ComboBox)ecFunction.FindControlRecursively(dialog, "comboBoxReplaceWith");
+                try
+                {
+                    enter.Invoke(header, new object[] { EventArgs.Empty });
+                    Assert.False(replaceWith.Enabled);
+                    enter.Invoke(lines, new object[] { EventArgs.Empty });
+                    Assert.True(replaceWith.Enabled);
+                }
+                finally
+                {
+                    FindAndReplaceViewer.CloseThis();
+                }
+                enter.Invoke(lines, new object[] { EventArgs.Empty });
+                Assert.Equal(MarqueeEnum.HighlightRow, lines.MarqueeStyle);
             }
         }
 

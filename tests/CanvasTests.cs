@@ -78,6 +78,8 @@ namespace GarreNia.Tests
                 var rect = new RectCanvasItem(10, 10, 20, 15, true, false);
                 rect.Icolor = Color.Red;
                 model.Add(rect);
+                // a text item made without a colour is drawn in the item colour
+                model.Add(new TextCanvasItem("MMM", 32, 0));
                 string png = Path.Combine(dir, "out.png"), other = Path.Combine(dir, "out.xyz");
                 model.SaveToFile(png);
                 model.SaveToFile(other);
@@ -87,6 +89,11 @@ namespace GarreNia.Tests
                     Assert.Equal(new Size(60, 40), saved.Size);
                     Assert.Equal(Color.Red.ToArgb(), saved.GetPixel(20, 17).ToArgb());
                     Assert.Equal(Color.White.ToArgb(), saved.GetPixel(50, 35).ToArgb());
+                    bool textDrawn = false;
+                    for (int x = 32; x < 60; x++)
+                        for (int y = 0; y < 10; y++)
+                            textDrawn |= saved.GetPixel(x, y).ToArgb() != Color.White.ToArgb();
+                    Assert.True(textDrawn);
                 }
                 using (var saved = new Bitmap(other)) Assert.Equal(ImageFormat.Bmp, saved.RawFormat);
             }

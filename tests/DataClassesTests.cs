@@ -86,6 +86,10 @@ namespace GarreNia.Tests
             Assert.Equal("C", Read("SELECT Status FROM t_Head WHERE DocNo = 'D2'").Rows[0][0]);
             var ex = Assert.Throws<SqlException>(() => DataSetFactory.ExecuteStoredProcedure<DataTable>("sp_SetStatus", new[] { "DocNo", "Status" }, new[] { "D9", "C" }));
             Assert.Contains("No such document", ex.Message);
+
+            // A transfer or report step of source type S: its select text lists the values, its where clause the names.
+            t = DataSetFactory.ExecuteQuery<DataTable>(null, "S", "sp_SetStatus", "Status", "D1,X", "DocNo,Status", "", null, null);
+            Assert.Equal("X", t.Rows[0]["Status"]);
         }
     }
 }

@@ -196,25 +196,137 @@ namespace GarreNia.Tests
             }
         }
 
-        // A .docx with "{Header.Customer}" split over two runs and a table captioned "Orders" (one header row and
-        // one body row holding template text).
-        static byte[] WordTemplate()
+        // Fills a "Sales" table from three sales rows, laid out by a "SalesSchema" table of "Key=Value" rows, and gives
+        // the sheet below the table header as "A|B|C|D" lines (formulas as "=..."). A failing fill shows its error in a
+        // message box: it is closed as it shows, and the test fails with its text.
+        static string[] GroupedSales(params string[] schema)
+        {
+            var root = NewFolder();
+            try
+            {
+                byte[] template;
+                using (var p = new ExcelPackage())
+                {
+                    var ws = p.Workbook.Worksheets.Add("Report");
+                    string[] columns = { "Region", "Branch", "Item", "Amount" };
+                    for (int c = 0; c < columns.Length; c++) ws.Cells[1, c + 1].Value = columns[c];
+                    ws.Tables.Add(new ExcelAddressBase(1, 1, 2, 4), "Sales");
+                    var keys = p.Workbook.Worksheets.Add("Keys");
+                    keys.Cells["A1"].Value = "Key";
+                    keys.Cells["B1"].Value = "Value";
+                    for (int r = 0; r < schema.Length; r++)
+                    {
+                        keys.Cells[r + 2, 1].Value = schema[r].Split('=')[0];
+                        keys.Cells[r + 2, 2].Value = schema[r].Split('=')[1];
+                    }
+                    keys.Tables.Add(new ExcelAddressBase(1, 1, schema.Length + 1, 2), "SalesSchema");
+                    template = p.GetAsByteArray();
+                }
+                var ds = new DataSet();
+                var sales = ds.Tables.Add("Sales");
+                foreach (var c in new[] { "Region", "Branch", "Item" }) sales.Columns.Add(c, typeof(string));
+                sales.Columns.Add("Amount", typeof(int));
+                sales.Rows.Add("North", "N1", "Ink", 5);
+                sales.Rows.Add("North", "N1", "Pen", 2);
+                sales.Rows.Add("North", "N2", "Pen", 7);
+                string output = Path.Combine(root, "out.xlsx");
+                var messages = new List<string>();
+                var closer = new Timer { Interval = 100 };
+                closer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                    {
+                        // Mono's message box keeps its text in msgbox_text
+                        var text = f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                        messages.Add(text == null ? f.Text : (string)text.GetValue(f));
+                        f.Close();
+                    }
+                };
+                closer.Start();
+
+                DataTable macroSchema;
+                try
+                {
+                    new ExcelReportAdapter().FillExelTemplate(template, null, ds, null, null, output, out macroSchema);
+                }
+                finally
+                {
+                    closer.Dispose();
+                }
+
+                Assert.Empty(messages);
+                using (var p = new ExcelPackage(new FileInfo(output)))
+                {
+                    var ws = p.Workbook.Worksheets["Report"];
+                    return Enumerable.Range(2, ws.Dimension.End.Row - 1)
+                        .Select(r => string.Join("|", Enumerable.Range(1, 4).Select(c => ws.Cells[r, c].Formula.Length > 0 ? "=" + ws.Cells[r, c].Formula : ws.Cells[r, c].Text)))
+                        .ToArray();
+                }
+            }
+            finally
+            {
+                Directory.Delete(root, true);
+            }
+        }
+
+        // Sales grouped by region, branch and item: (a) a Group2 total with no Group1 total fills, each branch footer
+        // adding up its item footers; (b) the rows after an item footer follow Group3SpacingAfterFooter, not the
+        // Group2 setting; (c) each branch header and item header and footer shows its own group's values, not the
+        // first group's.
+        [Fact]
+        public void ExcelThreeGroupLevelsGetTheirOwnTotalsSpacingAndTexts()
+        {
+            // The region and branch footers have no text here, but a three-level layout reads their positions.
+            string[] layout = { "Group1Key=Region", "Group2Key=Branch", "Group3Key=Item", "Group2HeaderText={Branch}", "Group2HeaderTextPosition=A",
+                                "Group3HeaderText={Item}", "Group3HeaderTextPosition=C", "Group3FooterText={Item} total", "Group3FooterTextPosition=C",
+                                "Group2FooterTextPosition=C", "Group1FooterTextPosition=C" };
+
+            // (a) one Group2 total column and no Group1 one: each branch footer adds up its item footers
+            string[] rows = GroupedSales(layout.Concat(new[] { "Group2TotalColumnName=Amount", "Group3TotalColumnName=Amount" }).ToArray());
+            Assert.Equal(new[] { "|||=D5+D9", "|||=D15" }, rows.Where(r => r.StartsWith("|||=")));
+
+            // (b) after the first item footer: the blank row the footer writer always leaves, then one row of spacing
+            rows = GroupedSales(layout.Concat(new[] { "Group3SpacingAfterFooter=1" }).ToArray());
+            Assert.Equal(2, rows.SkipWhile(r => !r.EndsWith(" total|")).Skip(1).TakeWhile(r => r == "|||").Count());
+
+            // (c) the branch headers and the item headers and footers, in order
+            rows = GroupedSales(layout);
+            Assert.Equal(new[] { "N1|||", "||Ink|", "||Ink total|", "||Pen|", "||Pen total|", "N2|||", "||Pen|", "||Pen total|" },
+                rows.Where(r => !r.StartsWith("North|") && r != "|||"));
+            // and, with two levels (no branch header), the branch footers
+            rows = GroupedSales("Group1Key=Region", "Group2Key=Branch", "Group2HeaderText=", "Group2FooterText={Branch} total", "Group2FooterTextPosition=C", "Group1FooterTextPosition=C");
+            Assert.Equal(new[] { "||N1 total|", "||N2 total|" }, rows.Where(r => r.EndsWith(" total|")));
+        }
+
+        // A .docx with "{Header.Customer}" split over two runs and a table captioned "Orders" (one bold header row, one
+        // body row holding template text, then the given footer rows).
+        static byte[] WordTemplate(string description = "_withheader", params string[] footers)
         {
             var ms = new MemoryStream();
             using (var doc = WordprocessingDocument.Create(ms, DocumentFormat.OpenXml.WordprocessingDocumentType.Document))
             {
                 var main = doc.AddMainDocumentPart();
                 Func<string, W.TableCell> cell = s => new W.TableCell(new W.Paragraph(new W.Run(new W.Text(s))));
+                Func<string, W.TableCell> bold = s => new W.TableCell(new W.Paragraph(new W.Run(new W.RunProperties(new W.Bold()), new W.Text(s))));
                 var table = new W.Table(
-                    new W.TableProperties(new W.TableCaption { Val = "Orders" }, new W.TableDescription { Val = "_withheader" }),
+                    new W.TableProperties(new W.TableCaption { Val = "Orders" }, new W.TableDescription { Val = description }),
                     new W.TableGrid(new W.GridColumn { Width = "2000" }, new W.GridColumn { Width = "2000" }),
-                    new W.TableRow(cell("Item"), cell("Qty")),
+                    new W.TableRow(bold("Item"), bold("Qty")),
                     new W.TableRow(cell("item"), cell("qty")));
+                foreach (string footer in footers) table.Append(new W.TableRow(cell(footer), cell("")));
                 main.Document = new W.Document(new W.Body(
                     new W.Paragraph(new W.Run(new W.Text("Customer: {Header.")), new W.Run(new W.RunProperties(new W.Bold()), new W.Text("Customer}"))),
                     table));
             }
             return ms.ToArray();
+        }
+
+        // The table rows of a filled .docx as "cell|cell", with "*" after a row that has bold text.
+        static string[] WordTableRows(string file)
+        {
+            using (var doc = WordprocessingDocument.Open(file, false))
+                return doc.MainDocumentPart.Document.Body.Elements<W.Table>().Single().Elements<W.TableRow>()
+                    .Select(r => string.Join("|", r.Elements<W.TableCell>().Select(c => c.InnerText)) + (r.Descendants<W.Bold>().Any() ? "*" : "")).ToArray();
         }
 
         [Fact]
@@ -233,10 +345,16 @@ namespace GarreNia.Tests
                 {
                     var body = doc.MainDocumentPart.Document.Body;
                     Assert.Equal("Customer: Smith, J", body.Elements<W.Paragraph>().First().InnerText);
-                    var rows = body.Elements<W.Table>().Single().Elements<W.TableRow>()
-                        .Select(r => string.Join("|", r.Elements<W.TableCell>().Select(c => c.InnerText))).ToArray();
-                    Assert.Equal(new[] { "Item|Qty", "Pen|2.00", "Ink|5.00", "Pad|7.00" }, rows);
                 }
+                Assert.Equal(new[] { "Item|Qty*", "Pen|2.00", "Ink|5.00", "Pad|7.00" }, WordTableRows(output));
+
+                // two footer rows stay below the data; with no data the header stays and the body row goes
+                new WordReportAdapter().FillWordTemplate(WordTemplate("_withheader_withfooter2", "Total", "Signed"), Orders(), null, null, output);
+                Assert.Equal(new[] { "Item|Qty*", "Pen|2.00", "Ink|5.00", "Pad|7.00", "Total|", "Signed|" }, WordTableRows(output));
+                DataSet noOrders = Orders();
+                noOrders.Tables["Orders"].Rows.Clear();
+                new WordReportAdapter().FillWordTemplate(WordTemplate(), noOrders, null, null, output);
+                Assert.Equal(new[] { "Item|Qty*" }, WordTableRows(output));
             }
             finally
             {

@@ -125,6 +125,19 @@ namespace GarreNia.Tests
                 // CustomRoundingOff; half an hour late in the morning; the day's summary
                 Assert.Equal("8 2 0 0 0.5 | 8 2 1 1 1", string.Join(" ", new[] { "RT", "OT", "ND", "OTND", "LatesAM", "|", "RT_RegDay", "OT_RegDay", "DaysWorked", "RegularDaysWorked", "DaysOT" }
                     .Select(c => c == "|" ? c : Convert.ToDecimal(r[c]).ToString("0.##"))));
+                // The next day, lates offset against OT: in at 11:00 (3 h late), out 17:00, overtime 20:00 to 01:00.
+                // Before midnight RT 8, OT 2 (20-22), OTND 2; after it OTND 1. The 3 h of lates use up all 2 h of OT,
+                // so the lead-day OT (gross 2 less net 0) is 2, not 0; the final offset leaves OT 0 and OTND 3 - 1 = 2
+                grid.Row = 1;
+                grid.Columns["OffsetLatesToOT"].Value = true;
+                grid.Columns["TimeIn"].Value = "11:00";
+                grid.Columns["TimeOutPM"].Value = "17:00";
+                grid.Columns["TimeInOT"].Value = "20:00";
+                grid.Columns["TimeOut"].Value = "01:00";
+                grid.ecColumnCustomExpressionEvaluating("TimeOut");
+                r = viewer.Datasource.Tables["TimeRecord"].Rows[1];
+                Assert.Equal("8 0 2 0 2 1", string.Join(" ", new[] { "RT", "OT", "OTND", "LatesAM", "L_OT", "L_OTND" }
+                    .Select(c => Convert.ToDecimal(r[c]).ToString("0.##"))));
             }
         }
 

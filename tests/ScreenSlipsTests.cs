@@ -218,6 +218,29 @@ namespace GarreNia.Tests
             File.Delete(file);
         }
 
+        // A DTS of two steps on the one-table chart of accounts whose second step gives the grid the step's rows as its
+        // source (EmptyTargetTable O): the grid's new decorator takes the table's layout key and the run ends.
+        [Fact]
+        public void ADtsStepBeyondTheTableCountReplacesTheGridSource()
+        {
+            using (new SchemaTests())
+            using (var viewer = new RecordViewer())
+            {
+                DataSetFactory.ExecuteNonQuery("INSERT INTO ec_DTS (DtsCatalogID, GroupID, OrdinalNo, DTSKey, Instructions, DtsConstraints, PostMessage, SetFocusTo, DTSTypeID, AllowDTSBeforeSaving, Status) "
+                    + "VALUES ('COA-DTS9', 'COA', 9, 'Show the rent account', '', '', '', 'Account', 'I', 1, 'A')");
+                foreach (string step in new[] { "1, 'N', 'SELECT * FROM gl_Account WHERE 1 = 0'", "2, 'O', 'SELECT * FROM gl_Account WHERE AccountCode = ''5100'''" })
+                    DataSetFactory.ExecuteNonQuery("INSERT INTO ec_DTSList (DtsCatalogID, OrdinalNo, EmptyTargetTable, SelectTextExp, DataSourceType, FileNameExp, TargetTable, SourceTable, WhereClauseExp, TransferMode, RowState, TargetColumns, SourceColumns, PrimaryKeys, AddNotFoundRecord, RenumberColumnName, Status) "
+                        + "VALUES ('COA-DTS9', " + step + ", 'Q', '', 'Account', 'gl_Account', '', 'g2g', 'Added', '', '', '', 1, '', 'A')");
+                new RecordViewerAdapter(viewer, "VT1G", "COA", "", true);
+                viewer.Show();
+                Application.DoEvents();
+                RunAnsweringDialogs<ImportFromFile>(() => viewer.ShowDTSExplorer("COA-DTS9"), top => { });
+
+                Assert.True(GlobalVariable.DTSCompletedSuccessfully);
+                Assert.All(((DataTable)viewer.GetC1TrueDBGrid("Account").DataSource).Rows.Cast<DataRow>(), r => Assert.Equal("5100", r["AccountCode"]));
+            }
+        }
+
         [Fact]
         public void TheFolderOfAPathIsFoundWhicheverSeparatorItUses()
         {
