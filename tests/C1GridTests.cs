@@ -95,7 +95,7 @@ namespace GarreNia.Tests
         // columns ("Standard") and its BeforeColUpdate handler evaluates a typed formula: "=1,200+300" drops the
         // prefix and the thousands comma, so the DataRow stores 1500.
         [Fact]
-        public void DatasetViewer_FormulaTypedIntoNumericCellIsStoredAsItsResult()
+        public void DatasetViewer_FormulaTypedIntoNumericCellIsStoredAsItsResultAndMenuCutEmptiesACell()
         {
             GlobalVariable.Theme = "(default)";
             DataSet ds = new DataSet("Demo");
@@ -114,30 +114,12 @@ namespace GarreNia.Tests
                 Assert.Equal(1500m, t.Rows[1]["Amount"]);
                 Assert.Equal(DataRowState.Modified, t.Rows[1].RowState);
                 Assert.Equal(1500m.ToString("N2"), grid.Columns["Amount"].CellText(1));
-            }
-        }
 
-        // The decorator's grid menu: Cut puts the current cell's text on the clipboard and empties the cell.
-        [Fact]
-        public void DatasetViewer_GridMenuCutEmptiesTheCellAndCopiesItsText()
-        {
-            GlobalVariable.Theme = "(default)";
-            DataSet ds = new DataSet("Demo");
-            DataTable t = Orders();
-            ds.Tables.Add(t);
-            t.ExtendedProperties["AllowUpdate"] = "true";
-            using (DatasetViewerC1 viewer = new DatasetViewerC1())
-            {
-                viewer.Setup(ds, true);
-                viewer.Show();
-                Application.DoEvents();
-                C1TrueDBGrid grid = (C1TrueDBGrid)ecFunction.FindControlRecursively(viewer, "Orders");
+                // the grid menu's Cut puts the current cell's text on the clipboard and empties the cell
                 ((DataGridView)grid).CurrentCell = ((DataGridView)grid).Rows[1].Cells["Customer"];
-
                 ToolStripItem cut = grid.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "Cut");
                 typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid.ContextMenuStrip, new object[] { new ToolStripItemClickedEventArgs(cut) });
                 grid.UpdateData();
-
                 Assert.Equal("", t.Rows[1]["Customer"]);
                 Assert.Equal("Globex", Clipboard.GetText());
             }
