@@ -219,7 +219,8 @@ namespace GarreNia.Tests
         }
 
         // A DTS of two steps on the one-table chart of accounts whose second step gives the grid the step's rows as its
-        // source (EmptyTargetTable O): the grid's new decorator takes the table's layout key and the run ends.
+        // source (EmptyTargetTable O): the grid's new decorator is keyed by the grid's table, not by the step, so the
+        // run ends and the grid shows the step's account.
         [Fact]
         public void ADtsStepBeyondTheTableCountReplacesTheGridSource()
         {
