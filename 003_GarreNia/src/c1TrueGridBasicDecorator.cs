@@ -1322,7 +1322,6 @@ namespace GarreNia
                         // before the row is set.
                         grid.FirstRow = Row;
                         grid.Row = Row;
-                        grid.Row = 0;
                     }
                     else if (Row - 1 >= 0)
                         grid.Row = Row - 1;
@@ -1407,14 +1406,14 @@ namespace GarreNia
                 if (colList.Length > 0)
                 {
                     c1TrueGridExtender.ecHideColumn(grid, colList);
-                    // After hiding, the cursor moves one column right.
-                    if (grid.Col < grid.Columns.Count)
+                    // After hiding, the cursor moves one column right, unless it is on the last.
+                    if (grid.Col < grid.Columns.Count - 1)
                         grid.Col = grid.Col + 1;
                 }
                 else
                 {
                     c1TrueGridExtender.ecHideColumn(grid, c1TrueGridExtender.ecGetCurrentColumnFieldName(grid));
-                    if (grid.Col < grid.Columns.Count)
+                    if (grid.Col < grid.Columns.Count - 1)
                         grid.Col = grid.Col + 1;
                 }
                 BuildContextMenuDrodDownGridColumns();
@@ -1519,8 +1518,9 @@ namespace GarreNia
 
         private void grid_KeyUp(object sender, KeyEventArgs e)
         {
-            // The flag clears when Ctrl is released, or when a key comes up with only Shift held.
-            if (e.KeyCode == Keys.ControlKey || e.Modifiers == Keys.Shift)
+            // The flag clears when Ctrl or Shift is released, or when a key comes up with only
+            // Shift held.
+            if (e.KeyCode == Keys.ControlKey || e.KeyCode == Keys.ShiftKey || e.Modifiers == Keys.Shift)
             {
                 sortOff = false;
             }
@@ -2250,9 +2250,9 @@ namespace GarreNia
             if (tsddm.Text == "Font")
                 {
                     contextMS.Close();
-                    // The font dialog opens before the target is known. Cancelling still applies
-                    // whatever font the dialog holds.
-                    fontDialog1.ShowDialog();
+                    // The font dialog opens before the target is known. Cancelling applies
+                    // nothing.
+                    if (fontDialog1.ShowDialog() == DialogResult.OK)
                     switch (e.ClickedItem.Text)
                     {
                         case "General":
@@ -2276,9 +2276,8 @@ namespace GarreNia
             if (tsddm.Text == "Color")
                 {
                     contextMS.Close();
-                    // Same with the colour dialog: a cancelled pick applies the dialog's current
-                    // colour.
-                    colorDialog1.ShowDialog();
+                    // Same with the colour dialog: a cancelled pick applies nothing.
+                    if (colorDialog1.ShowDialog() == DialogResult.OK)
                     switch (e.ClickedItem.Text)
                     {
                         case "ForeColor":
