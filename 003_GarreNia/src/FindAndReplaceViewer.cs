@@ -229,30 +229,33 @@ namespace GarreNia
 		{
 			isFound = false;
 			string ColName = m_ActiveGrid.ecGetCurrentColumnFieldName();
+			// The search starts after the current cell, or on it when started from the top.
+			int next = 1;
 			if (checkBoxFindFromTop.Checked)
 			{
+				next = 0;
 				m_ActiveGrid.MoveFirst();
 				if (radioButtonRight.Checked)
 					m_ActiveGrid.ecGotoFirstVisibleColumn();
 			}
 			if (checkBoxMatchWholeWord.Checked)
 			{
-				// "Down" searches only the current column, starting at the row below the current
-				// one. The other branch starts one column to the right, on the current row.
+				// "Down" searches only the current column, starting next rows below the current
+				// one. The other branch starts next columns to the right, on the current row.
 				if (radioButtonDown.Checked)
 					isFound = m_ActiveGrid.ecSearchRowExactMatch(ColName, strToSearch,
-					checkBoxMatchCase.Checked, m_ActiveGrid.Row + 1);
+					checkBoxMatchCase.Checked, m_ActiveGrid.Row + next);
 				else
-					isFound = m_ActiveGrid.ecSearchRowExactMatch(m_ActiveGrid.ecGetCurrentColumnIndex() + 1,
+					isFound = m_ActiveGrid.ecSearchRowExactMatch(m_ActiveGrid.ecGetCurrentColumnIndex() + next,
 						strToSearch, checkBoxMatchCase.Checked, m_ActiveGrid.Row);
 			}
 			else
 			{
 				if (radioButtonDown.Checked)
 					isFound = m_ActiveGrid.ecSearchLikeWord(ColName, strToSearch,
-					checkBoxMatchCase.Checked, m_ActiveGrid.Row + 1);
+					checkBoxMatchCase.Checked, m_ActiveGrid.Row + next);
 				else
-					isFound = m_ActiveGrid.ecSearchLikeWord(m_ActiveGrid.ecGetCurrentColumnIndex() + 1, strToSearch, checkBoxMatchCase.Checked, m_ActiveGrid.Row);
+					isFound = m_ActiveGrid.ecSearchLikeWord(m_ActiveGrid.ecGetCurrentColumnIndex() + next, strToSearch, checkBoxMatchCase.Checked, m_ActiveGrid.Row);
 			}
 			if (isFound)
 				m_ActiveGrid.ecSetFocus();
@@ -319,10 +322,11 @@ namespace GarreNia
 			}
 			if (checkBoxMatchWholeWord.Checked)
 			{
-				// Whole-word mode compares the trimmed cell text to the find text with ==, so it
-				// is always case-sensitive and ignores the Match case box. The whole cell is then
-				// overwritten, not just the matched part.
-				if (m_ActiveGrid[m_ActiveGrid.Row, ColName].ToString().Trim() == comboBoxFindWhat.Text)
+				// Whole-word mode compares the trimmed cell text to the find text, ignoring case
+				// unless Match case is ticked. The whole cell is then overwritten, not just the
+				// matched part.
+				if (m_ActiveGrid[m_ActiveGrid.Row, ColName].ToString().Trim() == comboBoxFindWhat.Text
+					|| (!checkBoxMatchCase.Checked && m_ActiveGrid[m_ActiveGrid.Row, ColName].ToString().ToLower().Trim() == comboBoxFindWhat.Text.ToLower()))
 				{
 					m_ActiveGrid[m_ActiveGrid.Row, ColName] = comboBoxReplaceWith.Text;
 					numberOfRecordReplaced = 1;
@@ -378,8 +382,8 @@ namespace GarreNia
 		{
 			int numberOfOccurence = 0;
 			int numberOfRecordReplaced = 0;
-			// The cell under the cursor is handled first because FindNextRecord always starts past
-			// the current position and would skip it.
+			// The cell under the cursor is handled first because FindNextRecord starts past the
+			// current position, unless started from the top, and would skip it.
 			if (!m_ActiveGrid.ecIsCurrentColumnLocked())
 			{
 				ReplaceCurrentCellValue(out numberOfRecordReplaced);
