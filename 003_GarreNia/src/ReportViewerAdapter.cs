@@ -360,7 +360,7 @@ namespace GarreNia
                     string newFileWithWatermark = ecFunction.GetTempFileName("pdf");
                     // Settings from the form apply only when the form belongs to this catalog;
                     // otherwise the unmarked PDF is shown as is.
-                    if (globalSetting1.ReportCatalogID == reportCatalogID)
+                    if (globalSetting1 != null && globalSetting1.ReportCatalogID == reportCatalogID)
                     {
                         bool IsWatermarkDefined;
                         PdfHelper.AddGlobalSettingToPdfFile(newfile, newFileWithWatermark, globalSetting1, out IsWatermarkDefined);
@@ -643,6 +643,9 @@ namespace GarreNia
             {
                 m_ReportCatalog.Merge(DataSetFactory.ExecuteQueryToDataSet(GlobalVariable.AppConnString, tableName, selectTextExp));
             }
+
+            // A catalog with no report document is left to the caller's message.
+            if (m_ReportCatalog.Tables["ReportDocument"].DefaultView.Count == 0) return;
 
 
             if (GlobalVariable.ShowGlobalSettings)
