@@ -348,14 +348,14 @@ namespace GarreNia
                 if (whereClause.Trim().Length > 0)
                     whereClause = whereClause + " and ";
 
-                whereClause = whereClause + "LEFT(" + m_PrimaryKey + ",4) = " + drv[m_DateGLColumn].ToString().ecToShortDate<DateTime>().ToString("yyyy");
+                whereClause = whereClause + "SUBSTRING(" + m_PrimaryKey + "," + ((m_PrimaryKeyPrefix ?? "").Length + 1) + ",4) = '" + drv[m_DateGLColumn].ToString().ecToShortDate<DateTime>().ToString("yyyy") + "'";
             }
             else if (m_DocModeId == "M")
             {
                 if (whereClause.Trim().Length > 0)
                     whereClause = whereClause + " and ";
 
-                whereClause = whereClause + "LEFT(" + m_PrimaryKey + ",6) = " + drv[m_DateGLColumn].ToString().ecToShortDate<DateTime>().ToString("yyyyMM");
+                whereClause = whereClause + "SUBSTRING(" + m_PrimaryKey + "," + ((m_PrimaryKeyPrefix ?? "").Length + 1) + ",6) = '" + drv[m_DateGLColumn].ToString().ecToShortDate<DateTime>().ToString("yyyyMM") + "'";
             }
             if (m_PrimaryKeyPrefix != null && m_PrimaryKeyPrefix.Length > 0)
             {
@@ -518,14 +518,14 @@ namespace GarreNia
                 if (whereClause.Trim().Length > 0)
                     whereClause = whereClause + " and ";
 
-                whereClause = whereClause + "LEFT(" + primaryKeyColumn + ",4) = " + dateValue.ToString().ecToShortDate<DateTime>().ToString("yyyy");
+                whereClause = whereClause + "SUBSTRING(" + primaryKeyColumn + "," + ((prefixValue ?? "").Length + 1) + ",4) = '" + dateValue.ToString().ecToShortDate<DateTime>().ToString("yyyy") + "'";
             }
             else if (numberingMode == "M")
             {
                 if (whereClause.Trim().Length > 0)
                     whereClause = whereClause + " and ";
 
-                whereClause = whereClause + "LEFT(" + primaryKeyColumn + ",6) = " + dateValue.ToString().ecToShortDate<DateTime>().ToString("yyyyMM");
+                whereClause = whereClause + "SUBSTRING(" + primaryKeyColumn + "," + ((prefixValue ?? "").Length + 1) + ",6) = '" + dateValue.ToString().ecToShortDate<DateTime>().ToString("yyyyMM") + "'";
             }
             if (prefixValue != null && prefixValue.Length > 0)
             {
