@@ -812,7 +812,8 @@ namespace GarreNia
                                     strMmValue.ToLower().IndexOf("grid.") >= 0 || strMmValue.ToLower().IndexOf("pagination.") >= 0)
                                 {
                                     // This path needs reportViewer; with the default null it
-                                    // throws, and the outer catch ends the whole sheet.
+                                    // throws, and the outer catch ends the whole sheet with a
+                                    // message.
                                     strSubValue = reportViewer.EvaluateExpression<string>("@{" + strMmValue + "}");
                                     found = true;
                                 }
@@ -851,8 +852,12 @@ namespace GarreNia
                         }
                     }
             }
-            catch
+            catch (Exception err)
             {
+                // An empty sheet has no Dimension and is skipped silently; any other error ends
+                // the sheet and is shown.
+                if (xlWorksheet.Dimension != null)
+                    System.Windows.Forms.MessageBox.Show(err.Message, "Excel Replace Placeholder: " + xlWorksheet.Name);
             }
         }
 
