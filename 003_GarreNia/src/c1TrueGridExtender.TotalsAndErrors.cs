@@ -127,8 +127,7 @@ namespace GarreNia
 
         /// <summary>
         /// Searches the bound list for the row whose column equals i and makes it the single
-        /// selected row. Find returns -1 when nothing matches, and that value is assigned to Row
-        /// unchanged.
+        /// selected row. Find returns -1 when nothing matches, and the grid is then left as it is.
         /// </summary>
         public static void ecFindRow(this C1TrueDBGrid grid, string columnName, int i)
         {
@@ -139,6 +138,7 @@ namespace GarreNia
             // IBindingList.Find requires a list that supports searching, such as a DataView; the
             // column name must match a bound property, or pd is null.
             int iFoundRow = blist.Find(pd, i);
+            if (iFoundRow < 0) return;
             grid.Row = iFoundRow;
             grid.SelectedRows.Clear();
             grid.SelectedRows.Add(iFoundRow);
@@ -259,9 +259,8 @@ namespace GarreNia
 
         public static double ecGetLowestColumnValue(this C1TrueDBGrid grid, string columnName)
         {
-            // The search starts at 0, so a column with only positive values returns 0. Only values
-            // below zero are ever reported.
-            double lowest = 0;
+            // The search starts above every value; a column with no values returns 0.
+            double lowest = double.MaxValue;
             for (int i = 0; i < grid.RowCount; i++)
             {
                 if (grid[i, columnName] != null && grid[i, columnName].ToString().Length > 0)
@@ -278,7 +277,7 @@ namespace GarreNia
                     }
 
             }
-            return lowest;
+            return lowest == double.MaxValue ? 0 : lowest;
         }
 
         public static void ecClearColumnFooter(this C1TrueDBGrid grid, params string[] columnName)
