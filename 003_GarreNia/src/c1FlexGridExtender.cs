@@ -525,7 +525,7 @@ namespace GarreNia
                     // Only scrollable rows are scanned, so header text never counts as a value.
                     for (int i = grid.Rows.Fixed; i < grid.Rows.Count; i++)
                     {
-                        _intValue = ((grid[i, columnName]).ToString().Replace(_prefix, "").ecToNumber<int>());
+                        _intValue = ((grid[i, columnName]).ecToString().Replace(_prefix, "").ecToNumber<int>());
                         if (_highest < _intValue) _highest = _intValue;
                     }
                 }
@@ -533,7 +533,7 @@ namespace GarreNia
                 {
                     for (int i = grid.Rows.Fixed; i < grid.Rows.Count; i++)
                     {
-                        _intValue = ((grid[i, columnName]).ToString().ecToNumber<int>());
+                        _intValue = ((grid[i, columnName]).ecToString().ecToNumber<int>());
                         if (_highest < _intValue) _highest = _intValue;
                     }
                 }
