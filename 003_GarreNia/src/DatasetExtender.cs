@@ -2019,12 +2019,11 @@ namespace GarreNia
         public static bool ecIsGridTypeTrueDBGrid(this DataTable dt)
         {
             bool retVal = false;
-            string grid = null;
+            string grid = "";
             if (dt.ExtendedProperties.Contains("GridType"))
                 grid = dt.ExtendedProperties["GridType"].ToString();
-            // A missing "GridType" leaves grid null, so the ToLower call throws; the caller must
-            // set the property first. "c1truedbgrid" is compared case-sensitively, unlike the
-            // other two spellings.
+            // A missing "GridType" leaves grid empty, so the result is false. "c1truedbgrid" is
+            // compared case-sensitively, unlike the other two spellings.
             if (grid.ToLower() == "t" || grid.ToLower() == "truedbgrid" || grid == "c1truedbgrid")
                 retVal = true;
             return retVal;
@@ -2032,10 +2031,10 @@ namespace GarreNia
         public static bool ecIsGridTypeFlexGrid(this DataTable dt)
         {
             bool retVal = false;
-            string grid = null;
+            string grid = "";
             if (dt.ExtendedProperties.Contains("GridType"))
                 grid = dt.ExtendedProperties["GridType"].ToString();
-            // A missing "GridType" leaves grid null, so the ToLower call throws. "c1flexgrid" is
+            // A missing "GridType" leaves grid empty, so the result is false. "c1flexgrid" is
             // compared case-sensitively, unlike "f" and "flexgrid".
             if (grid.ToLower() == "f" || grid.ToLower() == "flexgrid" || grid == "c1flexgrid")
                 retVal = true;
