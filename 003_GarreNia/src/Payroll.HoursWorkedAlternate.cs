@@ -822,8 +822,8 @@ namespace GarreNia
                     }
 
 
-                    // Night differential comes from the rule row currently selected. Excess is
-                    // only added to the lead-day ND.
+                    // Night differential comes from the rule row currently selected. With
+                    // ExcessToND, Excess is added to ND and, on a lead day, to L_ND.
                     if (EffectiveTimeOutLength > 0 && dv1.Count > 0)
                     {
                         decimal ND = ecExtender.ecToNumber<decimal>(dv1[0]["ND"].ToString());
@@ -838,7 +838,7 @@ namespace GarreNia
 
                         if (ExcessToND)
                         {
-                            grid.Columns["ND"].Value = ND;
+                            grid.Columns["ND"].Value = ND + Excess;
                             if (LeadDay)
                             {
                                 grid.Columns["L_ND"].Value = L_ND + Excess;
