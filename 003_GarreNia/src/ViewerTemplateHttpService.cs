@@ -73,7 +73,9 @@ namespace GarreNia
 				UpdateStatusBox("Download Starting");
 				progressDownload.Value = 0;
 				btnStartDownload.Enabled = false;
-				Download();
+				// The download runs on its own thread, so Stop can abort it.
+				downloadThread = new Thread(Download);
+				downloadThread.Start();
 			}
 			finally
             {
@@ -96,8 +98,7 @@ namespace GarreNia
         private void UpdateStatusBox(string statusMsg)
 		{
 			// Marshals to the UI thread only when called off it and the handle exists; otherwise
-			// the text box is written directly and repainted at once, so status shows while the
-			// loop blocks the UI thread.
+			// the text box is written directly and repainted at once.
 			if (this.textStatus.InvokeRequired && this.textStatus.IsHandleCreated)
 			{
 				SetTextCallback d = new SetTextCallback(SetText);
