@@ -1301,6 +1301,9 @@ namespace GarreNia
 
                 if (select.Trim().Length > 0)
                 {
+                    // The first table this select fills; skipped selects and extra result sets
+                    // keep it apart from index.
+                    int tableIndex = ds.Tables.Count;
                     command = new SqlCommand(select, conn);
                     command.CommandTimeout = GlobalVariable.CommandTimeout;
                     dataAdapter.SelectCommand = command;
@@ -1311,21 +1314,21 @@ namespace GarreNia
 
                     dataAdapter.Fill(ds, tableName[index]);
 
-                    ds.Tables[index].TableName = tableName[index];
-                    ds.Tables[index].ExtendedProperties.Add("DataConnection", connStr);
-                    ds.Tables[index].ExtendedProperties.Add("SourceTableName", sourceTableNames[index]);
-                    ds.Tables[index].ExtendedProperties.Add("TableName", tableName[index]);
-                    ds.Tables[index].ExtendedProperties.Add("SelectText", selectText[index]);
+                    ds.Tables[tableIndex].TableName = tableName[index];
+                    ds.Tables[tableIndex].ExtendedProperties.Add("DataConnection", connStr);
+                    ds.Tables[tableIndex].ExtendedProperties.Add("SourceTableName", sourceTableNames[index]);
+                    ds.Tables[tableIndex].ExtendedProperties.Add("TableName", tableName[index]);
+                    ds.Tables[tableIndex].ExtendedProperties.Add("SelectText", selectText[index]);
                     if (commandText != null && commandText.Length > index)
-                        ds.Tables[index].ExtendedProperties.Add("CommandText", commandText[index]);
+                        ds.Tables[tableIndex].ExtendedProperties.Add("CommandText", commandText[index]);
                     if (sourceColumns != null && sourceColumns.Length > index)
-                        ds.Tables[index].ExtendedProperties.Add("SourceColumn", sourceColumns[index]);
+                        ds.Tables[tableIndex].ExtendedProperties.Add("SourceColumn", sourceColumns[index]);
                     if (datasetColumns != null && datasetColumns.Length > index)
-                        ds.Tables[index].ExtendedProperties.Add("DatasetColumn", datasetColumns[index]);
+                        ds.Tables[tableIndex].ExtendedProperties.Add("DatasetColumn", datasetColumns[index]);
                     if (primaryKeys != null && primaryKeys.Length > index)
-                        ds.Tables[index].ExtendedProperties.Add("PrimaryKeys", primaryKeys[index]);
+                        ds.Tables[tableIndex].ExtendedProperties.Add("PrimaryKeys", primaryKeys[index]);
 
-                    ds.Tables[index].ExtendedProperties.Add("GroupWhereClause", groupWhereClause);
+                    ds.Tables[tableIndex].ExtendedProperties.Add("GroupWhereClause", groupWhereClause);
                 }
 
                 mdiParent.UpdateProgessBar(index + 1, selectText.Length * 2, "Retrieving data: " + (index + 1).ToString().Trim() + "/" + selectText.Length.ToString().Trim());
@@ -1373,6 +1376,9 @@ namespace GarreNia
 
                 if (select.Trim().Length > 0)
                 {
+                    // The first table this select fills; skipped selects and extra result sets
+                    // keep it apart from index.
+                    int tableIndex = ds.Tables.Count;
                     if (dataConnStr[index] != null && dataConnStr[index].IndexOf("OLEDB") >= 0)
                         GetDataUsingOLEDB(ds, dataConnStr[index], select, sourceTableNames[index]);
                     else
@@ -1388,21 +1394,21 @@ namespace GarreNia
                         dataAdapter.Fill(ds, tableName[index]);
                     }
 
-                    ds.Tables[index].TableName = tableName[index];
-                    ds.Tables[index].ExtendedProperties.Add("DataConnection", dataConnStr[index]);
-                    ds.Tables[index].ExtendedProperties.Add("SourceTableName", sourceTableNames[index]);
-                    ds.Tables[index].ExtendedProperties.Add("TableName", tableName[index]);
-                    ds.Tables[index].ExtendedProperties.Add("SelectText", selectText[index]);
+                    ds.Tables[tableIndex].TableName = tableName[index];
+                    ds.Tables[tableIndex].ExtendedProperties.Add("DataConnection", dataConnStr[index]);
+                    ds.Tables[tableIndex].ExtendedProperties.Add("SourceTableName", sourceTableNames[index]);
+                    ds.Tables[tableIndex].ExtendedProperties.Add("TableName", tableName[index]);
+                    ds.Tables[tableIndex].ExtendedProperties.Add("SelectText", selectText[index]);
                     if (commandText != null && commandText.Length > index)
-                        ds.Tables[index].ExtendedProperties.Add("CommandText", commandText[index]);
+                        ds.Tables[tableIndex].ExtendedProperties.Add("CommandText", commandText[index]);
                     if (sourceColumns != null && sourceColumns.Length > index)
-                        ds.Tables[index].ExtendedProperties.Add("SourceColumn", sourceColumns[index]);
+                        ds.Tables[tableIndex].ExtendedProperties.Add("SourceColumn", sourceColumns[index]);
                     if (datasetColumns != null && datasetColumns.Length > index)
-                        ds.Tables[index].ExtendedProperties.Add("DatasetColumn", datasetColumns[index]);
+                        ds.Tables[tableIndex].ExtendedProperties.Add("DatasetColumn", datasetColumns[index]);
                     if (primaryKeys != null && primaryKeys.Length > index)
-                        ds.Tables[index].ExtendedProperties.Add("PrimaryKeys", primaryKeys[index]);
+                        ds.Tables[tableIndex].ExtendedProperties.Add("PrimaryKeys", primaryKeys[index]);
 
-                    ds.Tables[index].ExtendedProperties.Add("GroupWhereClause", groupWhereClause);
+                    ds.Tables[tableIndex].ExtendedProperties.Add("GroupWhereClause", groupWhereClause);
 
                     mdiParent.UpdateProgessBar(index + 1, sourceTableNames.Length * 2, "Retrieving data: " + (index + 1).ToString().Trim() + "/" + sourceTableNames.Length.ToString().Trim());
                 }
