@@ -286,8 +286,9 @@ namespace GarreNia
                     }
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception es)
             {
+                MessageBox.Show(es.Message, "Fill Word Tables Alert");
             }
             finally
             {
@@ -493,11 +494,10 @@ namespace GarreNia
                     wordDoc.Activate();
                     Microsoft.Office.Interop.Word.MailMerge mailMerge = wordDoc.MailMerge;
 
-                    object datasource = xlsxPath;
-
-                    // CreateDataSource takes its optional arguments by reference, so Missing.Value
-                    // stands in for every omitted one.
-                    mailMerge.CreateDataSource(ref datasource, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing);
+                    // OpenDataSource attaches the existing workbook and takes its optional
+                    // arguments by reference, so Missing.Value stands in for every omitted one.
+                    mailMerge.OpenDataSource(xlsxPath, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing,
+                        ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing);
 
                     wordDoc.Save();
                 }
@@ -999,25 +999,26 @@ namespace GarreNia
         /// </summary>
         private void ReplaceGlobalVariable(DocX document)
         {
-            // Tokens have no closing delimiter, so each suffixed form must come before its bare
+            // Tokens have no closing delimiter, so each longer form must come before its
             // prefix. Otherwise "@CoName" would be replaced inside "@CoName.ToUpper" first and
-            // leave ".ToUpper" behind as text.
+            // leave ".ToUpper" behind as text, and "@CoName.ToUpper" inside "@CoName.ToUpper()"
+            // would leave "()".
             string[] holder= {
                 "@CoID"
-                , "@CoName.ToUpper"
                 , "@CoName.ToUpper()"
-                , "@CoName.ToLower"
+                , "@CoName.ToUpper"
                 , "@CoName.ToLower()"
-                , "@CoName.ToTitleCase"
+                , "@CoName.ToLower"
                 , "@CoName.ToTitleCase()"
+                , "@CoName.ToTitleCase"
                 , "@CoName"
                 , "@CoAlias"
-                , "@CoAddress.ToUpper"
                 , "@CoAddress.ToUpper()"
-                , "@CoAddress.ToLower"
+                , "@CoAddress.ToUpper"
                 , "@CoAddress.ToLower()"
-                , "@CoAddress.ToTitleCase"
+                , "@CoAddress.ToLower"
                 , "@CoAddress.ToTitleCase()"
+                , "@CoAddress.ToTitleCase"
                 , "@CoAddress"
                 , "@CoTIN"
                 , "@CoFormattedTIN"
