@@ -95,7 +95,7 @@ namespace GarreNia.Tests
         // columns ("Standard") and its BeforeColUpdate handler evaluates a typed formula: "=1,200+300" drops the
         // prefix and the thousands comma, so the DataRow stores 1500.
         [Fact]
-        public void DatasetViewer_FormulaTypedIntoNumericCellIsStoredAsItsResultAndMenuCutEmptiesACell()
+        public void DatasetViewer_FormulaTypedIntoNumericCellIsStoredAsItsResultAndMenuCutEmptiesACellAndCancelledDialogsChangeNothing()
         {
             GlobalVariable.Theme = "(default)";
             DataSet ds = new DataSet("Demo");
@@ -122,6 +122,22 @@ namespace GarreNia.Tests
                 grid.UpdateData();
                 Assert.Equal("", t.Rows[1]["Customer"]);
                 Assert.Equal("Globex", Clipboard.GetText());
+
+                // a Font or Color entry whose dialog is cancelled leaves the grid as it was
+                grid.Font = new System.Drawing.Font("Arial", 14f);
+                grid.BackColor = System.Drawing.Color.Yellow;
+                var closer = new Timer { Interval = 200 };
+                closer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray()) f.Close(); };
+                closer.Start();
+                foreach (string[] entry in new[] { new[] { "Font", "General" }, new[] { "Color", "BackColor" } })
+                {
+                    var menu = (ToolStripMenuItem)grid.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == entry[0]);
+                    ToolStripItem item = menu.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == entry[1]);
+                    typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(menu.DropDown, new object[] { new ToolStripItemClickedEventArgs(item) });
+                }
+                closer.Dispose();
+                Assert.Equal(14f, grid.Font.Size);
+                Assert.Equal(System.Drawing.Color.Yellow, grid.BackColor);
             }
         }
 
@@ -179,6 +195,18 @@ namespace GarreNia.Tests
 
                 Assert.Equal(string.Format("{0:,0.00}", 350.0), grid.Columns["Amount"].FooterText);
                 Assert.Equal(string.Format("{0:,0.00}", 3.0), grid.Columns["Customer"].FooterText);
+            }
+        }
+
+        // A formula naming a grid column's LowestValue ({Grid.Orders.Amount.LowestValue}) gets the column's minimum.
+        [Fact]
+        public void FormulaLowestValueOfAGridColumnIsItsMinimum()
+        {
+            using (Form form = new Form())
+            {
+                C1TrueDBGrid grid = ShowGrid(form, Orders());
+                var parser = new ecParser { ActiveControl = grid };
+                Assert.Equal("75.25", parser.EvaluateExpression("{Grid.Orders.Amount.LowestValue}"));
             }
         }
 
@@ -570,6 +598,48 @@ namespace GarreNia.Tests
             }
         }
 
+        // Journal voucher lines, Find and Replace on Remarks: Find Next with Start from the Top finds the first line's own text;
+        // a whole-word Replace with Match case off replaces a cell that differs from Find What in case only.
+        [Fact]
+        public void JournalLines_FindFromTheTopFindsTheFirstLineAndWholeWordReplaceIgnoresCase()
+        {
+            using (new SchemaTests())
+            using (var viewer = new RecordViewer())
+            {
+                DataGridView lines = OpenScreen(viewer, "VTJV", "JV", "JVDetail", false);
+                lines.CurrentCell = lines.Rows[1].Cells["Remarks"];
+                viewer.CurrentActiveGrid = "JVDetail";
+                GlobalVariable.DBLinkKey = "GJV";   // published when the screen is entered
+                viewer.FindAndReplace();
+                FindAndReplaceViewer dialog = FindAndReplaceViewer.Instance();
+                Func<string, Control> find = name => ecFunction.FindControlRecursively(dialog, name);
+                // an "End of file reached." box is closed as it shows
+                var closer = new Timer { Interval = 200 };
+                closer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray()) f.Close(); };
+                closer.Start();
+                try
+                {
+                    ((RadioButton)find("radioButtonDown")).Checked = true;
+                    find("comboBoxFindWhat").Text = "Cash received";
+                    ((CheckBox)find("checkBoxFindFromTop")).Checked = true;
+                    ((Button)find("buttonFindNext")).PerformClick();
+                    Assert.Equal(0, lines.CurrentCell.RowIndex);
+
+                    ((CheckBox)find("checkBoxMatchWholeWord")).Checked = true;
+                    ((CheckBox)find("checkBoxEnableReplaceButton")).Checked = true;
+                    find("comboBoxFindWhat").Text = "CASH RECEIVED";
+                    find("comboBoxReplaceWith").Text = "Cash paid in";
+                    ((Button)find("buttonReplace")).PerformClick();
+                    Assert.Equal("Cash paid in", lines.Rows[0].Cells["Remarks"].Value);
+                }
+                finally
+                {
+                    closer.Dispose();
+                    FindAndReplaceViewer.CloseThis();
+                }
+            }
+        }
+
         // Journal voucher, Find and Replace open, the header grid read-only: entering it disables replacing, entering the
         // lines grid allows it again; once the dialog is closed, entering a grid leaves its own marquee style.
         [Fact]
@@ -653,8 +723,9 @@ namespace GarreNia.Tests
             }
         }
 
-        // Chart of accounts: Shift down on the grid holds heading clicks off sorting (the decorator's sortOff) until a key comes
-        // up with Shift held; the key-up of a letter typed into the cell's editor reaches the grid's KeyUp, so a click sorts.
+        // Chart of accounts: Shift down on the grid holds heading clicks off sorting (the decorator's sortOff) until Shift is
+        // released or a key comes up with Shift held; the key-up of a letter typed into the cell's editor reaches the grid's
+        // KeyUp, so a click sorts (descending, the second time).
         [Fact]
         public void ChartOfAccounts_KeyUpInTheCellEditorLetsAHeadingClickSort()
         {
@@ -663,13 +734,21 @@ namespace GarreNia.Tests
             {
                 DataGridView view = OpenScreen(viewer, "VT1G", "COA", "Account", false);
                 view.CurrentCell = view.Rows[0].Cells["AccountTitle"];
+                // Shift pressed and released alone
+                RaiseKey("OnKeyDown", view, Keys.ShiftKey | Keys.Shift);
+                RaiseKey("OnKeyUp", view, Keys.ShiftKey);
+                ClickHeading(view, "AccountTitle");
+                object ascending = view.Rows[0].Cells["AccountTitle"].Value;
+                Assert.NotEqual("Cash on Hand", ascending);
+
+                view.CurrentCell = view.Rows[0].Cells["AccountTitle"];
                 RaiseKey("OnKeyDown", view, Keys.ShiftKey | Keys.Shift);
                 Assert.True(TypeText(view, "X"));
                 RaiseKey("OnKeyUp", view.EditingControl, Keys.X | Keys.Shift);
                 DialogKey.Invoke(view, new object[] { Keys.Escape });
                 ClickHeading(view, "AccountTitle");
 
-                Assert.NotEqual("Cash on Hand", view.Rows[0].Cells["AccountTitle"].Value);
+                Assert.NotEqual(ascending, view.Rows[0].Cells["AccountTitle"].Value);
             }
         }
 

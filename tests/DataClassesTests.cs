@@ -78,6 +78,17 @@ namespace GarreNia.Tests
             Assert.Equal(60, Convert.ToInt32(Read("SELECT COUNT(*) FROM t_Head WHERE DocNo LIKE 'L[0-9][0-9]'").Rows[0][0]));
         }
 
+        // A screen's tables, one select each: a conditional select that gives no text is skipped, and the next table still
+        // gets its own name and settings.
+        [Fact]
+        public void ScreenSelectsSkipAnEmptyConditionalSelect()
+        {
+            var ds = DataSetFactory.ExecuteQueryToDataSetUsingSQL(null, m_Server.ConnString(), new[] { "t_Head", "t_Line" }, new[] { "Head", "Line" },
+                new[] { "if(1 > 2, 'SELECT * FROM t_Head', '')", "SELECT * FROM t_Line" }, null, new[] { "", "" }, new[] { "", "" }, null, "", null);
+            Assert.Equal(new[] { "Line" }, ds.Tables.Cast<DataTable>().Select(t => t.TableName).ToArray());
+            Assert.Equal("t_Line", ds.Tables["Line"].ExtendedProperties["SourceTableName"]);
+        }
+
         [Fact]
         public void ExecuteStoredProcedureRunsTheProcedureWithItsParameters()
         {

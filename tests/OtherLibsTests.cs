@@ -349,8 +349,9 @@ namespace GarreNia.Tests
                 Assert.Equal(new[] { "Item|Qty*", "Pen|2.00", "Ink|5.00", "Pad|7.00" }, WordTableRows(output));
 
                 // two footer rows stay below the data; with no data the header stays and the body row goes
-                new WordReportAdapter().FillWordTemplate(WordTemplate("_withheader_withfooter2", "Total", "Signed"), Orders(), null, null, output);
-                Assert.Equal(new[] { "Item|Qty*", "Pen|2.00", "Ink|5.00", "Pad|7.00", "Total|", "Signed|" }, WordTableRows(output));
+                // (the second names the company with the token's parenthesised form)
+                new WordReportAdapter().FillWordTemplate(WordTemplate("_withheader_withfooter2", "Total", "Signed @CoName.ToUpper()"), Orders(), null, null, output);
+                Assert.Equal(new[] { "Item|Qty*", "Pen|2.00", "Ink|5.00", "Pad|7.00", "Total|", "Signed " + GlobalVariable.CoName.ToUpper() + "|" }, WordTableRows(output));
                 DataSet noOrders = Orders();
                 noOrders.Tables["Orders"].Rows.Clear();
                 new WordReportAdapter().FillWordTemplate(WordTemplate(), noOrders, null, null, output);

@@ -58,6 +58,62 @@ namespace GarreNia.Tests
             }
         }
 
+        // A report catalog with no report document rows: the load says so.
+        [Fact]
+        public void ACatalogWithoutReportDocumentsIsReported()
+        {
+            using (new SchemaTests())
+            using (var viewer = new RecordViewer())
+            {
+                new RecordViewerAdapter(viewer, "VTJV", "JV", "", true);
+                GlobalVariable.ShowGlobalSettings = false;
+                var messages = new System.Collections.Generic.List<string>();
+                var closer = new Timer { Interval = 200 };
+                closer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                    {
+                        // Mono's message box keeps its text in msgbox_text
+                        messages.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
+                        f.Close();
+                    }
+                };
+                closer.Start();
+                try
+                {
+                    new ReportViewerAdapter(viewer).LoadReportDocument("JV-NONE");
+                }
+                finally
+                {
+                    closer.Dispose();
+                }
+                Assert.Equal(new[] { "No report document was found for report catalog id 'JV-NONE'" }, messages);
+            }
+        }
+
+        // Yearly numbering of vouchers keyed with the prefix JV (as ec_ColumnPad gives it): a new voucher continues the
+        // series of its year, read after the prefix.
+        [Fact]
+        public void YearlyNumberingWithAPrefixContinuesTheSeriesOfTheYear()
+        {
+            using (new SchemaTests())
+            {
+                DataSetFactory.ExecuteNonQuery("INSERT INTO gl_JVHeader (JVNo, JVDate, Particulars) VALUES ('JV2026000007', '2026-03-01', 'Seventh of the year')");
+                var ds = new DataSet();
+                DataTable header = ds.Tables.Add("JVHEADER");
+                header.Columns.Add("JVNO");
+                header.Columns.Add("JVDATE", typeof(System.DateTime));
+                header.Rows.Add(null, new System.DateTime(2026, 5, 4));
+                var numbering = new DocumentNumberingSystem
+                {
+                    DatasetTableName = "JVHEADER", SourceTableName = "GL_JVHEADER", NumberingMode = "Y", DateGLColumn = "JVDATE",
+                    PrimaryKey = "JVNO", AdditionKey = new string[0], DefinedLengthPrimaryKey = 6, PrimaryKeyPadChr = "0", PrimaryKeyPrefix = "JV"
+                };
+                numbering.RenumberPrimaryKey(null, ref ds);
+                Assert.Equal("JV2026000008", header.Rows[0]["JVNO"]);
+            }
+        }
+
         [Fact]
         public void APhotoKeptOnlyAsAFilePathIsReadFromTheFile()
         {
