@@ -53,12 +53,33 @@ namespace GarreNia.Tests
                     ws.Tables.Add(new ExcelAddressBase(1, 1, 2, 2), "Orders");
                     ws.Cells["B2"].Style.Numberformat.Format = "0.00";
                     ws.Cells["D1"].Value = "Customer: @{Header.Customer}";
+                    // a grid key, which no report viewer is here to evaluate
+                    ws.Cells["D2"].Value = "{Grid.Orders.Qty}";
                     template = p.GetAsByteArray();
                 }
                 string output = Path.Combine(root, "out.xlsx");
 
+                var messages = new List<string>();
+                var closer = new Timer { Interval = 100 };
+                closer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                    {
+                        messages.Add(f.Text);
+                        f.Close();
+                    }
+                };
+                closer.Start();
                 DataTable macroSchema;
-                new ExcelReportAdapter().FillExelTemplate(template, null, Orders(), null, null, output, out macroSchema);
+                try
+                {
+                    new ExcelReportAdapter().FillExelTemplate(template, null, Orders(), null, null, output, out macroSchema);
+                }
+                finally
+                {
+                    closer.Dispose();
+                }
+                Assert.Equal(new[] { "Excel Replace Placeholder: Report" }, messages);
 
                 using (var p = new ExcelPackage(new FileInfo(output)))
                 {
