@@ -58,15 +58,19 @@ namespace GarreNia.Tests
             }
         }
 
-        // A report catalog with no report document rows: the load says so.
+        // Reports loaded with no settings form open: a catalog with no report document rows says so; the voucher's flexible
+        // report converted to PDF is shown in the report's viewer.
         [Fact]
-        public void ACatalogWithoutReportDocumentsIsReported()
+        public void ReportsWithoutTheSettingsFormReportAMissingDocumentAndShowAFlexReportPdf()
         {
+            bool showPdf = GlobalVariable.ShowPdfInFlexReport;
             using (new SchemaTests())
             using (var viewer = new RecordViewer())
             {
+                DataSetFactory.ExecuteNonQuery("UPDATE ec_ReportFile SET ConvertOutputToPDF = 1 WHERE ReportID = 'RF-FR'");
                 new RecordViewerAdapter(viewer, "VTJV", "JV", "", true);
                 GlobalVariable.ShowGlobalSettings = false;
+                GlobalVariable.ShowPdfInFlexReport = true;
                 var messages = new System.Collections.Generic.List<string>();
                 var closer = new Timer { Interval = 200 };
                 closer.Tick += (s, e) =>
@@ -82,12 +86,17 @@ namespace GarreNia.Tests
                 try
                 {
                     new ReportViewerAdapter(viewer).LoadReportDocument("JV-NONE");
+                    Assert.Equal(new[] { "No report document was found for report catalog id 'JV-NONE'" }, messages);
+
+                    new ReportViewerAdapter(viewer).LoadReportDocument("JV-FR");
+                    using (FlexReportViewer shown = FlexReportViewer.Instance("JV-FR"))
+                        Assert.True(shown.Visible);
                 }
                 finally
                 {
                     closer.Dispose();
+                    GlobalVariable.ShowPdfInFlexReport = showPdf;
                 }
-                Assert.Equal(new[] { "No report document was found for report catalog id 'JV-NONE'" }, messages);
             }
         }
 
