@@ -240,8 +240,9 @@ namespace GarreNia
 			}
 			if (checkBoxMatchWholeWord.Checked)
 			{
-				// "Down" searches only the current column, starting next rows below the current
-				// one. The other branch starts next columns to the right, on the current row.
+				// "Down" searches only the current column, starting at the row below the current
+				// one. The other branch starts one column to the right, on the current row. From
+				// the top, both start on the first row and column themselves.
 				if (radioButtonDown.Checked)
 					isFound = m_ActiveGrid.ecSearchRowExactMatch(ColName, strToSearch,
 					checkBoxMatchCase.Checked, m_ActiveGrid.Row + next);
