@@ -80,11 +80,9 @@ namespace GarreNia.Tests
             panel.ecAddInputComponent("savepropertysettings", "InputButton", "", "None", "Y", "Save settings", 0, 0, 0, 0, "", "");
             new c1InputPanelEventHandler(panel).SetButtonClickEventHandler("savepropertysettings", "", "", "");
             panel.ecSetValue("Guid", "424242424242");
-            var closer = new Timer { Interval = 200 };
-            closer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray()) f.Close(); };
+            Timer closer = ModalForms.CloseAsTheyShow();
             try
             {
-                closer.Start();
                 panel.Controls.OfType<Button>().Single().PerformClick();
                 Properties.Settings.Default.Reload();
                 Assert.Equal("424242424242", Properties.Settings.Default.Guid);

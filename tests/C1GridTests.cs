@@ -126,9 +126,7 @@ namespace GarreNia.Tests
                 // a Font or Color entry whose dialog is cancelled leaves the grid as it was
                 grid.Font = new System.Drawing.Font("Arial", 14f);
                 grid.BackColor = System.Drawing.Color.Yellow;
-                var closer = new Timer { Interval = 200 };
-                closer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray()) f.Close(); };
-                closer.Start();
+                Timer closer = ModalForms.CloseAsTheyShow();
                 foreach (string[] entry in new[] { new[] { "Font", "General" }, new[] { "Color", "BackColor" } })
                 {
                     var menu = (ToolStripMenuItem)grid.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == entry[0]);
@@ -614,9 +612,7 @@ namespace GarreNia.Tests
                 FindAndReplaceViewer dialog = FindAndReplaceViewer.Instance();
                 Func<string, Control> find = name => ecFunction.FindControlRecursively(dialog, name);
                 // an "End of file reached." box is closed as it shows
-                var closer = new Timer { Interval = 200 };
-                closer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray()) f.Close(); };
-                closer.Start();
+                Timer closer = ModalForms.CloseAsTheyShow();
                 try
                 {
                     ((RadioButton)find("radioButtonDown")).Checked = true;

@@ -60,16 +60,7 @@ namespace GarreNia.Tests
                 string output = Path.Combine(root, "out.xlsx");
 
                 var messages = new List<string>();
-                var closer = new Timer { Interval = 100 };
-                closer.Tick += (s, e) =>
-                {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
-                    {
-                        messages.Add(f.Text);
-                        f.Close();
-                    }
-                };
-                closer.Start();
+                Timer closer = ModalForms.CloseAsTheyShow(f => messages.Add(f.Text));
                 DataTable macroSchema;
                 try
                 {
@@ -252,18 +243,7 @@ namespace GarreNia.Tests
                 sales.Rows.Add("North", "N2", "Pen", 7);
                 string output = Path.Combine(root, "out.xlsx");
                 var messages = new List<string>();
-                var closer = new Timer { Interval = 100 };
-                closer.Tick += (s, e) =>
-                {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
-                    {
-                        // Mono's message box keeps its text in msgbox_text
-                        var text = f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-                        messages.Add(text == null ? f.Text : (string)text.GetValue(f));
-                        f.Close();
-                    }
-                };
-                closer.Start();
+                Timer closer = ModalForms.CloseAsTheyShow(f => messages.Add(ModalForms.Text(f)));
 
                 DataTable macroSchema;
                 try

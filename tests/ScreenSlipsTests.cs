@@ -72,17 +72,7 @@ namespace GarreNia.Tests
                 GlobalVariable.ShowGlobalSettings = false;
                 GlobalVariable.ShowPdfInFlexReport = true;
                 var messages = new System.Collections.Generic.List<string>();
-                var closer = new Timer { Interval = 200 };
-                closer.Tick += (s, e) =>
-                {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
-                    {
-                        // Mono's message box keeps its text in msgbox_text
-                        messages.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
-                        f.Close();
-                    }
-                };
-                closer.Start();
+                Timer closer = ModalForms.CloseAsTheyShow(f => messages.Add(ModalForms.Text(f)));
                 try
                 {
                     new ReportViewerAdapter(viewer).LoadReportDocument("JV-NONE");
@@ -182,9 +172,7 @@ namespace GarreNia.Tests
                 ((ComboBox)Field(import, "comboBoxTargetTable")).Text = "JVHeader";
                 ((DataGridView)Field(import, "dataGridViewFields")).DataSource = PdfImportUtility.ReadFields(file);
                 // the message box that reports the import is closed as soon as it shows
-                var closer = new Timer { Interval = 200 };
-                closer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray()) f.Close(); };
-                closer.Start();
+                Timer closer = ModalForms.CloseAsTheyShow();
                 ((Button)Field(import, "buttonImport")).PerformClick();
                 closer.Dispose();
                 import.Close();
